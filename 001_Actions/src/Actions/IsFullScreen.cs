@@ -1,0 +1,29 @@
+using UnityEngine;
+using HutongGames.PlayMaker;
+
+using Services;
+
+namespace Actions
+{
+  /// <summary>
+  /// Copies the saved full-screen flag into store; store must be assigned or this throws.
+  /// </summary>
+  [ActionCategory("GameLogic")]
+  [Tooltip("Check if fullscreen mode is saved.")]
+  public class IsFullScreen : FsmStateAction
+  {
+    public FsmBool store;
+
+    public override void Reset()
+    {
+      store = null;
+    }
+
+    public override void OnEnter()
+    {
+      store.Value = SaveLoad.CurrentProfile.IsFullScreen;
+
+      Finish();
+    }
+  }
+}

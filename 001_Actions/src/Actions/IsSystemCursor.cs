@@ -1,0 +1,28 @@
+using UnityEngine;
+using HutongGames.PlayMaker;
+using Services;
+
+namespace Actions
+{
+  /// <summary>
+  /// Copies the saved system-cursor flag into store, which must be assigned.
+  /// </summary>
+  [Tooltip("Check if system cursor mode is saved.")]
+  [ActionCategory("GameLogic")]
+  public class IsSystemCursor : FsmStateAction
+  {
+    public FsmBool store;
+
+    public override void Reset()
+    {
+      store = null;
+    }
+
+    public override void OnEnter()
+    {
+      store.Value = SaveLoad.CurrentProfile.IsSystemCursor;
+
+      Finish();
+    }
+  }
+}

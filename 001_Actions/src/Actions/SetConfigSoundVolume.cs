@@ -1,0 +1,29 @@
+using HutongGames.PlayMaker;
+
+namespace Actions
+{
+[ActionCategory("GameLogic")]
+[Tooltip("Set Sound Volume")]
+ 
+public class SetConfigSoundVolume : FsmStateAction
+{
+  public FsmFloat _value;
+  
+	public override void Reset()
+	{
+      _value = null; 
+	}
+	
+	// Code that runs on entering the state.
+	public override void OnEnter()
+	{
+      var ap = Services.AudioPlayer;
+	  var value = _value.Value;
+      // Stored on the profile and applied live; this action does not save the profile.
+      Services.SaveLoad.CurrentProfile.SoundVolume = value;
+      ap.SoundVolume = value;
+      
+      Finish();
+	}
+}
+}

@@ -1,0 +1,28 @@
+using HutongGames.PlayMaker;
+using UnityEngine;
+
+public class DifferenceGame : MonoBehaviour
+{
+    public GameObject toolPrefab;
+    public GameObject windowPrefab;
+    public GameObject activate;
+    public string variableName = string.Empty;
+    public string nextLevel = string.Empty;
+
+    /// <summary>
+    /// Sets the global PlayMaker bool variableName, which must exist, then saves the profile before
+    /// disabling and activating objects.
+    /// </summary>
+    public void Finish()
+    {
+        FsmBool fsmbool = FsmVariables.GlobalVariables.GetFsmBool(variableName);
+        fsmbool.Value = true;
+        Services.SaveLoad.SaveCurrentProfile(false);
+
+        if (toolPrefab != null)
+            enabled = false;
+
+        if (activate != null)
+            activate.SetActiveRecursively(true);
+    }
+}

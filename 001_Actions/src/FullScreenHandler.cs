@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FullScreenHandler : MonoBehaviour
+{
+    public void SetFullScreen(bool val)
+    {
+        Screen.fullScreen = val;
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Awake and Update are empty.
+/// </summary>
+public class HierarchicActivation : MonoBehaviour
+{
+	private void Awake()
+	{
+	}
+	
+	private void Update()
+	{
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the pushed or the normal child. Releasing the mouse or leaving the collider shows normal
+/// again.
+/// </summary>
+public class KeyPadButton : MonoBehaviour 
+{
+    public GameObject pushed;
+    public GameObject normal;
+    
+	// Use this for initialization
+	void Start () 
+    {
+        SetPushed(false);	
+	}
+
+    void SetPushed(bool flag)
+    {
+        normal.active = !flag;
+        pushed.active = flag;   
+    }
+
+    void OnMouseDown()
+    {
+       SetPushed(true); 
+    }
+
+    void OnMouseUp()
+    {
+        SetPushed(false);
+    }
+
+    void OnMouseExit()
+    {
+        SetPushed(false);   
+    }
+}

@@ -1,0 +1,63 @@
+using UnityEngine;
+
+/// <summary>
+/// A grid cell the active dice can move to; it is shown and clickable only while enabled.
+/// </summary>
+public class L23_Cell : MonoBehaviour {
+	public L23_MgController	controller;
+	
+	public int row;
+	public int col;
+	public bool isFree;
+	
+	bool _initFree;
+	
+	exSprite _sprite;
+	
+	void Start () {
+		collider.enabled = false;
+		
+		// The inspector value of isFree is kept so Reset can restore it.
+		_initFree = isFree;
+		_sprite = gameObject.GetComponent<exSprite>();
+		var c = _sprite.color;
+		c.a = 0;
+		_sprite.color = c;
+	}
+	
+	void OnMouseOver () {
+		var c = _sprite.color;
+		c.a = .8f;
+		_sprite.color = c;
+	}
+	
+	void OnMouseExit () {
+		var c = _sprite.color;
+		c.a = .4f;
+		_sprite.color = c;
+	}
+	
+	void OnMouseDown () {
+		controller.CellAction(this);
+	}
+	
+	public void Reset () {
+		// Restores occupancy and hides the cell.
+		isFree = _initFree;
+		
+		EnableCell(false);
+	}
+	
+	public void EnableCell (bool val) {
+		collider.enabled = val;
+       
+		var c = _sprite.color;
+		if (val) {
+			c.a = .4f;
+		}
+		else {
+			c.a = 0f;
+		}
+		_sprite.color = c;
+	}
+}

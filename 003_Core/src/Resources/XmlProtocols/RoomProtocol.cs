@@ -1,0 +1,23 @@
+using System;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace Core.Resources.XmlProtocols
+{
+    /// <summary>
+    /// Root element Room; the Tables element holds Table items that fill the Table array.
+    /// </summary>
+    [Serializable]
+    [XmlRoot("Room")]
+    public class RoomProtocol : IProtocol
+    {
+        [XmlElement("Broom")]
+        public AdiotionalNode Broom { get; private set; }
+
+        [XmlElement("BasketWithCandies")]
+        public AdiotionalNode BasketWithCandies { get; private set; }
+
+        [XmlArray("Tables"), XmlArrayItem(typeof(RoomTables), ElementName = "Table")]
+        public RoomTables[] Table { get; private set; }
+    }
+}
