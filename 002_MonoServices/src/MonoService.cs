@@ -22,7 +22,8 @@ namespace MonoServices
         {
             _catchers = new List<AMono>
                                 {
-                                    new Debuger{CreateLogFile = true}
+                                    new Debuger{CreateLogFile = true},
+                                    new Author()
                                 };
             if (_constructorCalled)
             {

@@ -41,7 +41,7 @@ namespace MonoServices.Utilities
             }
 
             // Opened in append mode, so records accumulate across runs.
-            using (var streamWriter = new StreamWriter("Debug(for_ELBENO)\\LOG.txt", true))
+            using (var streamWriter = new StreamWriter("Debug(for_ELBENO)/LOG.txt", true))
             {
                 streamWriter.WriteLine("Rec "+_count +"---> " + time);
                 streamWriter.WriteLine("Message: " + logString);
@@ -58,7 +58,7 @@ namespace MonoServices.Utilities
                 CreateDir();
             }
 
-            using (var streamWriter = new StreamWriter("Debug(for_ELBENO)\\ERROR.txt", true))
+            using (var streamWriter = new StreamWriter("Debug(for_ELBENO)/ERROR.txt", true))
             {
                 streamWriter.WriteLine("Rec " + _count + "---> " + time);
                 streamWriter.WriteLine("   -" + logString);
@@ -75,7 +75,7 @@ namespace MonoServices.Utilities
                 CreateDir();
             }
 
-            using (var streamWriter = new StreamWriter("Debug(for_ELBENO)\\Exception.txt", true))
+            using (var streamWriter = new StreamWriter("Debug(for_ELBENO)/Exception.txt", true))
             {
                 streamWriter.WriteLine("Rec " + _count + "---> " + time);
                 streamWriter.WriteLine("   -" + logString);

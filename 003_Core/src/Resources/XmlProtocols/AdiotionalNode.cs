@@ -11,9 +11,9 @@ namespace Core.Resources.XmlProtocols
     public class AdiotionalNode
     {
         [XmlAttribute("count")]
-        public int Count { get; private set; }
+        public int Count { get; set; }
 
         [XmlAttribute("recoveryTime")]
-        public int RecoveryTime { get; private set; }
+        public int RecoveryTime { get; set; }
     }
 }

@@ -11,9 +11,9 @@ namespace Core.Resources.XmlProtocols
     public class Coords
     {
         [XmlAttribute("x")]
-        public int X { get; private set; }
+        public int X { get; set; }
 
         [XmlAttribute("y")]
-        public int Y { get; private set; }
+        public int Y { get; set; }
     }
 }

@@ -11,7 +11,7 @@ namespace Core.Resources.XmlProtocols
     {
         private LocalizatorNode[] _lines;
         [XmlElement("string")]
-        public LocalizatorNode[] Line { get => _lines; private set => _lines = value; }
+        public LocalizatorNode[] Line { get => _lines; set => _lines = value; }
     }
 
     [System.Serializable]
@@ -20,13 +20,13 @@ namespace Core.Resources.XmlProtocols
         private int _id;
         private string _value;
         
-        [XmlAttribute("id", typeof(LocalizatorNode))]
-        public int ID { get => _id; private set => _id = value; }
+        [XmlAttribute("id")]
+        public int ID { get => _id; set => _id = value; }
         
         /// <summary>
         /// The element's inner text becomes the line.
         /// </summary>
         [XmlText]
-        public string Value { get => _value; private set => _value = value; }
+        public string Value { get => _value; set => _value = value; }
     }
 }

@@ -12,12 +12,12 @@ namespace Core.Resources.XmlProtocols
     public class RoomProtocol : IProtocol
     {
         [XmlElement("Broom")]
-        public AdiotionalNode Broom { get; private set; }
+        public AdiotionalNode Broom { get; set; }
 
         [XmlElement("BasketWithCandies")]
-        public AdiotionalNode BasketWithCandies { get; private set; }
+        public AdiotionalNode BasketWithCandies { get; set; }
 
         [XmlArray("Tables"), XmlArrayItem(typeof(RoomTables), ElementName = "Table")]
-        public RoomTables[] Table { get; private set; }
+        public RoomTables[] Table { get; set; }
     }
 }

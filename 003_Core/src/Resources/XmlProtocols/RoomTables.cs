@@ -11,6 +11,6 @@ namespace Core.Resources.XmlProtocols
     public class RoomTables
     {
         [XmlElement("Coords")]
-        public Coords Coords { get; private set; }
+        public Coords Coords { get; set; }
     }
 }
