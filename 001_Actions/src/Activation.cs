@@ -12,7 +12,7 @@ public class Activation : LogicAction
 	{
 		// When _casualOnly is set, the target is activated only in Casual mode; the action
 		// completes either way.
-		if (!_casualOnly || Services.SaveLoad.CurrentProfile.GameMode == Profile.Mode.Casual)
+		if (!_casualOnly || Services.SaveLoad.CurrentProfile.GameMode == GameMode.Casual)
 		{
 			_target.Activate();
 		}

@@ -35,7 +35,7 @@ public class ClickDetection : GameAction
 		}
 		else
 		{
-			_cdb.cursorIcon = _cursorIcon = CursorIcon.None;
+			_cdb.cursorIcon = _cursorIcon = CursorIcon.NoCursor;
 			_cdb.disableCollider = _disableCollider = false;
 		}
 	

@@ -1,9 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Click callback signature, with the clicked object as sender.
-/// </summary>
-public delegate void Handler(GameObject sender, System.EventArgs e);
 
 
 /// <summary>

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using Hats;
 
 [RequireComponent(typeof(MeshRenderer))]
 [RequireComponent(typeof(BoxCollider))]
@@ -349,7 +348,7 @@ public class HiddenObject : Serializable
 	{
 		// A click counts only with no tool held, the arrow cursor showing, and an opaque pixel
 		// under the cursor.
-		if (enabled && _hud.TabInventory.TakenTool == null && Services.Cursor.Icon == Cursor.CursorIcon.Arrow && OpaqueAreaHit())
+		if (enabled && _hud.TabInventory.TakenTool == null && Services.Cursor.Icon == CursorIcon.Arrow && OpaqueAreaHit())
 		{
 			// Waiting for the whole animation makes _nCollectedObjects current before the
 			// completion check.

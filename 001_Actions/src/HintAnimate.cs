@@ -112,7 +112,7 @@ public class HintAnimate : MonoBehaviour
 
     private void Init()
     {
-        if (Services.SaveLoad.CurrentProfile.GameMode == GameMode.Core)
+        if (Services.SaveLoad.CurrentProfile.GameMode == GameMode.Casual)
         {
             _time = 30.0f; //30
         }
@@ -124,7 +124,7 @@ public class HintAnimate : MonoBehaviour
         {
             _time = 0.0f;
         }
-        // Example: Core mode with 6 steps gives 5 seconds per step. Other modes give 0, and the
+        // Example: Casual mode with 6 steps gives 5 seconds per step. Other modes give 0, and the
         // fades then end immediately.
         _stepTime = _time / steps.Length;
     }

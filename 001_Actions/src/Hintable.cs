@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Hats;
 
 [AddComponentMenu("GameLogic/Hintable")]
 public class Hintable : MonoBehaviour, System.IComparable<Hintable>

@@ -3,11 +3,7 @@ using UnityEngine;
 using Actions;
 using HUD;
 using HUD.QuestDevice;
-using HUD.Inventory;
 
-using ex2D;
-using ex2D.Animations;
-using ex2D.Fx;
 
 /// <summary>
 /// The slide and activate events come in pairs: an "-ing" event when a transition starts and a

@@ -60,7 +60,7 @@ public class Interactive : MonoBehaviour
         {
             // The hover cursor is skipped while an object or tool is held.
             if(Services.HUD.TabInventory.TakenObject == null && Services.HUD.TabInventory.TakenTool == null)
-            Cursor.SetCursor(_cursorData.Texture, _cursorData.HotSpot, _cursorData.Mode);
+            UnityEngine.Cursor.SetCursor(_cursorData.Texture, _cursorData.HotSpot, _cursorData.Mode);
         }
     }
 
@@ -68,7 +68,7 @@ public class Interactive : MonoBehaviour
     {
         if (Services.SaveLoad.CurrentProfile.IsSystemCursor == false)
         {
-            Cursor.SetCursor(_defaultCursorData.Texture, _defaultCursorData.HotSpot, _defaultCursorData.Mode);
+            UnityEngine.Cursor.SetCursor(_defaultCursorData.Texture, _defaultCursorData.HotSpot, _defaultCursorData.Mode);
         }
     }
 
@@ -77,7 +77,7 @@ public class Interactive : MonoBehaviour
         // The null check covers a disable before Start has run.
         if (Services.SaveLoad.CurrentProfile.IsSystemCursor == false && _defaultCursorData != null)
         {
-            Cursor.SetCursor(_defaultCursorData.Texture, _defaultCursorData.HotSpot, _defaultCursorData.Mode);
+            UnityEngine.Cursor.SetCursor(_defaultCursorData.Texture, _defaultCursorData.HotSpot, _defaultCursorData.Mode);
         }
     }
 }

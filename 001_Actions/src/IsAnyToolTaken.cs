@@ -1,7 +1,6 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
 
-using Services;
 
 /// <summary>
 /// Stores whether a tool is being dragged from the inventory; store must be assigned.
@@ -19,7 +18,7 @@ public class IsAnyToolTaken : FsmStateAction
 
   public override void OnEnter()
   {
-    store.Value = (HUD.TabInventory.TakenTool != null);
+    store.Value = (Services.HUD.TabInventory.TakenTool != null);
 
     Finish();
   }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
-using Hats;
 
 /// <summary>
 /// A four-digit keypad. Green moves the cursor, yellow steps the digit, and red checks the code.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
-using Hats;
 
 public class KeySafe : MonoBehaviour 
 {

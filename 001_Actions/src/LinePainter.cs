@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Hats;
 
 /// <summary>
 /// Lets the player draw on the diary pages while holding the pencil. The puzzle is done once every

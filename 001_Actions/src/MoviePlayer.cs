@@ -1,5 +1,4 @@
 using UnityEngine;
-using Hats;
 
 public class MoviePlayer : MonoBehaviour {
 

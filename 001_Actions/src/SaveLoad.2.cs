@@ -421,7 +421,7 @@ public class SaveLoad : MonoBehaviour
         Services.AudioPlayer.AmbientVolume = _currentProfile.AmbientVolume;
         Services.AudioPlayer.SystemVolume = _currentProfile.SystemVolume;
         Services.AudioPlayer.MusicVolume = _currentProfile.MusicVolume;
-        Services.Cursor.State = _currentProfile.IsSystemCursor ? CursorState.StrategyStyle : CursorState.CrossStyle;
+        Services.Cursor.State = _currentProfile.IsSystemCursor ? CursorState.Hardware : CursorState.Software;
         Screen.fullScreen = _currentProfile.IsFullScreen; 
     }
     #endregion

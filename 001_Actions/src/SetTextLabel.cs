@@ -27,7 +27,7 @@ public class SetTextLabel : MonoBehaviour
         string tryMess = Services.Localizator.GetString(_textID);
         // A _stringWidth of -1 or less turns wrapping off; the default wraps at 20.
         if (_stringWidth > -1)
-            _label.text = tryMess.WordWrap(_stringWidth);
+            _label.text = StringUtil.WordWrap(tryMess, _stringWidth);
         else
             _label.text = tryMess;
     }
@@ -35,7 +35,7 @@ public class SetTextLabel : MonoBehaviour
     public void UpdateMess(string mess)
     {
         if (_stringWidth > -1)
-            _label.text = mess.WordWrap(_stringWidth);
+            _label.text = StringUtil.WordWrap(mess, _stringWidth);
         else
             _label.text = mess;
     }

@@ -20,7 +20,7 @@ public class SkipAnimate : MonoBehaviour
 
 	private void Init()
 	{
-		if (GameMode.Normal == Services.SaveLoad.CurrentProfile.GameMode)
+		if (GameMode.Casual == Services.SaveLoad.CurrentProfile.GameMode)
 		{
 			_time = 60f;
 		}

@@ -325,7 +325,7 @@ public class Tool : CoreTool
 
         // Waits for the fly-back animation to finish before snapping the position and raising
         // onReleased.
-        yield return StartCoroutine(Services.HUD.TabInventory.ToolTeleport(gameObject));
+        yield return StartCoroutine(Services.HUD.TabInventory.ToolTeleport(gameObject, null, null, null));
 
         if (state != State.Released)
         {
@@ -346,7 +346,7 @@ public class Tool : CoreTool
     /// <param name="destroy">Destroy the tool flag.</param>
     public void Remove(bool destroy)
     {
-        _inventory.RemoveTool(this, destroy);
+        _inventory.RemoveTool(this, destroy, true);
         EventExtensions.Fire(onRemoved, gameObject, EventArgs.Empty);
     }
 
@@ -356,7 +356,7 @@ public class Tool : CoreTool
     /// </summary>
     public void Remove()
     {
-        _inventory.RemoveTool(this, false);
+        _inventory.RemoveTool(this, false, true);
         EventExtensions.Fire(onRemoved, gameObject, EventArgs.Empty);
     }
 
@@ -365,7 +365,7 @@ public class Tool : CoreTool
     /// </summary>
     public void Delete()
     {
-        _inventory.RemoveTool(this, true);
+        _inventory.RemoveTool(this, true, true);
         EventExtensions.Fire(onRemoved, gameObject, EventArgs.Empty);
     }
 

@@ -8,9 +8,7 @@ namespace UnityEngine
     {
         Default = 0,
         Once = 1,
-        Loop = 2,
-        PingPong = 4,
-        ClampForever = 8
+        Loop = 2
     }
 
     // A blank clip has length 0.
@@ -22,27 +20,23 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        public string name;
-        public AnimationClip clip;
-        public WrapMode wrapMode;
+        private readonly AnimationClip _clip;
         private float _time;
         private float _stamp;
         private float _speed = 1f;
         private bool _enabled;
 
-        internal AnimationState(string name, AnimationClip clip, WrapMode wrapMode)
+        internal AnimationState(AnimationClip clip)
         {
-            this.name = name;
-            this.clip = clip;
-            this.wrapMode = wrapMode;
+            _clip = clip;
         }
 
         public float length
         {
-            get { return clip.length; }
+            get { return _clip.length; }
         }
 
-        // Time runs with game time while the state is enabled.
+        // Time runs with game time while the state plays.
         public float time
         {
             get
@@ -67,7 +61,7 @@ namespace UnityEngine
             }
         }
 
-        public bool enabled
+        internal bool Playing
         {
             get
             {
@@ -81,27 +75,16 @@ namespace UnityEngine
             }
         }
 
-        public float normalizedTime
-        {
-            get { return length > 0f ? time / length : 0f; }
-            set { time = value * length; }
-        }
-
-        internal bool Playing
-        {
-            get { return enabled; }
-        }
-
         private float Now()
         {
             return _enabled ? _time + (Time.time - _stamp) * _speed : _time;
         }
 
-        // A once-through clip stops and rewinds to 0 when its time leaves 0..length in the
+        // A clip that does not loop stops and rewinds to 0 when its time leaves 0..length in the
         // direction of its speed, so a clip of length 0 stops at once.
         private void Settle()
         {
-            if (!_enabled || wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever)
+            if (!_enabled || _clip.wrapMode == WrapMode.Loop)
             {
                 return;
             }
@@ -117,7 +100,6 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         public AnimationClip clip;
-        public WrapMode wrapMode;
         private Dictionary<string, AnimationState> _states = new Dictionary<string, AnimationState>();
 
         // The added clips and the default clip, by name; null for an unknown name.
@@ -141,7 +123,7 @@ namespace UnityEngine
 
         private AnimationState AddState(AnimationClip clip, string name)
         {
-            AnimationState state = new AnimationState(name, clip, clip.wrapMode != WrapMode.Default ? clip.wrapMode : wrapMode);
+            AnimationState state = new AnimationState(clip);
             _states[name] = state;
             return state;
         }
@@ -161,12 +143,6 @@ namespace UnityEngine
             }
         }
 
-        public bool IsPlaying(string name)
-        {
-            AnimationState state = this[name];
-            return state != null && state.Playing;
-        }
-
         public bool Play()
         {
             return clip != null && Play(clip.name);
@@ -184,20 +160,11 @@ namespace UnityEngine
             {
                 if (other != state)
                 {
-                    other.enabled = false;
+                    other.Playing = false;
                 }
             }
-            state.enabled = true;
+            state.Playing = true;
             return true;
-        }
-
-        public void Stop()
-        {
-            foreach (AnimationState state in _states.Values)
-            {
-                state.enabled = false;
-                state.time = 0f;
-            }
         }
     }
 }

@@ -24,7 +24,6 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float pitch = 1f;
         public bool loop;
         public bool mute;
         private float _volume = 1f;
@@ -65,7 +64,7 @@ namespace UnityEngine
 
         private float Elapsed()
         {
-            return _playing ? _position + (Time.time - _startTime) * pitch : _position;
+            return _playing ? _position + (Time.time - _startTime) : _position;
         }
 
         // A clip played to its end (not looping) stops and rewinds.

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public class ParticleEmitter : Component
     {
-        public bool enabled = true;
         public bool emit = true;
     }
 
@@ -24,14 +23,9 @@ namespace UnityEngine
         private bool _playing = true;
         private float _startTime = Time.time;
 
-        public bool isPlaying
-        {
-            get { return _playing && (loop || Time.time - _startTime < duration + startLifetime); }
-        }
-
         public bool isStopped
         {
-            get { return !isPlaying; }
+            get { return !_playing || !loop && Time.time - _startTime >= duration + startLifetime; }
         }
 
         public void Play(bool withChildren)

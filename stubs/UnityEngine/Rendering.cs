@@ -148,12 +148,6 @@ namespace UnityEngine
             _floats[propertyName] = value;
         }
 
-        public float GetFloat(string propertyName)
-        {
-            float f;
-            return _floats.TryGetValue(propertyName, out f) ? f : 0f;
-        }
-
         public void SetTexture(string propertyName, Texture value)
         {
             _textures[propertyName] = value;
@@ -163,11 +157,6 @@ namespace UnityEngine
         {
             Texture t;
             return _textures.TryGetValue(propertyName, out t) ? t : null;
-        }
-
-        public bool HasProperty(string propertyName)
-        {
-            return _colors.ContainsKey(propertyName) || _floats.ContainsKey(propertyName) || _textures.ContainsKey(propertyName);
         }
 
         public bool SetPass(int pass)
@@ -184,8 +173,6 @@ namespace UnityEngine
 
     public enum TextureFormat
     {
-        RGB24 = 3,
-        RGBA32 = 4,
         ARGB32 = 5
     }
 
@@ -211,7 +198,6 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        public TextureFormat format;
         private Color[] _pixels;
 
         // A blank placeholder is 1x1.
@@ -219,13 +205,13 @@ namespace UnityEngine
         {
         }
 
-        public Texture2D(int width, int height) : this(width, height, TextureFormat.ARGB32, true)
+        public Texture2D(int width, int height)
         {
+            Resize(width, height);
         }
 
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
-            this.format = format;
             Resize(width, height);
         }
 
@@ -284,20 +270,6 @@ namespace UnityEngine
             return Color.Lerp(bottom, top, ty);
         }
 
-        public Color[] GetPixels()
-        {
-            return (Color[])_pixels.Clone();
-        }
-
-        public void SetPixels(Color[] colors)
-        {
-            Array.Copy(colors, _pixels, Math.Min(colors.Length, _pixels.Length));
-        }
-
-        public void Apply()
-        {
-        }
-
         // Copies screen pixels (from GL drawing) into this texture at (destX, destY).
         public void ReadPixels(Rect source, int destX, int destY)
         {
@@ -352,8 +324,6 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
-        public int depth;
-
         public RenderTexture()
         {
         }
@@ -362,7 +332,6 @@ namespace UnityEngine
         {
             _width = width;
             _height = height;
-            this.depth = depth;
         }
 
         public override int width
@@ -382,17 +351,11 @@ namespace UnityEngine
     public class MovieTexture : Texture
     {
         public float duration;
-        public bool loop;
         private AudioClip _audioClip;
         private bool _playing;
-        private float _position;
         private float _startTime;
 
-        public bool isReadyToPlay
-        {
-            get { return true; }
-        }
-
+        // The movie's sound: a blank clip named after it.
         public AudioClip audioClip
         {
             get
@@ -406,39 +369,23 @@ namespace UnityEngine
             }
         }
 
-        private float Elapsed()
-        {
-            return _playing ? _position + Time.time - _startTime : _position;
-        }
-
         public bool isPlaying
         {
-            get { return _playing && (loop ? duration > 0f : Elapsed() < duration); }
+            get { return _playing && Time.time - _startTime < duration; }
         }
 
         public void Play()
         {
             if (!isPlaying)
             {
-                if (Elapsed() >= duration)
-                {
-                    _position = 0f;
-                }
                 _startTime = Time.time;
                 _playing = true;
             }
         }
 
-        public void Pause()
-        {
-            _position = Elapsed();
-            _playing = false;
-        }
-
         public void Stop()
         {
             _playing = false;
-            _position = 0f;
         }
     }
 
@@ -449,13 +396,9 @@ namespace UnityEngine
     public class TextMesh : Component
     {
         public string text = "";
-        public Font font;
-        public int fontSize;
         public float characterSize = 1f;
-        public float lineSpacing = 1f;
-        public Color color = Color.white;
 
-        // No font metrics: a line is a tenth of the font size high (16 by default) and a character half as wide.
+        // No font metrics: a line is 1.6 units high per unit of character size, a character half as wide.
         internal Vector3 Size()
         {
             string[] lines = (text ?? "").Split('\n');
@@ -464,8 +407,8 @@ namespace UnityEngine
             {
                 longest = Math.Max(longest, line.Length);
             }
-            float lineHeight = (fontSize > 0 ? fontSize : 16) * 0.1f * characterSize;
-            return new Vector3(longest * lineHeight * 0.5f, lines.Length * lineHeight * lineSpacing, 0f);
+            float lineHeight = 1.6f * characterSize;
+            return new Vector3(longest * lineHeight * 0.5f, lines.Length * lineHeight, 0f);
         }
     }
 
@@ -547,15 +490,12 @@ namespace UnityEngine
 
     public class Light : Behaviour
     {
-        public Color color = Color.white;
         public float intensity = 1f;
-        public float range = 10f;
     }
 
     // Immediate-mode drawing rasterised into an in-memory screen that ReadPixels reads back.
     public static class GL
     {
-        public const int TRIANGLES = 4;
         public const int QUADS = 7;
         private static UnityEngine.Color _color = UnityEngine.Color.white;
         private static int _mode;
@@ -564,6 +504,12 @@ namespace UnityEngine
         private static UnityEngine.Color[] _screen = new UnityEngine.Color[0];
         private static int _width;
         private static int _height;
+
+        static GL()
+        {
+            // A reset blanks the screen.
+            Engine.Resetting += () => _width = 0;
+        }
 
         public static void Color(UnityEngine.Color c)
         {
@@ -589,29 +535,14 @@ namespace UnityEngine
         public static void End()
         {
             FitScreen();
-            int step = _mode == QUADS ? 4 : 3;
-            for (int i = 0; i + step <= _points.Count; i += step)
+            // Each quad is two triangles.
+            for (int i = 0; _mode == QUADS && i + 4 <= _points.Count; i += 4)
             {
                 Triangle(_points[i], _points[i + 1], _points[i + 2], _colors[i]);
-                if (step == 4)
-                {
-                    Triangle(_points[i], _points[i + 2], _points[i + 3], _colors[i]);
-                }
+                Triangle(_points[i], _points[i + 2], _points[i + 3], _colors[i]);
             }
             _points.Clear();
             _colors.Clear();
-        }
-
-        public static void Clear(bool clearDepth, bool clearColor, UnityEngine.Color backgroundColor)
-        {
-            FitScreen();
-            if (clearColor)
-            {
-                for (int i = 0; i < _screen.Length; i++)
-                {
-                    _screen[i] = backgroundColor;
-                }
-            }
         }
 
         // Outside the screen, or before any drawing, pixels are black.

@@ -9,13 +9,13 @@ namespace Actions
 	
 public class AddBookRecord : FsmStateAction
 {
-  public BookContents contentName = BookContents.BookDesc1;
+  public BookContents contentName = BookContents.RecLoc01_1;
   private GlobalBool _boolVar;
 	
 	// Our reset function for when we re-use or edit our action.
 	public override void Reset()
 	{
-    contentName = BookContents.BookDesc1;
+    contentName = BookContents.RecLoc01_1;
 	}
 	
 	// Code that runs on entering the state.

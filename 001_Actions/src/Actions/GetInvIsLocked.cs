@@ -1,7 +1,6 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
 
-using Services;
 
 namespace Actions
 {
@@ -22,7 +21,7 @@ namespace Actions
     {
       if (store != null)
       {
-        store.Value = SaveLoad.CurrentProfile.InventoryIsLocked;
+        store.Value = Services.SaveLoad.CurrentProfile.InventoryIsLocked;
       }
 
       Finish();

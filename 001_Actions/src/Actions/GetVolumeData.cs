@@ -1,6 +1,5 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
-using Services;
 
 namespace Actions
 {
@@ -28,13 +27,13 @@ namespace Actions
         {
           case VolumeTypes.Music:
 
-            store.Value = SaveLoad.CurrentProfile.MusicVolume;
+            store.Value = Services.SaveLoad.CurrentProfile.MusicVolume;
 
             break;
 
           case VolumeTypes.Sound:
 
-            store.Value = SaveLoad.CurrentProfile.SoundVolume;
+            store.Value = Services.SaveLoad.CurrentProfile.SoundVolume;
 
             break;
         }

@@ -5,10 +5,6 @@ using System.Collections.Generic;
 using System.Runtime;
 using System.Runtime.CompilerServices;
 
-using Holoville.HOTween;
-using Holoville.HOTween.Core;
-using Holoville.HOTween.Plugins;
-using Holoville.HOTween.Plugins.Core;
 
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;

@@ -4,8 +4,6 @@ using Actions;
 
 using HUD;
 
-using ex2D;
-using ex2D.Fx;
 
 namespace Actions
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
 
-using Services;
 
 namespace Actions
 {
@@ -21,7 +20,7 @@ namespace Actions
 
     public override void OnEnter()
     {
-      store.Value = SaveLoad.CurrentProfile.IsFullScreen;
+      store.Value = Services.SaveLoad.CurrentProfile.IsFullScreen;
 
       Finish();
     }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
-using Services;
 
 namespace Actions
 {
@@ -20,7 +19,7 @@ namespace Actions
 
     public override void OnEnter()
     {
-      store.Value = SaveLoad.CurrentProfile.IsSystemCursor;
+      store.Value = Services.SaveLoad.CurrentProfile.IsSystemCursor;
 
       Finish();
     }

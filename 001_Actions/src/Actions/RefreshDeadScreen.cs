@@ -1,7 +1,6 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
 
-using Services;
 
 namespace Actions
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
 
-using Services;
 
 namespace Actions
 {
@@ -51,7 +50,7 @@ namespace Actions
       var zz = owner.GetComponent<HogObject>();
       if (zz != null)
       {
-          HUD.TabList.ChangeLabelColor(owner, new HiddenObject.TextLabel(zz.labelID, labelColor));
+          Services.HUD.TabList.ChangeLabelColor(owner, new HiddenObject.TextLabel(zz.labelID, labelColor));
       }
 
       Finish();

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using ex2D;
 
 namespace L04MG
 {

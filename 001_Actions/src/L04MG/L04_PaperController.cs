@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 namespace L04MG
 {
-public delegate void OnTilePress(L04_PaperTile item);
-public delegate void OnTileRelease(L04_PaperTile item);
 
 public	class L04_PaperController: MonoBehaviour {
 		

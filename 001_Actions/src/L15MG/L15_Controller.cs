@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 namespace L15MG
 {
-	public delegate void OnTilePress(L15_Tile item);
-	public delegate void OnTileRelease(L15_Tile item);
 
 	public class L15_Controller: MonoBehaviour {
 		

@@ -2,10 +2,7 @@ using UnityEngine;
 
 using Actions;
 
-using Holoville.HOTween;
-using Holoville.HOTween.Core;
 using HUD;
-using HUD.Inventory;
 
 namespace HUD.QuestDevice.InventoryHandle
 {
