@@ -3,7 +3,8 @@ using System;
 namespace Example
 {
     /// <summary>
-    /// The host's part: "core" and "monoservice" run the two libraries' examples.
+    /// The host's part: "game" (the default) starts the game; "core" and "monoservice" run the two
+    /// libraries' examples.
     /// </summary>
     public static class Program
     {
@@ -17,8 +18,11 @@ namespace Example
                 case "monoservice":
                     MonoServiceExample.Run();
                     return 0;
+                case "game":
+                    GameHost.Run();
+                    return 0;
                 default:
-                    Console.WriteLine("usage: example core|monoservice");
+                    Console.WriteLine("usage: example [game|core|monoservice]");
                     return 1;
             }
         }

@@ -221,7 +221,7 @@ public class Services : MonoBehaviour
 		}
 	}
 	
-	private void onGUI()
+	private void OnGUI()
 	{
 		if (ShowLoading)
 			UnityEngine.GUI.Label(new Rect(10, Screen.height-30, 0, 30), "Загрузка" + _pointsLoading, _styleLoading);
