@@ -22,7 +22,6 @@ namespace Tests
             Engine.Reset();
             Home = Directory.CreateTempSubdirectory("game-home").FullName;
             Environment.SetEnvironmentVariable("HOME", Home);
-            Application.persistentDataPath = Home;
         }
 
         public virtual void Dispose()

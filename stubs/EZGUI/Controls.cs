@@ -44,11 +44,6 @@ public abstract class AutoSpriteControlBase : SpriteBase
         _inputDelegate += del;
     }
 
-    public void RemoveInputDelegate(EZInputDelegate del)
-    {
-        _inputDelegate -= del;
-    }
-
     // The engine's mouse dispatch sends these to the collider under the mouse.
     protected void OnMouseEnter()
     {

@@ -4,12 +4,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        WindowsPlayer = 2,
-        WindowsEditor = 7
-    }
-
     public enum LogType
     {
         Error = 0,
@@ -26,7 +20,6 @@ namespace UnityEngine
         internal static LogCallback _logCallback;
         private static bool _cancelQuit;
         private static string _dataPath = Directory.GetCurrentDirectory();
-        private static string _persistentDataPath;
 
         public static int loadedLevel { get; internal set; }
 
@@ -37,23 +30,8 @@ namespace UnityEngine
 
         public static bool isEditor { get { return false; } }
 
-        public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
-
         // Set by the host.
         public static string dataPath { get { return _dataPath; } set { _dataPath = value; } }
-
-        // Defaults to a folder under $HOME; the host may set it.
-        public static string persistentDataPath
-        {
-            get
-            {
-                if (_persistentDataPath != null)
-                    return _persistentDataPath;
-                string home = Environment.GetEnvironmentVariable("HOME") ?? Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
-                return Path.Combine(home, ".config", "unity3d", "game");
-            }
-            set { _persistentDataPath = value; }
-        }
 
         // True once Quit went through without a CancelQuit (for the host).
         public static bool HasQuit { get; private set; }
