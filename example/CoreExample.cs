@@ -25,7 +25,7 @@ namespace Example
             Console.WriteLine("profiles: " + string.Join(", ", ProfileManager.Instance.GameConfig.PlayersName));
 
             LocalizatorManager.Instance.Initialize(Application.dataPath + "/Resources/Language.xml");
-            Console.WriteLine("line 1: " + LocalizatorManager.Instance.GetString(1));
+            Console.WriteLine("line 230: " + LocalizatorManager.Instance.GetString(230));
         }
     }
 }
