@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Actions;
+using HutongGames.PlayMaker;
 using UnityEngine;
 
 namespace Example
@@ -11,9 +12,23 @@ namespace Example
     /// The host's part of the game: what the first scene and the prefabs would hold, built in code,
     /// then the first scene is started and frames are run.
     /// </summary>
-    public static class GameHost
+    public static partial class GameHost
     {
-        public static readonly string[] SceneNames = { "Scene0", "Scene1", "Scene2", "Scene3" };
+        // The build's scene list: the start, splash and menu, the game's levels as HintsDB names
+        // them (L01 is index 3, the level a new game starts at), then the mini-games' scenes.
+        public static readonly string[] SceneNames =
+        {
+            "Start", "Splash", "MainMenu",
+            "HenrysCabinet", "Train2", "TrainStop", "EngineerHouse", "Fork", "BridgeEdge", "Funicular",
+            "ConstructionSite", "CollapsePlace", "Tunnel", "MountainTrail", "HutFront", "Hut", "Crossing",
+            "Square", "Arbour", "Hall", "Storage", "Quarter", "Forge", "Pottery", "InTemple", "Temple",
+            "Cave1", "Cave2", "Tellur", "MineDown", "Mine", "CrystallCave", "Grotto", "CaveUp", "Mountain",
+            "Disc", "LockPick", "SafeDials", "PhotoScraps", "FusePanel", "PlugBoard", "Rings", "PotionPipes",
+            "ZodiacSlide", "ShieldShards", "MemoryPairs", "PhotoScraps19", "Blocks", "PottersWheel",
+            "GoldCups", "FifteenSlider", "DiceTurnstiles", "ColourLinks", "Statues", "BallTiles",
+            "PistonCrystals", "PicturePuzzle", "PackingBox", "GateGears", "SpotDifference", "Circuit",
+            "KeyPad", "KeySafe", "ShootingGallery"
+        };
 
         public static void Run()
         {
@@ -35,67 +50,70 @@ namespace Example
         {
             Application.dataPath = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../001_Actions"));
             BuildServicesPrefab();
-            Engine.RegisterScene(0, SceneNames[0], BuildFirstScene);
-            for (int i = 1; i < SceneNames.Length; i++)
-                Engine.RegisterScene(i, SceneNames[i], () => { });
+            BuildGlobals();
+            BuildBlocker();
+            for (int i = 0; i < SceneNames.Length; i++)
+                Engine.RegisterScene(i, SceneNames[i], Builder(SceneNames[i]));
         }
 
-        private static void BuildFirstScene()
+        // A scene's builder is the method named "Build" + the scene's name, in any file of this
+        // class; a scene without one is empty.
+        private static System.Action Builder(string scene)
+        {
+            MethodInfo build = typeof(GameHost).GetMethod("Build" + scene, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            return build != null ? (System.Action)Delegate.CreateDelegate(typeof(System.Action), build) : () => { };
+        }
+
+        public static int LevelIndex(string scene)
+        {
+            return Array.IndexOf(SceneNames, scene);
+        }
+
+        // The project's globals asset.
+        private static void BuildGlobals()
+        {
+            FsmVariables.GlobalVariables.Add(
+                new FsmBool("00Sys_isESCBlocked"), new FsmBool("00Sys_isCheatOn"), new FsmBool("00Sys_isOpenDiary"),
+                new FsmBool("00Sys_isOpenMap"), new FsmInt("ZoomZoneNumber"), new FsmInt("00Sys_CurMapPage"));
+        }
+
+        // Prefabs/BlockAllPrefab (UtilsMG.Block): a collider over the whole screen, in front of
+        // everything the scene camera shows, that takes the clicks made during a move.
+        private static void BuildBlocker()
+        {
+            GameObject blocker = Engine.CreatePrefab("Prefabs/BlockAllPrefab", "BlockAllPrefab");
+            blocker.transform.position = new Vector3(0f, 0f, -900f);
+            blocker.AddComponent<BoxCollider>().size = new Vector3(10000f, 10000f, 1f);
+        }
+
+        // The scene's camera, as every level holds it: tagged MainCamera, orthographic, one unit a
+        // pixel at 768 high, looking down +z from z -1000.
+        public static Camera SceneCamera()
+        {
+            var go = new GameObject("MainCamera");
+            go.tag = "MainCamera";
+            go.transform.position = new Vector3(0f, 0f, -1000f);
+            Camera camera = go.AddComponent<Camera>();
+            camera.orthographic = true;
+            camera.orthographicSize = 384f;
+            camera.farClipPlane = 2000f;
+            return camera;
+        }
+
+        private static void BuildStart()
         {
             var start = new GameObject("Start").AddComponent<PlayMakerFSM>();
             start.Fsm.AddState("Create services").Add<CreateServiceInstance>();
         }
 
-        private static void BuildServicesPrefab()
-        {
-            GameObject root = Engine.CreatePrefab("Prefabs/__Services", "__Services");
-            root.tag = "Services";
-
-            var exitWindow = Engine.CreatePrefab("Prefabs/ExitWindow", "ExitWindow");
-            exitWindow.AddComponent<ExitWindow>();
-
-            var cursor = Child(root, "__Cursor");
-            cursor.AddComponent<MeshRenderer>();
-            cursor.AddComponent<CursorManager>();
-            var explosion = Child(cursor, "explosion").AddComponent<ParticleEmitter>();
-            var cursorComponent = cursor.AddComponent<Cursor>();
-            Set(cursorComponent, "_container", cursor.transform);
-            Set(cursorComponent, "_explosion", explosion);
-
-            var saveLoad = Child(root, "__SaveLoad").AddComponent<SaveLoad>();
-            var hud = Child(root, "__HUD").AddComponent<HUDInstance>();
-
-            var loader = Child(root, "__LevelLoader");
-            loader.AddComponent<SceneNames>().scenes = SceneNames;
-            var levelLoader = loader.AddComponent<LevelLoader>();
-
-            var audio = Child(root, "__AudioPlayer");
-            var audioPlayer = audio.AddComponent<AudioPlayer>();
-            foreach (string player in new[] { "_soundPlayer", "_ambientPlayer", "_musicPlayer", "_systemPlayer" })
-                Set(audioPlayer, player, Child(audio, player.Trim('_')).AddComponent<AudioSource>());
-
-            var services = root.AddComponent<Services>();
-            root.AddComponent<PlayMakerFSM>().Fsm.AddState("Idle").AddTransition("Global_ESCopen", "ESC open");
-            root.GetComponent<PlayMakerFSM>().Fsm.AddState("ESC open");
-            Set(services, "_childCursor", cursorComponent);
-            Set(services, "_childSaveLoad", saveLoad);
-            Set(services, "_childHUD", hud);
-            Set(services, "_childLevelLoader", levelLoader);
-            Set(services, "_childAudioPlayer", audioPlayer);
-            Set(services, "_childCamera", Camera(root, "CursorCamera"));
-            Set(services, "_childGUICamera", Camera(root, "GUICamera"));
-            Set(services, "_childHUDCamera", Camera(root, "HUDCamera"));
-            Set(services, "_exitWinPrefab", exitWindow);
-        }
-
-        private static GameObject Child(GameObject parent, string name)
+        public static GameObject Child(GameObject parent, string name)
         {
             var child = new GameObject(name);
             child.transform.parent = parent.transform;
             return child;
         }
 
-        private static Camera Camera(GameObject parent, string name)
+        public static Camera Camera(GameObject parent, string name)
         {
             var camera = Child(parent, name).AddComponent<Camera>();
             camera.orthographic = true;
@@ -105,7 +123,7 @@ namespace Example
         /// <summary>
         /// Sets a serialized field, as the scene file would.
         /// </summary>
-        private static void Set(object target, string field, object value)
+        public static void Set(object target, string field, object value)
         {
             target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
         }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,14 +16,32 @@ namespace Tests
     public abstract class SceneTest : IDisposable
     {
         private static readonly string WorkFolder = Directory.CreateTempSubdirectory("game-work").FullName;
+        private static readonly List<KeyValuePair<FieldInfo, object>> FreshStatics = ReadStatics();
         protected readonly string Home;
 
         protected SceneTest()
         {
             Directory.SetCurrentDirectory(WorkFolder);
             Engine.Reset();
+            foreach (var field in FreshStatics)
+                field.Key.SetValue(null, field.Value);
             Home = Directory.CreateTempSubdirectory("game-home").FullName;
             Environment.SetEnvironmentVariable("HOME", Home);
+        }
+
+        // The game's and Core's statics (profiles held, counts, event handlers) outlive
+        // Engine.Reset: each test gets them back as a fresh run has them. ServiceFactory reads
+        // the language file once per process, as the game does, and stays as it is.
+        private static List<KeyValuePair<FieldInfo, object>> ReadStatics()
+        {
+            var fields = new List<KeyValuePair<FieldInfo, object>>();
+            foreach (Assembly assembly in new[] { typeof(Services).Assembly, typeof(global::Core.Localizator.LocalizatorManager).Assembly })
+                foreach (Type type in assembly.GetTypes())
+                    if (!type.ContainsGenericParameters && type.Name != "ServiceFactory")
+                        foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                            if (!field.IsLiteral && !field.IsInitOnly)
+                                fields.Add(new KeyValuePair<FieldInfo, object>(field, field.GetValue(null)));
+            return fields;
         }
 
         public virtual void Dispose()
@@ -35,6 +55,29 @@ namespace Tests
             Engine.RunFrame();
             Input.SetKey(key, false);
             Engine.RunFrame();
+        }
+
+        // The mouse to a screen point, one frame to hover, then a press and a release frame.
+        protected static void ClickScreen(Vector3 screen, int button = 0)
+        {
+            Input.SetMousePosition(screen);
+            Engine.RunFrame();
+            Input.SetMouseButton(button, true);
+            Engine.RunFrame();
+            Input.SetMouseButton(button, false);
+            Engine.RunFrame();
+        }
+
+        // A click on a world point as the camera (Camera.main by default) shows it.
+        protected static void Click(Vector3 world, Camera camera = null)
+        {
+            ClickScreen((camera ?? Camera.main).WorldToScreenPoint(world));
+        }
+
+        protected static void Click(GameObject target, Camera camera = null)
+        {
+            BoxCollider box = target.GetComponent<BoxCollider>();
+            Click(box != null ? target.transform.TransformPoint(box.center) : target.transform.position, camera);
         }
 
         protected static void Type(string keys)

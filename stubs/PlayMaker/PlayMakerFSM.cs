@@ -100,4 +100,13 @@ public class PlayMakerFSM : MonoBehaviour
     {
         fsm.Stop();
     }
+
+    // PlayMaker's system events: the engine's mouse messages on this object's collider.
+    private void OnMouseEnter() { fsm.Event("MOUSE ENTER"); }
+    private void OnMouseOver() { fsm.Event("MOUSE OVER"); }
+    private void OnMouseDown() { fsm.Event("MOUSE DOWN"); }
+    private void OnMouseDrag() { fsm.Event("MOUSE DRAG"); }
+    private void OnMouseUp() { fsm.Event("MOUSE UP"); }
+    private void OnMouseUpAsButton() { fsm.Event("MOUSE UP AS BUTTON"); }
+    private void OnMouseExit() { fsm.Event("MOUSE EXIT"); }
 }

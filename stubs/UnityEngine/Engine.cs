@@ -17,6 +17,7 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> Scene = new List<GameObject>();
         private static readonly Dictionary<string, GameObject> Prefabs = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
+        internal static readonly Dictionary<string, Object> Assets = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
         private static readonly SortedDictionary<int, KeyValuePair<string, Action>> Scenes = new SortedDictionary<int, KeyValuePair<string, Action>>();
         private static readonly List<Coroutine> Coroutines = new List<Coroutine>();
         private static readonly List<Timer> Timers = new List<Timer>();
@@ -46,6 +47,7 @@ namespace UnityEngine
                     Forget(g);
             Scene.Clear();
             Prefabs.Clear();
+            Assets.Clear();
             Scenes.Clear();
             Coroutines.Clear();
             Timers.Clear();
@@ -76,6 +78,13 @@ namespace UnityEngine
             return go;
         }
 
+        // An art asset (a blank clip, texture...) held under a Resources path: Resources.Load(path)
+        // gives it, with or without a type that fits.
+        public static void RegisterAsset(string path, Object asset)
+        {
+            Assets[path] = asset;
+        }
+
         public static void RunFrames(int n)
         {
             for (int i = 0; i < n; i++)
@@ -104,6 +113,7 @@ namespace UnityEngine
                 RunTimers();
                 RunCoroutines(Coroutine.Wait.Frame);
                 Each("LateUpdate");
+                Render();
                 GUI.BeginFrame();
                 Each("OnGUI");
                 RunCoroutines(Coroutine.Wait.EndOfFrame);
@@ -126,6 +136,55 @@ namespace UnityEngine
             }
             Time._time += 0.02 * Time.timeScale;
             Time.frameCount++;
+        }
+
+        // Rendering, after LateUpdate: renderers that started or stopped being seen hear of it
+        // (every script, enabled or not); then each enabled camera, in depth order, "renders" and
+        // sends its object's enabled scripts OnPostRender and OnRenderImage(source, destination).
+        private static void Render()
+        {
+            foreach (GameObject go in Scene.ToArray())
+                foreach (Component c in go._components.ToArray())
+                {
+                    Renderer r = c as Renderer;
+                    if (r == null || r._destroyed)
+                        continue;
+                    bool seen = r.isVisible;
+                    if (r._seen == seen && r._seenBefore)
+                        continue;
+                    bool first = !r._seenBefore;
+                    r._seen = seen;
+                    r._seenBefore = true;
+                    if (seen || !first)
+                        Message(new List<GameObject> { go }, seen ? "OnBecameVisible" : "OnBecameInvisible", null, SendMessageOptions.DontRequireReceiver);
+                }
+            List<Camera> cameras = Camera.Enabled();
+            cameras.Sort((a, b) => a.depth.CompareTo(b.depth));
+            foreach (Camera cam in cameras)
+            {
+                if (!cam || !cam.enabled || !Live(cam))
+                    continue;
+                var source = new RenderTexture(Screen.width, Screen.height, 24);
+                foreach (Component c in cam.gameObject._components.ToArray())
+                {
+                    MonoBehaviour mb = c as MonoBehaviour;
+                    if (mb == null || mb._destroyed || !mb._enabled || !mb._started)
+                        continue;
+                    Call(mb, "OnPostRender", null);
+                    MethodInfo image = mb.GetType().GetMethod("OnRenderImage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(RenderTexture), typeof(RenderTexture) }, null);
+                    if (image != null && !mb._destroyed)
+                    {
+                        try
+                        {
+                            image.Invoke(mb, new object[] { source, cam.targetTexture });
+                        }
+                        catch (TargetInvocationException e)
+                        {
+                            Debug.LogException(e.InnerException ?? e);
+                        }
+                    }
+                }
+            }
         }
 
         // Game time has come to t (allowing for rounding in the sum of steps).

@@ -109,6 +109,12 @@ namespace UnityEngine
             Vector3[] axes;
             float[] half;
             Oriented(out c, out axes, out half);
+            // A box with no extent takes no hit.
+            if (half[0] == 0f || half[1] == 0f || half[2] == 0f)
+            {
+                distance = 0f;
+                return false;
+            }
             float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
             for (int i = 0; i < 3; i++)
             {

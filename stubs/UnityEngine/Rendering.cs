@@ -11,6 +11,8 @@ namespace UnityEngine
         public bool receiveShadows = true;
         public Material sharedMaterial;
         private Material _instance;
+        // What the frame loop last told the scripts: seen or not (OnBecameVisible/Invisible).
+        internal bool _seen, _seenBefore;
 
         // As Unity: the first read makes a copy of the shared material for this renderer alone
         // (a clone made by Instantiate shares the original's until it reads its own).

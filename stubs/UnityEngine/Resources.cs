@@ -17,7 +17,7 @@ namespace UnityEngine
             return Load(path, null);
         }
 
-        // A registered prefab, else a text file as TextAsset, else (the art is missing) a blank
+        // A registered prefab or asset, else a text file as TextAsset, else (the art is missing) a blank
         // placeholder of the asked type; without a type, nothing.
         public static Object Load(string path, Type systemTypeInstance)
         {
@@ -25,6 +25,9 @@ namespace UnityEngine
             GameObject prefab = Engine.Prefab(path);
             if (prefab != null && (type == null || type.IsInstanceOfType(prefab)))
                 return prefab;
+            Object asset;
+            if (Engine.Assets.TryGetValue(path, out asset) && asset && (type == null || type.IsInstanceOfType(asset)))
+                return asset;
             string key = path + "|" + type;
             Object known;
             if (Loaded.TryGetValue(key, out known) && known)

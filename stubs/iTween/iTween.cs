@@ -158,7 +158,7 @@ public class iTween : MonoBehaviour
         tween._args = clean;
         tween._time = clean.Contains("time") ? (float)clean["time"] : 1f;
         tween._delay = clean.Contains("delay") ? (float)clean["delay"] : 0f;
-        tween._ease = clean.Contains("easetype") ? (EaseType)clean["easetype"] : EaseType.easeOutExpo;
+        tween._ease = clean.Contains("easetype") ? (EaseType)clean["easetype"] : type == "value" ? EaseType.linear : EaseType.easeOutExpo;
         tween._isLocal = clean.Contains("islocal") && (bool)clean["islocal"];
     }
 
