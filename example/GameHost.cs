@@ -117,6 +117,7 @@ namespace Example
         {
             var camera = Child(parent, name).AddComponent<Camera>();
             camera.orthographic = true;
+            camera.orthographicSize = 384f;
             return camera;
         }
 
