@@ -75,6 +75,10 @@ namespace Example
             FsmVariables.GlobalVariables.Add(
                 new FsmBool("00Sys_isESCBlocked"), new FsmBool("00Sys_isCheatOn"), new FsmBool("00Sys_isOpenDiary"),
                 new FsmBool("00Sys_isOpenMap"), new FsmInt("ZoomZoneNumber"), new FsmInt("00Sys_CurMapPage"));
+            FsmVariables.GlobalVariables.Add(new FsmBool("difference_found"));
+            FsmVariables.GlobalVariables.Add(new FsmBool("dancing_hall_opened"));
+            FsmVariables.GlobalVariables.Add(new FsmBool("key_safe_completed"));
+            FsmVariables.GlobalVariables.Add(new FsmBool("tir_game_completed"));
         }
 
         // Prefabs/BlockAllPrefab (UtilsMG.Block): a collider over the whole screen, in front of

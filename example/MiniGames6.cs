@@ -1,0 +1,121 @@
+using UnityEngine;
+
+namespace Example
+{
+    /// <summary>
+    /// The mini-game scenes that report through a global bool or a profile flag: spot the
+    /// difference, the coils and transformer, the key pad, the key safe and the shooting gallery.
+    /// Each scene's objects sit under an inactive root until their fields are set.
+    /// </summary>
+    public static partial class GameHost
+    {
+        private static GameObject MiniGame6Root(string name)
+        {
+            SceneCamera();
+            var root = new GameObject(name);
+            root.SetActive(false);
+            return root;
+        }
+
+        private static GameObject Piece6(GameObject parent, string name, float x, float y, float z, float size)
+        {
+            GameObject piece = Child(parent, name);
+            piece.transform.position = new Vector3(x, y, z);
+            if (size > 0f)
+                piece.AddComponent<BoxCollider>().size = new Vector3(size, size, 1f);
+            return piece;
+        }
+
+        // G45: pairs (p0, p2) and (p1, p3), left and right halves of the picture; the win shows "Win".
+        private static void BuildSpotDifference()
+        {
+            GameObject root = MiniGame6Root("DifferenceGame");
+            var game = root.AddComponent<DifferenceGame>();
+            game.variableName = "difference_found";
+            game.activate = Piece6(root, "Win", 0f, 0f, 0f, 0f);
+            game.activate.SetActive(false);
+            game.toolPrefab = Piece6(root, "Tool", 0f, 0f, 0f, 0f);
+            game.toolPrefab.SetActive(false);
+            var parts = new DifferencePart[4];
+            for (int i = 0; i < 4; i++)
+                parts[i] = Piece6(root, "p" + i, i < 2 ? -300f : 300f, i % 2 == 0 ? 100f : -100f, -5f, 60f).AddComponent<DifferencePart>();
+            parts[0].partConnected = parts[2].gameObject;
+            parts[1].partConnected = parts[3].gameObject;
+            root.SetActive(true);
+        }
+
+        // G46: ten slots in a row 100 apart (slot 0 first, each other one after the one before),
+        // coils 0-3 over slots 6-9, five lamps, and a circuit lamp watching slots 0 and 1.
+        private static void BuildCircuit()
+        {
+            GameObject root = MiniGame6Root("Transformer");
+            var slots = new CoilSlot[10];
+            for (int i = 0; i < 10; i++)
+            {
+                GameObject slot = Piece6(root, "coil_slot" + i, -450f + 100f * i, 0f, 0f, 80f);
+                slot.AddComponent<ParticleRenderer>();
+                slots[i] = slot.AddComponent<CoilSlot>();
+                Set(slots[i], "_isFirst", i == 0);
+                Set(slots[i], "_previousSlots", i == 0 ? new ParticleRenderer[0] : new[] { slots[i - 1].renderer as ParticleRenderer });
+            }
+            var coils = new Collider[4];
+            for (int i = 0; i < 4; i++)
+            {
+                GameObject coil = Piece6(root, "coil" + i, slots[6 + i].transform.position.x, 0f, -10f, 60f);
+                coil.AddComponent<Coil>();
+                coils[i] = coil.collider;
+            }
+            var lamps = new exSprite[5];
+            for (int i = 0; i < 5; i++)
+                lamps[i] = Piece6(root, "lamp" + i, -200f + 100f * i, 300f, 0f, 0f).AddComponent<exSprite>();
+            var transformer = root.AddComponent<Transformer>();
+            Set(transformer, "_coils", coils);
+            Set(transformer, "_lamps", lamps);
+            Set(transformer, "_slots", slots);
+            var circuit = Piece6(root, "ElectricalCircuit", 0f, 0f, 0f, 0f).AddComponent<ElectricalCircuit>();
+            Set(circuit, "_lampSprite", Piece6(circuit.gameObject, "lamp", -400f, 300f, 0f, 0f).AddComponent<exSprite>());
+            Set(circuit, "_slots", new[] { slots[0].renderer as ParticleRenderer, slots[1].renderer as ParticleRenderer });
+            root.SetActive(true);
+        }
+
+        // G47: four digits 100 apart, the pointer below them, the buttons below that.
+        private static void BuildKeyPad()
+        {
+            GameObject root = MiniGame6Root("KeyPad");
+            var pad = root.AddComponent<KeyPad>();
+            pad.fontParts = new exSpriteFont[4];
+            for (int i = 0; i < 4; i++)
+                pad.fontParts[i] = Piece6(root, "digit" + i, -150f + 100f * i, 100f, 0f, 0f).AddComponent<exSpriteFont>();
+            pad.pointer = Piece6(root, "pointer", -150f, 40f, 0f, 0f).AddComponent<exSprite>();
+            string[] names = { "green", "yellow", "red" };
+            for (int i = 0; i < 3; i++)
+            {
+                GameObject button = Piece6(root, names[i], -100f + 100f * i, -100f, 0f, 80f);
+                var keyButton = button.AddComponent<KeyPadButton>();
+                keyButton.normal = Child(button, "normal");
+                keyButton.pushed = Child(button, "pushed");
+            }
+            root.SetActive(true);
+        }
+
+        // G48: the safe's keys 0-9 in a row 80 apart.
+        private static void BuildKeySafe()
+        {
+            GameObject root = MiniGame6Root("KeySafe");
+            root.AddComponent<KeySafe>();
+            for (int i = 0; i < 10; i++)
+                Piece6(root, "key" + i, -360f + 80f * i, 0f, 0f, 60f).AddComponent<KeySafeInput>().key = i.ToString();
+            root.SetActive(true);
+        }
+
+        // G49: three targets of speed 200, one a row, starting at x -400.
+        private static void BuildShootingGallery()
+        {
+            GameObject root = MiniGame6Root("TirGame");
+            root.AddComponent<TirGame>();
+            for (int i = 0; i < 3; i++)
+                Piece6(root, "target" + i, -400f, 200f - 200f * i, 0f, 80f).AddComponent<TirTarget>().speed = 200;
+            root.SetActive(true);
+        }
+    }
+}

@@ -1,0 +1,124 @@
+using System.Collections.Generic;
+using System.Linq;
+using Example;
+using HutongGames.PlayMaker;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// G45-G49: spot the difference, the coils and transformer, the key pad, the key safe and the
+    /// shooting gallery, played to their win.
+    /// </summary>
+    public class MiniGames6Tests : SceneTest
+    {
+        public MiniGames6Tests()
+        {
+            GameHost.Setup();
+            Application.LoadLevel(0);
+            Engine.RunFrames(2);
+        }
+
+        private static void Load(string scene)
+        {
+            Application.LoadLevel(GameHost.LevelIndex(scene));
+            Engine.RunFrames(2);
+        }
+
+        private static bool Global(string name)
+        {
+            return FsmVariables.GlobalVariables.GetFsmBool(name).Value;
+        }
+
+        [Fact]
+        public void SpotDifferenceRemovesPairsAndTheLastPairWins()
+        {
+            Load("SpotDifference");
+            var game = GameObject.Find("DifferenceGame").GetComponent<DifferenceGame>();
+
+            Click(new Vector3(0f, 300f, 0f));
+            Assert.Equal(4, Object.FindObjectsOfType(typeof(DifferencePart)).Length);
+
+            Click(GameObject.Find("p2"));
+            Assert.Null(GameObject.Find("p0"));
+            Assert.Null(GameObject.Find("p2"));
+            Assert.False(Global("difference_found"));
+
+            Click(GameObject.Find("p1"));
+            Assert.Empty(Object.FindObjectsOfType(typeof(DifferencePart)));
+            Assert.True(Global("difference_found"));
+            Assert.True(game.activate.activeSelf);
+            Assert.False(game.enabled);
+        }
+
+        [Fact]
+        public void KeyPadStepsDigitsStoresThemAndTheRightCodeOpensTheHall()
+        {
+            Load("KeyPad");
+            GameObject red = GameObject.Find("red"), green = GameObject.Find("green"), yellow = GameObject.Find("yellow");
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(red.transform.position));
+            Engine.RunFrame();
+            Input.SetMouseButton(0, true);
+            Engine.RunFrame();
+            Assert.True(red.transform.Find("pushed").gameObject.activeSelf);
+            Assert.False(red.transform.Find("normal").gameObject.activeSelf);
+            Input.SetMouseButton(0, false);
+            Engine.RunFrame();
+            Assert.False(red.transform.Find("pushed").gameObject.activeSelf);
+            Assert.False(Global("dancing_hall_opened"));
+
+            for (int i = 0; i < 3; i++)
+                Click(green);
+            for (int i = 0; i < 8; i++)
+                Click(yellow);
+            Assert.Equal("1,2,3,4,3", Services.SaveLoad.CurrentProfile.Hash[Services.SaveLoad.CurrentProfile.CurrentLevel + ".KeyPad.KeyPad"]);
+
+            Load("KeyPad");
+            Engine.RunFrames(20);
+            var pad = GameObject.Find("KeyPad").GetComponent<KeyPad>();
+            Assert.Equal("1234", string.Concat(pad.fontParts.Select(f => f.text)));
+            Assert.Equal(pad.fontParts[3].transform.position.x, pad.pointer.transform.position.x);
+            Click(GameObject.Find("red"));
+            Assert.True(Global("dancing_hall_opened"));
+        }
+
+        [Fact]
+        public void KeySafeOpensOnTheCodeAfterAReset()
+        {
+            Load("KeySafe");
+            GameObject safe = GameObject.Find("KeySafe");
+
+            foreach (char key in "1235")
+                Click(GameObject.Find("key" + key));
+            Assert.Equal("1235", safe.GetComponent<KeySafe>().code);
+            Assert.False(Global("key_safe_completed"));
+
+            safe.SendMessage("Reset");
+            foreach (char key in "1234")
+                Click(GameObject.Find("key" + key));
+            Assert.True(Global("key_safe_completed"));
+            Assert.False(safe.activeSelf);
+        }
+
+        [Fact]
+        public void ShootingGalleryScoresHitsAndWinsAtSixHundred()
+        {
+            Load("ShootingGallery");
+            var logs = new List<string>();
+            Application.RegisterLogCallback((text, stack, type) => logs.Add(text));
+
+            Click(new Vector3(0f, -350f, 0f));
+            GameObject target = GameObject.Find("target0");
+            Click(target);
+            Assert.Contains("200", logs);
+            Assert.True(target == null);
+
+            Click(GameObject.Find("target1"));
+            Assert.Contains("400", logs);
+            Assert.False(Global("tir_game_completed"));
+            Click(GameObject.Find("target2"));
+            Assert.True(Global("tir_game_completed"));
+        }
+    }
+}
