@@ -78,6 +78,7 @@ public class L23_Controller : MonoBehaviour {
 		if ((Mathf.Abs(tile.row - freeRow) == 1 && tile.col == freeCol) ||
 			(Mathf.Abs(tile.col - freeCol) == 1 && tile.row == freeRow))
 		{
+		UtilsMG.Block();
 		StartCoroutine(PlaySound.PlayTestSound("S23_barley-break01"));
 			
 		iTween.MoveTo(tile.gameObject,
