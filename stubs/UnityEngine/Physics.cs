@@ -109,8 +109,8 @@ namespace UnityEngine
             Vector3[] axes;
             float[] half;
             Oriented(out c, out axes, out half);
-            // A box with no extent takes no hit.
-            if (half[0] == 0f || half[1] == 0f || half[2] == 0f)
+            // A box with no extent takes no hit; a flat one (no depth, as 2D colliders have) does.
+            if (half[0] == 0f && half[1] == 0f && half[2] == 0f)
             {
                 distance = 0f;
                 return false;
