@@ -75,6 +75,8 @@ namespace Example
             FsmVariables.GlobalVariables.Add(
                 new FsmBool("00Sys_isESCBlocked"), new FsmBool("00Sys_isCheatOn"), new FsmBool("00Sys_isOpenDiary"),
                 new FsmBool("00Sys_isOpenMap"), new FsmInt("ZoomZoneNumber"), new FsmInt("00Sys_CurMapPage"));
+            FsmVariables.GlobalVariables.Add(new FsmBool("gate_game_completed"));
+            FsmVariables.GlobalVariables.Add(new FsmBool(PuzzleVariable));
         }
 
         // Prefabs/BlockAllPrefab (UtilsMG.Block): a collider over the whole screen, in front of

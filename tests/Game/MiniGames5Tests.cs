@@ -1,0 +1,171 @@
+using System.Collections;
+using Example;
+using HutongGames.PlayMaker;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// G40-G44: the L31 ball and tiles, the L32 piston and crystals, the picture puzzle, the packing
+    /// box and the gate gears, each played from its scene to its win.
+    /// </summary>
+    public class MiniGames5Tests : SceneTest
+    {
+        private static void Load(string scene)
+        {
+            GameHost.Setup();
+            Application.LoadLevel(0);
+            Engine.RunFrames(2);
+            Application.LoadLevel(GameHost.LevelIndex(scene));
+            Engine.RunFrames(2);
+        }
+
+        private static string FsmState(string root)
+        {
+            return GameObject.Find(root).GetComponent<PlayMakerFSM>().ActiveStateName;
+        }
+
+        private static void Press(string button, int frames)
+        {
+            Click(GameObject.Find(button));
+            Engine.RunFrames(frames);
+        }
+
+        private static Hashtable Hash
+        {
+            get { return Services.SaveLoad.CurrentProfile.Hash; }
+        }
+
+        [Fact]
+        public void BallRefusesTheBlockedSideAndCarriesBothTilesOut()
+        {
+            Load("BallTiles");
+            var game = GameObject.Find("L31_Controller").GetComponent<L31_Controller>();
+            Press("ButtonUp", 30);
+            Assert.Equal(new Vector3(35f, -5f, 0f), game._ball.transform.position);
+            Assert.Equal(1, game._ball.row);
+
+            foreach (string button in new[] { "ButtonLeft", "ButtonDown", "ButtonRight", "ButtonRight" })
+                Press(button, 30);
+
+            Assert.Equal("Won", FsmState("L31_Controller"));
+            Assert.Equal(new Vector3(199f, -170f, 0f), game._tiles[2].transform.position);
+            Assert.Equal(new Vector3(199f, -170f, 0f), game._tiles[3].transform.position);
+
+            game.FullReset();
+            Assert.Equal(new[] { 1, 2, 2, 1 }, new[] { game._ball.row, game._ball.col, game._tiles[2].row, game._tiles[2].col });
+            Assert.Equal(new Vector3(-130f, -170f, 0f), game._tiles[2].transform.position);
+        }
+
+        private static float[] Alphas(L32_Controller game)
+        {
+            return System.Array.ConvertAll(game.crystals, c => c.transform.GetChild(0).GetComponent<exSprite>().color.a);
+        }
+
+        [Fact]
+        public void PistonTogglesThreeCrystalsAndAllLitWins()
+        {
+            Load("PistonCrystals");
+            var game = GameObject.Find("L32_Controller").GetComponent<L32_Controller>();
+            Press("ButtonEnter", 150);
+            Assert.Equal(new[] { 1f, 0f, 1f, 0f, 0f, 0f, 1f, 0f }, Alphas(game));
+            Press("ButtonEnter", 150);
+            Assert.Equal(new float[8], Alphas(game));
+            Assert.Equal("Play", FsmState("L32_Controller"));
+
+            for (int pos = 0; pos < 8; pos++)
+            {
+                Press("ButtonEnter", 150);
+                if (pos < 7)
+                    Press("ButtonLeft", 30);
+            }
+
+            Assert.Equal(new[] { 1f, 1f, 1f, 1f, 1f, 1f, 1f, 1f }, Alphas(game));
+            Assert.Equal(1f, game.crystals[5].GetComponent<exSprite>().color.a);
+            Assert.Equal("Won", FsmState("L32_Controller"));
+        }
+
+        // Presses a piece, drags it to a world point and lets it go.
+        private static void Drag(string piece, Vector3 to)
+        {
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(GameObject.Find(piece).transform.position));
+            Engine.RunFrame();
+            Input.SetMouseButton(0, true);
+            Engine.RunFrame();
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(to));
+            Engine.RunFrame();
+            Input.SetMouseButton(0, false);
+            Engine.RunFrame();
+        }
+
+        [Fact]
+        public void PuzzlePieceSnapsToASlotAndAllHomeSolves()
+        {
+            Load("PicturePuzzle");
+            FsmBool solved = FsmVariables.GlobalVariables.GetFsmBool(GameHost.PuzzleVariable);
+            Drag("Piece0", new Vector3(190f, 210f, 0f));
+            Assert.Equal(new Vector3(200f, 200f, 0f), GameObject.Find("Piece0").transform.localPosition);
+            Assert.Equal("200;200", Hash[Services.SaveLoad.CurrentProfile.CurrentLevel + ".PuzzlePiece0.PuzzleGame"]);
+            Assert.False(solved.Value);
+
+            Drag("Piece0", new Vector3(-90f, 20f, 0f));
+            Drag("Piece1", new Vector3(110f, -30f, 0f));
+
+            Assert.True(solved.Value);
+            Assert.NotNull(GameObject.Find("PuzzleDone"));
+            Assert.Null(GameObject.Find("Puzzle"));
+        }
+
+        // A click on a grid cell [y][x] of the box at (-50,25), as the GUI camera shows it.
+        private static void ClickCell(int y, int x)
+        {
+            Click(new Vector3(-50f + 25f * x, 25f - 25f * y, 0f), Services.GUICamera);
+        }
+
+        [Fact]
+        public void PackingBoxRefusesAnItemOverTheEdgeAndFillsToWin()
+        {
+            Load("PackingBox");
+            GameObject c = GameObject.Find("C");
+            Click(c, Services.GUICamera);
+            ClickCell(0, 1);
+            Assert.NotEqual(new Vector3(250f, -100f, 0f), c.transform.position);
+            Assert.False(QuadBox.Slots[0][1].IsTaken);
+            Press(KeyCode.Escape);
+            Assert.Equal(new Vector3(250f, -100f, 0f), c.transform.position);
+
+            Click(GameObject.Find("A"), Services.GUICamera);
+            ClickCell(0, 0);
+            Engine.RunFrames(40);
+            Assert.Equal(new[] { false, false, true, true, true, true }, new[] { QuadBox.Slots[0][0].IsTaken, QuadBox.Slots[0][1].IsTaken,
+                QuadBox.Slots[1][0].IsTaken, QuadBox.Slots[1][1].IsTaken, QuadBox.Slots[2][0].IsTaken, QuadBox.Slots[2][1].IsTaken });
+            Click(GameObject.Find("B"), Services.GUICamera);
+            ClickCell(0, 2);
+            Engine.RunFrames(40);
+            Click(c, Services.GUICamera);
+            ClickCell(0, 0);
+
+            Assert.True((bool)Hash["quad_box_complete"]);
+        }
+
+        [Fact]
+        public void DrivenGearsDoNotTurnAndTheDriverSolvesTheGate()
+        {
+            Load("GateGears");
+            FsmBool completed = FsmVariables.GlobalVariables.GetFsmBool("gate_game_completed");
+            Gear[] gears = GameObject.Find("GearsGame").GetComponentsInChildren<Gear>();
+            Click(gears[1].gameObject);
+            Engine.RunFrames(60);
+            Assert.Equal(new[] { 0, 0, 0 }, System.Array.ConvertAll(gears, g => g.key));
+
+            Click(gears[0].gameObject);
+            Assert.Equal(new[] { 1, 1, 5 }, System.Array.ConvertAll(gears, g => g.key));
+            Assert.True(completed.Value);
+            Engine.RunFrames(50);
+            Assert.Equal(60f, gears[0].transform.eulerAngles.z, 3);
+            Assert.Equal(300f, gears[2].transform.eulerAngles.z, 3);
+            Assert.Equal("1", Hash[Services.SaveLoad.CurrentProfile.CurrentLevel + ".GearA.GearGame"]);
+        }
+    }
+}
