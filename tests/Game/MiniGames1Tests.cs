@@ -1,0 +1,263 @@
+using System.Collections.Generic;
+using System.Linq;
+using Example;
+using HutongGames.PlayMaker;
+using L04MG;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// G21-G25: the L01 disc, the L04 lock pick, safe dials and photo scraps and the L07 fuse
+    /// panel, played through the engine's input to the event their level's FSM waits for.
+    /// </summary>
+    public class MiniGames1Tests : SceneTest
+    {
+        private readonly List<string> _log = new List<string>();
+
+        public MiniGames1Tests()
+        {
+            GameHost.Setup();
+            Application.LoadLevel(0);
+            Engine.RunFrames(2);
+        }
+
+        private T Load<T>(string scene) where T : Component
+        {
+            Application.LoadLevel(GameHost.LevelIndex(scene));
+            Application.RegisterLogCallback((text, stack, type) => _log.Add(text));
+            Engine.RunFrames(2);
+            return (T)Object.FindObjectOfType(typeof(T));
+        }
+
+        private static string State(Component controller)
+        {
+            return controller.GetComponent<PlayMakerFSM>().ActiveStateName;
+        }
+
+        // A click on the named piece, then the frames its move takes.
+        private static void Play(string piece, int frames)
+        {
+            Click(GameObject.Find(piece));
+            Engine.RunFrames(frames);
+        }
+
+        private static bool Blocked
+        {
+            get { return FsmVariables.GlobalVariables.GetFsmBool("00Sys_isESCBlocked").Value; }
+        }
+
+        [Fact]
+        public void DiscDialsItsFourNumbersInOrder()
+        {
+            var disc = Load<L01_Controller>("Disc");
+
+            for (int i = 0; i < 4; i++)
+            {
+                Click(GameObject.Find("Turn 5"));
+                if (i == 0)
+                {
+                    Assert.True(Blocked);
+                    Assert.NotNull(GameObject.Find("BlockAllPrefab(Clone)"));
+                    Click(GameObject.Find("Turn 5"));
+                }
+                Assert.Equal("Play", State(disc));
+                Engine.RunFrames(55);
+                Assert.False(disc.lamps[i].enabled || disc.lamps[i].transform.GetChild(0).renderer.enabled);
+            }
+
+            Assert.Equal(new[] { "num = 6", "num = 11", "num = 16", "num = 1" }, _log.Where(l => l.StartsWith("num")));
+            Assert.Equal("Won", State(disc));
+            Assert.False(Blocked);
+            Assert.Null(GameObject.Find("BlockAllPrefab(Clone)"));
+        }
+
+        [Fact]
+        public void DiscTurnedBackMissesAndFullResetStartsOver()
+        {
+            var disc = Load<L01_Controller>("Disc");
+
+            Play("Turn -1", 55);
+            Assert.Equal("num = 20", _log.Last());
+            Assert.Equal(342f, disc.disc.transform.localEulerAngles.z, 2);
+            Assert.True(disc.lamps.All(lamp => lamp.enabled && lamp.transform.GetChild(0).renderer.enabled));
+            Assert.Equal("Play", State(disc));
+
+            disc.SendMessage("FullReset");
+            Play("Turn 5", 55);
+            Assert.Equal("num = 6", _log.Last());
+            Assert.Equal(90f, disc.disc.transform.localEulerAngles.z, 2);
+        }
+
+        [Fact]
+        public void LockPickRaisesThePinsInTheirOrder()
+        {
+            var pick = Load<L04_Controller>("LockPick");
+
+            foreach (int pin in new[] { 2, 0, 4, 1, 3 })
+            {
+                Assert.Equal("Play", State(pick));
+                Play("Pin " + pin, 60);
+                Assert.Equal(8.84f, pick.tiles[pin].element.transform.localPosition.y, 4);
+                Assert.False(pick.tiles[pin].collider.enabled);
+            }
+            Assert.Equal("Won", State(pick));
+        }
+
+        [Fact]
+        public void WrongPinDropsEveryElementAndAllUpRaisesThem()
+        {
+            var pick = Load<L04_Controller>("LockPick");
+
+            Play("Pin 2", 60);
+            Play("Pin 3", 80);
+            Assert.All(pick.tiles, pin => Assert.Equal(8.712402f, pin.element.transform.localPosition.y, 4));
+            Assert.All(pick.tiles, pin => Assert.False(pin.collider.enabled));
+            Engine.RunFrames(20);
+            Assert.All(pick.tiles, pin => Assert.True(pin.collider.enabled));
+
+            Play("Pin 2", 60);
+            Play("Pin 0", 60);
+            Assert.Equal(8.84f, pick.tiles[2].element.transform.localPosition.y, 4);
+            Assert.Equal(8.84f, pick.tiles[0].element.transform.localPosition.y, 4);
+
+            pick.SendMessage("AllUp");
+            Engine.RunFrames(40);
+            Assert.All(pick.tiles, pin => Assert.Equal(8.84f, pin.element.transform.localPosition.y, 4));
+            Assert.All(pick.tiles, pin => Assert.Equal(4.5f, pin.spring.transform.localScale.z, 4));
+            Assert.Equal("Play", State(pick));
+        }
+
+        [Fact]
+        public void SafeDialsOpenOnceTheCodeIsRead()
+        {
+            var safe = Load<L04Safe_Controller>("SafeDials");
+            Play("Code note", 1);
+            Assert.True((bool)Services.SaveLoad.CurrentProfile.Hash["L04_isCode"]);
+
+            foreach (string dial in new[] { "Dial 0", "Dial 0", "Dial 1" })
+            {
+                Play(dial, 1);
+                Assert.Equal("Play", State(safe));
+            }
+            Play("Dial 1", 1);
+            Assert.Equal("Won", State(safe));
+
+            Play("Dial 1", 1);
+            Assert.Equal(new[] { true, false, false, false }, safe.elements[1].digits.Select(d => d.renderer.enabled));
+            Assert.False(safe.elements[1].Check());
+        }
+
+        [Fact]
+        public void SafeDialStaysWithoutTheCode()
+        {
+            var safe = Load<L04Safe_Controller>("SafeDials");
+
+            Play("Dial 0", 2);
+
+            Assert.Equal(new[] { false, true, false, false }, safe.elements[0].digits.Select(d => d.renderer.enabled));
+            Assert.Equal("Play", State(safe));
+        }
+
+        // The scrap pressed, held while the mouse moves to a world point, and released there.
+        private static void Drag(L04_PaperController photo, int scrap, Vector3 to)
+        {
+            L04_PaperTile held = photo.RecordParts[scrap];
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(held.transform.position));
+            Engine.RunFrame();
+            Input.SetMouseButton(0, true);
+            Engine.RunFrame();
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(to));
+            Engine.RunFrames(2);
+            Assert.True(photo.StaticPartFixed.activeSelf);
+            Assert.All(photo.RecordParts.Where(t => t != null), t => Assert.Equal(t == held, t.collider.enabled));
+            Input.SetMouseButton(0, false);
+            Engine.RunFrame();
+        }
+
+        [Fact]
+        public void PhotoScrapsSnapToTheirAnchors()
+        {
+            var photo = Load<L04_PaperController>("PhotoScraps");
+
+            Drag(photo, 0, new Vector3(10f, 95f, 0f));
+            Engine.RunFrame();
+            Assert.True(photo.StaticPart[0].activeSelf);
+            Assert.Null(GameObject.Find("Scrap 0"));
+            Assert.Equal(true, Services.SaveLoad.CurrentProfile.Hash["L10MG_TheRecord_Saved"]);
+            Assert.Equal(1, Services.SaveLoad.CurrentProfile.Hash["L10MG_TheRecord_0"]);
+            Assert.Equal("Play", State(photo));
+
+            Drag(photo, 1, new Vector3(100f, 100f, 0f));
+            Assert.Equal("Won", State(photo));
+        }
+
+        [Fact]
+        public void PhotoScrapDroppedAwayStaysWhereItFell()
+        {
+            var photo = Load<L04_PaperController>("PhotoScraps");
+
+            Drag(photo, 0, new Vector3(300f, -250f, 0f));
+
+            Assert.InRange(Vector3.Distance(new Vector3(300f, -250f, -7f), GameObject.Find("Scrap 0").transform.localPosition), 0f, 0.01f);
+            Assert.False(photo.StaticPart[0].activeSelf || photo.StaticPartFixed.activeSelf);
+            Assert.True(photo.RecordParts.All(t => t.collider.enabled));
+            Assert.Equal("Play", State(photo));
+        }
+
+        [Fact]
+        public void FusePanelSortsTheFuses()
+        {
+            var panel = Load<L07_Controller>("FusePanel");
+            GameObject[] fuse = panel.wins.ToArray();
+
+            for (int i = 0; i < 4; i++)
+                Play("Up", 30);
+            Assert.Equal(380f, panel.grabber.transform.localPosition.y, 3);
+            Play("Up", 30);
+            Assert.Equal(380f, panel.grabber.transform.localPosition.y, 3);
+
+            Play("Take", 80);
+            Assert.Same(panel.grabber.transform, fuse[2].transform.parent);
+            Assert.Same(panel.grabber.transform, fuse[3].transform.parent);
+            Assert.Null(panel.fuses[0]);
+            Assert.Null(panel.fuses[1]);
+            Assert.Equal("Play", State(panel));
+
+            Play("Down", 30);
+            Play("Down", 30);
+            Play("Take", 80);
+            Assert.Equal(new[] { null, null, fuse[2], fuse[3], fuse[4], fuse[5] }, panel.fuses);
+            Assert.Null(fuse[2].transform.parent);
+            Assert.Same(panel.grabber.transform, fuse[0].transform.parent);
+            Assert.Same(panel.grabber.transform, fuse[1].transform.parent);
+
+            Play("Up", 30);
+            Play("Up", 30);
+            Play("Take", 80);
+            Assert.True(fuse.All(f => !f.renderer.enabled));
+            Assert.Equal("Won", State(panel));
+        }
+
+        [Fact]
+        public void FusePanelFinalStateHidesAndFullResetRestores()
+        {
+            var panel = Load<L07_Controller>("FusePanel");
+            GameObject[] fuse = panel.wins.ToArray();
+            Vector3[] start = fuse.Select(f => f.transform.position).ToArray();
+            for (int i = 0; i < 4; i++)
+                Play("Up", 30);
+            Play("Take", 80);
+            Assert.NotEqual(start[2], fuse[2].transform.position);
+
+            panel.SendMessage("FinalState");
+            Assert.True(fuse.All(f => !f.renderer.enabled));
+
+            panel.SendMessage("FullReset");
+            Assert.True(fuse.All(f => f.renderer.enabled));
+            Assert.Equal(start, fuse.Select(f => f.transform.position));
+            Assert.Equal(new[] { fuse[2], fuse[3], fuse[0], fuse[1], fuse[4], fuse[5] }, panel.fuses);
+        }
+    }
+}
