@@ -126,13 +126,10 @@ public class L19_Controller : MonoBehaviour {
 				selected.cell1 = _cell;
 			}
 			else if(selected.cell1.col != col && selected.cell1.row != row){
-				// Past the last column, or with a taken right neighbour, the click becomes the
-				// right half of the block.
-				if (col == 4 || !_cells[row, col + 1].isFree){
-					direction = _cells[row, col - 1].transform.localPosition;
-					selected.cell1 = _cells[row, col - 1];
-					selected.cell2 = _cell;
-				}
+				// A click on the partner cell EnableCells lights becomes the right half of the block.
+				direction = _cells[row, col - 1].transform.localPosition;
+				selected.cell1 = _cells[row, col - 1];
+				selected.cell2 = _cell;
 			}
 		}
 		if (selected.type == L19_Block.BlockType.DoubleVert){

@@ -24,8 +24,7 @@ public class L21_Controller : MonoBehaviour {
 		Vector3 temp = Vector3.zero;
 		foreach(var item in tiles)
 		{
-			// Turning by a zero vector leaves every ring as it was.
-			item.transform.Rotate(temp);
+			item.transform.localEulerAngles = temp;
 		}
 	}
 	
