@@ -1,0 +1,219 @@
+using System.Linq;
+using Example;
+using L13MG;
+using L15MG;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// G26-G30: the wire plug-board, the L11 rings, the L13 potion pipes, the L14 zodiac slide and
+    /// the L15 shield shards, played through the engine's input to the event their FSM waits for.
+    /// </summary>
+    public class MiniGames2Tests : SceneTest
+    {
+        private static readonly Vector2[] Sockets = { new Vector2(-1382f, 211f), new Vector2(-1282f, 61f), new Vector2(-1331f, 158f), new Vector2(-1433f, 99f) };
+
+        public MiniGames2Tests()
+        {
+            GameHost.Setup();
+            Application.LoadLevel(0);
+            Engine.RunFrames(2);
+        }
+
+        private static T Load<T>(string scene) where T : Component
+        {
+            Application.LoadLevel(GameHost.LevelIndex(scene));
+            Engine.RunFrames(2);
+            return (T)Object.FindObjectOfType(typeof(T));
+        }
+
+        private static string State(Component owner)
+        {
+            return owner.GetComponent<PlayMakerFSM>().ActiveStateName;
+        }
+
+        // The piece taken by the mouse, carried to a world point while held, and let go there.
+        private static void Drag(Component piece, float x, float y)
+        {
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(piece.transform.position));
+            Engine.RunFrame();
+            Input.SetMouseButton(0, true);
+            Engine.RunFrame();
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(x, y, 0f)));
+            Engine.RunFrame();
+            Input.SetMouseButton(0, false);
+            Engine.RunFrame();
+        }
+
+        private static TranslateTarget[] Plugs()
+        {
+            return new[] { "Red", "Green", "Blue", "White" }.Select(c => GameObject.Find("Plug Wire" + c).GetComponent<TranslateTarget>()).ToArray();
+        }
+
+        [Fact]
+        public void PlugsInTheirSocketsMoveTheCarOnce()
+        {
+            var board = Load<TranslateGame>("PlugBoard");
+            TranslateTarget[] plugs = Plugs();
+
+            for (int i = 0; i < 4; i++)
+            {
+                Assert.Equal("Play", State(board));
+                Drag(plugs[i], Sockets[i].x + 10f, Sockets[i].y + 10f);
+                Assert.Equal(plugs[i].needCode, plugs[i].code);
+                Assert.Equal(new Vector3(Sockets[i].x, Sockets[i].y, -5f), plugs[i].transform.position);
+            }
+            Assert.True(board.finished);
+            Assert.Equal("Won", State(board));
+            board.Check();
+            Assert.Equal("Won", State(board));
+
+            Drag(plugs[0], -1540f, 260f);
+            Assert.Equal(-1, plugs[0].code);
+            board.SendMessage("FinalState");
+            Assert.Equal(new[] { 3, 20, 9, 12 }, plugs.Select(p => p.code));
+        }
+
+        [Fact]
+        public void AWrongPlugKeepsTheBoardShut()
+        {
+            var board = Load<TranslateGame>("PlugBoard");
+            TranslateTarget[] plugs = Plugs();
+
+            Drag(plugs[0], Sockets[1].x, Sockets[1].y);
+            Assert.Equal(20, plugs[0].code);
+            Assert.False(board.finished);
+            Assert.Equal("Play", State(board));
+
+            // Carried past the board's edge, it stops there, too far from any socket.
+            Drag(plugs[0], -1700f, -100f);
+            Assert.Equal(-1, plugs[0].code);
+            Assert.Equal(new Vector3(-1560f, 0f, -30f), plugs[0].transform.position);
+
+            for (int i = 1; i < 4; i++)
+                Drag(plugs[i], Sockets[i].x, Sockets[i].y);
+            var button = Object.FindObjectOfType(typeof(TranslateCheckButton)) as TranslateCheckButton;
+            Click(button.gameObject);
+            Assert.True(button.downState.activeSelf);
+            Assert.False(button.collider.enabled);
+            Engine.RunFrames(25);
+            Assert.False(button.downState.activeSelf);
+            Assert.True(button.collider.enabled);
+            Assert.Equal("Play", State(board));
+        }
+
+        [Fact]
+        public void RingOneTakesTheSignHomeOnlyWithTheClearTileOnAShare()
+        {
+            var rings = Load<L11_MgController>("Rings");
+            L11_Tile sign = rings.elements[0], clear = rings.elements[1];
+            Assert.False(sign.renderer.enabled);
+
+            for (int turn = 0; turn < 4; turn++)
+            {
+                Click(GameObject.Find("Ring button 3"));
+                Assert.Equal(turn == 3 ? 5 : new[] { 2, 6, 9 }[turn], clear.pos);
+                Engine.RunFrames(52);
+                Assert.Equal("Play", State(rings));
+            }
+
+            Click(GameObject.Find("Ring button 1"));
+            Assert.Equal(0, sign.pos);
+            Assert.Same(rings.rings[0].transform, sign.transform.parent);
+            Engine.RunFrames(52);
+            Assert.Null(sign.transform.parent);
+            Assert.True(sign.renderer.enabled);
+            Assert.Equal("Won", State(rings));
+
+            rings.SendMessage("FullReset");
+            Assert.Equal(new[] { 3, 5 }, new[] { sign.pos, clear.pos });
+            rings.SendMessage("FinalState");
+            Assert.Equal(sign.winTransform.position, sign.transform.position);
+        }
+
+        [Fact]
+        public void StraightFragmentsOpenEachTubeThenThePipes()
+        {
+            var pipes = Load<L13_Controler>("PotionPipes");
+            GameObject first = GameObject.Find("Fragment 1"), shared = GameObject.Find("Shared fragment"), third = GameObject.Find("Fragment 3");
+            GameObject tube0 = GameObject.Find("Tube 0"), tube1 = GameObject.Find("Tube 1");
+
+            Click(third);
+            Click(first);
+            Engine.RunFrames(25);
+            Assert.Equal(0f, first.transform.eulerAngles.z, 3);
+            Click(shared);
+            Assert.Equal("Won", State(tube0.transform));
+            Assert.False(first.collider.enabled || shared.collider.enabled);
+            Assert.Equal(1, pipes.tubesCount);
+            Assert.Equal("Play", State(pipes));
+
+            Click(third);
+            Assert.Equal("Won", State(tube1.transform));
+            Assert.Equal("Won", State(pipes));
+        }
+
+        [Fact]
+        public void AFragmentTurnedPastStraightKeepsItsTubeShut()
+        {
+            Load<L13_Controler>("PotionPipes");
+            GameObject first = GameObject.Find("Fragment 1"), tube0 = GameObject.Find("Tube 0");
+
+            Click(first);
+            Click(first);
+            Engine.RunFrames(25);
+            Assert.Equal(90f, first.transform.eulerAngles.z, 3);
+            Click(GameObject.Find("Shared fragment"));
+            Assert.Equal("Play", State(tube0.transform));
+
+            tube0.SendMessage("WinRotate", 0.5f);
+            Engine.RunFrames(26);
+            Assert.Equal(0f, first.transform.eulerAngles.z, 3);
+        }
+
+        [Fact]
+        public void TheStraySignSlidesIntoTheEmptySlot()
+        {
+            var zodiac = Load<L14_Controller>("ZodiacSlide");
+            L14_Tile stray = zodiac.tiles[0], far = zodiac.tiles[3];
+
+            Assert.False(far.collider.enabled);
+            Click(far.gameObject);
+            Engine.RunFrames(40);
+            Assert.Equal(UtilsMG.L14_SlotPos(4), far.transform.localPosition);
+
+            Click(stray.gameObject);
+            Engine.RunFrames(38);
+            Assert.Equal(new Vector3(-357f, 72f, -10f), stray.transform.localPosition);
+            Assert.False(stray.renderer.enabled);
+            Assert.Equal("Won", State(zodiac));
+
+            zodiac.SendMessage("FinalState");
+            Assert.All(zodiac.tiles, t => Assert.False(t.pos != t.winPos || t.renderer.enabled));
+            zodiac.SendMessage("FullReset");
+            Assert.Equal(UtilsMG.L14_SlotPos(0), stray.transform.localPosition);
+            Assert.Equal(new[] { true, true, true, false, true }, zodiac.tiles.Select(t => t.collider.enabled));
+        }
+
+        [Fact]
+        public void TheShardDroppedOnItsPlaceCompletesTheShield()
+        {
+            var shield = Load<L15_Controller>("ShieldShards");
+            var shard = (L15_Tile)Object.FindObjectOfType(typeof(L15_Tile));
+            GameObject place = shield.StaticPart[0];
+
+            Drag(shard, 100f, 0f);
+            Assert.True(Vector3.Distance(new Vector3(100f, 0f, -7f), shard.transform.parent.position) < 0.01f);
+            Assert.False(place.activeSelf);
+
+            Drag(shard, 60f, 110f);
+            Engine.RunFrame();
+            Assert.True(place.activeSelf);
+            Assert.Null(GameObject.Find("Shard"));
+            Assert.Equal(1, Services.SaveLoad.CurrentProfile.Hash["L10MG_TheRecord_0"]);
+            Assert.Equal("Won", State(shield));
+        }
+    }
+}
