@@ -22,7 +22,7 @@ public class FallingLeafs : MonoBehaviour
         leafsPool = (new GameObject[LEAFS_COUNT]);
         for (var i = 0; i < LEAFS_COUNT; i++)
         {
-            GameObject leaf = Instantiate(leafPrefabs[Random.Range(0, leafPrefabs.Length - 1)], Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject leaf = Instantiate(leafPrefabs[Random.Range(0, leafPrefabs.Length)], Vector3.zero, Quaternion.identity) as GameObject;
             leaf.AddComponent<Leaf>();
             leaf.transform.parent = transform;
             leaf.GetComponent<Leaf>().fallingLeafs = this;

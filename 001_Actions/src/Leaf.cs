@@ -10,6 +10,7 @@ public class Leaf : MonoBehaviour
     void Start()
     {
         InitVelocity();
+        width = Screen.width;
         InitPosition();
     }
 

@@ -32,13 +32,11 @@ public class Levitation : MonoBehaviour
             return;
         }
         _constPos = _local ? transform.localPosition : transform.position;
-		// The ranges become base plus or minus the distance, but _constPos is overwritten too,
-		// ending at base plus distance.
-		_distanceX.x = _constPos.x = _constPos.x - _distans;
-        _distanceX.y = _constPos.x = _constPos.x + _distans;
+		_distanceX.x = _constPos.x - _distans;
+        _distanceX.y = _constPos.x + _distans;
 
-		_distanceY.x = _constPos.y = _constPos.y - _distans;
-        _distanceY.y = _constPos.y = _constPos.y + _distans;
+		_distanceY.x = _constPos.y - _distans;
+        _distanceY.y = _constPos.y + _distans;
 
         GoGo();
 	}

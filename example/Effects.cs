@@ -1,0 +1,60 @@
+using Actions;
+using UnityEngine;
+
+namespace Example
+{
+    /// <summary>
+    /// Tunnel, a game level with its scene effects: the camera's fade image effect, a sign whose
+    /// FSM fades it in with its colliders off and writes its text, falling leaves and a
+    /// levitating stone.
+    /// </summary>
+    public static partial class GameHost
+    {
+        private static void BuildTunnel()
+        {
+            GameObject camera = SceneCamera().gameObject;
+            camera.SetActive(false);
+            var fade = camera.AddComponent<FadeScreen>();
+            fade.col = Color.red;
+            fade.mat = new Material();
+            camera.SetActive(true);
+
+            var sign = Sprite(null, "Sign");
+            sign.AddComponent<BoxCollider>();
+            sign.AddComponent<TextMesh>();
+            Sprite(sign, "Arrow").AddComponent<BoxCollider>();
+            sign.AddComponent<PlayMakerFSM>().Fsm.AddState("Show")
+                .Add<AlphaTween>(a => { a._from = 0f; a._to = 1f; a._time = 0.2f; a._recursive = true; })
+                .Add<EnableCollider>(a => { a._enable = false; a._resetOnExit = true; })
+                .Add<SetTextMeshValue>(a => { a._stringId = 230; a._strLength = 3; })
+                .AddTransition("FINISHED", "Shown");
+            sign.GetComponent<PlayMakerFSM>().Fsm.AddState("Shown");
+
+            var leaves = new GameObject("Leaves");
+            leaves.SetActive(false);
+            var prefabs = new GameObject[3];
+            for (int i = 0; i < prefabs.Length; i++)
+                prefabs[i] = Resources.Load("Prefabs/Leaf" + i) as GameObject ?? Sprite(Engine.CreatePrefab("Prefabs/Leaf" + i, "Leaf" + i), null);
+            leaves.AddComponent<FallingLeafs>().leafPrefabs = prefabs;
+            leaves.SetActive(true);
+
+            var stone = new GameObject("Stone");
+            stone.SetActive(false);
+            stone.transform.position = new Vector3(100f, 100f, 0f);
+            var levitation = stone.AddComponent<Levitation>();
+            Set(levitation, "_time", 0.2f);
+            Set(levitation, "_sleep", 0.1f);
+            stone.SetActive(true);
+        }
+
+        // A sprite as ex2D builds it: an exSprite beside its MeshRenderer; on the parent itself
+        // when no name is given.
+        public static GameObject Sprite(GameObject parent, string name)
+        {
+            GameObject go = name == null ? parent : parent == null ? new GameObject(name) : Child(parent, name);
+            go.AddComponent<MeshRenderer>();
+            go.AddComponent<exSprite>();
+            return go;
+        }
+    }
+}

@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// G20: the Tunnel's scene effects: the sign's FSM fade, switch and text, the camera's image
+    /// effect, the falling leaves and the levitating stone.
+    /// </summary>
+    public class EffectsTests : SceneTest
+    {
+        public EffectsTests()
+        {
+            GameHost.Setup();
+            Application.LoadLevel(0);
+            Engine.RunFrames(2);
+            Application.LoadLevel(GameHost.LevelIndex("Tunnel"));
+        }
+
+        [Fact]
+        public void SignFadesInWithItsCollidersOffAndTheCameraTintsEachFrameItRenders()
+        {
+            GameObject sign = GameObject.Find("Sign");
+            exSprite[] sprites = sign.GetComponentsInChildren<exSprite>();
+            Collider[] colliders = sign.GetComponentsInChildren<Collider>();
+            FadeScreen fade = Camera.main.GetComponent<FadeScreen>();
+
+            Engine.RunFrames(5);
+            Assert.All(sprites, s => Assert.InRange(s.color.a, 0.2f, 0.8f));
+            Assert.All(colliders, c => Assert.False(c.enabled));
+            Assert.Equal("Pla\r\nyer\r\n", sign.GetComponent<TextMesh>().text);
+            Assert.Equal(Color.red, fade.mat.GetColor("_ColorMain"));
+
+            Engine.RunFrames(10);
+            Assert.Equal("Shown", sign.GetComponent<PlayMakerFSM>().ActiveStateName);
+            Assert.All(sprites, s => Assert.Equal(1f, s.color.a));
+            Assert.All(colliders, c => Assert.True(c.enabled));
+
+            Camera.main.enabled = false;
+            fade.col = Color.blue;
+            Engine.RunFrame();
+            Assert.Equal(Color.red, fade.mat.GetColor("_ColorMain"));
+        }
+
+        // Gaps 2 and 3: any of the three prefabs falls, and each leaf drifts right until past the
+        // screen's right edge, then restarts at the left one at a new height.
+        [Fact]
+        public void LeavesOfEveryPrefabDriftRightAndRestartAtTheLeft()
+        {
+            GameObject leaves = GameObject.Find("Leaves");
+            for (int i = 0; i < 8; i++)
+                Object.Instantiate(leaves);
+            Engine.RunFrames(2);
+            Transform[] all = Object.FindObjectsOfType(typeof(Leaf)).Cast<Leaf>().Select(l => l.transform).ToArray();
+            Assert.Contains(all, l => l.name == "Leaf2(Clone)");
+
+            var restarted = new HashSet<Transform>();
+            for (int frame = 0; frame < 1400; frame++)
+            {
+                float[] x = all.Select(l => l.localPosition.x).ToArray();
+                Engine.RunFrame();
+                for (int i = 0; i < all.Length; i++)
+                    if (all[i].localPosition.x == -512f)
+                    {
+                        Assert.True(x[i] >= 716.8f - 200f * Engine.FrameStep);
+                        Assert.InRange(all[i].localPosition.y, -350f, 350f);
+                        restarted.Add(all[i]);
+                    }
+                    else
+                        Assert.True(all[i].localPosition.x > x[i]);
+            }
+            Assert.Equal(all.Length, restarted.Count);
+        }
+
+        // Gap 4: the stone at (100, 100) wanders within 10 of it on both sides.
+        [Fact]
+        public void StoneLevitatesOnBothSidesOfItsPlace()
+        {
+            Transform stone = GameObject.Find("Stone").transform;
+            var seen = new List<Vector3>();
+            for (int frame = 0; frame < 500; frame++)
+            {
+                Engine.RunFrame();
+                seen.Add(stone.position);
+            }
+            Assert.All(seen, p => { Assert.InRange(p.x, 90f, 110f); Assert.InRange(p.y, 90f, 110f); });
+            Assert.Contains(seen, p => p.x > 101f);
+            Assert.Contains(seen, p => p.x < 99f);
+            Assert.Contains(seen, p => p.y > 101f);
+        }
+    }
+}
