@@ -19,10 +19,10 @@ namespace Example
             fade.mat = new Material();
             camera.SetActive(true);
 
-            var sign = Sprite(null, "Sign");
+            var sign = EffectSprite(null, "Sign");
             sign.AddComponent<BoxCollider>();
             sign.AddComponent<TextMesh>();
-            Sprite(sign, "Arrow").AddComponent<BoxCollider>();
+            EffectSprite(sign, "Arrow").AddComponent<BoxCollider>();
             sign.AddComponent<PlayMakerFSM>().Fsm.AddState("Show")
                 .Add<AlphaTween>(a => { a._from = 0f; a._to = 1f; a._time = 0.2f; a._recursive = true; })
                 .Add<EnableCollider>(a => { a._enable = false; a._resetOnExit = true; })
@@ -34,7 +34,7 @@ namespace Example
             leaves.SetActive(false);
             var prefabs = new GameObject[3];
             for (int i = 0; i < prefabs.Length; i++)
-                prefabs[i] = Resources.Load("Prefabs/Leaf" + i) as GameObject ?? Sprite(Engine.CreatePrefab("Prefabs/Leaf" + i, "Leaf" + i), null);
+                prefabs[i] = Resources.Load("Prefabs/Leaf" + i) as GameObject ?? EffectSprite(Engine.CreatePrefab("Prefabs/Leaf" + i, "Leaf" + i), null);
             leaves.AddComponent<FallingLeafs>().leafPrefabs = prefabs;
             leaves.SetActive(true);
 
@@ -49,7 +49,7 @@ namespace Example
 
         // A sprite as ex2D builds it: an exSprite beside its MeshRenderer; on the parent itself
         // when no name is given.
-        public static GameObject Sprite(GameObject parent, string name)
+        public static GameObject EffectSprite(GameObject parent, string name)
         {
             GameObject go = name == null ? parent : parent == null ? new GameObject(name) : Child(parent, name);
             go.AddComponent<MeshRenderer>();
