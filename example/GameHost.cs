@@ -102,6 +102,7 @@ namespace Example
 
         private static void BuildStart()
         {
+            SceneCamera();
             var start = new GameObject("Start").AddComponent<PlayMakerFSM>();
             start.Fsm.AddState("Create services").Add<CreateServiceInstance>();
         }

@@ -6,7 +6,8 @@ namespace Example
 {
     /// <summary>
     /// Prefabs/__Services, as the prefab holds it: the services root with its cursor, SaveLoad,
-    /// HUD, level loader, audio player and cameras.
+    /// HUD (HudPrefab.cs), level loader, audio player and cameras, and the prefabs they reference.
+    /// One method a part.
     /// </summary>
     public static partial class GameHost
     {
@@ -15,42 +16,142 @@ namespace Example
             GameObject root = Engine.CreatePrefab("Prefabs/__Services", "__Services");
             root.tag = "Services";
 
-            var exitWindow = Engine.CreatePrefab("Prefabs/ExitWindow", "ExitWindow");
-            exitWindow.AddComponent<ExitWindow>();
-
-            var cursor = Child(root, "__Cursor");
-            cursor.AddComponent<MeshRenderer>();
-            cursor.AddComponent<CursorManager>();
-            var explosion = Child(cursor, "explosion").AddComponent<ParticleEmitter>();
-            var cursorComponent = cursor.AddComponent<Cursor>();
-            Set(cursorComponent, "_container", cursor.transform);
-            Set(cursorComponent, "_explosion", explosion);
-
+            GameObject exitWindow = BuildExitWindow();
+            GameObject fade = BuildFadePrefab();
+            Cursor cursor = BuildCursor(root);
             var saveLoad = Child(root, "__SaveLoad").AddComponent<SaveLoad>();
-            var hud = Child(root, "__HUD").AddComponent<HUDInstance>();
-
-            var loader = Child(root, "__LevelLoader");
-            loader.AddComponent<SceneNames>().scenes = SceneNames;
-            var levelLoader = loader.AddComponent<LevelLoader>();
-
-            var audio = Child(root, "__AudioPlayer");
-            var audioPlayer = audio.AddComponent<AudioPlayer>();
-            foreach (string player in new[] { "_soundPlayer", "_ambientPlayer", "_musicPlayer", "_systemPlayer" })
-                Set(audioPlayer, player, Child(audio, player.Trim('_')).AddComponent<AudioSource>());
+            HUDInstance hud = BuildHud(root, exitWindow, fade);
+            LevelLoader levelLoader = BuildLevelLoader(root, fade);
+            AudioPlayer audioPlayer = BuildAudioPlayer(root);
 
             var services = root.AddComponent<Services>();
             root.AddComponent<PlayMakerFSM>().Fsm.AddState("Idle").AddTransition("Global_ESCopen", "ESC open");
             root.GetComponent<PlayMakerFSM>().Fsm.AddState("ESC open");
-            Set(services, "_childCursor", cursorComponent);
+            Set(services, "_childCursor", cursor);
             Set(services, "_childSaveLoad", saveLoad);
             Set(services, "_childHUD", hud);
             Set(services, "_childLevelLoader", levelLoader);
             Set(services, "_childAudioPlayer", audioPlayer);
-            Set(services, "_childCamera", Camera(root, "CursorCamera"));
-            Set(services, "_childGUICamera", Camera(root, "GUICamera"));
-            Set(services, "_childHUDCamera", Camera(root, "HUDCamera"));
+            Set(services, "_childCamera", ServicesCamera(root, "CursorCamera", 3f, "Ignore Raycast"));
+            Set(services, "_childGUICamera", ServicesCamera(root, "GUICamera", 2f, "GUI"));
+            Set(services, "_childHUDCamera", ServicesCamera(root, "__HUDCamera", 1f, "HUD"));
             Set(services, "_exitWinPrefab", exitWindow);
         }
 
+        // A services camera: one unit a pixel, at z -1000 looking down +z as the level camera is,
+        // drawn over it (depth above 0) and seeing its own layer only. The cursor camera's layer,
+        // Ignore Raycast, takes no clicks.
+        private static Camera ServicesCamera(GameObject root, string name, float depth, string layer)
+        {
+            Camera camera = Camera(root, name);
+            camera.transform.localPosition = new Vector3(0f, 0f, -1000f);
+            camera.farClipPlane = 2000f;
+            camera.depth = depth;
+            camera.cullingMask = 1 << LayerMask.NameToLayer(layer);
+            return camera;
+        }
+
+        // The software cursor on the cursor camera's layer, its explosion (off until Cursor.BlowUp)
+        // and CursorManager's cursors: blank textures named after the fields.
+        private static Cursor BuildCursor(GameObject root)
+        {
+            var go = Child(root, "__Cursor");
+            go.AddComponent<MeshRenderer>();
+            CursorManager manager = go.AddComponent<CursorManager>();
+            foreach (FieldInfo field in typeof(CursorManager).GetFields())
+                if (field.FieldType == typeof(Texture2D))
+                    field.SetValue(manager, new Texture2D { name = field.Name });
+            var explosion = Child(go, "explosion").AddComponent<ParticleEmitter>();
+            explosion.emit = false;
+            var cursor = go.AddComponent<Cursor>();
+            Set(cursor, "_container", go.transform);
+            Set(cursor, "_explosion", explosion);
+            SetLayer(go, "Ignore Raycast");
+            return cursor;
+        }
+
+        private static LevelLoader BuildLevelLoader(GameObject root, GameObject fade)
+        {
+            var loader = Child(root, "__LevelLoader");
+            loader.AddComponent<SceneNames>().scenes = SceneNames;
+            var levelLoader = loader.AddComponent<LevelLoader>();
+            Set(levelLoader, "_fadeObjectPrefab", fade);
+            return levelLoader;
+        }
+
+        private static AudioPlayer BuildAudioPlayer(GameObject root)
+        {
+            var audio = Child(root, "__AudioPlayer");
+            var audioPlayer = audio.AddComponent<AudioPlayer>();
+            foreach (string player in new[] { "_soundPlayer", "_ambientPlayer", "_musicPlayer", "_systemPlayer" })
+                Set(audioPlayer, player, Child(audio, player.Trim('_')).AddComponent<AudioSource>());
+            return audioPlayer;
+        }
+
+        // The fade overlay of LevelLoader, the HUD and the popup menu: a black quad over the view on
+        // the GUI layer, whose alpha FadeCameraScript drives.
+        private static GameObject BuildFadePrefab()
+        {
+            GameObject fade = Engine.CreatePrefab("Prefabs/HUD/Fade", "Fade");
+            fade.transform.position = new Vector3(0f, 0f, -500f);
+            fade.AddComponent<MeshFilter>();
+            fade.AddComponent<MeshRenderer>().sharedMaterial = new Material { color = Color.black };
+            fade.AddComponent<FadeCameraScript>();
+            SetLayer(fade, "GUI");
+            return fade;
+        }
+
+        // The exit window (Services' on a guarded quit, the popup menu's): a vignette that fades in,
+        // and its OK and menu buttons, on the GUI layer (it opens in the menus too).
+        private static GameObject BuildExitWindow()
+        {
+            GameObject window = Engine.CreatePrefab("Prefabs/ExitWindow", "ExitWindow");
+            var exit = window.AddComponent<ExitWindow>();
+            window.AddComponent<ExitWin_ViggnetionAdds>();
+            Button(window, "okButton", new Vector3(-80f, -60f, -10f), exit, "OnOk");
+            Button(window, "menuButton", new Vector3(80f, -60f, -10f), exit, "OnMenu");
+            SetLayer(window, "GUI");
+            return window;
+        }
+
+        // A child at a local position (Child keeps the world position, here the origin).
+        private static GameObject Part(GameObject parent, string name, Vector3 localPosition = default(Vector3))
+        {
+            GameObject go = Child(parent, name);
+            go.transform.localPosition = localPosition;
+            return go;
+        }
+
+        // An EZ GUI button with its collider, invoking the method by name on the script.
+        private static UIButton Button(GameObject parent, string name, Vector3 position, MonoBehaviour script, string method)
+        {
+            var go = Part(parent, name, position);
+            go.AddComponent<BoxCollider>().size = new Vector3(100f, 40f, 1f);
+            var button = go.AddComponent<UIButton>();
+            button.scriptWithMethodToInvoke = script;
+            button.methodToInvoke = method;
+            return button;
+        }
+
+        // An FSM that waits in "Idle" and goes, from any state, to the state named after each event.
+        private static PlayMakerFSM Listen(GameObject go, params string[] events)
+        {
+            var fsm = go.AddComponent<PlayMakerFSM>();
+            fsm.Fsm.AddState("Idle");
+            foreach (string name in events)
+            {
+                fsm.Fsm.AddState(name);
+                fsm.Fsm.AddGlobalTransition(name, name);
+            }
+            return fsm;
+        }
+
+        // The object and everything below it on the layer.
+        private static void SetLayer(GameObject go, string layer)
+        {
+            go.layer = LayerMask.NameToLayer(layer);
+            foreach (Transform child in go.transform)
+                SetLayer(child.gameObject, layer);
+        }
     }
 }

@@ -109,8 +109,8 @@ namespace UnityEngine
             Vector3[] axes;
             float[] half;
             Oriented(out c, out axes, out half);
-            // A box with no extent takes no hit.
-            if (half[0] == 0f || half[1] == 0f || half[2] == 0f)
+            // A box with no extent (a point or a line) takes no hit; a flat one, as a sprite's, does.
+            if ((half[0] == 0f ? 1 : 0) + (half[1] == 0f ? 1 : 0) + (half[2] == 0f ? 1 : 0) > 1)
             {
                 distance = 0f;
                 return false;

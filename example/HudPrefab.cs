@@ -1,0 +1,317 @@
+using System;
+using System.Collections.Generic;
+using Actions;
+using HutongGames.PlayMaker;
+using UnityEngine;
+
+namespace Example
+{
+    /// <summary>
+    /// __Services/__HUD, as the prefab holds it, on the HUD layer (HUD camera), one method a part:
+    /// the bottom panel (panel: tab toggle, hidden-object list, tabInventory with Lock, arrows and
+    /// the bar), the book with its task lift and diary, the hint and skip buttons, the info panel,
+    /// the popup menu, and the prefabs they instantiate (message box, labels, windows, open book).
+    /// The screen is 1024 by 768 units, the centre at (0, 0); the panel strip is below y -250.
+    /// </summary>
+    public static partial class GameHost
+    {
+        private static HUDInstance BuildHud(GameObject root, GameObject exitWindow, GameObject fade)
+        {
+            var go = Part(root, "__HUD");
+            var hud = go.AddComponent<HUDInstance>();
+            HUDPanel panel = BuildPanel(go);
+            Toggle toggle = BuildTabToggle(panel.gameObject);
+            Set(hud, "_panel", panel);
+            Set(hud, "_tabToggle", toggle);
+            Set(hud, "_tabInventory", BuildInventoryPanel(panel, toggle));
+            Set(hud, "_tabList", BuildTabList(panel.gameObject, toggle));
+            Set(hud, "_book", BuildBook(go));
+            Set(hud, "_messageBoxPrefab", BuildMessageBox());
+            Set(hud, "_ingamePopUpMenu", BuildPopUpMenu(go, exitWindow, fade));
+            Set(hud, "_infoPanel", BuildInfoPanel(go));
+            Set(hud, "_fadePrefab", fade);
+            BuildHintButtons(go, hud);
+            SetLayer(go, "HUD");
+            return hud;
+        }
+
+        // __HUD/panel (HUDPanel finds it by this path): a 720-wide strip that slides between _outPos,
+        // its top edge just above the screen's bottom, and _inPos (where a locked panel starts).
+        private static HUDPanel BuildPanel(GameObject hud)
+        {
+            var go = Part(hud, "panel", new Vector3(0f, -314f, 0f));
+            go.AddComponent<BoxCollider>().size = new Vector3(720f, 220f, 0f);
+            var panel = go.AddComponent<HUDPanel>();
+            Set(panel, "_inPos", new Vector3(0f, -314f, 0f));
+            Set(panel, "_outPos", new Vector3(0f, -420f, 0f));
+            return panel;
+        }
+
+        // The toggle between the hidden-object list (on) and the inventory (off), left of the panel;
+        // its sprite sheet has one frame a Toggle.State.
+        private static Toggle BuildTabToggle(GameObject panel)
+        {
+            var go = Part(panel, "tabToggle", new Vector3(-400f, 40f, -10f));
+            go.AddComponent<BoxCollider>().size = new Vector3(60f, 40f, 1f);
+            go.AddComponent<MeshFilter>();
+            go.AddComponent<MeshRenderer>().sharedMaterial = new Material { mainTexture = new Texture2D(300, 40) { name = "tabToggle" } };
+            var frames = new Vector4[Enum.GetValues(typeof(Toggle.State)).Length];
+            for (int i = 0; i < frames.Length; i++)
+                frames[i] = new Vector4(i * 60f, 0f, 60f, 40f);
+            Set(go.AddComponent<SpriteSheet>(), "_frames", frames);
+            return go.AddComponent<Toggle>();
+        }
+
+        // panel/tabInventory: the Lock (layer HUD, the collider HUDPanel keeps the panel in for), the
+        // scroll arrows and the bar, an Inventory of four 50-wide slots whose tools sit 10 units in
+        // front of it. ToolPrefabList is empty: the tools are the levels' own prefabs.
+        private static TabInventory BuildInventoryPanel(HUDPanel panel, Toggle toggle)
+        {
+            var tab = Part(panel.gameObject, "tabInventory");
+            var lockObject = Part(tab, "Lock", new Vector3(330f, 40f, -10f));
+            BoxCollider locker = lockObject.AddComponent<BoxCollider>();
+            locker.size = new Vector3(30f, 30f, 1f);
+            var bar = Part(tab, "Inventory");
+            bar.AddComponent<BoxCollider>().size = new Vector3(230f, 60f, 1f);
+            var inventory = bar.AddComponent<Inventory>();
+            Set(inventory, "_hudPanel", panel);
+            Set(inventory, "_newToolWindowPrefab", BuildNewToolWindow());
+            Set(inventory, "_offset", new Vector3(0f, 0f, -10f));
+            var tabInventory = tab.AddComponent<TabInventory>();
+            Set(tabInventory, "_tabToggle", toggle);
+            Set(tabInventory, "_inventory", inventory);
+            Set(tabInventory, "_scrollLeft", InventoryArrow(tab, "arrowLeft", -145f));
+            Set(tabInventory, "_scrollRight", InventoryArrow(tab, "arrowRight", 145f));
+            Set(panel, "_tabInventory", tabInventory);
+            Set(panel, "_locker", locker);
+            return tabInventory;
+        }
+
+        private static InventoryButton InventoryArrow(GameObject tab, string name, float x)
+        {
+            var go = Part(tab, name, new Vector3(x, 0f, -10f));
+            go.AddComponent<BoxCollider>().size = new Vector3(30f, 50f, 1f);
+            return go.AddComponent<InventoryButton>();
+        }
+
+        // The caption a new tool stops under (at (8, 69)): ItemName holds the text as a TextMesh
+        // (TakenToolFlight) and a SpriteText (ToolTeleport).
+        private static GameObject BuildNewToolWindow()
+        {
+            GameObject window = Engine.CreatePrefab("Prefabs/HUD/NewToolWindow", "NewToolWindow");
+            window.transform.position = new Vector3(8f, 130f, -80f);
+            window.AddComponent<MeshRenderer>();
+            var name = Part(window, "ItemName", new Vector3(0f, 0f, -1f));
+            name.AddComponent<TextMesh>();
+            name.AddComponent<MeshRenderer>();
+            name.AddComponent<SpriteText>();
+            SetLayer(window, "HUD");
+            return window;
+        }
+
+        // panel/tabList: the hidden-object labels, five columns of 110 by 20 across the panel.
+        private static TabList BuildTabList(GameObject panel, Toggle toggle)
+        {
+            var go = Part(panel, "tabList", new Vector3(-275f, 30f, 0f));
+            var tabList = go.AddComponent<TabList>();
+            Set(tabList, "_tabToggle", toggle);
+
+            GameObject label = Engine.CreatePrefab("Prefabs/HUD/HOLabel", "HOLabel");
+            label.AddComponent<TextMesh>();
+            label.AddComponent<MeshRenderer>();
+            Set(tabList, "_hoLabelPrefab", label);
+
+            GameObject strike = Engine.CreatePrefab("Prefabs/HUD/LabelStrike", "LabelStrike");
+            strike.AddComponent<MeshFilter>();
+            strike.AddComponent<MeshRenderer>();
+            Set(tabList, "_labelStrikePrefab", strike);
+
+            GameObject effect = Engine.CreatePrefab("Prefabs/HUD/HiddenLabelEffect", "HiddenLabelEffect");
+            effect.AddComponent<ParticleEmitter>().emit = false;
+            effect.AddComponent<ParticleRenderer>();
+            Set(tabList, "_hiddenLabelEffectPrefab", effect);
+            return tabList;
+        }
+
+        // The diary icon left of the panel (Book, with the open-book prefab and the task lift), and
+        // BG/DiaryAnimate over it, whose FSM AddBookRecord fires.
+        private static Book BuildBook(GameObject hud)
+        {
+            var diary = Part(Part(hud, "BG"), "DiaryAnimate", new Vector3(-440f, -320f, -5f));
+            Listen(diary, "Fire");
+
+            var go = Part(hud, "Book", new Vector3(-440f, -320f, -10f));
+            go.AddComponent<BoxCollider>().size = new Vector3(80f, 80f, 1f);
+            var book = go.AddComponent<Book>();
+            Set(book, "_openBookPrefab", BuildOpenBook());
+            Set(book, "_taskLiftSystem", BuildTaskLift(hud));
+            Set(book, "_frameDelays", new float[0]);
+            return book;
+        }
+
+        // The task lift, top left: the active tasks rise as TaskList entries, new ones show as
+        // TaskContainer_newTask banners; its FSM takes "Activate" when the list is down.
+        private static TaskLift BuildTaskLift(GameObject hud)
+        {
+            var go = Part(hud, "TaskLift", new Vector3(-350f, 250f, -10f));
+            Listen(go, "Activate");
+            var lift = go.AddComponent<TaskLift>();
+
+            lift.TaskListPrefab = Engine.CreatePrefab("Prefabs/HUD/TaskList", "TaskList");
+            Listen(lift.TaskListPrefab, "LeverOff");
+            Part(lift.TaskListPrefab, "TitleTask").AddComponent<exSpriteFont>();
+
+            lift.NewTaskPrefab = Engine.CreatePrefab("Prefabs/HUD/TaskContainer_newTask", "TaskContainer_newTask");
+            Listen(lift.NewTaskPrefab).FsmVariables.Add(new FsmGameObject("Parent"));
+            lift.NewTaskPrefab.AddComponent<exClipping>();
+            Part(lift.NewTaskPrefab, "TitleTask").AddComponent<exSpriteFont>();
+            SetLayer(lift.TaskListPrefab, "HUD");
+            SetLayer(lift.NewTaskPrefab, "HUD");
+            return lift;
+        }
+
+        // The open book (GUI layer, over the level): its FSM's page variables, the pages (one prefab
+        // a BookContents record, its diary text a TextMesh with MessDiary on unit "diary"), the task
+        // history with its arrows, the close button and the two tabs.
+        private static GameObject BuildOpenBook()
+        {
+            GameObject book = Engine.CreatePrefab("Prefabs/HUD/OpenBook", "OpenBook");
+            book.transform.position = new Vector3(0f, 0f, -300f);
+            var fsm = book.AddComponent<PlayMakerFSM>();
+            fsm.FsmVariables.Add(new FsmGameObject("CurrentPage"), new FsmGameObject("NextPage"), new FsmInt("TotalPages"), new FsmInt("MaxPermit"));
+            fsm.Fsm.AddState("Open");
+
+            var pages = new List<ContentOptions>();
+            foreach (BookContents record in Enum.GetValues(typeof(BookContents)))
+            {
+                GameObject page = Engine.CreatePrefab("Prefabs/HUD/Pages/" + record, record.ToString());
+                page.AddComponent<ContentOptions>().NAME = record;
+                var text = Part(page, "text");
+                text.AddComponent<MeshRenderer>();
+                text.AddComponent<MessDiary>().labelData = new StringID("diary", record.ToString());
+                SetLayer(page, "GUI");
+                pages.Add(page.GetComponent<ContentOptions>());
+            }
+            Set(book.AddComponent<BookContent>(), "Contents", pages);
+
+            var history = Part(book, "History").AddComponent<TaskHistory>();
+            history.LeftArrow = Button(history.gameObject, "LeftArrow", new Vector3(-380f, -250f, -10f), history, "OnLeftArrowPress").gameObject;
+            history.RightArrow = Button(history.gameObject, "RightArrow", new Vector3(380f, -250f, -10f), history, "OnRightArrowPress").gameObject;
+            history.TaskActive = TaskLine("TaskActive");
+            history.TaskDone = TaskLine("TaskDone");
+
+            UIButton close = Button(book, "closeButton", new Vector3(420f, 300f, -10f), null, "OnLeftBtnDown");
+            close.scriptWithMethodToInvoke = close.gameObject.AddComponent<CloseBtnHandler>();
+
+            TabHistory diaryTab = BookTab(book, "tabDiary", 300f, true);
+            TabHistory tasksTab = BookTab(book, "tabTasks", 250f, false);
+            Set(diaryTab, "_tabs", new Tab[] { tasksTab });
+            Set(tasksTab, "_tabs", new Tab[] { diaryTab });
+            SetLayer(book, "GUI");
+            return book;
+        }
+
+        private static GameObject TaskLine(string name)
+        {
+            GameObject line = Engine.CreatePrefab("Prefabs/HUD/" + name, name);
+            var title = Part(line, "MenuTitle");
+            title.AddComponent<TextMesh>();
+            title.AddComponent<MeshRenderer>();
+            SetLayer(line, "GUI");
+            return line;
+        }
+
+        // A book tab: a two-state toggle button that taps its TabHistory.
+        private static TabHistory BookTab(GameObject book, string name, float y, bool starting)
+        {
+            var go = Part(book, name, new Vector3(460f, y, -10f));
+            go.AddComponent<BoxCollider>().size = new Vector3(60f, 40f, 1f);
+            var toggle = go.AddComponent<UIStateToggleBtn>();
+            var tab = go.AddComponent<TabHistory>();
+            toggle.scriptWithMethodToInvoke = tab;
+            toggle.methodToInvoke = "Tap";
+            Set(tab, "_isStartingOne", starting);
+            return tab;
+        }
+
+        // The HUD's message box (GUI layer, centre of the screen): its text a child TextMesh.
+        private static GameObject BuildMessageBox()
+        {
+            GameObject box = Engine.CreatePrefab("Prefabs/HUD/MessageBox", "MessageBox");
+            box.transform.position = new Vector3(0f, 0f, -200f);
+            box.AddComponent<BoxCollider>().size = new Vector3(600f, 200f, 1f);
+            box.AddComponent<MeshRenderer>();
+            var text = Part(box, "text", new Vector3(0f, 0f, -1f));
+            TextMesh textMesh = text.AddComponent<TextMesh>();
+            text.AddComponent<MeshRenderer>();
+            Set(box.AddComponent<MessageBox>(), "_textMesh", textMesh);
+            SetLayer(box, "GUI");
+            return box;
+        }
+
+        // The options popup, parked above the screen; its buttons open the exit window and go to the
+        // menu.
+        private static IngamePopUpMenu BuildPopUpMenu(GameObject hud, GameObject exitWindow, GameObject fade)
+        {
+            var go = Part(hud, "IngamePopUpMenu", new Vector3(0f, 600f, -20f));
+            var menu = go.AddComponent<IngamePopUpMenu>();
+            Set(menu, "_exitWindowPrefab", exitWindow);
+            Set(menu, "_fadePrefab", fade);
+            Button(go, "exitButton", new Vector3(-60f, 0f, -10f), menu, "CreateExitWindow");
+            Button(go, "menuButton", new Vector3(60f, 0f, -10f), menu, "GoToMenu");
+            return menu;
+        }
+
+        private static InfoPanel BuildInfoPanel(GameObject hud)
+        {
+            var infoPanel = Part(hud, "infoPanel").AddComponent<InfoPanel>();
+            Set(infoPanel, "_inPos", new Vector3(0f, 340f, 0f));
+            Set(infoPanel, "_outPos", new Vector3(0f, 450f, 0f));
+            return infoPanel;
+        }
+
+        // Right of the panel: the hint button (its first child HintAnimate, whose button holds
+        // HintsPassive) and, inactive until a mini-game shows it, the skip button.
+        private static void BuildHintButtons(GameObject hud, HUDInstance hudInstance)
+        {
+            var hintButton = Part(hud, "hintButton", new Vector3(440f, -320f, 0f));
+            var hint = Part(hintButton, "hint").AddComponent<HintAnimate>();
+            FillSteps(hint.gameObject, out hint.steps, out hint.lightObject, out hint.button);
+            var passive = hint.button.AddComponent<HintsPassive>();
+            Set(passive, "_hintAnimate", hint);
+            Set(passive, "_activeEffectPrefab", BuildHintEffect("HintEffect"));
+            Set(passive, "_activeEffect4ToolPrefab", BuildHintEffect("HintEffect4Tool"));
+
+            var skipButton = Part(hud, "skipButton", new Vector3(440f, -320f, 0f));
+            var skip = skipButton.AddComponent<SkipAnimate>();
+            FillSteps(skipButton, out skip.steps, out skip.lightObject, out skip.button);
+            skipButton.SetActive(false);
+
+            Set(hudInstance, "hintButton", hintButton);
+            Set(hudInstance, "skipButton", skipButton);
+        }
+
+        // Six step sprites that fade in, the light behind and the button in front, each clickable.
+        private static void FillSteps(GameObject parent, out exSprite[] steps, out GameObject lightObject, out GameObject button)
+        {
+            steps = new exSprite[6];
+            for (int i = 0; i < steps.Length; i++)
+                steps[i] = Part(parent, "step" + (i + 1)).AddComponent<exSprite>();
+            lightObject = Part(parent, "light");
+            lightObject.AddComponent<BoxCollider>().size = new Vector3(90f, 90f, 1f);
+            button = Part(parent, "button", new Vector3(0f, 0f, -10f));
+            button.AddComponent<BoxCollider>().size = new Vector3(80f, 80f, 1f);
+        }
+
+        // The hint's sparkle: HintParticle circling its child.
+        private static GameObject BuildHintEffect(string name)
+        {
+            GameObject effect = Engine.CreatePrefab("Prefabs/HUD/" + name, name);
+            var spark = Part(effect, "spark");
+            spark.AddComponent<ParticleEmitter>();
+            spark.AddComponent<ParticleRenderer>();
+            effect.AddComponent<HintParticle>().child = spark.transform;
+            return effect;
+        }
+    }
+}
