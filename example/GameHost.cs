@@ -79,6 +79,8 @@ namespace Example
             FsmVariables.GlobalVariables.Add(new FsmBool("dancing_hall_opened"));
             FsmVariables.GlobalVariables.Add(new FsmBool("key_safe_completed"));
             FsmVariables.GlobalVariables.Add(new FsmBool("tir_game_completed"));
+            FsmVariables.GlobalVariables.Add(new FsmBool("gate_game_completed"));
+            FsmVariables.GlobalVariables.Add(new FsmBool(PuzzleVariable));
         }
 
         // Prefabs/BlockAllPrefab (UtilsMG.Block): a collider over the whole screen, in front of
@@ -106,6 +108,7 @@ namespace Example
 
         private static void BuildStart()
         {
+            SceneCamera();
             var start = new GameObject("Start").AddComponent<PlayMakerFSM>();
             start.Fsm.AddState("Create services").Add<CreateServiceInstance>();
         }
