@@ -35,14 +35,15 @@ namespace Example
             return hud;
         }
 
-        // __HUD/panel (HUDPanel finds it by this path): a 720-wide strip that slides between _outPos,
-        // its top edge just above the screen's bottom, and _inPos (where a locked panel starts).
+        // __HUD/panel (HUDPanel finds it by this path): a 720-wide strip at the screen's bottom that
+        // starts out (_outPos: HUDPanel's tall collider reaches y -310) and slides in to _inPos
+        // (its short collider's top at y -255, the HUD strip CursorLocker and ZoomZone leave alone).
         private static HUDPanel BuildPanel(GameObject hud)
         {
-            var go = Part(hud, "panel", new Vector3(0f, -314f, 0f));
+            var go = Part(hud, "panel", new Vector3(0f, -420f, 0f));
             go.AddComponent<BoxCollider>().size = new Vector3(720f, 220f, 0f);
             var panel = go.AddComponent<HUDPanel>();
-            Set(panel, "_inPos", new Vector3(0f, -314f, 0f));
+            Set(panel, "_inPos", new Vector3(0f, -325f, 0f));
             Set(panel, "_outPos", new Vector3(0f, -420f, 0f));
             return panel;
         }

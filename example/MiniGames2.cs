@@ -60,7 +60,7 @@ namespace Example
             for (int i = 0; i < 3; i++)
             {
                 controller.rings.Add(MG2Piece(root, "Ring " + (i + 1), -200f + 200f * i, 0f, 0f));
-                UIButton button = MG2Piece(root, "Ring button " + (i + 1), -200f + 200f * i, -300f, 80f).AddComponent<UIButton>();
+                UIButton button = MG2Piece(root, "Ring button " + (i + 1), -200f + 200f * i, -200f, 80f).AddComponent<UIButton>();
                 button.scriptWithMethodToInvoke = controller;
                 button.methodToInvoke = "RotateRing" + (i + 1);
             }

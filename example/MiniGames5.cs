@@ -97,7 +97,7 @@ namespace Example
             game.buttons = new L32_Button[3];
             for (int i = 0; i < 3; i++)
             {
-                var button = game.buttons[i] = Button5(root, "Button" + (L32_Button.ButtonType)i, 150f * (i == 2 ? 0 : i * 2 - 1), -320f).AddComponent<L32_Button>();
+                var button = game.buttons[i] = Button5(root, "Button" + (L32_Button.ButtonType)i, 150f * (i == 2 ? 0 : i * 2 - 1), -200f).AddComponent<L32_Button>();
                 button.controller = game;
                 button.type = (L32_Button.ButtonType)i;
             }

@@ -58,14 +58,14 @@ namespace Tests.Game
             Assert.Contains(all, l => l.name == "Leaf2(Clone)");
 
             var restarted = new HashSet<Transform>();
-            for (int frame = 0; frame < 1400; frame++)
+            for (int frame = 0; frame < 2700; frame++)
             {
                 float[] x = all.Select(l => l.localPosition.x).ToArray();
                 Engine.RunFrame();
                 for (int i = 0; i < all.Length; i++)
-                    if (all[i].localPosition.x == -512f)
+                    if (all[i].localPosition.x == -Screen.width / 2f)
                     {
-                        Assert.True(x[i] >= 716.8f - 200f * Engine.FrameStep);
+                        Assert.True(x[i] >= Screen.width * 0.7f - 200f * Engine.FrameStep);
                         Assert.InRange(all[i].localPosition.y, -350f, 350f);
                         restarted.Add(all[i]);
                     }
