@@ -158,6 +158,7 @@ namespace Tests.Game
 
             Assert.Equal(new[] { false, true, false, false }, safe.elements[0].digits.Select(d => d.renderer.enabled));
             Assert.Equal("Play", State(safe));
+            Assert.Equal("Code needed\r\n", ((MessageBox)Object.FindObjectOfType(typeof(MessageBox))).GetComponentInChildren<TextMesh>().text);
         }
 
         // The scrap pressed, held while the mouse moves to a world point, and released there.
