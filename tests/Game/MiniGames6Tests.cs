@@ -52,6 +52,43 @@ namespace Tests.Game
             Assert.False(game.enabled);
         }
 
+        private static void MoveCoil(GameObject coil, Vector3 to)
+        {
+            Click(coil);
+            Click(to);
+        }
+
+        [Fact]
+        public void CoilsInTheFirstFourSlotsPutEveryLampOut()
+        {
+            Load("Circuit");
+            var transformer = GameObject.Find("Transformer").GetComponent<Transformer>();
+            GameObject[] coils = Enumerable.Range(0, 4).Select(i => GameObject.Find("coil" + i)).ToArray();
+            GameObject[] slots = Enumerable.Range(0, 10).Select(i => GameObject.Find("coil_slot" + i)).ToArray();
+            exSprite[] lamps = Enumerable.Range(0, 5).Select(i => GameObject.Find("lamp" + i).GetComponent<exSprite>()).ToArray();
+            var circuitLamp = GameObject.Find("ElectricalCircuit/lamp").GetComponent<exSprite>();
+            Assert.Equal(new[] { true, true, true, true, false }, lamps.Select(l => l.enabled));
+            Assert.True(circuitLamp.enabled);
+
+            Click(coils[0]);
+            Assert.False(slots[6].GetComponent<CoilSlot>().isOccupied);
+            Assert.True(slots[6].renderer.enabled);
+            Click(new Vector3(0f, -200f, 0f));
+            Assert.Equal(new Vector3(150f, 0f, -10f), coils[0].transform.position);
+            Assert.True(slots[6].GetComponent<CoilSlot>().isOccupied);
+
+            MoveCoil(coils[0], slots[0].transform.position);
+            Assert.Same(slots[0].transform, coils[0].transform.parent);
+            Assert.False(lamps[1].enabled);
+            Assert.False(circuitLamp.enabled);
+            for (int i = 1; i < 4; i++)
+                MoveCoil(coils[i], slots[i].transform.position);
+            Assert.All(lamps, l => Assert.False(l.enabled));
+            Assert.Equal(true, Services.SaveLoad.CurrentProfile.Hash["transformer_complete"]);
+            Assert.All(coils, c => Assert.False(c.collider.enabled));
+            Assert.False(transformer.enabled);
+        }
+
         [Fact]
         public void KeyPadStepsDigitsStoresThemAndTheRightCodeOpensTheHall()
         {
@@ -108,7 +145,7 @@ namespace Tests.Game
             var logs = new List<string>();
             Application.RegisterLogCallback((text, stack, type) => logs.Add(text));
 
-            Click(new Vector3(0f, -350f, 0f));
+            Click(new Vector3(0f, 300f, 0f));
             GameObject target = GameObject.Find("target0");
             Click(target);
             Assert.Contains("200", logs);
