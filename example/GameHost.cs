@@ -41,6 +41,10 @@ namespace Example
                     Console.WriteLine("screen: " + drawing.text);
             }
             Console.WriteLine("level " + Application.loadedLevel + ", services: " + GameObject.FindGameObjectWithTag("Services").name);
+            Application.LoadLevel(2);
+            Engine.RunFrames(2);
+            foreach (TextMesh text in GameObject.Find("MainMenu").GetComponentsInChildren<TextMesh>())
+                Console.WriteLine("menu: " + text.text);
         }
 
         /// <summary>

@@ -1,0 +1,88 @@
+using Actions;
+using HutongGames.PlayMaker;
+using UnityEngine;
+
+namespace Example
+{
+    /// <summary>
+    /// The main menu (level 2): the menu root with its FSM, Menu and MainMenu; under it the player
+    /// label, the greetings and the Play button; and the prefabs Menu opens (the profiles window,
+    /// the first-run name box, the error window; the fade object is the HUD's).
+    /// </summary>
+    public static partial class GameHost
+    {
+        private static void BuildMainMenu()
+        {
+            SceneCamera();
+            var root = new GameObject("MainMenu");
+            root.SetActive(false);
+            PlayMakerFSM fsm = Listen(root, "Done", "ShowGameMode", "NewGamePlus", "CallProfileWin");
+            GameObject label = MenuText(root, "PlayerLabel", 300f);
+            MenuText(root, "HalloLabel", 250f).AddComponent<ProfileHalloLabel>()._id = 342;
+            MenuText(root, "Greetings", 200f).AddComponent<MainMenuGreetings>()._welcomeID = 342;
+            var menu = root.AddComponent<Menu>();
+            root.AddComponent<MainMenu>();
+            Button(root, "PlayButton", new Vector3(300f, 0f, 0f), menu, "OnPlayHandler");
+            Set(menu, "_playerLabel", label.GetComponent<TextMesh>());
+            Set(menu, "_profilesWindowPrefab", BuildProfilesWindow());
+            Set(menu, "_profilesAuto", BuildProfWinAutoPopup());
+            Set(menu, "_fadeObjectPrefab", Resources.Load("Prefabs/HUD/Fade"));
+            Set(menu, "_errorWinPrefab", Engine.CreatePrefab("Prefabs/Menu/ErrorWindow", "ErrorWindow"));
+
+            // With no profile the player label shows line 30, else the current name.
+            var target = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject };
+            target.GameObject.Value = label;
+            fsm.FsmVariables.Add(new FsmString("userName"));
+            fsm.Fsm.StartState = "Check";
+            fsm.Fsm.AddState("Check").Add<FireEventOnDefaultMode>(a => a.fireEvent = FsmEvent.GetFsmEvent("NoProfile"))
+                .AddTransition("NoProfile", "No name").AddTransition("FINISHED", "User name");
+            fsm.Fsm.AddState("No name").Add<SetTextMeshValue>(a => { a._gameObject = target; a._stringId = 30; });
+            fsm.Fsm.AddState("User name").Add<GetCurrentUserName>(a => a.store = new FsmString("userName"))
+                .Add<SetTextMeshValue>(a => { a._gameObject = target; a._value = new FsmString("userName"); });
+            root.SetActive(true);
+        }
+
+        private static GameObject MenuText(GameObject parent, string name, float y)
+        {
+            GameObject go = Part(parent, name, new Vector3(0f, y, 0f));
+            go.AddComponent<TextMesh>();
+            go.AddComponent<MeshRenderer>();
+            return go;
+        }
+
+        // The profiles window (Menu puts it at (-12, -90)): labels from local (-40, 130) upwards,
+        // the bullet, Create, Delete and Done below them, the creator panel with its OK button.
+        private static GameObject BuildProfilesWindow()
+        {
+            GameObject window = Engine.CreatePrefab("Prefabs/Menu/ProfilesWindow", "ProfilesWindow");
+            var profiles = window.AddComponent<ProfilesWindow>();
+            GameObject creator = Part(window, "ProfileNewCreator", new Vector3(0f, 0f, 1f));
+            GameObject label = Engine.CreatePrefab("Prefabs/Menu/ProfileLabel", "ProfileLabel");
+            label.AddComponent<TextMesh>();
+            label.AddComponent<BoxCollider>().size = new Vector3(200f, 30f, 1f);
+            label.AddComponent<ProfileLabel>();
+            Set(profiles, "_skin", new GUISkin());
+            Set(profiles, "_overGUICursor", new Texture2D { name = "overGUICursor" });
+            Set(profiles, "_bullet", Part(window, "bullet", new Vector3(-160f, 130f, -2f)));
+            Set(profiles, "_profileNewCreator", creator);
+            Set(profiles, "_profileLabelPrefab", label);
+            Set(profiles, "_nameCheckPrefab", Engine.CreatePrefab("Prefabs/Menu/NameCheck", "NameCheck"));
+            Set(profiles, "_createButton", Button(window, "createButton", new Vector3(-150f, -100f, -2f), profiles, "Invoke_NewPress").gameObject);
+            Set(profiles, "_deleteButton", Button(window, "deleteButton", new Vector3(0f, -100f, -2f), profiles, "Invoke_DeletePress").gameObject);
+            Set(profiles, "_newProfileOkButton", Button(creator, "okButton", new Vector3(0f, -50f, 0f), profiles, "Invoke_CreatePress").gameObject);
+            Button(window, "doneButton", new Vector3(150f, -100f, -2f), profiles, "Invoke_DONE");
+            return window;
+        }
+
+        // The first-run name box (at the origin) and its OK button.
+        private static GameObject BuildProfWinAutoPopup()
+        {
+            GameObject box = Engine.CreatePrefab("Prefabs/Menu/ProfWinAutoPopup", "ProfWinAutoPopup");
+            var popup = box.AddComponent<ProfWinAutoPopup>();
+            Set(popup, "_skin", new GUISkin());
+            Set(popup, "_overGUICursor", new Texture2D { name = "overGUICursor" });
+            Set(popup, "_newProfileOkButton", Button(box, "okButton", new Vector3(0f, -50f, -2f), popup, "AddProfile").gameObject);
+            return box;
+        }
+    }
+}

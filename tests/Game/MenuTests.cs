@@ -1,0 +1,224 @@
+using System;
+using System.IO;
+using System.Linq;
+using Actions;
+using Example;
+using HutongGames.PlayMaker;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// G2: the first-run name box, the profiles window and the greetings of the main menu.
+    /// G3: Play checks the profile, a new one picks a mode, then the saved level loads.
+    /// </summary>
+    public class MenuTests : SceneTest
+    {
+        public MenuTests()
+        {
+            GameHost.Setup();
+            Application.LoadLevel(0);
+            Engine.RunFrames(2);
+            Application.LoadLevel(2);
+            Engine.RunFrames(2);
+        }
+
+        private static string Text(string name)
+        {
+            return GameObject.Find(name).GetComponent<TextMesh>().text;
+        }
+
+        private static string Field()
+        {
+            return GUI.Drawn.Where(d => d.kind == "TextField").Select(d => d.text).SingleOrDefault();
+        }
+
+        private static string MenuState()
+        {
+            return GameObject.Find("MainMenu").GetComponent<PlayMakerFSM>().ActiveStateName;
+        }
+
+        private static string SavePath(string name)
+        {
+            return SaveLoad.GetSavePath() + "/" + name;
+        }
+
+        private static void ClickButton(string name)
+        {
+            Click(GameObject.Find(name));
+            Engine.RunFrames(15);
+        }
+
+        // ann saved and current, changed as given, then the menu loaded again.
+        private static void SaveAnn(Action<ProfileSaveData> change = null)
+        {
+            Services.SaveLoad.Config.CurrentProfileName = "ann";
+            Services.SaveLoad.SaveConfig();
+            if (change != null)
+                change(Services.SaveLoad.CurrentProfile);
+            Services.SaveLoad.SaveCurrentProfile();
+            Application.LoadLevel(2);
+            Engine.RunFrames(2);
+        }
+
+        private static bool ExpertMode()
+        {
+            var action = new IsExpertMode { store = new FsmBool() };
+            action.OnEnter();
+            return action.store.Value;
+        }
+
+        [Fact]
+        public void FirstRunBoxNamesTheFirstProfile()
+        {
+            GameObject.Find("MainMenu").SendMessage("CreateOnlyNameInput");
+            Engine.RunFrames(2);
+            Assert.Equal("Player", Field());
+            Assert.False(Services.CursorCamera.enabled);
+
+            Press(KeyCode.Backspace);
+            Assert.Equal("", Field());
+            Assert.Null(GameObject.Find("okButton"));
+            Press(KeyCode.Return);
+            Assert.NotNull(GameObject.Find("ProfWinAutoPopup"));
+            Assert.Empty(Directory.GetFiles(SaveLoad.GetSavePath(), "*.save"));
+
+            Type("ann");
+            Press(KeyCode.Space);
+            Press(KeyCode.Return);
+            Assert.True(new FileInfo(SavePath("ann.save")).Length > 0);
+            Assert.Equal("ann", ((ConfigSaveData)BinarySerializer.Deserialize(SavePath(SaveLoad.CONFIG_NAME))).CurrentProfileName);
+            Assert.Equal("ann", Text("PlayerLabel"));
+            Assert.True(Services.CursorCamera.enabled);
+            Assert.Null(GameObject.Find("ProfWinAutoPopup"));
+        }
+
+        [Fact]
+        public void ProfilesWindowCreatesSelectsAndDeletes()
+        {
+            // A volume chosen with no profile goes into the first profile made.
+            var options = new GameObject("Options").AddComponent<PlayMakerFSM>();
+            options.Fsm.AddState("Set").Add<SetConfigSoundVolume>(a => a._value = 0.2f).Add<SaveConfig>();
+            Engine.RunFrame();
+            Assert.Equal("No name", Text("PlayerLabel"));
+
+            ClickButton("PlayButton");
+            Assert.Equal("Done", MenuState());
+            Assert.Equal("Player", Field());
+            Type("ann");
+            Press(KeyCode.Return);
+            Engine.RunFrames(15);
+            Assert.True(File.Exists(SavePath("ann.save")));
+            Assert.Equal("ann", Services.SaveLoad.Config.CurrentProfileName);
+
+            ClickButton("createButton");
+            Type("bob");
+            ClickButton("okButton");
+            Assert.Equal("bob", Services.SaveLoad.Config.CurrentProfileName);
+            ClickButton("createButton");
+            Type("bob");
+            Press(KeyCode.Return);
+            Assert.NotNull(GameObject.Find("NameCheck(Clone)"));
+            Assert.Equal(new[] { "ann", "bob" }, UnityEngine.Object.FindObjectsOfType(typeof(ProfileLabel)).Select(l => l.name).OrderBy(n => n));
+
+            ClickButton("ann");
+            ClickButton("doneButton");
+            Assert.Equal("ann", ((ConfigSaveData)BinarySerializer.Deserialize(SavePath(SaveLoad.CONFIG_NAME))).CurrentProfileName);
+            Assert.Equal("Hello, ann!", Text("PlayerLabel"));
+            Assert.Equal(0.2f, Services.SaveLoad.CurrentProfile.SoundVolume);
+
+            ClickButton("deleteButton");
+            Assert.Null(GameObject.Find("ann"));
+            Assert.False(File.Exists(SavePath("ann.save")));
+            Assert.Equal("bob", Services.SaveLoad.Config.CurrentProfileName);
+            ClickButton("deleteButton");
+            Assert.Equal("", Services.SaveLoad.Config.CurrentProfileName);
+            Assert.Equal("Player", Field());
+        }
+
+        [Fact]
+        public void GreetingsNameTheCurrentProfileOrTheFallbacks()
+        {
+            Assert.Equal("Hello, Stranger!", Text("HalloLabel"));
+            Assert.Equal("Hello, Guest", Text("Greetings"));
+            Assert.Equal("No name", MenuState());
+            var userName = new GetCurrentUserName { store = new FsmString() };
+            userName.OnEnter();
+            Assert.Equal("Guest", userName.store.Value);
+
+            SaveAnn();
+            Assert.Equal("Hello, ann!", Text("HalloLabel"));
+            Assert.Equal("Hello, ann", Text("Greetings"));
+            Assert.Equal("ann", Text("PlayerLabel"));
+            Assert.Equal("User name", MenuState());
+        }
+
+        [Fact]
+        public void PlayOnANewProfilePicksAModeThenLoadsTheFirstLevel()
+        {
+            SaveAnn();
+            ClickButton("PlayButton");
+            Assert.False(Services.HUDCamera.enabled);
+            Assert.Equal("ShowGameMode", MenuState());
+
+            GameObject.Find("MainMenu").SendMessage("OnModeOk", "Casual");
+            Assert.Equal(GameMode.Casual, Services.SaveLoad.CurrentProfile.GameMode);
+            Assert.False(ExpertMode());
+            Assert.NotNull(GameObject.Find("Fade(Clone)"));
+            Engine.RunFrames(45);
+            Assert.Equal(2, Application.loadedLevel);
+            Engine.RunFrames(10);
+            Assert.Equal(3, Application.loadedLevel);
+        }
+
+        [Fact]
+        public void PlayOnASavedProfileLoadsItsLevelIfThereIsOne()
+        {
+            SaveAnn(p => { p.GameMode = GameMode.Expert; p.CurrentLevel = 4; });
+            ClickButton("PlayButton");
+            Assert.Equal("User name", MenuState());
+            Assert.True(ExpertMode());
+            Engine.RunFrames(45);
+            Assert.Equal(4, Application.loadedLevel);
+
+            SaveAnn(p => p.CurrentLevel = GameHost.SceneNames.Length);
+            ClickButton("PlayButton");
+            Engine.RunFrames(60);
+            Assert.Equal(2, Application.loadedLevel);
+            Assert.Equal(1f, GameObject.Find("Fade(Clone)").renderer.material.color.a);
+        }
+
+        [Fact]
+        public void UnreadableSaveShowsTheErrorWindowUntilAModeIsChosen()
+        {
+            SaveAnn();
+            File.WriteAllText(SavePath("ann.save"), "not a save");
+            ClickButton("PlayButton");
+            Assert.NotNull(GameObject.Find("ErrorWindow(Clone)"));
+            Assert.Equal("ShowGameMode", MenuState());
+
+            GameObject.Find("MainMenu").SendMessage("OnModeOk", "Expert");
+            Assert.False(Convert.ToBoolean(Services.SaveLoad.CurrentProfile.Hash["isDataCorrupt"]));
+        }
+
+        [Fact]
+        public void MenuAppliesFullScreenAndChecksTheProfileFile()
+        {
+            SaveAnn(p => p.IsFullScreen = false);
+            Screen.fullScreen = true;
+            Application.LoadLevel(2);
+            Engine.RunFrames(2);
+            Assert.False(Screen.fullScreen);
+
+            Services.SaveLoad.CurrentProfile.CurrentLevel = 9;
+            GameObject.Find("MainMenu").SendMessage("CheckExistingOfCurrentProfile");
+            Assert.Equal(1, Services.SaveLoad.CurrentProfile.CurrentLevel);
+            Assert.Equal("User name", MenuState());
+
+            File.WriteAllText(SavePath("ann.save"), "");
+            GameObject.Find("MainMenu").SendMessage("CheckExistingOfCurrentProfile");
+            Assert.Equal("CallProfileWin", MenuState());
+        }
+    }
+}
