@@ -86,7 +86,7 @@ public class IngamePopUpMenu : MonoBehaviour
 		// event.
 		yield return new WaitForEndOfFrame();
 		
-		_config.IsFullScreen = fullscreen;
+		Services.SaveLoad.CurrentProfile.IsFullScreen = fullscreen;
 		
 		if(fullscreen)
 		{
@@ -115,13 +115,13 @@ public class IngamePopUpMenu : MonoBehaviour
 	public void SetSoundVolume(float val)
 	{ 
 		// Updates the audio player, the profile and the slider together so they stay in step.
-		Services.AudioPlayer.SoundVolume = _config.SoundVolume = val; 
+		Services.AudioPlayer.SoundVolume = Services.SaveLoad.CurrentProfile.SoundVolume = val; 
 		_soundLevelSlider.Value = val;
 	}
 	
 	public void SetMusicVolume(float val)
 	{ 
-		Services.AudioPlayer.MusicVolume = _config.MusicVolume = val; 
+		Services.AudioPlayer.MusicVolume = Services.SaveLoad.CurrentProfile.MusicVolume = val; 
 		_musicLevelSlider.Value = val;
 	}
 	

@@ -1,0 +1,158 @@
+using System.Linq;
+using Example;
+using HutongGames.PlayMaker;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// G5: with the profile "Anna" current, the options level's volume pins, options FSMs and
+    /// toggles set the volumes, full screen and system cursor, keep them in the profile and apply
+    /// them.
+    /// </summary>
+    public class OptionsTests : SceneTest
+    {
+        private readonly PlayMakerFSM _options;
+        private readonly GameObject _toggles;
+
+        public OptionsTests()
+        {
+            GameHost.Setup();
+            Application.LoadLevel(0);
+            Engine.RunFrames(2);
+            GameHost.UseProfile("Anna");
+            Application.LoadLevel(GameHost.LevelIndex("Funicular"));
+            Engine.RunFrames(2);
+            _options = GameObject.Find("Options").GetComponent<PlayMakerFSM>();
+            _toggles = GameObject.Find("Options/Toggles");
+        }
+
+        private static ProfileSaveData Profile
+        {
+            get { return Services.SaveLoad.CurrentProfile; }
+        }
+
+        private static T Var<T>(PlayMakerFSM fsm, string name) where T : NamedVariable
+        {
+            return fsm.FsmVariables.FloatVariables.Concat<NamedVariable>(fsm.FsmVariables.BoolVariables).OfType<T>().Single(v => v.Name == name);
+        }
+
+        // Press on the pin, move the mouse to local x, release.
+        private static void Drag(GameObject pin, float x)
+        {
+            Camera camera = GameObject.Find("Options/OptionsCamera").GetComponent<Camera>();
+            Input.SetMousePosition(camera.WorldToScreenPoint(pin.transform.position));
+            Engine.RunFrame();
+            Input.SetMouseButton(0, true);
+            Engine.RunFrame();
+            Input.SetMousePosition(camera.WorldToScreenPoint(pin.transform.position + Vector3.right * (x - pin.transform.localPosition.x)));
+            Engine.RunFrame();
+            Input.SetMouseButton(0, false);
+            Engine.RunFrame();
+        }
+
+        [Fact]
+        public void PinsDragTheVolumesIntoThePlayerAndTheProfile()
+        {
+            GameObject sound = GameObject.Find("Options/Sound pin");
+            Assert.Equal(1f, sound.transform.localPosition.x, 4);
+
+            Drag(sound, -1f);
+
+            Assert.Equal("Anna", Profile.Name);
+            foreach (float volume in new[] { Profile.SoundVolume, Profile.AmbientVolume, Profile.SystemVolume,
+                Services.AudioPlayer.SoundVolume, Services.AudioPlayer.AmbientVolume, Services.AudioPlayer.SystemVolume })
+                Assert.Equal(0.25f, volume, 4);
+            Assert.Equal(0.5f, Profile.MusicVolume, 4);
+
+            Drag(GameObject.Find("Options/Music pin"), 1f);
+
+            Assert.Equal(0.75f, Profile.MusicVolume, 4);
+            Assert.Equal(0.75f, Services.AudioPlayer.MusicVolume, 4);
+            Assert.Equal(0.25f, Profile.SoundVolume, 4);
+        }
+
+        [Fact]
+        public void ActionsAndHandlerSetAndReadVolumeAndFullScreen()
+        {
+            Var<FsmFloat>(_options, "music").Value = 0.2f;
+            _options.SendEvent("Set music");
+            Assert.Equal(0.2f, Services.AudioPlayer.MusicVolume, 4);
+            Assert.Equal(0.2f, Profile.MusicVolume, 4);
+            Assert.Equal(0.2f, Var<FsmFloat>(_options, "volume").Value, 4);
+
+            Var<FsmBool>(_options, "isFullScreen").Value = true;
+            _options.SendEvent("Set full screen");
+            Assert.False(Profile.IsFullScreen);
+            Assert.Equal((1024, 768, false), (Screen.width, Screen.height, Screen.fullScreen));
+            Assert.False(Var<FsmBool>(_options, "isFullScreen").Value);
+
+            Engine.RunFrame();
+            _toggles.SendMessage("SetFullScreen", true);
+            Engine.RunFrame();
+            Assert.True(Profile.IsFullScreen);
+            Assert.True(((ProfileSaveData)BinarySerializer.Deserialize(Home + SaveLoad.SAVE_FOLDER + "/Anna.save")).IsFullScreen);
+            Assert.Equal((1920, 1080, true), (Screen.width, Screen.height, Screen.fullScreen));
+
+            _options.SendEvent("Window");
+            Assert.Equal((1024, 768, false), (Screen.width, Screen.height, Screen.fullScreen));
+            _options.SendEvent("Full screen");
+            Assert.Equal((1920, 1080, true), (Screen.width, Screen.height, Screen.fullScreen));
+        }
+
+        [Fact]
+        public void CursorToggleTakesTheSystemCursorAndTheHandlerOnlyKnownStates()
+        {
+            PlayMakerFSM toggle = _toggles.GetComponent<PlayMakerFSM>();
+            toggle.SendEvent("System cursor");
+            Assert.Equal(CursorState.Hardware, Services.Cursor.State);
+            Assert.True(Profile.IsSystemCursor);
+            Assert.Equal("Checked", toggle.Fsm.StartState);
+            toggle.SendEvent("Get cursor");
+            Assert.True(Var<FsmBool>(toggle, "isSystemCursor").Value);
+
+            _toggles.SendMessage("SetCursorState", "system");
+            Assert.Equal(CursorState.Hardware, Services.Cursor.State);
+            Assert.True(Profile.IsSystemCursor);
+
+            _toggles.SendMessage("SetCursorState", "software");
+            Assert.Equal(CursorState.Software, Services.Cursor.State);
+            Assert.False(Profile.IsSystemCursor);
+            Assert.Same(CursorManager.Instance.DefaultCursor, UnityEngine.Cursor.texture);
+        }
+
+        [Fact]
+        public void SaveConfigRestoresWhatTheSaveActionWrote()
+        {
+            Var<FsmFloat>(_options, "music").Value = 0.2f;
+            _options.SendEvent("Set music");
+            _options.SendEvent("Save");
+            Var<FsmFloat>(_options, "sound").Value = 0.9f;
+            _options.SendEvent("Set sound");
+            Services.Cursor.State = CursorState.Hardware;
+            Screen.SetResolution(1024, 768, false);
+
+            Services.SaveLoad.SaveConfig();
+
+            Assert.Equal(0.2f, Services.AudioPlayer.MusicVolume, 4);
+            Assert.Equal(0.75f, Services.AudioPlayer.SoundVolume, 4);
+            Assert.Equal(CursorState.Software, Services.Cursor.State);
+            Assert.True(Screen.fullScreen);
+        }
+
+        [Fact]
+        public void PopUpWritesTheProfileChosenAfterItStarted()
+        {
+            GameHost.UseProfile("Bob");
+            var popUp = (IngamePopUpMenu)Object.FindObjectOfType(typeof(IngamePopUpMenu));
+            popUp.SendMessage("SetSoundVolume", 0.3f);
+            popUp.SendMessage("SetMusicVolume", 0.4f);
+
+            Assert.Equal("Bob", Profile.Name);
+            Assert.Equal(0.3f, Profile.SoundVolume, 4);
+            Assert.Equal(0.3f, Services.AudioPlayer.SoundVolume, 4);
+            Assert.Equal(0.4f, Profile.MusicVolume, 4);
+        }
+    }
+}
