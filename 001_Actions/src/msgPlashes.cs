@@ -16,6 +16,11 @@ public class msgPlashes : MonoBehaviour
 		ShowPlases.onTextChange += TextChange;
 	}
 	
+	void OnDestroy ()
+	{
+		ShowPlases.onTextChange -= TextChange;
+	}
+	
 	void TextChange (GameObject sender, PlashesEventArgs e)
 	{
 		TextMesh mes = gameObject.GetComponentInChildren<TextMesh> ();
