@@ -345,6 +345,27 @@ public class SaveLoad : MonoBehaviour
                         stringVariable.Value = (string)fsd.StringVariables[stringVariable.Name];
                     }
                 }
+                foreach (FsmFloat floatVariable in fsm.FsmVariables.FloatVariables)
+                {
+                    if (fsd.FloatVariables.ContainsKey(floatVariable.Name))
+                    {
+                        floatVariable.Value = (float)fsd.FloatVariables[floatVariable.Name];
+                    }
+                }
+                foreach (FsmVector3 vector3Variable in fsm.FsmVariables.Vector3Variables)
+                {
+                    if (fsd.Vector3Variables.ContainsKey(vector3Variable.Name))
+                    {
+                        vector3Variable.Value = ((Vector3SL)fsd.Vector3Variables[vector3Variable.Name]).Value;
+                    }
+                }
+                foreach (FsmColor colorVariable in fsm.FsmVariables.ColorVariables)
+                {
+                    if (fsd.ColorVariables.ContainsKey(colorVariable.Name))
+                    {
+                        colorVariable.Value = ((ColorSL)fsd.ColorVariables[colorVariable.Name]).Value;
+                    }
+                }
 			}
         }
         return (flag_restart);      
