@@ -108,10 +108,10 @@ public class Cursor : MonoBehaviour
 
         set
         {
-            // Icons are ignored while the system cursor is in use. Values with no case, such as
-            // Aim or Search, leave cursorData null, so the stored icon changes but the texture
-            // does not.
-            if(this == null  || _icon == value || Services.SaveLoad.CurrentProfile.IsSystemCursor)
+            // The icon is always stored; the texture is left alone while the system cursor is in
+            // use. Values with no case, such as Aim or Search, leave cursorData null, so the stored
+            // icon changes but the texture does not.
+            if(this == null  || _icon == value)
                 return;
            
             _icon = value;
@@ -160,7 +160,7 @@ public class Cursor : MonoBehaviour
                     break;
             }
 
-            if(cursorData != null)
+            if(cursorData != null && !Services.SaveLoad.CurrentProfile.IsSystemCursor)
             {
                 UnityEngine.Cursor.SetCursor(cursorData.Texture, cursorData.HotSpot, cursorData.Mode);
             }

@@ -1,0 +1,134 @@
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// G6: the audio player's sources follow the profile's volumes, and the sound actions play
+    /// through their sources. G7: the software or system cursor, Interactive hover icons and
+    /// LockCursor4MG, in the Arbour level.
+    /// </summary>
+    public class AudioCursorTests : SceneTest
+    {
+        public AudioCursorTests()
+        {
+            GameHost.Setup();
+            Application.LoadLevel(0);
+            Engine.RunFrames(2);
+            Application.LoadLevel(GameHost.LevelIndex("Arbour"));
+            Engine.RunFrames(2);
+        }
+
+        private static void Hover(string name)
+        {
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(GameObject.Find(name).transform.position));
+            Engine.RunFrame();
+        }
+
+        private static void MouseAt(float x, float y)
+        {
+            Input.SetMousePosition(new Vector3(x, y, 0f));
+            Engine.RunFrame();
+        }
+
+        private static string CursorTexture()
+        {
+            return UnityEngine.Cursor.texture != null ? UnityEngine.Cursor.texture.name : null;
+        }
+
+        [Fact]
+        public void SourcesTakeTheProfilesVolumesWhenSaveConfigReloadsIt()
+        {
+            AudioPlayer player = Services.AudioPlayer;
+            Assert.Equal(new[] { 0.75f, 0.5f, 0.75f, 0.75f }, new[] { player.SoundVolume, player.MusicVolume, player.AmbientVolume, player.SystemVolume });
+            Services.SaveLoad.Config.CurrentProfileName = "Ann";
+            Services.SaveLoad.SaveConfig();
+
+            Services.SaveLoad.CurrentProfile.MusicVolume = 0.2f;
+            Services.SaveLoad.SaveCurrentProfile();
+            Assert.Equal(0.5f, player.MusicVolume);
+
+            Services.SaveLoad.SaveConfig();
+            Assert.Equal(0.2f, player.MusicVolume);
+        }
+
+        [Fact]
+        public void SoundActionsPlayThroughTheirSources()
+        {
+            AudioPlayer player = Services.AudioPlayer;
+            var sounds = GameObject.Find("Sounds").GetComponent<PlayMakerFSM>();
+            sounds.SendEvent("Click");
+            sounds.SendEvent("Menu");
+            sounds.SendEvent("Track");
+            Assert.Equal(new[] { "S07_click01", "menusnd_25", "amb01" }, new[] { player.Sound.clip.name, player.System.clip.name, player.Ambient.clip.name });
+            Assert.True(player.Ambient.loop);
+
+            Services.SaveLoad.CurrentProfile.SoundVolume = 0.3f;
+            sounds.SendEvent("Special");
+            AudioSource special = GameObject.Find("TEST_SOUND").GetComponent<AudioSource>();
+            Assert.Equal(("S07_electricity01", 0.3f, true), (special.clip.name, special.volume, special.loop));
+            sounds.SendEvent("Stop");
+            Assert.NotNull(GameObject.Find("TEST_SOUND"));
+            Engine.RunFrame();
+            Assert.Null(GameObject.Find("TEST_SOUND"));
+
+            sounds.SendEvent("Ambient");
+            sounds.SendEvent("Theme");
+            Assert.Equal(("amb02", true, "theme01", true), (player.Ambient.clip.name, player.Ambient.loop, player.Music.clip.name, player.Music.loop));
+            sounds.SendEvent("NoClip");
+            Assert.Equal("amb02", player.Ambient.clip.name);
+        }
+
+        [Fact]
+        public void SoftwareCursorFollowsTheMouseAndShowsHoverIcons()
+        {
+            Assert.Equal((CursorState.Software, CursorIcon.Arrow, "DefaultCursor"), (Services.Cursor.State, Services.Cursor.Icon, CursorTexture()));
+            var screen = new Vector3(300f, 200f, 0f);
+            MouseAt(screen.x, screen.y);
+            Vector3 world = Services.CursorCamera.ScreenToWorldPoint(screen);
+            Assert.Equal(new Vector3(world.x, world.y, 0f), Services.Cursor.transform.position);
+
+            Hover("Hand");
+            Assert.Equal("TakeCursor", CursorTexture());
+            MouseAt(screen.x, screen.y);
+            Assert.Equal("DefaultCursor", CursorTexture());
+            Hover("Gears");
+            Assert.Equal("PuzzleCursor", CursorTexture());
+            MouseAt(screen.x, screen.y);
+
+            Services.HUD.TabInventory.TakenObject = new GameObject("Held");
+            Hover("Hand");
+            Assert.Equal("DefaultCursor", CursorTexture());
+        }
+
+        [Fact]
+        public void SystemCursorKeepsNoTextureButStoresTheIcon()
+        {
+            Services.Cursor.State = CursorState.Hardware;
+            Assert.Null(UnityEngine.Cursor.texture);
+            Assert.True(Services.SaveLoad.CurrentProfile.IsSystemCursor);
+
+            Hover("Hand");
+            Assert.Null(UnityEngine.Cursor.texture);
+            Services.Cursor.Icon = CursorIcon.Hand;
+            Assert.Equal(CursorIcon.Hand, Services.Cursor.Icon);
+            Assert.Null(UnityEngine.Cursor.texture);
+        }
+
+        [Fact]
+        public void MiniGameLocksTheCursorNearTheEdgesUntilTheNextLevel()
+        {
+            GameObject.Find("MiniGame").SendMessage("SetFlag", true);
+            MouseAt(5f, Screen.height / 2f);
+            Assert.True(Screen.lockCursor);
+            MouseAt(Screen.width / 2f, Screen.height / 2f);
+            Assert.False(Screen.lockCursor);
+            MouseAt(Screen.width / 2f, Screen.height / 10f);
+            Assert.True(Screen.lockCursor);
+
+            Application.LoadLevel(GameHost.LevelIndex("Arbour"));
+            Assert.False(Screen.lockCursor);
+        }
+    }
+}
