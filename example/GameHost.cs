@@ -41,6 +41,9 @@ namespace Example
                     Console.WriteLine("screen: " + drawing.text);
             }
             Console.WriteLine("level " + Application.loadedLevel + ", services: " + GameObject.FindGameObjectWithTag("Services").name);
+            Application.LoadLevel(LevelIndex("HenrysCabinet"));
+            ClickExit("toTrain2");
+            Console.WriteLine("through the exit: level " + Application.loadedLevel + " " + Application.loadedLevelName);
         }
 
         /// <summary>

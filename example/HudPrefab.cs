@@ -31,6 +31,7 @@ namespace Example
             Set(hud, "_infoPanel", BuildInfoPanel(go));
             Set(hud, "_fadePrefab", fade);
             BuildHintButtons(go, hud);
+            BuildMapButton(go);
             SetLayer(go, "HUD");
             return hud;
         }

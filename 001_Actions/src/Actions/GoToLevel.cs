@@ -4,7 +4,7 @@ using HutongGames.PlayMaker;
 namespace Actions
 {
     /// <summary>
-    /// Loads a level by name unless the player is dragging a tool.
+    /// Loads a level by name unless the player is dragging a tool or carrying an object.
     /// </summary>
     [ActionCategory(ActionCategory.ScriptControl)]
     [Tooltip("Animated transition to other level.")]
@@ -20,9 +20,9 @@ namespace Actions
 
         public override void OnEnter()
         {
-            // Holding a tool blocks the transition; the action still finishes so the FSM does not
-            // stall.
-            if (Services.HUD.TabInventory.TakenTool != null || Services.HUD.TabInventory.TakenTool != null)
+            // Holding a tool or an object blocks the transition; the action still finishes so the FSM
+            // does not stall.
+            if (Services.HUD.TabInventory.TakenTool != null || Services.HUD.TabInventory.TakenObject != null)
             {
                 Finish();
                 return;

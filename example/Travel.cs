@@ -1,0 +1,150 @@
+using Actions;
+using UnityEngine;
+
+namespace Example
+{
+    /// <summary>
+    /// Level travel (G8): levels with exits, fades and TargetCamera, the HUD's map button with its
+    /// Control_FSM and the city map prefab (nodes N01..N32), and a map tab.
+    /// </summary>
+    public static partial class GameHost
+    {
+        // HenrysCabinet (L01): an exit by name to Train2 (its collider centre off its position) and
+        // one by index to TrainStop, with the fades a level starts with.
+        private static void BuildHenrysCabinet()
+        {
+            Level();
+            Exit("toTrain2", new Vector3(200f, 100f, 0f), "Train2", 0);
+            Exit("toTrainStop", new Vector3(-200f, 100f, 0f), null, LevelIndex("TrainStop"));
+            LevelFades();
+        }
+
+        // EngineerHouse (L04), where the map is opened, with a map tab beside a diary tab.
+        private static void BuildEngineerHouse()
+        {
+            Level();
+            MapTabs();
+        }
+
+        // What every level holds: its camera and TargetCamera (a camera drawing into a texture,
+        // which the exits' zoom follows).
+        private static void Level()
+        {
+            SceneCamera();
+            var target = new GameObject("TargetCamera").AddComponent<Camera>();
+            target.orthographic = true;
+            target.orthographicSize = 384f;
+            target.targetTexture = new RenderTexture(1024, 768, 24);
+        }
+
+        private static GameObject FadePrefab()
+        {
+            return (GameObject)Resources.Load("Prefabs/HUD/Fade");
+        }
+
+        // An exit: a 100-unit box whose centre is 20 right and 10 up of its position.
+        private static gotolevel Exit(string name, Vector3 position, string levelName, int levelIndex)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            go.transform.position = position;
+            BoxCollider box = go.AddComponent<BoxCollider>();
+            box.size = new Vector3(100f, 100f, 1f);
+            box.center = new Vector3(20f, 10f, 0f);
+            var exit = go.AddComponent<gotolevel>();
+            exit.LevelName = levelName;
+            exit.OrLevelIndex = levelIndex;
+            exit.pObject = FadePrefab();
+            go.SetActive(true);
+            return exit;
+        }
+
+        // The level's fades: ScreenFader (from black, and to the next level once the hidden objects
+        // are found) and CameraFade.
+        public static ScreenFader LevelFades()
+        {
+            var go = new GameObject("Fades");
+            go.SetActive(false);
+            var fader = go.AddComponent<ScreenFader>();
+            Set(fader, "fadePrefab", FadePrefab());
+            Set(go.AddComponent<CameraFade>(), "pObject", FadePrefab());
+            go.SetActive(true);
+            return fader;
+        }
+
+        // __HUD/mapButton, right above the hint button: CityMap with the map prefab, and its
+        // Control_FSM (off on levels 4-6 and in Expert mode), whose click state sends CreateMap.
+        private static void BuildMapButton(GameObject hud)
+        {
+            var go = Part(hud, "mapButton", new Vector3(440f, -220f, -10f));
+            go.AddComponent<BoxCollider>().size = new Vector3(60f, 60f, 1f);
+            Set(go.AddComponent<CityMap>(), "_mapPrefab", BuildMap());
+            var fsm = go.AddComponent<PlayMakerFSM>();
+            fsm.FsmName = "Control_FSM";
+            fsm.Fsm.AddState("Idle").AddTransition("MOUSE DOWN", "Open map");
+            fsm.Fsm.AddState("Open map");
+        }
+
+        // The city map (GUI layer): nodes N01..N32 on a grid of 8 by 4, each with its Close, Done,
+        // Action and Here sprites and an FSM whose MOUSE DOWN runs GoToLevel to its location (Lnn is
+        // scene nn + 2).
+        private static GameObject BuildMap()
+        {
+            GameObject map = Engine.CreatePrefab("Prefabs/Map/CityMap", "CityMap");
+            map.transform.position = new Vector3(0f, 0f, -300f);
+            for (int n = 1; n <= 32; n++)
+            {
+                var node = Part(map, "N" + n.ToString("00"), new Vector3(-350f + 100f * ((n - 1) % 8), 150f - 100f * ((n - 1) / 8), -10f));
+                node.AddComponent<BoxCollider>().size = new Vector3(60f, 60f, 1f);
+                node.AddComponent<InitMapNode>();
+                foreach (string sprite in new[] { "Close", "Done", "Action", "Here" })
+                    Part(node, sprite).AddComponent<exSprite>();
+                string level = SceneNames[n + 2];
+                var fsm = node.AddComponent<PlayMakerFSM>();
+                fsm.Fsm.AddState("Idle").AddTransition("MOUSE DOWN", "Go");
+                fsm.Fsm.AddState("Go").Add<GoToLevel>(a => a.levelName = level);
+            }
+            SetLayer(map, "GUI");
+            return map;
+        }
+
+        // Two tabs, right of the scene: the diary's (raised at the start) and the map's, which shows
+        // the map object while it is raised.
+        private static void MapTabs()
+        {
+            var tabs = new GameObject("Tabs");
+            tabs.SetActive(false);
+            TabHistory diary = Tab<TabHistory>(tabs, "tabDiary", 200f);
+            TabMap map = Tab<TabMap>(tabs, "tabMap", 140f);
+            Set(diary, "_isStartingOne", true);
+            Set(diary, "_tabs", new Tab[] { map });
+            Set(map, "_tabs", new Tab[] { diary });
+            Set(map, "_map", Part(tabs, "Map"));
+            tabs.SetActive(true);
+        }
+
+        private static T Tab<T>(GameObject parent, string name, float y) where T : Tab
+        {
+            var go = Part(parent, name, new Vector3(420f, y, 0f));
+            go.AddComponent<BoxCollider>().size = new Vector3(60f, 40f, 1f);
+            var toggle = go.AddComponent<UIStateToggleBtn>();
+            var tab = go.AddComponent<T>();
+            toggle.scriptWithMethodToInvoke = tab;
+            toggle.methodToInvoke = "Tap";
+            return tab;
+        }
+
+        // The run's travel: a click on the level's exit (the mouse over it, pressed, released),
+        // then the frames until the next level has loaded.
+        public static void ClickExit(string exit)
+        {
+            GameObject go = GameObject.Find(exit);
+            Input.SetMousePosition(UnityEngine.Camera.main.WorldToScreenPoint(go.transform.TransformPoint(go.GetComponent<BoxCollider>().center)));
+            Engine.RunFrame();
+            Input.SetMouseButton(0, true);
+            Engine.RunFrame();
+            Input.SetMouseButton(0, false);
+            Engine.RunFrames(60);
+        }
+    }
+}
