@@ -45,6 +45,9 @@ namespace Example
             Engine.RunFrames(2);
             foreach (TextMesh text in GameObject.Find("MainMenu").GetComponentsInChildren<TextMesh>())
                 Console.WriteLine("menu: " + text.text);
+            Application.LoadLevel(LevelIndex("HenrysCabinet"));
+            ClickExit("toTrain2");
+            Console.WriteLine("through the exit: level " + Application.loadedLevel + " " + Application.loadedLevelName);
         }
 
         /// <summary>
