@@ -28,6 +28,7 @@ namespace Example
             "GoldCups", "FifteenSlider", "DiceTurnstiles", "ColourLinks", "Statues", "BallTiles",
             "PistonCrystals", "PicturePuzzle", "PackingBox", "GateGears", "SpotDifference", "Circuit",
             "KeyPad", "KeySafe", "ShootingGallery"
+            , "CabinetHO", "TrainHO", "PlateHO", "LockerHO"
         };
 
         public static void Run()

@@ -23,8 +23,10 @@ public class AddHiddenLabel : LogicAction
 		ho.labelID = id;
 		ho.Color = _color;
 		ho.LabelOffset = _offset;
-		// Hidden labels added earlier are cleared before this label is added.
+		// Hidden labels added earlier are cleared before this label is added, with the one Awake
+		// may have started.
 		HiddenObject.ClearHiddenLabels();
+		ho.StopAllCoroutines();
 		ho.AddTextLabel();
 		// The HiddenObject component stays attached; _isVisible only toggles the renderer.
 		ho.renderer.enabled = _isVisible;

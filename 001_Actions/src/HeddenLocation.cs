@@ -31,4 +31,9 @@ public class HeddenLocation : Serializable
 			_endAction[i].Do(_actionObject);
 		}
 	}
+
+	private void OnDestroy()
+	{
+		HiddenObject.onCollected -= OnHiddenObjectsCollected;
+	}
 }

@@ -50,9 +50,11 @@ public class TabInventory : MonoBehaviour
         {
             if(_tabToggle != null)
             {
+			    _tabToggle.onToggledOn += transform.Deactivate;
+			    _tabToggle.onToggledOff += transform.Activate;
 			    // The mapping is inverted: a toggled-off tab activates the content and a
-			    // toggled-on tab deactivates it. A missing toggle or any other state changes
-			    // nothing.
+			    // toggled-on tab deactivates it, now and on each toggle. A missing toggle or any
+			    // other state changes nothing.
 			    if(_tabToggle.state == Toggle.State.ToggledOff)
                 {
 				    transform.Activate(gameObject, EventArgs.Empty);

@@ -46,10 +46,12 @@ public class TabList : MonoBehaviour {
 	protected Dictionary<string, TextMesh> _labelMap = new Dictionary<string, TextMesh>();
 
 	///<summary>
-	///	Show or hide the tab according to the state of its toggle
+	///	Show or hide the tab according to the state of its toggle, and follow the toggle from then on
 	///</summary>
 	private void Start() {
 		if(_tabToggle != null) {
+			_tabToggle.onToggledOn += transform.Activate;
+			_tabToggle.onToggledOff += transform.Deactivate;
 			if(_tabToggle.state == Toggle.State.ToggledOn) {
 				transform.Activate(gameObject, EventArgs.Empty);
 			} else if(_tabToggle.state == Toggle.State.ToggledOff) {

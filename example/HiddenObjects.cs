@@ -1,0 +1,103 @@
+using UnityEngine;
+
+namespace Example
+{
+    /// <summary>
+    /// Hidden-object scenes (G9; "HO" in the name): items to find from the HUD list, each with its
+    /// label line in unit "ho" named after it, built under an inactive root and woken in order.
+    /// CabinetHO: consistent Cup and Key, an ordinary Vase, and a HeddenLocation that shows the Door;
+    /// TrainHO: a consistent Ring and a HeddenLocation that shows the Gate; PlateHO: a behaviour
+    /// tree that lists the Plate, reddens its label, waits for the find and clears the list;
+    /// LockerHO: a consistent Clock, five ordinary items and a CursorLocker.
+    /// </summary>
+    public static partial class GameHost
+    {
+        private static void BuildCabinetHO()
+        {
+            GameObject root = HoRoot();
+            HoItem(root, "Cup", -200f, true);
+            HoItem(root, "Key", 0f, true);
+            HoItem(root, "Vase", 200f, false);
+            HoLocation(root, "Door");
+            root.SetActive(true);
+        }
+
+        private static void BuildTrainHO()
+        {
+            GameObject root = HoRoot();
+            HoItem(root, "Ring", 0f, true);
+            HoLocation(root, "Gate");
+            root.SetActive(true);
+        }
+
+        private static void BuildPlateHO()
+        {
+            GameObject root = HoRoot();
+            var plate = Child(root, "Plate");
+            plate.AddComponent<MeshRenderer>();
+            plate.AddComponent<BoxCollider>().size = new Vector3(80f, 80f, 1f);
+            var logic = Child(root, "Logic");
+            var sequence = logic.AddComponent<Sequence>();
+            sequence.root = true;
+            var add = logic.AddComponent<AddHiddenLabel>();
+            Set(add, "_target", plate);
+            Set(add, "_unit", "ho");
+            Set(add, "_line", "Plate");
+            Set(add, "_color", new Color(0f, 1f, 0f, 0.5f));
+            var red = logic.AddComponent<ChangeHiddenLabelColor>();
+            Set(red, "_target", plate);
+            Set(red, "_color", Color.red);
+            sequence.AddAction(add);
+            sequence.AddAction(red);
+            sequence.AddAction(logic.AddComponent<HiddenObjectsColected>());
+            sequence.AddAction(logic.AddComponent<DestroyHiddenLabels>());
+            root.SetActive(true);
+        }
+
+        private static void BuildLockerHO()
+        {
+            GameObject root = HoRoot();
+            HoItem(root, "Clock", -360f, true);
+            string[] names = { "Coin", "Hat", "Bell", "Fan", "Pipe" };
+            for (int i = 0; i < names.Length; i++)
+                HoItem(root, names[i], -240f + 120f * i, false);
+            Set(Child(root, "Locker").AddComponent<CursorLocker>(), "_maxClicks", 3);
+            root.SetActive(true);
+        }
+
+        private static GameObject HoRoot()
+        {
+            SceneCamera();
+            var root = new GameObject("Scene");
+            root.SetActive(false);
+            return root;
+        }
+
+        // An 80-unit item at (x, 0), its label the line named after it.
+        private static HiddenObject HoItem(GameObject root, string name, float x, bool consistent)
+        {
+            var go = Child(root, name);
+            go.transform.position = new Vector3(x, 0f, 0f);
+            go.AddComponent<MeshRenderer>();
+            go.AddComponent<BoxCollider>().size = new Vector3(80f, 80f, 1f);
+            var item = go.AddComponent<HiddenObject>();
+            Set(item, "_labelID", new StringID("ho", name));
+            Set(item, "_consistent", consistent);
+            return item;
+        }
+
+        // The HeddenLocation whose ActiveAction shows the inactive door (above the items) at the
+        // last find.
+        private static void HoLocation(GameObject root, string door)
+        {
+            var shown = Child(root, door);
+            shown.transform.position = new Vector3(0f, 150f, 0f);
+            shown.AddComponent<MeshRenderer>();
+            shown.SetActive(false);
+            var go = Child(root, "Location");
+            var location = go.AddComponent<HeddenLocation>();
+            Set(location, "_actionObject", new MyParams { go = shown });
+            Set(location, "_endAction", new IGameAction[] { go.AddComponent<ActiveAction>() });
+        }
+    }
+}

@@ -1,0 +1,194 @@
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// G9 part 1: hidden objects listed in the HUD's tab and found by clicks; the last find ends the
+    /// scene (HeddenLocation, the behaviour-tree leaves); frantic clicks blow up the cursor.
+    /// </summary>
+    public class HiddenObjectTests : SceneTest
+    {
+        public HiddenObjectTests()
+        {
+            GameHost.Setup();
+            Application.LoadLevel(0);
+            Engine.RunFrames(2);
+            HiddenObject.NMaxHiddenObjects = 2;
+        }
+
+        private static Transform Tab
+        {
+            get { return Services.HUD.TabList.transform; }
+        }
+
+        private static void Load(string scene)
+        {
+            Application.LoadLevel(GameHost.LevelIndex(scene));
+            Engine.RunFrames(2);
+        }
+
+        private static Color LabelColor(string item)
+        {
+            return Tab.Find(item + "_label").renderer.material.color;
+        }
+
+        // A click on the item, then the collapse's time.
+        private static void Find(string item)
+        {
+            Click(GameObject.Find(item));
+            Engine.RunFrames(50);
+        }
+
+        [Fact]
+        public void ListedItemsAreFoundAndTheLastFindShowsTheDoor()
+        {
+            Load("CabinetHO");
+            Transform cup = Tab.Find("Cup_label"), key = Tab.Find("Key_label");
+            Assert.Equal("cup", cup.GetComponent<TextMesh>().text);
+            Assert.Equal(Tab.position + new Vector3(0f, 0f, -1f), cup.position);
+            Assert.Equal(Tab.position + new Vector3(110f, 0f, -1f), key.position);
+            Assert.Equal(Color.green, LabelColor("Key"));
+            Assert.Equal(2, HiddenObject.NHiddenObjects);
+
+            // Gap 5: the unlisted Vase's collider is shrunk to nothing and takes no click.
+            GameObject vase = GameObject.Find("Vase");
+            Assert.Equal(Vector3.zero, vase.GetComponent<BoxCollider>().size);
+            Find("Vase");
+            Assert.Equal(Vector3.one, vase.transform.localScale);
+
+            // Gap 4: the label follows whether the item is seen.
+            GameObject.Find("Key").renderer.enabled = false;
+            Engine.RunFrame();
+            Assert.Equal(Color.red, LabelColor("Key"));
+            GameObject.Find("Key").renderer.enabled = true;
+            Engine.RunFrame();
+            Assert.Equal(Color.green, LabelColor("Key"));
+
+            Color atCollapse = Color.clear;
+            HiddenObject.onCollapsed += (sender, e) => atCollapse = LabelColor(sender.name);
+            GameObject item = GameObject.Find("Cup");
+            Find("Cup");
+            Assert.Equal(Vector3.zero, item.transform.localScale);
+            Assert.False(item.renderer.enabled);
+            Assert.Equal(LayerMask.NameToLayer("Ignore Raycast"), item.layer);
+            Assert.Equal(1, HiddenObject.NCollectedObjects);
+            Assert.Equal(new Color(0.5f, 0.5f, 0.5f), atCollapse);
+            Assert.Equal(1, cup.childCount);
+            Assert.Equal(Toggle.State.ToggledOn, Services.HUD.TabsToggle.state);
+            Assert.True(Tab.gameObject.activeSelf);
+
+            GameObject door = GameObject.Find("Scene").transform.Find("Door").gameObject;
+            Assert.False(door.activeSelf);
+            Find("Key");
+            Assert.True(door.activeSelf);
+        }
+
+        // Gap 2: the first scene's HeddenLocation, gone, no longer stops the next one's.
+        [Fact]
+        public void NextSearchsLastFindShowsItsOwnDoor()
+        {
+            Load("CabinetHO");
+            Find("Cup");
+            Find("Key");
+            Load("TrainHO");
+            Transform gate = GameObject.Find("Scene").transform.Find("Gate");
+            Find("Ring");
+            Assert.True(gate.gameObject.activeSelf);
+        }
+
+        // Gap 1: the list and the inventory tab follow each click on the toggle.
+        [Fact]
+        public void TabToggleShowsAndHidesTheList()
+        {
+            Load("CabinetHO");
+            Engine.RunFrames(60);
+            Toggle toggle = Services.HUD.TabsToggle;
+            toggle.SetToggledOff();
+            Assert.False(Tab.gameObject.activeSelf);
+            Assert.True(Services.HUD.TabInventory.gameObject.activeSelf);
+
+            Click(toggle.transform.position + new Vector3(20f, 0f, 0f), Services.HUDCamera);
+            Assert.True(Tab.gameObject.activeSelf);
+            Assert.True(Tab.Find("Cup_label").gameObject.activeSelf);
+            Assert.False(Services.HUD.TabInventory.gameObject.activeSelf);
+
+            Click(toggle.transform.position + new Vector3(20f, 0f, 0f), Services.HUDCamera);
+            Assert.False(Tab.gameObject.activeSelf);
+        }
+
+        // Gap 3: AddHiddenLabel lists its target once, though the target's Awake listed it too.
+        [Fact]
+        public void TreeListsOnePlateLabelReddensItAndClearsTheTabAfterTheFind()
+        {
+            typeof(HiddenObject).GetField("_random", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new System.Random(0));
+            Load("PlateHO");
+            Engine.RunFrames(3);
+            Assert.Single(Tab.Cast<Transform>(), t => t.name == "Plate_label");
+            Assert.Equal(new Color(1f, 0f, 0f, 0.5f), LabelColor("Plate"));
+
+            Find("Plate");
+            Engine.RunFrames(3);
+            Assert.Equal(ActionState.Complete, GameObject.Find("Logic").GetComponent<HiddenObjectsColected>().state);
+            Assert.Equal(0, Tab.childCount);
+        }
+
+        private static HiddenObject[] Items()
+        {
+            return GameObject.Find("Scene").GetComponentsInChildren<HiddenObject>();
+        }
+
+        // Three quick clicks on empty scene: the cursor blows up and is locked from 0.6 s until 2 s,
+        // and the ordinary labels move to items that were unlisted.
+        [Fact]
+        public void FranticClicksBlowUpTheCursorAndMoveTheLabels()
+        {
+            HiddenObject.NMaxHiddenObjects = 3;
+            Load("LockerHO");
+            HiddenObject[] listed = Items().Where(h => h.Collectible && !h.Consistent).ToArray();
+            HiddenObject[] unlisted = Items().Where(h => !h.Collectible).ToArray();
+            Assert.Equal(2, listed.Length);
+            for (int i = 0; i < 3; i++)
+                Click(new Vector3(0f, 200f, 0f));
+            Assert.False(Services.Cursor.renderer.enabled);
+            Assert.True(Services.Cursor.GetComponentInChildren<ParticleEmitter>().emit);
+            Engine.RunFrames(25);
+            Assert.False(Screen.lockCursor);
+            Engine.RunFrames(10);
+            Assert.True(Screen.lockCursor);
+            Engine.RunFrames(60);
+            Assert.True(Screen.lockCursor);
+            Engine.RunFrames(10);
+            Assert.False(Screen.lockCursor);
+            Assert.True(Services.Cursor.renderer.enabled);
+
+            HiddenObject[] moved = unlisted.Where(h => h.Collectible).ToArray();
+            Assert.Equal(2, moved.Length);
+            Assert.All(listed, h => Assert.False(h.Collectible));
+            string[] labels = Tab.Cast<Transform>().Select(t => t.name).OrderBy(n => n).ToArray();
+            Assert.Equal(moved.Select(h => h.name + "_label").Append("Clock_label").OrderBy(n => n), labels);
+            Assert.Equal(3, HiddenObject.NHiddenObjects);
+        }
+
+        // Clicks on the HUD strip, or a find among them, start the count over.
+        [Fact]
+        public void ClicksOnTheHudStripOrAFindStartTheCountOver()
+        {
+            HiddenObject.NMaxHiddenObjects = 3;
+            Load("LockerHO");
+            for (int i = 0; i < 3; i++)
+                Click(new Vector3(0f, -300f, 0f), Services.GUICamera);
+            Engine.RunFrames(60);
+            Assert.True(Services.Cursor.renderer.enabled);
+            Click(new Vector3(0f, 200f, 0f));
+            Click(new Vector3(0f, 200f, 0f));
+            Click(GameObject.Find("Clock"));
+            Engine.RunFrames(50);
+            Assert.Equal(1, HiddenObject.NCollectedObjects);
+            Assert.True(Services.Cursor.renderer.enabled);
+            Assert.False(Screen.lockCursor);
+        }
+    }
+}
