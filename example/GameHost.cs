@@ -56,6 +56,7 @@ namespace Example
             BuildServicesPrefab();
             BuildGlobals();
             BuildBlocker();
+            BuildMenus();
             for (int i = 0; i < SceneNames.Length; i++)
                 Engine.RegisterScene(i, SceneNames[i], Builder(SceneNames[i]));
         }

@@ -22,7 +22,7 @@ public class ExitToMenuDialog : MonoBehaviour
 		// The profile is saved before the menu scene (index 0) is loaded.
 		Services.SaveLoad.SaveCurrentProfile (false);
 		Destroy (gameObject);
-		Services.LevelLoader.LoadLevel (0);
+		Application.LoadLevel (0);
 	}
 
 	void OnCancel (GameObject sender, EventArgs e)

@@ -1,0 +1,232 @@
+using System.IO;
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// G16: with the profile "Anna" in Forge (entered through the level loader), the in-game menu,
+    /// the popup's exit window and menu return, the pause window, the quit guard, and the level-jump
+    /// menu with its cheat keys.
+    /// </summary>
+    public class MenuWindowTests : SceneTest
+    {
+        private static readonly int Forge = GameHost.LevelIndex("Forge");
+
+        public MenuWindowTests()
+        {
+            GameHost.Setup();
+            Application.LoadLevel(0);
+            Engine.RunFrames(2);
+            GameHost.UseProfile("Anna");
+            Services.LevelLoader.LoadLevel("Forge");
+            Engine.RunFrames(2);
+        }
+
+        private static GameObject Make(string prefab)
+        {
+            return (GameObject)Object.Instantiate(Resources.Load(prefab));
+        }
+
+        private static GameObject Part(GameObject go, string path)
+        {
+            Transform part = go.transform.Find(path);
+            return part != null ? part.gameObject : null;
+        }
+
+        private int SavedLevel()
+        {
+            return ((ProfileSaveData)BinarySerializer.Deserialize(Home + SaveLoad.SAVE_FOLDER + "/Anna.save")).CurrentLevel;
+        }
+
+        [Fact]
+        public void IngameMenuOpensItsWindowsAndCloses()
+        {
+            GameObject menu = Make("Prefabs/HUD/IngameMenu");
+            Engine.RunFrame();
+            GameObject tool = new GameObject("tool");
+            tool.SetActive(false);
+            Inventory.takenTool = tool.AddComponent<Tool>();
+            Click(Part(menu, "optionsButton"));
+            Assert.Null(Part(menu, "OptionsWindow"));
+
+            Inventory.takenTool = null;
+            Click(Part(menu, "optionsButton"));
+            Assert.Equal(new Vector3(-95f, 47f, -5f), Part(menu, "OptionsWindow").transform.localPosition);
+            Click(Part(menu, "saveAndExitButton"));
+            Assert.Equal(new Vector3(130f, -25f, -5f), Part(menu, "ExitToMenuDialog").transform.localPosition);
+            Click(Part(menu, "ExitToMenuDialog/cancelButton"));
+            Assert.Null(Part(menu, "ExitToMenuDialog"));
+
+            Click(Part(menu, "backToGameButton"));
+            Assert.False(menu);
+        }
+
+        [Fact]
+        public void ExitToMenuDialogKeepsTheLevelLeft()
+        {
+            GameObject menu = Make("Prefabs/HUD/IngameMenu");
+            Engine.RunFrame();
+            Click(Part(menu, "saveAndExitButton"));
+            Click(Part(menu, "ExitToMenuDialog/okButton"));
+            Engine.RunFrames(2);
+
+            Assert.Equal(0, Application.loadedLevel);
+            Assert.Equal(Forge, Services.SaveLoad.CurrentProfile.CurrentLevel);
+            Assert.Equal(Forge, SavedLevel());
+        }
+
+        [Fact]
+        public void PopUpExitWindowFadesInAndDiesChildByChild()
+        {
+            Services.HUD.IngamePopUpMenu.SendMessage("CreateExitWindow");
+            var window = (ExitWindow)Object.FindObjectsOfType(typeof(ExitWindow)).Single();
+            Assert.Equal(("ExitWindow", null, Vector3.zero), (window.name, window.transform.parent, window.transform.position));
+            Engine.RunFrames(27);
+            var vignette = window.GetComponent<Vignetting>();
+            Assert.Equal((5f, 1f), (vignette.intensity, vignette.blur));
+
+            window.SendMessage("Die");
+            var children = new int[3];
+            for (int i = 0; i < children.Length; i++)
+            {
+                Engine.RunFrame();
+                children[i] = window.transform.childCount;
+            }
+            Assert.Equal(new[] { 1, 0, 0 }, children);
+            Engine.RunFrames(6);
+            Assert.InRange(vignette.intensity, 0.1f, 4.9f);
+            Engine.RunFrames(10);
+            Assert.False(window);
+        }
+
+        [Fact]
+        public void PopUpGoToMenuSavesTheLevelAndFadesToTheStart()
+        {
+            Services.SaveLoad.CurrentProfile.CurrentLevel = 5;
+            Services.HUD.IngamePopUpMenu.SendMessage("GoToMenu");
+            Engine.RunFrame();
+            Assert.Equal(Forge, SavedLevel());
+            Assert.False(Services.GUICamera.enabled);
+
+            Engine.RunFrames(45);
+            Assert.Equal(Forge, Application.loadedLevel);
+            Assert.InRange(GameObject.Find("Fade(Clone)").renderer.material.color.a, 0.8f, 1f);
+            Engine.RunFrames(10);
+            Assert.Equal(0, Application.loadedLevel);
+        }
+
+        [Fact]
+        public void PauseWindowFreezesTimeUntilItDies()
+        {
+            var prefab = (GameObject)Resources.Load("Prefabs/HUD/PauseWindow");
+            GameObject window = Make("Prefabs/HUD/PauseWindow");
+            Engine.RunFrame();
+            Assert.Equal("Global_ModularClose", GameObject.Find("Shutter").GetComponent<PlayMakerFSM>().ActiveStateName);
+            Assert.Equal("Idle", window.GetComponent<PlayMakerFSM>().ActiveStateName);
+            Engine.RunFrame();
+            var cloth = (InteractiveCloth)Object.FindObjectOfType(typeof(InteractiveCloth));
+            Assert.Equal((0f, 0f, false), (Time.timeScale, Time.fixedDeltaTime, cloth.enabled));
+
+            window.SendMessage("OpenWin", prefab);
+            Engine.RunFrames(3);
+            Assert.False(window);
+            window = GameObject.Find("PauseWindow");
+            Assert.Equal(Vector3.zero, window.transform.position);
+            Assert.Equal(0f, Time.timeScale);
+
+            window.SendMessage("Die", true);
+            Engine.RunFrame();
+            Assert.Equal((1f, 0.02f, true), (Time.timeScale, Time.fixedDeltaTime, cloth.enabled));
+            Assert.False(window);
+        }
+
+        [Fact]
+        public void PauseWindowToMainMenuRestoresTimeAndLoadsTheMenu()
+        {
+            GameObject window = Make("Prefabs/HUD/PauseWindow");
+            Engine.RunFrames(3);
+            window.SendMessage("ToMainMenu");
+            Assert.Equal((1f, 0.02f), (Time.timeScale, Time.fixedDeltaTime));
+            Engine.RunFrames(60);
+            Assert.Equal(2, Application.loadedLevel);
+            Assert.Equal(Forge, SavedLevel());
+        }
+
+        [Fact]
+        public void QuitGuardActionCancelsTheQuitOrLetsItThrough()
+        {
+            var guard = GameObject.Find("QuitGuard").GetComponent<PlayMakerFSM>();
+            guard.SendEvent("Guard off");
+            guard.SendEvent("Guard on");
+            Application.Quit();
+            Engine.RunFrame();
+            Assert.False(Application.HasQuit);
+            Assert.Single(Object.FindObjectsOfType(typeof(ExitWindow)));
+
+            guard.SendEvent("Guard off");
+            Application.Quit();
+            Assert.True(Application.HasQuit);
+        }
+
+        private static string[] Entries(QuickMenu menu)
+        {
+            return menu.Container.Cast<Transform>().Select(t => t.GetComponent<TextMesh>().text).ToArray();
+        }
+
+        private static QuickMenu NextPage(QuickMenu menu, string button = "NextBtn")
+        {
+            Click(Part(menu.gameObject, button));
+            Engine.RunFrames(12);
+            return menu;
+        }
+
+        [Fact]
+        public void F5OpensOneLevelJumpMenuWhosePagesLoadLevels()
+        {
+            Press(KeyCode.F5);
+            Press(KeyCode.F5);
+            var menu = (QuickMenu)Object.FindObjectsOfType(typeof(QuickMenu)).Single();
+            Engine.RunFrame();
+            Assert.Equal(GameHost.SceneNames.Take(10), Entries(menu));
+            Assert.Equal((true, false), (menu.NextBtn.activeSelf, menu.PrevBtn.activeSelf));
+
+            Assert.Equal(GameHost.SceneNames.Skip(10).Take(10), Entries(NextPage(menu)));
+            Assert.Equal((true, true), (menu.NextBtn.activeSelf, menu.PrevBtn.activeSelf));
+            for (int page = 2; page < 7; page++)
+                NextPage(menu);
+            Assert.Equal(GameHost.SceneNames.Skip(60), Entries(menu));
+            Assert.Equal((false, true), (menu.NextBtn.activeSelf, menu.PrevBtn.activeSelf));
+            Assert.Equal(GameHost.SceneNames.Skip(50).Take(10), Entries(NextPage(menu, "PrevBtn")));
+
+            Transform entry = menu.Container.GetChild(3);
+            Assert.Equal(new Vector3(17f * entry.GetComponent<TextMesh>().text.Length, 48f, 1f), entry.GetComponent<BoxCollider>().size);
+            Click(entry.gameObject);
+            Assert.Equal(GameHost.SceneNames[53], Application.loadedLevelName);
+        }
+
+        [Fact]
+        public void CheatKeysNeedLevelFourAndTheCheatFlagAndF1NeedsTheFile()
+        {
+            Press(KeyCode.F1);
+            Press(KeyCode.F5);
+            Assert.Null(Object.FindObjectOfType(typeof(QuickMenu)));
+            Assert.False(HutongGames.PlayMaker.FsmVariables.GlobalVariables.GetFsmBool("00Sys_isCheatOn").Value);
+            Assert.StartsWith("Message 141", Object.FindObjectsOfType(typeof(MessageBox)).Cast<MessageBox>().Single().GetComponentInChildren<TextMesh>().text);
+
+            Application.dataPath = Directory.CreateDirectory(Path.Combine(Home, "data")).FullName;
+            Press(KeyCode.F1);
+            Assert.False(HintsUtil.CheatFlag);
+            File.WriteAllText(Path.Combine(Home, "cheaton.txt"), "");
+            Press(KeyCode.F1);
+            Assert.True(HutongGames.PlayMaker.FsmVariables.GlobalVariables.GetFsmBool("00Sys_isCheatOn").Value);
+
+            Application.LoadLevel(3);
+            Engine.RunFrames(2);
+            Press(KeyCode.F5);
+            Assert.Null(Object.FindObjectOfType(typeof(QuickMenu)));
+        }
+    }
+}
