@@ -361,13 +361,13 @@ public static class HintsUtil
 		Dictionary<int, int[]> locList)
 	{
 		List<int> transitions = new List<int>();
-		foreach (int elem in locList[curLocNo])
+		foreach (int elem in locList[curLocNo] ?? new int[0])
 		{
 			transitions.Add(elem);
 		}
 		foreach (KeyValuePair<int, int[]> elem in locList)
 		{
-			if (elem.Value.Contains(curLocNo))
+			if (elem.Value != null && elem.Value.Contains(curLocNo))
 			{
 				transitions.Add(elem.Key);
 			}
