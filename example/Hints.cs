@@ -12,12 +12,6 @@ namespace Example
     /// </summary>
     public static partial class GameHost
     {
-        private static void BuildHenrysCabinet()
-        {
-            SceneCamera();
-            HintObjects();
-        }
-
         // The hint targets, above the HUD strip and at depths the effect drops (it sits at z 0).
         public static void HintObjects()
         {

@@ -10,13 +10,14 @@ namespace Example
     public static partial class GameHost
     {
         // HenrysCabinet (L01): an exit by name to Train2 (its collider centre off its position) and
-        // one by index to TrainStop, with the fades a level starts with.
+        // one by index to TrainStop, with the fades a level starts with; the hint targets.
         private static void BuildHenrysCabinet()
         {
             Level();
             Exit("toTrain2", new Vector3(200f, 100f, 0f), "Train2", 0);
             Exit("toTrainStop", new Vector3(-200f, 100f, 0f), null, LevelIndex("TrainStop"));
             LevelFades();
+            HintObjects();
         }
 
         // EngineerHouse (L04), where the map is opened, with a map tab beside a diary tab.
