@@ -38,10 +38,6 @@ public class PlayRenderVideo : MonoBehaviour {
 		if(_screenRes.x != newScrW || _screenRes.y != newScrH) {
 			ReCalculate(newScrW, newScrH);
 			
-			// Apply the resolution on the movie
-			renderer.material.mainTexture.width = (int)Mathf.Floor(_playerRes.x);
-			renderer.material.mainTexture.height = (int)Mathf.Floor(_playerRes.y);
-			
 			// Reposition the movie
 			Vector3 newPos = transform.localPosition;
 			newPos.x = _playerXY.x;
