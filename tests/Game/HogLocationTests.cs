@@ -1,0 +1,129 @@
+using System.Collections;
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// G9 part 2: a HogLocation search in Mine lists its items, keeps the finds in the profile and,
+    /// at the last find, reports done and lists the dessert.
+    /// </summary>
+    public class HogLocationTests : SceneTest
+    {
+        public HogLocationTests()
+        {
+            GameHost.Setup();
+            Application.LoadLevel(0);
+            Engine.RunFrames(2);
+            Load();
+        }
+
+        private static Transform Tab
+        {
+            get { return Services.HUD.TabList.transform; }
+        }
+
+        private static Hashtable Hash
+        {
+            get { return Services.SaveLoad.CurrentProfile.Hash; }
+        }
+
+        private static PlayMakerFSM Check
+        {
+            get { return GameObject.Find("Logic").GetComponent<PlayMakerFSM>(); }
+        }
+
+        private static void Load()
+        {
+            Application.LoadLevel(GameHost.LevelIndex("Mine"));
+            Engine.RunFrames(2);
+        }
+
+        private static string[] Labels()
+        {
+            return Tab.Cast<Transform>().Select(t => t.name).OrderBy(n => n).ToArray();
+        }
+
+        private static Color LabelColor(string item)
+        {
+            return Tab.Find(item + "_label").renderer.material.color;
+        }
+
+        private static bool ColliderOn(string item)
+        {
+            return GameObject.Find(item).collider.enabled;
+        }
+
+        private static bool ToolsShown()
+        {
+            return Services.HUD.TabInventory.transform.Find("Inventory").gameObject.activeSelf;
+        }
+
+        [Fact]
+        public void ListedItemsAreFoundKeptInTheProfileAndTheLastFindListsTheDessert()
+        {
+            Assert.Equal(new[] { "Cup_label", "Key_label", "Pie_label" }, Labels());
+            Assert.All(new[] { "Cup", "Key", "Pie" }, item => Assert.True(ColliderOn(item) && LabelColor(item) == Color.green));
+            Assert.False(ColliderOn("Cake") || ColliderOn("Lamp"));
+            Assert.False(ToolsShown());
+            Assert.Equal("Search", Check.ActiveStateName);
+
+            GameObject cup = GameObject.Find("Cup");
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(cup.transform.position));
+            Engine.RunFrame();
+            Assert.Equal(CursorIcon.Active, Services.Cursor.Icon);
+            Input.SetMouseButton(0, true);
+            Engine.RunFrame();
+            Assert.Equal(true, Hash["Scene(1).Cup"]);
+            Input.SetMouseButton(0, false);
+            Engine.RunFrames(50);
+            Assert.True(cup == null);
+            Assert.Equal(new Color(0.5f, 0.5f, 0.5f), LabelColor("Cup"));
+            Assert.Equal(1, Tab.Find("Cup_label").childCount);
+            Assert.Equal(Toggle.State.ToggledOn, Services.HUD.TabsToggle.state);
+
+            // The next visit lists the saved find struck out and removes it at once.
+            Load();
+            Assert.Equal(new[] { "Cup_label", "Key_label", "Pie_label" }, Labels());
+            Assert.Equal(1, Tab.Find("Cup_label").childCount);
+            Assert.Null(GameObject.Find("Cup"));
+            foreach (string item in new[] { "Key", "Pie" })
+            {
+                Click(GameObject.Find(item));
+                Engine.RunFrames(50);
+            }
+            Assert.True(HogLocation.DONE);
+            Assert.Equal("Done", Check.ActiveStateName);
+            Assert.Equal(new[] { "Cake_label" }, Labels());
+            Assert.True(ColliderOn("Cake"));
+
+            Check.SendEvent("CLEAR");
+            Engine.RunFrame();
+            Assert.Empty(Labels());
+            Assert.True(ToolsShown());
+        }
+
+        // The unlisted dessert takes no click; the label action on an object without HogObject
+        // changes no label and finishes; the gated Lamp is listed once its flag is set.
+        [Fact]
+        public void UnlistedItemsTakeNoClickAndTheGatedOneWaitsForItsFlag()
+        {
+            Click(GameObject.Find("Cake"));
+            Engine.RunFrames(50);
+            Assert.Null(Hash["Scene(1).Cake"]);
+            Assert.Equal(Vector3.one, GameObject.Find("Cake").transform.localScale);
+
+            Check.SendEvent("HIDE");
+            Assert.Equal("Search", Check.ActiveStateName);
+            Assert.Equal(Color.green, LabelColor("Key"));
+            GameObject.Find("Key").GetComponent<PlayMakerFSM>().SendEvent("HIDE");
+            Assert.Equal(new Color(0.75f, 0f, 0f, 1f), LabelColor("Key"));
+
+            Hash[Actions.GlobalBool.L27_isFireBurn.ToString()] = true;
+            Load();
+            Assert.Contains("Lamp_label", Labels());
+        }
+    }
+}
