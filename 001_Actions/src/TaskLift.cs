@@ -200,6 +200,7 @@ public class TaskLift : MonoBehaviour
 
 	public void DoneTask (string taskTitle)
 	{
+		_newQueue.Remove (taskTitle);
 	}
 
 	/// <summary>
