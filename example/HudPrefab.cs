@@ -65,7 +65,7 @@ namespace Example
 
         // panel/tabInventory: the Lock (layer HUD, the collider HUDPanel keeps the panel in for), the
         // scroll arrows and the bar, an Inventory of four 50-wide slots whose tools sit 10 units in
-        // front of it. ToolPrefabList is empty: the tools are the levels' own prefabs.
+        // front of it. ToolPrefabList holds the tool prefabs (Tools.cs).
         private static TabInventory BuildInventoryPanel(HUDPanel panel, Toggle toggle)
         {
             var tab = Part(panel.gameObject, "tabInventory");
@@ -78,6 +78,7 @@ namespace Example
             Set(inventory, "_hudPanel", panel);
             Set(inventory, "_newToolWindowPrefab", BuildNewToolWindow());
             Set(inventory, "_offset", new Vector3(0f, 0f, -10f));
+            inventory.ToolPrefabList = BuildToolPrefabs();
             var tabInventory = tab.AddComponent<TabInventory>();
             Set(tabInventory, "_tabToggle", toggle);
             Set(tabInventory, "_inventory", inventory);

@@ -48,6 +48,8 @@ public class TabInventory : MonoBehaviour
     
         private void Start()
         {
+            _scrollLeft.onClick += _inventory.ScrollLeft;
+            _scrollRight.onClick += _inventory.ScrollRight;
             if(_tabToggle != null)
             {
 			    // The mapping is inverted: a toggled-off tab activates the content and a
