@@ -8,7 +8,7 @@ using HutongGames.PlayMaker;
 /// </summary>
 public class QuestDeviceGear : MonoBehaviour {
 	
-	public GameObject toolGhost {get;set;}
+	public GameObject toolGhost;
 
 	[SerializeField]
 	private exSprite _bgSprite;

@@ -269,6 +269,7 @@ public class Tool : CoreTool
             transform.position += new Vector3(0, 0, -10f);
             transform.parent = null;
             Inventory.takenTool = this;
+            HUD.QuestDevice.InventoryHandle.InvokerManager.GetInstance.Tell(this);
             if (onTaken != null)
             {
                 EventExtensions.Fire(onTaken, gameObject, EventArgs.Empty);

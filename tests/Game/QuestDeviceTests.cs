@@ -1,0 +1,77 @@
+using Example;
+using HutongGames.PlayMaker;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Game
+{
+    /// <summary>
+    /// G51 in MineDown: a tool taken from the bar tells the device of the current zone; the gear
+    /// turns and finishes.
+    /// </summary>
+    public class QuestDeviceTests : SceneTest
+    {
+        public QuestDeviceTests()
+        {
+            GameHost.Setup();
+            Application.LoadLevel(0);
+            Engine.RunFrames(2);
+            Application.LoadLevel(GameHost.LevelIndex("MineDown"));
+            Engine.RunFrames(2);
+        }
+
+        private static string State(string name)
+        {
+            return GameObject.Find(name).GetComponent<PlayMakerFSM>().ActiveStateName;
+        }
+
+        // In zone 2 the screws (listed by neither) move nothing; the knife moves the S2 device only.
+        [Fact]
+        public void TakenToolTellsTheDeviceOfTheCurrentZone()
+        {
+            FsmVariables.GlobalVariables.GetFsmInt("ZoomZoneNumber").Value = 2;
+            Tool screws = Services.HUD.TabInventory.AddTool("L01S1_Screws");
+            Tool knife = Services.HUD.TabInventory.AddTool("L01S1_PaperKnife");
+            Click(screws.gameObject, Services.HUDCamera);
+            Assert.Same(screws, Services.HUD.TabInventory.TakenTool);
+            Assert.Equal("Idle", State("QuestDeviceS2_Lock"));
+            ClickScreen(Input.mousePosition, 1);
+            Engine.RunFrames(55);
+            Click(knife.gameObject, Services.HUDCamera);
+            Assert.Same(knife, Services.HUD.TabInventory.TakenTool);
+            Assert.Equal("Pressed", State("QuestDeviceS2_Lock"));
+            Assert.Equal("Idle", State("QuestDeviceS3_Lock"));
+        }
+
+        // M turns the gear to 40 and its teeth by -0.11 turn over 0.9 s. F finishes it: bg yellow,
+        // the ghost white, FadeOut 0.1 s later; a second FinishEffect does nothing; SetFinished(false)
+        // whitens both.
+        [Fact]
+        public void GearTurnsAndFinishes()
+        {
+            GameObject gear = GameObject.Find("Gear");
+            var component = gear.GetComponent<QuestDeviceGear>();
+            exSprite bg = gear.transform.Find("bg").GetComponent<exSprite>(), ghost = GameObject.Find("Ghost").GetComponent<exSprite>();
+            Press(KeyCode.M);
+            Engine.RunFrames(50);
+            Assert.Equal(40f, gear.transform.localEulerAngles.z, 3);
+            Assert.Equal(320.4f, gear.transform.Find("Teeth").localEulerAngles.z, 3);
+
+            Press(KeyCode.F);
+            Engine.RunFrames(2);
+            Assert.True(component.isFinished);
+            Assert.Equal(Color.yellow, bg.color);
+            Assert.Equal(Color.white, ghost.color);
+            Assert.Equal("Idle", State("Gear"));
+            Engine.RunFrames(5);
+            Assert.Equal("FadeOut", State("Gear"));
+
+            bg.color = ghost.color = Color.red;
+            gear.SendMessage("FinishEffect");
+            Assert.Equal(Color.red, bg.color);
+            gear.SendMessage("SetFinished", false);
+            Assert.False(component.isFinished);
+            Assert.Equal(new[] { Color.white, Color.white }, new[] { bg.color, ghost.color });
+        }
+    }
+}
