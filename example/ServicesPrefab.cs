@@ -23,6 +23,7 @@ namespace Example
             HUDInstance hud = BuildHud(root, exitWindow, fade);
             LevelLoader levelLoader = BuildLevelLoader(root, fade);
             AudioPlayer audioPlayer = BuildAudioPlayer(root);
+            BuildSlidingMenu(root);
 
             var services = root.AddComponent<Services>();
             root.AddComponent<PlayMakerFSM>().Fsm.AddState("Idle").AddTransition("Global_ESCopen", "ESC open");

@@ -21,7 +21,7 @@ public class ItemRelease : MonoBehaviour
     {
         // A taken object has priority over a taken tool; only one of the two is released per
         // click.
-        if (Services.HUD.TabInventory.TakenObject != null && _takenObjectRelsease == true)
+        if (Services.HUD.TabInventory.TakenObject != null && Services.HUD.TabInventory.TakenObjectFsm != null && _takenObjectRelsease == true)
         {
             FsmStateAction[] actions = Services.HUD.TabInventory.TakenObjectFsm.ActiveState.Actions;
 

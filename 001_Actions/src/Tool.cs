@@ -274,7 +274,7 @@ public class Tool : CoreTool
                 EventExtensions.Fire(onTaken, gameObject, EventArgs.Empty);
             }
             //#если в каменном объекте лежал такой же предмет, то после взятия он повторно намечается для взятия а нужно сбросить его
-            if (Services.HUD.TabInventory.TakenObject != null)
+            if (Services.HUD.TabInventory.TakenObject != null && Services.HUD.TabInventory.TakenObjectFsm != null)
             {
                 FsmStateAction[] actions = Services.HUD.TabInventory.TakenObjectFsm.ActiveState.Actions;
                 foreach (FsmStateAction action in actions)

@@ -27,9 +27,9 @@ namespace Actions
         {
             if(_goBack != null)
             _goBack.SetActiveRecursively(!_hide);
-            // Expects a "__services" object with "inventory" and "GameMenu" children; a missing
+            // Expects a "__Services" object with "inventory" and "GameMenu" children; a missing
             // one throws.
-            GameObject allServices = GameObject.Find("__services");
+            GameObject allServices = GameObject.Find("__Services");
 
             GameObject goInv = allServices.transform.FindChild("inventory").gameObject;
             // Inventory moves to y -200 when hiding and the menu to 200, opposite directions; both

@@ -44,7 +44,7 @@ namespace Actions {
 					tool.ReturnToInventory();
 				}
 			}
-			else if (Services.HUD.TabInventory.TakenObject != null) // or object consists of two parts (used when using the tool)
+			else if (Services.HUD.TabInventory.TakenObject != null && Services.HUD.TabInventory.TakenObjectFsm != null) // or object consists of two parts (used when using the tool)
 			{
 				FsmStateAction[] actions = Services.HUD.TabInventory.TakenObjectFsm.ActiveState.Actions;
 				foreach (FsmStateAction t in actions)

@@ -78,10 +78,9 @@ namespace Actions
 			if (Input.GetMouseButtonDown(1))
 			{
 				OnRightMouseDown();
+				return;
 			}
 			
-			// Checked after the right-click branch too. In that case TakenObject is already null,
-			// so _isTrue is also sent in the same frame.
 			if (Services.HUD.TabInventory.TakenObject == null)
 			{
 				_transform.position = _initialPosition;

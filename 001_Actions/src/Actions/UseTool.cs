@@ -146,7 +146,7 @@ namespace Actions {
 					Services.HUD.TabInventory.ReleaseTakenTool();
 				}
 				// release object
-				if (Services.HUD.TabInventory.TakenObject != null) {
+				if (Services.HUD.TabInventory.TakenObject != null && Services.HUD.TabInventory.TakenObjectFsm != null) {
 					FsmStateAction[] actions = Services.HUD.TabInventory.TakenObjectFsm.ActiveState.Actions;
 					foreach (FsmStateAction t in actions)
 					{
