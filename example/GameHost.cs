@@ -129,6 +129,32 @@ namespace Example
             return child;
         }
 
+        // A mini-game's root under the scene camera, inactive; with a PlayMakerFSM when the game
+        // ends on Global_MGSkip.
+        private static GameObject MiniGameRoot(string name, bool fsm)
+        {
+            SceneCamera();
+            var root = new GameObject(name);
+            root.SetActive(false);
+            if (fsm)
+            {
+                var machine = root.AddComponent<PlayMakerFSM>();
+                machine.Fsm.AddState("Play").AddTransition("Global_MGSkip", "Won");
+                machine.Fsm.AddState("Won");
+            }
+            return root;
+        }
+
+        // A piece at a place in its parent, with a square collider when it has a size.
+        private static GameObject MiniGamePiece(GameObject parent, string name, float x, float y, float z, float size)
+        {
+            GameObject piece = Child(parent, name);
+            piece.transform.localPosition = new Vector3(x, y, z);
+            if (size > 0f)
+                piece.AddComponent<BoxCollider>().size = new Vector3(size, size, 1f);
+            return piece;
+        }
+
         public static Camera Camera(GameObject parent, string name)
         {
             var camera = Child(parent, name).AddComponent<Camera>();

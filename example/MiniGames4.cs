@@ -12,36 +12,16 @@ namespace Example
         // The fifteen slider deals at random, as its field ships; false gives the fixed deal.
         public static bool FifteenRandom = true;
 
-        private static GameObject MiniGame4Root(string name)
-        {
-            SceneCamera();
-            var root = new GameObject(name);
-            root.SetActive(false);
-            var fsm = root.AddComponent<PlayMakerFSM>();
-            fsm.Fsm.AddState("Play").AddTransition("Global_MGSkip", "Won");
-            fsm.Fsm.AddState("Won");
-            return root;
-        }
-
-        private static GameObject Piece4(GameObject parent, string name, float x, float y, float z, float size)
-        {
-            GameObject piece = Child(parent, name);
-            piece.transform.localPosition = new Vector3(x, y, z);
-            if (size > 0f)
-                piece.AddComponent<BoxCollider>().size = new Vector3(size, size, 1f);
-            return piece;
-        }
-
         // G36: fifteen tiles; their inspector cells are the solved layout (FinalState), (3,3) free.
         private static void BuildFifteenSlider()
         {
-            GameObject root = MiniGame4Root("L23_Controller");
+            GameObject root = MiniGameRoot("L23_Controller", true);
             var game = root.AddComponent<L23_Controller>();
             int[] cells = { 0, 1, 2, 3, 4, 5, 6, 13, 8, 9, 10, 14, 12, 7, 11 };
             game.tiles = new L23_Tile[15];
             for (int i = 0; i < 15; i++)
             {
-                GameObject piece = Piece4(root, "Tile" + i, 0f, 0f, -6f, 130f);
+                GameObject piece = MiniGamePiece(root, "Tile" + i, 0f, 0f, -6f, 130f);
                 piece.AddComponent<MeshRenderer>();
                 var tile = game.tiles[i] = piece.AddComponent<L23_Tile>();
                 tile.controller = game;
@@ -56,13 +36,13 @@ namespace Example
         // on cells[4], another dice on cells[2]; the start cell left of cells[3].
         private static void BuildDiceTurnstiles()
         {
-            GameObject root = MiniGame4Root("L23_MgController");
+            GameObject root = MiniGameRoot("L23_MgController", true);
             var game = root.AddComponent<L23_MgController>();
             game.cells = new L23_Cell[9];
             for (int i = 0; i < 10; i++)
             {
                 int row = i < 9 ? i / 3 : 1, col = i < 9 ? i % 3 : -1;
-                GameObject piece = Piece4(root, "Cell" + i, (col - 1) * 150f, (1 - row) * 150f, 0f, 140f);
+                GameObject piece = MiniGamePiece(root, "Cell" + i, (col - 1) * 150f, (1 - row) * 150f, 0f, 140f);
                 piece.AddComponent<exSprite>();
                 var cell = piece.AddComponent<L23_Cell>();
                 cell.controller = game;
@@ -78,7 +58,7 @@ namespace Example
             foreach (int i in new[] { 4, 2 })
             {
                 Vector3 at = game.cells[i].transform.localPosition;
-                GameObject piece = Piece4(root, "Dice" + i, at.x, at.y, -10f, 100f);
+                GameObject piece = MiniGamePiece(root, "Dice" + i, at.x, at.y, -10f, 100f);
                 piece.AddComponent<MeshRenderer>();
                 var dice = game.dies[i == 4 ? 0 : 1] = piece.AddComponent<L23_Dice>();
                 dice.controller = game;
@@ -90,7 +70,7 @@ namespace Example
             for (int i = 0; i < 4; i++)
             {
                 int c = corners[i];
-                var lever = game.levers[i] = Piece4(root, "Lever" + i, (c % 3) * 150f - 75f, 75f - (c / 3) * 150f, -5f, 0f).AddComponent<L23_Lever>();
+                var lever = game.levers[i] = MiniGamePiece(root, "Lever" + i, (c % 3) * 150f - 75f, 75f - (c / 3) * 150f, -5f, 0f).AddComponent<L23_Lever>();
                 lever.cells = new[] { game.cells[c], game.cells[c + 1], game.cells[c + 3], game.cells[c + 4] };
                 lever.pos = c % 3;
             }
@@ -101,12 +81,12 @@ namespace Example
         // Red1 14 and 15, Yellow2 4.
         private static void BuildColourLinks()
         {
-            GameObject root = MiniGame4Root("L24_Controller");
+            GameObject root = MiniGameRoot("L24_Controller", true);
             var game = root.AddComponent<L24_Controller>();
             game.tiles = new L24_Tile[18];
             for (int i = 0; i < 18; i++)
             {
-                var tile = game.tiles[i] = Piece4(root, "Tile" + i, (i % 6) * 110f - 275f, 110f - (i / 6) * 110f, 0f, 100f).AddComponent<L24_Tile>();
+                var tile = game.tiles[i] = MiniGamePiece(root, "Tile" + i, (i % 6) * 110f - 275f, 110f - (i / 6) * 110f, 0f, 100f).AddComponent<L24_Tile>();
                 tile.controller = game;
                 tile.sprite = tile.gameObject.AddComponent<exSprite>();
                 tile.linkTiles = new L24_Tile[0];
@@ -116,7 +96,7 @@ namespace Example
             game.bases = new L24_Base[8];
             for (int i = 0; i < 8; i++)
             {
-                GameObject piece = Piece4(root, "Base" + i, i % 2 == 0 ? -450f : 450f, 165f - (i / 2) * 110f, 0f, 100f);
+                GameObject piece = MiniGamePiece(root, "Base" + i, i % 2 == 0 ? -450f : 450f, 165f - (i / 2) * 110f, 0f, 100f);
                 var b = game.bases[i] = piece.AddComponent<L24_Base>();
                 b.controller = game;
                 b.active = Child(piece, "Active").AddComponent<MeshRenderer>();
@@ -134,19 +114,19 @@ namespace Example
         // G39: four statues (symbols 0-3) below the four door symbols.
         private static void BuildStatues()
         {
-            GameObject root = MiniGame4Root("L25_Controller");
+            GameObject root = MiniGameRoot("L25_Controller", true);
             var game = root.AddComponent<L25_Controller>();
             game.tiles = new L25_Tile[4];
             game.doorSymbols = new GameObject[4];
             for (int i = 0; i < 4; i++)
             {
-                GameObject statue = Piece4(root, "Statue" + i, i * 200f - 300f, -150f, 0f, 150f);
+                GameObject statue = MiniGamePiece(root, "Statue" + i, i * 200f - 300f, -150f, 0f, 150f);
                 statue.AddComponent<MeshRenderer>();
                 Child(statue, "Pushed").AddComponent<MeshRenderer>();
                 var tile = game.tiles[i] = statue.AddComponent<L25_Tile>();
                 tile.symbol = i;
                 tile.controller = game;
-                game.doorSymbols[i] = Piece4(root, "Symbol" + i, i * 200f - 300f, 200f, 0f, 0f);
+                game.doorSymbols[i] = MiniGamePiece(root, "Symbol" + i, i * 200f - 300f, 200f, 0f, 0f);
                 game.doorSymbols[i].AddComponent<exSprite>();
             }
             root.SetActive(true);

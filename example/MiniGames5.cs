@@ -11,34 +11,10 @@ namespace Example
         // The global bool the picture puzzle sets (its root's `variable`).
         public const string PuzzleVariable = "picture_puzzle_completed";
 
-        // A root under the scene camera; with a PlayMakerFSM when the game ends on Global_MGSkip.
-        private static GameObject Root5(string name, bool fsm)
-        {
-            SceneCamera();
-            var root = new GameObject(name);
-            root.SetActive(false);
-            if (fsm)
-            {
-                var machine = root.AddComponent<PlayMakerFSM>();
-                machine.Fsm.AddState("Play").AddTransition("Global_MGSkip", "Won");
-                machine.Fsm.AddState("Won");
-            }
-            return root;
-        }
-
-        private static GameObject Piece5(GameObject parent, string name, float x, float y, float size)
-        {
-            GameObject piece = Child(parent, name);
-            piece.transform.localPosition = new Vector3(x, y, 0f);
-            if (size > 0f)
-                piece.AddComponent<BoxCollider>().size = new Vector3(size, size, 1f);
-            return piece;
-        }
-
         // A button: its own Renderer the hover light, its first child's Renderer the pressed sprite.
         private static GameObject Button5(GameObject root, string name, float x, float y)
         {
-            GameObject button = Piece5(root, name, x, y, 80f);
+            GameObject button = MiniGamePiece(root, name, x, y, 0f, 80f);
             button.AddComponent<MeshRenderer>();
             Child(button, "sprite").AddComponent<MeshRenderer>();
             return button;
@@ -48,10 +24,10 @@ namespace Example
         // t3 small at (1,1). Buttons Left, Right, Up, Down on the right.
         private static void BuildBallTiles()
         {
-            GameObject root = Root5("L31_Controller", true);
+            GameObject root = MiniGameRoot("L31_Controller", true);
             var game = root.AddComponent<L31_Controller>();
             float[] xs = { -292f, -130f, 35f }, ys = { 162f, -5f, -170f };
-            var ball = Piece5(root, "Ball", xs[2], ys[1], 0f).AddComponent<L31_Ball>();
+            var ball = MiniGamePiece(root, "Ball", xs[2], ys[1], 0f, 0f).AddComponent<L31_Ball>();
             ball.controller = game;
             ball.row = 1;
             ball.col = 2;
@@ -61,7 +37,7 @@ namespace Example
             for (int i = 0; i < 4; i++)
             {
                 int row = cells[i, 0], col = cells[i, 1];
-                var tile = game._tiles[i] = Piece5(root, "Tile" + i, xs[col], ys[row], 0f).AddComponent<L31_Tile>();
+                var tile = game._tiles[i] = MiniGamePiece(root, "Tile" + i, xs[col], ys[row], 0f, 0f).AddComponent<L31_Tile>();
                 tile.row = row;
                 tile.col = col;
                 tile.small = i == 3;
@@ -81,16 +57,16 @@ namespace Example
         // buttons Left, Right and Enter below.
         private static void BuildPistonCrystals()
         {
-            GameObject root = Root5("L32_Controller", true);
+            GameObject root = MiniGameRoot("L32_Controller", true);
             var game = root.AddComponent<L32_Controller>();
-            GameObject piston = Piece5(root, "Piston", 0f, 0f, 0f);
+            GameObject piston = MiniGamePiece(root, "Piston", 0f, 0f, 0f, 0f);
             game.piston = piston.AddComponent<L32_Piston>();
-            game.piston.pist = new[] { Piece5(piston, "Arm0", -281f, -110f, 0f), Piece5(piston, "Arm1", 1f, 177f, 0f), Piece5(piston, "Arm2", 276f, -110f, 0f) };
+            game.piston.pist = new[] { MiniGamePiece(piston, "Arm0", -281f, -110f, 0f, 0f), MiniGamePiece(piston, "Arm1", 1f, 177f, 0f, 0f), MiniGamePiece(piston, "Arm2", 276f, -110f, 0f, 0f) };
             game.crystals = new GameObject[8];
             for (int i = 0; i < 8; i++)
             {
                 float angle = i * Mathf.PI / 4f;
-                game.crystals[i] = Piece5(root, "Crystal" + i, 250f * Mathf.Sin(angle), 250f * Mathf.Cos(angle), 0f);
+                game.crystals[i] = MiniGamePiece(root, "Crystal" + i, 250f * Mathf.Sin(angle), 250f * Mathf.Cos(angle), 0f, 0f);
                 game.crystals[i].AddComponent<exSprite>();
                 Child(game.crystals[i], "glow").AddComponent<exSprite>();
             }
@@ -110,13 +86,13 @@ namespace Example
         {
             GameObject activate = new GameObject("PuzzleDone");
             activate.SetActive(false);
-            GameObject root = Root5("Puzzle", false);
+            GameObject root = MiniGameRoot("Puzzle", false);
             var game = root.AddComponent<PuzzleGame>();
             game.variable = PuzzleVariable;
             game.activate = activate;
             for (int i = 0; i < 2; i++)
-                Piece5(root, "Piece" + i, i * 600f - 300f, -200f, 80f).AddComponent<PuzzlePart>().originalPosition = new Vector2(i * 200f - 100f, 0f);
-            Piece5(root, "Slot", 200f, 200f, 0f).AddComponent<PuzzleSlot>();
+                MiniGamePiece(root, "Piece" + i, i * 600f - 300f, -200f, 0f, 80f).AddComponent<PuzzlePart>().originalPosition = new Vector2(i * 200f - 100f, 0f);
+            MiniGamePiece(root, "Slot", 200f, 200f, 0f, 0f).AddComponent<PuzzleSlot>();
             root.SetActive(true);
         }
 
@@ -128,7 +104,7 @@ namespace Example
             slot.AddComponent<QuadBoxSlot>();
             slot.AddComponent<MeshRenderer>().enabled = false;
             slot.AddComponent<BoxCollider>();
-            GameObject root = Root5("QuadBox", false);
+            GameObject root = MiniGameRoot("QuadBox", false);
             root.transform.position = new Vector3(-50f, 25f, 0f);
             var box = root.AddComponent<QuadBox>();
             Set(box, "_slotPrefab", slot);
@@ -154,13 +130,13 @@ namespace Example
         // G44: gear A drives B (connected) and C (inversed); six notches each, needing keys 1, 1, 5.
         private static void BuildGateGears()
         {
-            GameObject root = Root5("GearsGame", false);
+            GameObject root = MiniGameRoot("GearsGame", false);
             root.AddComponent<GearsGame>();
             var gears = new Gear[3];
             int[] needKeys = { 1, 1, 5 };
             for (int i = 0; i < 3; i++)
             {
-                GameObject piece = Piece5(root, "Gear" + (char)('A' + i), i * 200f - 200f, 0f, 150f);
+                GameObject piece = MiniGamePiece(root, "Gear" + (char)('A' + i), i * 200f - 200f, 0f, 0f, 150f);
                 for (int notch = 0; notch < 6; notch++)
                     Child(piece, "Notch" + notch);
                 gears[i] = piece.AddComponent<Gear>();

@@ -9,36 +9,19 @@ namespace Example
     /// </summary>
     public static partial class GameHost
     {
-        private static GameObject MiniGame6Root(string name)
-        {
-            SceneCamera();
-            var root = new GameObject(name);
-            root.SetActive(false);
-            return root;
-        }
-
-        private static GameObject Piece6(GameObject parent, string name, float x, float y, float z, float size)
-        {
-            GameObject piece = Child(parent, name);
-            piece.transform.position = new Vector3(x, y, z);
-            if (size > 0f)
-                piece.AddComponent<BoxCollider>().size = new Vector3(size, size, 1f);
-            return piece;
-        }
-
         // G45: pairs (p0, p2) and (p1, p3), left and right halves of the picture; the win shows "Win".
         private static void BuildSpotDifference()
         {
-            GameObject root = MiniGame6Root("DifferenceGame");
+            GameObject root = MiniGameRoot("DifferenceGame", false);
             var game = root.AddComponent<DifferenceGame>();
             game.variableName = "difference_found";
-            game.activate = Piece6(root, "Win", 0f, 0f, 0f, 0f);
+            game.activate = MiniGamePiece(root, "Win", 0f, 0f, 0f, 0f);
             game.activate.SetActive(false);
-            game.toolPrefab = Piece6(root, "Tool", 0f, 0f, 0f, 0f);
+            game.toolPrefab = MiniGamePiece(root, "Tool", 0f, 0f, 0f, 0f);
             game.toolPrefab.SetActive(false);
             var parts = new DifferencePart[4];
             for (int i = 0; i < 4; i++)
-                parts[i] = Piece6(root, "p" + i, i < 2 ? -300f : 300f, i % 2 == 0 ? 100f : -100f, -5f, 60f).AddComponent<DifferencePart>();
+                parts[i] = MiniGamePiece(root, "p" + i, i < 2 ? -300f : 300f, i % 2 == 0 ? 100f : -100f, -5f, 60f).AddComponent<DifferencePart>();
             parts[0].partConnected = parts[2].gameObject;
             parts[1].partConnected = parts[3].gameObject;
             root.SetActive(true);
@@ -48,11 +31,11 @@ namespace Example
         // coils 0-3 over slots 6-9, five lamps, and a circuit lamp watching slots 0 and 1.
         private static void BuildCircuit()
         {
-            GameObject root = MiniGame6Root("Transformer");
+            GameObject root = MiniGameRoot("Transformer", false);
             var slots = new CoilSlot[10];
             for (int i = 0; i < 10; i++)
             {
-                GameObject slot = Piece6(root, "coil_slot" + i, -450f + 100f * i, 0f, 0f, 80f);
+                GameObject slot = MiniGamePiece(root, "coil_slot" + i, -450f + 100f * i, 0f, 0f, 80f);
                 slot.AddComponent<ParticleRenderer>();
                 slots[i] = slot.AddComponent<CoilSlot>();
                 Set(slots[i], "_isFirst", i == 0);
@@ -61,19 +44,19 @@ namespace Example
             var coils = new Collider[4];
             for (int i = 0; i < 4; i++)
             {
-                GameObject coil = Piece6(root, "coil" + i, slots[6 + i].transform.position.x, 0f, -10f, 60f);
+                GameObject coil = MiniGamePiece(root, "coil" + i, slots[6 + i].transform.position.x, 0f, -10f, 60f);
                 coil.AddComponent<Coil>();
                 coils[i] = coil.collider;
             }
             var lamps = new exSprite[5];
             for (int i = 0; i < 5; i++)
-                lamps[i] = Piece6(root, "lamp" + i, -200f + 100f * i, 300f, 0f, 0f).AddComponent<exSprite>();
+                lamps[i] = MiniGamePiece(root, "lamp" + i, -200f + 100f * i, 300f, 0f, 0f).AddComponent<exSprite>();
             var transformer = root.AddComponent<Transformer>();
             Set(transformer, "_coils", coils);
             Set(transformer, "_lamps", lamps);
             Set(transformer, "_slots", slots);
-            var circuit = Piece6(root, "ElectricalCircuit", 0f, 0f, 0f, 0f).AddComponent<ElectricalCircuit>();
-            Set(circuit, "_lampSprite", Piece6(circuit.gameObject, "lamp", -400f, 300f, 0f, 0f).AddComponent<exSprite>());
+            var circuit = MiniGamePiece(root, "ElectricalCircuit", 0f, 0f, 0f, 0f).AddComponent<ElectricalCircuit>();
+            Set(circuit, "_lampSprite", MiniGamePiece(circuit.gameObject, "lamp", -400f, 300f, 0f, 0f).AddComponent<exSprite>());
             Set(circuit, "_slots", new[] { slots[0].renderer as ParticleRenderer, slots[1].renderer as ParticleRenderer });
             root.SetActive(true);
         }
@@ -81,16 +64,16 @@ namespace Example
         // G47: four digits 100 apart, the pointer below them, the buttons below that.
         private static void BuildKeyPad()
         {
-            GameObject root = MiniGame6Root("KeyPad");
+            GameObject root = MiniGameRoot("KeyPad", false);
             var pad = root.AddComponent<KeyPad>();
             pad.fontParts = new exSpriteFont[4];
             for (int i = 0; i < 4; i++)
-                pad.fontParts[i] = Piece6(root, "digit" + i, -150f + 100f * i, 100f, 0f, 0f).AddComponent<exSpriteFont>();
-            pad.pointer = Piece6(root, "pointer", -150f, 40f, 0f, 0f).AddComponent<exSprite>();
+                pad.fontParts[i] = MiniGamePiece(root, "digit" + i, -150f + 100f * i, 100f, 0f, 0f).AddComponent<exSpriteFont>();
+            pad.pointer = MiniGamePiece(root, "pointer", -150f, 40f, 0f, 0f).AddComponent<exSprite>();
             string[] names = { "green", "yellow", "red" };
             for (int i = 0; i < 3; i++)
             {
-                GameObject button = Piece6(root, names[i], -100f + 100f * i, -100f, 0f, 80f);
+                GameObject button = MiniGamePiece(root, names[i], -100f + 100f * i, -100f, 0f, 80f);
                 var keyButton = button.AddComponent<KeyPadButton>();
                 keyButton.normal = Child(button, "normal");
                 keyButton.pushed = Child(button, "pushed");
@@ -101,20 +84,20 @@ namespace Example
         // G48: the safe's keys 0-9 in a row 80 apart.
         private static void BuildKeySafe()
         {
-            GameObject root = MiniGame6Root("KeySafe");
+            GameObject root = MiniGameRoot("KeySafe", false);
             root.AddComponent<KeySafe>();
             for (int i = 0; i < 10; i++)
-                Piece6(root, "key" + i, -360f + 80f * i, 0f, 0f, 60f).AddComponent<KeySafeInput>().key = i.ToString();
+                MiniGamePiece(root, "key" + i, -360f + 80f * i, 0f, 0f, 60f).AddComponent<KeySafeInput>().key = i.ToString();
             root.SetActive(true);
         }
 
         // G49: three targets of speed 200, one a row, starting at x -400.
         private static void BuildShootingGallery()
         {
-            GameObject root = MiniGame6Root("TirGame");
+            GameObject root = MiniGameRoot("TirGame", false);
             root.AddComponent<TirGame>();
             for (int i = 0; i < 3; i++)
-                Piece6(root, "target" + i, -400f, 200f - 200f * i, 0f, 80f).AddComponent<TirTarget>().speed = 200;
+                MiniGamePiece(root, "target" + i, -400f, 200f - 200f * i, 0f, 80f).AddComponent<TirTarget>().speed = 200;
             root.SetActive(true);
         }
     }

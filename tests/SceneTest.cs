@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using Example;
+using HutongGames.PlayMaker;
 using UnityEngine;
 using Xunit;
 
@@ -84,6 +86,67 @@ namespace Tests
         {
             foreach (char c in keys)
                 Press((KeyCode)Enum.Parse(typeof(KeyCode), c.ToString().ToUpperInvariant()));
+        }
+
+        // The game brought up as a run starts: the first scene, whose FSM creates the services root.
+        protected static void StartGame()
+        {
+            GameHost.Setup();
+            Application.LoadLevel(0);
+            Engine.RunFrames(2);
+        }
+
+        // A scene by its name, then the frames it is given.
+        protected static void Load(string scene, int frames = 2)
+        {
+            Application.LoadLevel(GameHost.LevelIndex(scene));
+            Engine.RunFrames(frames);
+        }
+
+        protected static T Load<T>(string scene) where T : Component
+        {
+            Load(scene);
+            return (T)UnityEngine.Object.FindObjectOfType(typeof(T));
+        }
+
+        protected static string FsmState(Component owner)
+        {
+            return owner.GetComponent<PlayMakerFSM>().ActiveStateName;
+        }
+
+        protected static string FsmState(string name)
+        {
+            return GameObject.Find(name).GetComponent<PlayMakerFSM>().ActiveStateName;
+        }
+
+        protected static FsmBool Global(string name)
+        {
+            return FsmVariables.GlobalVariables.GetFsmBool(name);
+        }
+
+        // A click, then time for the move it starts.
+        protected static void ClickAndWait(GameObject target, int frames = 40)
+        {
+            Click(target);
+            Engine.RunFrames(frames);
+        }
+
+        protected static void ClickAndWait(string name, int frames)
+        {
+            ClickAndWait(GameObject.Find(name), frames);
+        }
+
+        // The piece taken by the mouse, carried to a world point while held, and let go there.
+        protected static void Drag(GameObject piece, Vector3 to)
+        {
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(piece.transform.position));
+            Engine.RunFrame();
+            Input.SetMouseButton(0, true);
+            Engine.RunFrame();
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(to));
+            Engine.RunFrame();
+            Input.SetMouseButton(0, false);
+            Engine.RunFrame();
         }
 
         protected string WriteFile(string name, string text)

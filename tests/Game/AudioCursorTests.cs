@@ -13,11 +13,8 @@ namespace Tests.Game
     {
         public AudioCursorTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
-            Application.LoadLevel(GameHost.LevelIndex("Arbour"));
-            Engine.RunFrames(2);
+            StartGame();
+            Load("Arbour");
         }
 
         private static void Hover(string name)

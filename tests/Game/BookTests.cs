@@ -18,11 +18,8 @@ namespace Tests.Game
 
         public BookTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
-            Application.LoadLevel(GameHost.LevelIndex("Hall"));
-            Engine.RunFrame();
+            StartGame();
+            Load("Hall", 1);
             _tasks = GameObject.Find("Tasks").GetComponent<PlayMakerFSM>();
             _lift = GameObject.Find("__Services/__HUD/TaskLift").transform;
         }
@@ -128,7 +125,7 @@ namespace Tests.Game
 
             Services.HUD.Book.SendMessage("CreateBook");
             GameObject book = GameObject.Find("OpenBook(Clone)");
-            Assert.True(FsmVariables.GlobalVariables.GetFsmBool("00Sys_isESCBlocked").Value);
+            Assert.True(Global("00Sys_isESCBlocked").Value);
             FsmVariables variables = book.GetComponent<PlayMakerFSM>().FsmVariables;
             Assert.Equal(new[] { 23, 1 }, variables.IntVariables.Select(v => v.Value));
             book.SendMessage("GetPage", (object)0);
@@ -156,7 +153,7 @@ namespace Tests.Game
 
             Click(book.transform.Find("closeButton").gameObject);
             Assert.False(book);
-            Assert.False(FsmVariables.GlobalVariables.GetFsmBool("00Sys_isESCBlocked").Value);
+            Assert.False(Global("00Sys_isESCBlocked").Value);
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Example;
 using UnityEngine;
 using Xunit;
 
@@ -14,10 +13,8 @@ namespace Tests.Game
     {
         public EffectsTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
-            Application.LoadLevel(GameHost.LevelIndex("Tunnel"));
+            StartGame();
+            Load("Tunnel", 0);
         }
 
         [Fact]

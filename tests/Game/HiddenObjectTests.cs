@@ -1,5 +1,4 @@
 using System.Linq;
-using Example;
 using UnityEngine;
 using Xunit;
 
@@ -13,21 +12,13 @@ namespace Tests.Game
     {
         public HiddenObjectTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
+            StartGame();
             HiddenObject.NMaxHiddenObjects = 2;
         }
 
         private static Transform Tab
         {
             get { return Services.HUD.TabList.transform; }
-        }
-
-        private static void Load(string scene)
-        {
-            Application.LoadLevel(GameHost.LevelIndex(scene));
-            Engine.RunFrames(2);
         }
 
         private static Color LabelColor(string item)

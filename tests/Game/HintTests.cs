@@ -14,9 +14,7 @@ namespace Tests.Game
     {
         public HintTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
+            StartGame();
         }
 
         private static ProfileSaveData Profile

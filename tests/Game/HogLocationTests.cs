@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Linq;
-using Example;
 using UnityEngine;
 using Xunit;
 
@@ -14,10 +13,8 @@ namespace Tests.Game
     {
         public HogLocationTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
-            Load();
+            StartGame();
+            Load("Mine");
         }
 
         private static Transform Tab
@@ -33,12 +30,6 @@ namespace Tests.Game
         private static PlayMakerFSM Check
         {
             get { return GameObject.Find("Logic").GetComponent<PlayMakerFSM>(); }
-        }
-
-        private static void Load()
-        {
-            Application.LoadLevel(GameHost.LevelIndex("Mine"));
-            Engine.RunFrames(2);
         }
 
         private static string[] Labels()
@@ -85,7 +76,7 @@ namespace Tests.Game
             Assert.Equal(Toggle.State.ToggledOn, Services.HUD.TabsToggle.state);
 
             // The next visit lists the saved find struck out and removes it at once.
-            Load();
+            Load("Mine");
             Assert.Equal(new[] { "Cup_label", "Key_label", "Pie_label" }, Labels());
             Assert.Equal(1, Tab.Find("Cup_label").childCount);
             Assert.Null(GameObject.Find("Cup"));
@@ -122,7 +113,7 @@ namespace Tests.Game
             Assert.Equal(new Color(0.75f, 0f, 0f, 1f), LabelColor("Key"));
 
             Hash[Actions.GlobalBool.L27_isFireBurn.ToString()] = true;
-            Load();
+            Load("Mine");
             Assert.Contains("Lamp_label", Labels());
         }
     }

@@ -15,15 +15,7 @@ namespace Tests.Game
     {
         public LogicTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
-        }
-
-        private static void Load(string scene)
-        {
-            Application.LoadLevel(GameHost.LevelIndex(scene));
-            Engine.RunFrame();
+            StartGame();
         }
 
         private static T Node<T>(string path) where T : Component
@@ -45,7 +37,7 @@ namespace Tests.Game
         [Fact]
         public void ClickedSequenceHidesRingsDestroysAndSetsTheFlag()
         {
-            Load("Quarter");
+            Load("Quarter", 1);
             GameObject button = GameObject.Find("Button");
             BoxCollider box = button.GetComponent<BoxCollider>();
             Click(button);
@@ -80,7 +72,7 @@ namespace Tests.Game
         {
             Services.SaveLoad.Config.CurrentProfileName = "Anna";
             Services.SaveLoad.SaveConfig();
-            Load("Quarter");
+            Load("Quarter", 1);
             Engine.RunFrames(30);
             Click(GameObject.Find("Button"));
             Engine.RunFrames(10);
@@ -89,7 +81,7 @@ namespace Tests.Game
             Services.SaveLoad.LoadCurrentProfile(false);
             Assert.Equal(Complete, ((Hashtable)Services.SaveLoad.CurrentProfile.Hash[key])["_state"]);
 
-            Load("Quarter");
+            Load("Quarter", 1);
             Engine.RunFrames(30);
             Click(GameObject.Find("Button"));
             Engine.RunFrames(10);
@@ -100,13 +92,13 @@ namespace Tests.Game
         [Fact]
         public void SequenceRestoredAsRunningSkipsChildrenSavedAsSuccess()
         {
-            Load("Quarter");
+            Load("Quarter", 1);
             Hashtable hash = Services.SaveLoad.CurrentProfile.Hash;
             hash[Node<Sequence>("Logic/Sequence").serializationKey] = new Hashtable { { "_state", Running } };
             foreach (string name in new[] { "Wait", "Click" })
                 hash[Node<LogicAction>("Logic/" + name).serializationKey] = new Hashtable { { "_state", ActionState.Success } };
 
-            Load("Quarter");
+            Load("Quarter", 1);
             Engine.RunFrames(10);
             Assert.Equal(1, Node<Bell>("Bell").Pings);
             Assert.Equal(true, hash["L01.door"]);
@@ -116,7 +108,7 @@ namespace Tests.Game
         [Fact]
         public void SelectorTakesTheKeyReleasedWithItsModifier()
         {
-            Load("Pottery");
+            Load("Pottery", 1);
             Press(KeyCode.B);
             Assert.Equal(new[] { Running, Running, Running }, States("Keys", "Selector", "A", "B"));
 
@@ -129,7 +121,7 @@ namespace Tests.Game
         [Fact]
         public void ParallelWaitsForLoopAndDelayAndFailureLoopForTheFade()
         {
-            Load("Pottery");
+            Load("Pottery", 1);
             Engine.RunFrames(8);
             Assert.Equal(new[] { Complete, Running }, States("Loops", "Loop", "Parallel"));
             Engine.RunFrames(4);
@@ -145,7 +137,7 @@ namespace Tests.Game
         [Fact]
         public void TimedLeavesFadeAnimateActivateAndDarkenTheScreen()
         {
-            Load("Pottery");
+            Load("Pottery", 1);
             Assert.NotNull(GameObject.Find("Chest/Lid"));
             Engine.RunFrames(19);
             Assert.Equal(new[] { Running, Running }, States("Leaves", "Animate", "Sprite"));
@@ -164,7 +156,7 @@ namespace Tests.Game
         [Fact]
         public void NoteFadesOnAKeyAndRockCollapsesOnlyOnceEnabled()
         {
-            Load("Pottery");
+            Load("Pottery", 1);
             Press(KeyCode.Space);
             Engine.RunFrames(10);
             Assert.InRange(Node<exSprite>("Note/Line").color.a, 0.3f, 0.7f);
@@ -183,7 +175,7 @@ namespace Tests.Game
         [Fact]
         public void ItemRestingOnThePlaceIsTakenByAClickThatLightsTheLamp()
         {
-            Load("Pottery");
+            Load("Pottery", 1);
             Click(GameObject.Find("Shelf"));
             Assert.Null(GameObject.Find("Vase"));
             Renderer lamp = Node<Renderer>("Lamp");

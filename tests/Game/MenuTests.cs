@@ -17,9 +17,7 @@ namespace Tests.Game
     {
         public MenuTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
+            StartGame();
             Application.LoadLevel(2);
             Engine.RunFrames(2);
         }

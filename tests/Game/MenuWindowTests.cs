@@ -17,9 +17,7 @@ namespace Tests.Game
 
         public MenuWindowTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
+            StartGame();
             GameHost.UseProfile("Anna");
             Services.LevelLoader.LoadLevel("Forge");
             Engine.RunFrames(2);
@@ -213,7 +211,7 @@ namespace Tests.Game
             Press(KeyCode.F1);
             Press(KeyCode.F5);
             Assert.Null(Object.FindObjectOfType(typeof(QuickMenu)));
-            Assert.False(HutongGames.PlayMaker.FsmVariables.GlobalVariables.GetFsmBool("00Sys_isCheatOn").Value);
+            Assert.False(Global("00Sys_isCheatOn").Value);
             Assert.StartsWith("Message 141", Object.FindObjectsOfType(typeof(MessageBox)).Cast<MessageBox>().Single().GetComponentInChildren<TextMesh>().text);
 
             Application.dataPath = Directory.CreateDirectory(Path.Combine(Home, "data")).FullName;
@@ -221,7 +219,7 @@ namespace Tests.Game
             Assert.False(HintsUtil.CheatFlag);
             File.WriteAllText(Path.Combine(Home, "cheaton.txt"), "");
             Press(KeyCode.F1);
-            Assert.True(HutongGames.PlayMaker.FsmVariables.GlobalVariables.GetFsmBool("00Sys_isCheatOn").Value);
+            Assert.True(Global("00Sys_isCheatOn").Value);
 
             Application.LoadLevel(3);
             Engine.RunFrames(2);

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Example;
-using HutongGames.PlayMaker;
 using L04MG;
 using UnityEngine;
 using Xunit;
@@ -18,34 +16,8 @@ namespace Tests.Game
 
         public MiniGames1Tests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
-        }
-
-        private T Load<T>(string scene) where T : Component
-        {
-            Application.LoadLevel(GameHost.LevelIndex(scene));
+            StartGame();
             Application.RegisterLogCallback((text, stack, type) => _log.Add(text));
-            Engine.RunFrames(2);
-            return (T)Object.FindObjectOfType(typeof(T));
-        }
-
-        private static string State(Component controller)
-        {
-            return controller.GetComponent<PlayMakerFSM>().ActiveStateName;
-        }
-
-        // A click on the named piece, then the frames its move takes.
-        private static void Play(string piece, int frames)
-        {
-            Click(GameObject.Find(piece));
-            Engine.RunFrames(frames);
-        }
-
-        private static bool Blocked
-        {
-            get { return FsmVariables.GlobalVariables.GetFsmBool("00Sys_isESCBlocked").Value; }
         }
 
         [Fact]
@@ -58,18 +30,18 @@ namespace Tests.Game
                 Click(GameObject.Find("Turn 5"));
                 if (i == 0)
                 {
-                    Assert.True(Blocked);
+                    Assert.True(Global("00Sys_isESCBlocked").Value);
                     Assert.NotNull(GameObject.Find("BlockAllPrefab(Clone)"));
                     Click(GameObject.Find("Turn 5"));
                 }
-                Assert.Equal("Play", State(disc));
+                Assert.Equal("Play", FsmState(disc));
                 Engine.RunFrames(55);
                 Assert.False(disc.lamps[i].enabled || disc.lamps[i].transform.GetChild(0).renderer.enabled);
             }
 
             Assert.Equal(new[] { "num = 6", "num = 11", "num = 16", "num = 1" }, _log.Where(l => l.StartsWith("num")));
-            Assert.Equal("Won", State(disc));
-            Assert.False(Blocked);
+            Assert.Equal("Won", FsmState(disc));
+            Assert.False(Global("00Sys_isESCBlocked").Value);
             Assert.Null(GameObject.Find("BlockAllPrefab(Clone)"));
         }
 
@@ -78,14 +50,14 @@ namespace Tests.Game
         {
             var disc = Load<L01_Controller>("Disc");
 
-            Play("Turn -1", 55);
+            ClickAndWait("Turn -1", 55);
             Assert.Equal("num = 20", _log.Last());
             Assert.Equal(342f, disc.disc.transform.localEulerAngles.z, 2);
             Assert.True(disc.lamps.All(lamp => lamp.enabled && lamp.transform.GetChild(0).renderer.enabled));
-            Assert.Equal("Play", State(disc));
+            Assert.Equal("Play", FsmState(disc));
 
             disc.SendMessage("FullReset");
-            Play("Turn 5", 55);
+            ClickAndWait("Turn 5", 55);
             Assert.Equal("num = 6", _log.Last());
             Assert.Equal(90f, disc.disc.transform.localEulerAngles.z, 2);
         }
@@ -97,12 +69,12 @@ namespace Tests.Game
 
             foreach (int pin in new[] { 2, 0, 4, 1, 3 })
             {
-                Assert.Equal("Play", State(pick));
-                Play("Pin " + pin, 60);
+                Assert.Equal("Play", FsmState(pick));
+                ClickAndWait("Pin " + pin, 60);
                 Assert.Equal(8.84f, pick.tiles[pin].element.transform.localPosition.y, 4);
                 Assert.False(pick.tiles[pin].collider.enabled);
             }
-            Assert.Equal("Won", State(pick));
+            Assert.Equal("Won", FsmState(pick));
         }
 
         [Fact]
@@ -110,15 +82,15 @@ namespace Tests.Game
         {
             var pick = Load<L04_Controller>("LockPick");
 
-            Play("Pin 2", 60);
-            Play("Pin 3", 80);
+            ClickAndWait("Pin 2", 60);
+            ClickAndWait("Pin 3", 80);
             Assert.All(pick.tiles, pin => Assert.Equal(8.712402f, pin.element.transform.localPosition.y, 4));
             Assert.All(pick.tiles, pin => Assert.False(pin.collider.enabled));
             Engine.RunFrames(20);
             Assert.All(pick.tiles, pin => Assert.True(pin.collider.enabled));
 
-            Play("Pin 2", 60);
-            Play("Pin 0", 60);
+            ClickAndWait("Pin 2", 60);
+            ClickAndWait("Pin 0", 60);
             Assert.Equal(8.84f, pick.tiles[2].element.transform.localPosition.y, 4);
             Assert.Equal(8.84f, pick.tiles[0].element.transform.localPosition.y, 4);
 
@@ -126,25 +98,25 @@ namespace Tests.Game
             Engine.RunFrames(40);
             Assert.All(pick.tiles, pin => Assert.Equal(8.84f, pin.element.transform.localPosition.y, 4));
             Assert.All(pick.tiles, pin => Assert.Equal(4.5f, pin.spring.transform.localScale.z, 4));
-            Assert.Equal("Play", State(pick));
+            Assert.Equal("Play", FsmState(pick));
         }
 
         [Fact]
         public void SafeDialsOpenOnceTheCodeIsRead()
         {
             var safe = Load<L04Safe_Controller>("SafeDials");
-            Play("Code note", 1);
+            ClickAndWait("Code note", 1);
             Assert.True((bool)Services.SaveLoad.CurrentProfile.Hash["L04_isCode"]);
 
             foreach (string dial in new[] { "Dial 0", "Dial 0", "Dial 1" })
             {
-                Play(dial, 1);
-                Assert.Equal("Play", State(safe));
+                ClickAndWait(dial, 1);
+                Assert.Equal("Play", FsmState(safe));
             }
-            Play("Dial 1", 1);
-            Assert.Equal("Won", State(safe));
+            ClickAndWait("Dial 1", 1);
+            Assert.Equal("Won", FsmState(safe));
 
-            Play("Dial 1", 1);
+            ClickAndWait("Dial 1", 1);
             Assert.Equal(new[] { true, false, false, false }, safe.elements[1].digits.Select(d => d.renderer.enabled));
             Assert.False(safe.elements[1].Check());
         }
@@ -154,10 +126,10 @@ namespace Tests.Game
         {
             var safe = Load<L04Safe_Controller>("SafeDials");
 
-            Play("Dial 0", 2);
+            ClickAndWait("Dial 0", 2);
 
             Assert.Equal(new[] { false, true, false, false }, safe.elements[0].digits.Select(d => d.renderer.enabled));
-            Assert.Equal("Play", State(safe));
+            Assert.Equal("Play", FsmState(safe));
             Assert.Equal("Code needed\r\n", ((MessageBox)Object.FindObjectOfType(typeof(MessageBox))).GetComponentInChildren<TextMesh>().text);
         }
 
@@ -188,10 +160,10 @@ namespace Tests.Game
             Assert.Null(GameObject.Find("Scrap 0"));
             Assert.Equal(true, Services.SaveLoad.CurrentProfile.Hash["L10MG_TheRecord_Saved"]);
             Assert.Equal(1, Services.SaveLoad.CurrentProfile.Hash["L10MG_TheRecord_0"]);
-            Assert.Equal("Play", State(photo));
+            Assert.Equal("Play", FsmState(photo));
 
             Drag(photo, 1, new Vector3(100f, 100f, 0f));
-            Assert.Equal("Won", State(photo));
+            Assert.Equal("Won", FsmState(photo));
         }
 
         [Fact]
@@ -204,7 +176,7 @@ namespace Tests.Game
             Assert.InRange(Vector3.Distance(new Vector3(300f, -250f, -7f), GameObject.Find("Scrap 0").transform.localPosition), 0f, 0.01f);
             Assert.False(photo.StaticPart[0].activeSelf || photo.StaticPartFixed.activeSelf);
             Assert.True(photo.RecordParts.All(t => t.collider.enabled));
-            Assert.Equal("Play", State(photo));
+            Assert.Equal("Play", FsmState(photo));
         }
 
         [Fact]
@@ -214,31 +186,31 @@ namespace Tests.Game
             GameObject[] fuse = panel.wins.ToArray();
 
             for (int i = 0; i < 4; i++)
-                Play("Up", 30);
+                ClickAndWait("Up", 30);
             Assert.Equal(380f, panel.grabber.transform.localPosition.y, 3);
-            Play("Up", 30);
+            ClickAndWait("Up", 30);
             Assert.Equal(380f, panel.grabber.transform.localPosition.y, 3);
 
-            Play("Take", 80);
+            ClickAndWait("Take", 80);
             Assert.Same(panel.grabber.transform, fuse[2].transform.parent);
             Assert.Same(panel.grabber.transform, fuse[3].transform.parent);
             Assert.Null(panel.fuses[0]);
             Assert.Null(panel.fuses[1]);
-            Assert.Equal("Play", State(panel));
+            Assert.Equal("Play", FsmState(panel));
 
-            Play("Down", 30);
-            Play("Down", 30);
-            Play("Take", 80);
+            ClickAndWait("Down", 30);
+            ClickAndWait("Down", 30);
+            ClickAndWait("Take", 80);
             Assert.Equal(new[] { null, null, fuse[2], fuse[3], fuse[4], fuse[5] }, panel.fuses);
             Assert.Null(fuse[2].transform.parent);
             Assert.Same(panel.grabber.transform, fuse[0].transform.parent);
             Assert.Same(panel.grabber.transform, fuse[1].transform.parent);
 
-            Play("Up", 30);
-            Play("Up", 30);
-            Play("Take", 80);
+            ClickAndWait("Up", 30);
+            ClickAndWait("Up", 30);
+            ClickAndWait("Take", 80);
             Assert.True(fuse.All(f => !f.renderer.enabled));
-            Assert.Equal("Won", State(panel));
+            Assert.Equal("Won", FsmState(panel));
         }
 
         [Fact]
@@ -248,8 +220,8 @@ namespace Tests.Game
             GameObject[] fuse = panel.wins.ToArray();
             Vector3[] start = fuse.Select(f => f.transform.position).ToArray();
             for (int i = 0; i < 4; i++)
-                Play("Up", 30);
-            Play("Take", 80);
+                ClickAndWait("Up", 30);
+            ClickAndWait("Take", 80);
             Assert.NotEqual(start[2], fuse[2].transform.position);
 
             panel.SendMessage("FinalState");

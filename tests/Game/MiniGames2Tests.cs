@@ -1,5 +1,4 @@
 using System.Linq;
-using Example;
 using L13MG;
 using L15MG;
 using UnityEngine;
@@ -17,34 +16,7 @@ namespace Tests.Game
 
         public MiniGames2Tests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
-        }
-
-        private static T Load<T>(string scene) where T : Component
-        {
-            Application.LoadLevel(GameHost.LevelIndex(scene));
-            Engine.RunFrames(2);
-            return (T)Object.FindObjectOfType(typeof(T));
-        }
-
-        private static string State(Component owner)
-        {
-            return owner.GetComponent<PlayMakerFSM>().ActiveStateName;
-        }
-
-        // The piece taken by the mouse, carried to a world point while held, and let go there.
-        private static void Drag(Component piece, float x, float y)
-        {
-            Input.SetMousePosition(Camera.main.WorldToScreenPoint(piece.transform.position));
-            Engine.RunFrame();
-            Input.SetMouseButton(0, true);
-            Engine.RunFrame();
-            Input.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(x, y, 0f)));
-            Engine.RunFrame();
-            Input.SetMouseButton(0, false);
-            Engine.RunFrame();
+            StartGame();
         }
 
         private static TranslateTarget[] Plugs()
@@ -60,17 +32,17 @@ namespace Tests.Game
 
             for (int i = 0; i < 4; i++)
             {
-                Assert.Equal("Play", State(board));
-                Drag(plugs[i], Sockets[i].x + 10f, Sockets[i].y + 10f);
+                Assert.Equal("Play", FsmState(board));
+                Drag(plugs[i].gameObject, new Vector3(Sockets[i].x + 10f, Sockets[i].y + 10f, 0f));
                 Assert.Equal(plugs[i].needCode, plugs[i].code);
                 Assert.Equal(new Vector3(Sockets[i].x, Sockets[i].y, -5f), plugs[i].transform.position);
             }
             Assert.True(board.finished);
-            Assert.Equal("Won", State(board));
+            Assert.Equal("Won", FsmState(board));
             board.Check();
-            Assert.Equal("Won", State(board));
+            Assert.Equal("Won", FsmState(board));
 
-            Drag(plugs[0], -1540f, 260f);
+            Drag(plugs[0].gameObject, new Vector3(-1540f, 260f, 0f));
             Assert.Equal(-1, plugs[0].code);
             board.SendMessage("FinalState");
             Assert.Equal(new[] { 3, 20, 9, 12 }, plugs.Select(p => p.code));
@@ -82,18 +54,18 @@ namespace Tests.Game
             var board = Load<TranslateGame>("PlugBoard");
             TranslateTarget[] plugs = Plugs();
 
-            Drag(plugs[0], Sockets[1].x, Sockets[1].y);
+            Drag(plugs[0].gameObject, new Vector3(Sockets[1].x, Sockets[1].y, 0f));
             Assert.Equal(20, plugs[0].code);
             Assert.False(board.finished);
-            Assert.Equal("Play", State(board));
+            Assert.Equal("Play", FsmState(board));
 
             // Carried past the board's edge, it stops there, too far from any socket.
-            Drag(plugs[0], -1700f, -100f);
+            Drag(plugs[0].gameObject, new Vector3(-1700f, -100f, 0f));
             Assert.Equal(-1, plugs[0].code);
             Assert.Equal(new Vector3(-1560f, 0f, -30f), plugs[0].transform.position);
 
             for (int i = 1; i < 4; i++)
-                Drag(plugs[i], Sockets[i].x, Sockets[i].y);
+                Drag(plugs[i].gameObject, new Vector3(Sockets[i].x, Sockets[i].y, 0f));
             var button = Object.FindObjectOfType(typeof(TranslateCheckButton)) as TranslateCheckButton;
             Click(button.gameObject);
             Assert.True(button.downState.activeSelf);
@@ -101,7 +73,7 @@ namespace Tests.Game
             Engine.RunFrames(25);
             Assert.False(button.downState.activeSelf);
             Assert.True(button.collider.enabled);
-            Assert.Equal("Play", State(board));
+            Assert.Equal("Play", FsmState(board));
         }
 
         [Fact]
@@ -116,7 +88,7 @@ namespace Tests.Game
                 Click(GameObject.Find("Ring button 3"));
                 Assert.Equal(turn == 3 ? 5 : new[] { 2, 6, 9 }[turn], clear.pos);
                 Engine.RunFrames(52);
-                Assert.Equal("Play", State(rings));
+                Assert.Equal("Play", FsmState(rings));
             }
 
             Click(GameObject.Find("Ring button 1"));
@@ -125,7 +97,7 @@ namespace Tests.Game
             Engine.RunFrames(52);
             Assert.Null(sign.transform.parent);
             Assert.True(sign.renderer.enabled);
-            Assert.Equal("Won", State(rings));
+            Assert.Equal("Won", FsmState(rings));
 
             rings.SendMessage("FullReset");
             Assert.Equal(new[] { 3, 5 }, new[] { sign.pos, clear.pos });
@@ -145,14 +117,14 @@ namespace Tests.Game
             Engine.RunFrames(25);
             Assert.Equal(0f, first.transform.eulerAngles.z, 3);
             Click(shared);
-            Assert.Equal("Won", State(tube0.transform));
+            Assert.Equal("Won", FsmState(tube0.transform));
             Assert.False(first.collider.enabled || shared.collider.enabled);
             Assert.Equal(1, pipes.tubesCount);
-            Assert.Equal("Play", State(pipes));
+            Assert.Equal("Play", FsmState(pipes));
 
             Click(third);
-            Assert.Equal("Won", State(tube1.transform));
-            Assert.Equal("Won", State(pipes));
+            Assert.Equal("Won", FsmState(tube1.transform));
+            Assert.Equal("Won", FsmState(pipes));
         }
 
         [Fact]
@@ -166,7 +138,7 @@ namespace Tests.Game
             Engine.RunFrames(25);
             Assert.Equal(90f, first.transform.eulerAngles.z, 3);
             Click(GameObject.Find("Shared fragment"));
-            Assert.Equal("Play", State(tube0.transform));
+            Assert.Equal("Play", FsmState(tube0.transform));
 
             tube0.SendMessage("WinRotate", 0.5f);
             Engine.RunFrames(26);
@@ -188,7 +160,7 @@ namespace Tests.Game
             Engine.RunFrames(38);
             Assert.Equal(new Vector3(-357f, 72f, -10f), stray.transform.localPosition);
             Assert.False(stray.renderer.enabled);
-            Assert.Equal("Won", State(zodiac));
+            Assert.Equal("Won", FsmState(zodiac));
 
             zodiac.SendMessage("FinalState");
             Assert.All(zodiac.tiles, t => Assert.False(t.pos != t.winPos || t.renderer.enabled));
@@ -204,16 +176,16 @@ namespace Tests.Game
             var shard = (L15_Tile)Object.FindObjectOfType(typeof(L15_Tile));
             GameObject place = shield.StaticPart[0];
 
-            Drag(shard, 100f, 0f);
+            Drag(shard.gameObject, new Vector3(100f, 0f, 0f));
             Assert.True(Vector3.Distance(new Vector3(100f, 0f, -7f), shard.transform.parent.position) < 0.01f);
             Assert.False(place.activeSelf);
 
-            Drag(shard, 60f, 110f);
+            Drag(shard.gameObject, new Vector3(60f, 110f, 0f));
             Engine.RunFrame();
             Assert.True(place.activeSelf);
             Assert.Null(GameObject.Find("Shard"));
             Assert.Equal(1, Services.SaveLoad.CurrentProfile.Hash["L10MG_TheRecord_0"]);
-            Assert.Equal("Won", State(shield));
+            Assert.Equal("Won", FsmState(shield));
         }
     }
 }

@@ -15,35 +15,13 @@ namespace Tests.Game
         public MiniGames3Tests()
         {
             GameHost.BlocksLayout = new (Block, int, int)[0];
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
+            StartGame();
         }
 
         private static PlayMakerFSM Level(string scene)
         {
-            Application.LoadLevel(GameHost.LevelIndex(scene));
-            Engine.RunFrames(2);
+            Load(scene);
             return GameObject.Find(scene).GetComponent<PlayMakerFSM>();
-        }
-
-        // A click, then time for the move it starts.
-        private static void ClickAndWait(GameObject target, int frames = 40)
-        {
-            Click(target);
-            Engine.RunFrames(frames);
-        }
-
-        private static void Drag(GameObject piece, Vector3 to)
-        {
-            Input.SetMousePosition(Camera.main.WorldToScreenPoint(piece.transform.position));
-            Engine.RunFrame();
-            Input.SetMouseButton(0, true);
-            Engine.RunFrame();
-            Input.SetMousePosition(Camera.main.WorldToScreenPoint(to));
-            Engine.RunFrame();
-            Input.SetMouseButton(0, false);
-            Engine.RunFrame();
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using System.Linq;
 using Example;
-using HutongGames.PlayMaker;
 using UnityEngine;
 using Xunit;
 
@@ -15,21 +14,12 @@ namespace Tests.Game
         public MiniGames4Tests()
         {
             GameHost.FifteenRandom = false;
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
-        }
-
-        private static T Load<T>(string scene) where T : MonoBehaviour
-        {
-            Application.LoadLevel(GameHost.LevelIndex(scene));
-            Engine.RunFrames(2);
-            return (T)Object.FindObjectOfType(typeof(T));
+            StartGame();
         }
 
         private static void AssertWon(MonoBehaviour game)
         {
-            Assert.Equal("Won", game.GetComponent<PlayMakerFSM>().ActiveStateName);
+            Assert.Equal("Won", FsmState(game));
         }
 
         private static void Slide(L23_Controller game, int tile)
@@ -51,7 +41,7 @@ namespace Tests.Game
                 Slide(game, tile);
 
             AssertWon(game);
-            Assert.False(FsmVariables.GlobalVariables.GetFsmBool("00Sys_isESCBlocked").Value);
+            Assert.False(Global("00Sys_isESCBlocked").Value);
         }
 
         // Gap 1: a click during a slide lands on the blocker, so no second tile takes the free cell.

@@ -12,24 +12,9 @@ namespace Tests.Game
     /// </summary>
     public class MiniGames5Tests : SceneTest
     {
-        private static void Load(string scene)
+        public MiniGames5Tests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
-            Application.LoadLevel(GameHost.LevelIndex(scene));
-            Engine.RunFrames(2);
-        }
-
-        private static string FsmState(string root)
-        {
-            return GameObject.Find(root).GetComponent<PlayMakerFSM>().ActiveStateName;
-        }
-
-        private static void Press(string button, int frames)
-        {
-            Click(GameObject.Find(button));
-            Engine.RunFrames(frames);
+            StartGame();
         }
 
         private static Hashtable Hash
@@ -42,12 +27,12 @@ namespace Tests.Game
         {
             Load("BallTiles");
             var game = GameObject.Find("L31_Controller").GetComponent<L31_Controller>();
-            Press("ButtonUp", 30);
+            ClickAndWait("ButtonUp", 30);
             Assert.Equal(new Vector3(35f, -5f, 0f), game._ball.transform.position);
             Assert.Equal(1, game._ball.row);
 
             foreach (string button in new[] { "ButtonLeft", "ButtonDown", "ButtonRight", "ButtonRight" })
-                Press(button, 30);
+                ClickAndWait(button, 30);
 
             Assert.Equal("Won", FsmState("L31_Controller"));
             Assert.Equal(new Vector3(199f, -170f, 0f), game._tiles[2].transform.position);
@@ -68,17 +53,17 @@ namespace Tests.Game
         {
             Load("PistonCrystals");
             var game = GameObject.Find("L32_Controller").GetComponent<L32_Controller>();
-            Press("ButtonEnter", 150);
+            ClickAndWait("ButtonEnter", 150);
             Assert.Equal(new[] { 1f, 0f, 1f, 0f, 0f, 0f, 1f, 0f }, Alphas(game));
-            Press("ButtonEnter", 150);
+            ClickAndWait("ButtonEnter", 150);
             Assert.Equal(new float[8], Alphas(game));
             Assert.Equal("Play", FsmState("L32_Controller"));
 
             for (int pos = 0; pos < 8; pos++)
             {
-                Press("ButtonEnter", 150);
+                ClickAndWait("ButtonEnter", 150);
                 if (pos < 7)
-                    Press("ButtonLeft", 30);
+                    ClickAndWait("ButtonLeft", 30);
             }
 
             Assert.Equal(new[] { 1f, 1f, 1f, 1f, 1f, 1f, 1f, 1f }, Alphas(game));
@@ -86,31 +71,18 @@ namespace Tests.Game
             Assert.Equal("Won", FsmState("L32_Controller"));
         }
 
-        // Presses a piece, drags it to a world point and lets it go.
-        private static void Drag(string piece, Vector3 to)
-        {
-            Input.SetMousePosition(Camera.main.WorldToScreenPoint(GameObject.Find(piece).transform.position));
-            Engine.RunFrame();
-            Input.SetMouseButton(0, true);
-            Engine.RunFrame();
-            Input.SetMousePosition(Camera.main.WorldToScreenPoint(to));
-            Engine.RunFrame();
-            Input.SetMouseButton(0, false);
-            Engine.RunFrame();
-        }
-
         [Fact]
         public void PuzzlePieceSnapsToASlotAndAllHomeSolves()
         {
             Load("PicturePuzzle");
-            FsmBool solved = FsmVariables.GlobalVariables.GetFsmBool(GameHost.PuzzleVariable);
-            Drag("Piece0", new Vector3(190f, 210f, 0f));
+            FsmBool solved = Global(GameHost.PuzzleVariable);
+            Drag(GameObject.Find("Piece0"), new Vector3(190f, 210f, 0f));
             Assert.Equal(new Vector3(200f, 200f, 0f), GameObject.Find("Piece0").transform.localPosition);
             Assert.Equal("200;200", Hash[Services.SaveLoad.CurrentProfile.CurrentLevel + ".PuzzlePiece0.PuzzleGame"]);
             Assert.False(solved.Value);
 
-            Drag("Piece0", new Vector3(-90f, 20f, 0f));
-            Drag("Piece1", new Vector3(110f, -30f, 0f));
+            Drag(GameObject.Find("Piece0"), new Vector3(-90f, 20f, 0f));
+            Drag(GameObject.Find("Piece1"), new Vector3(110f, -30f, 0f));
 
             Assert.True(solved.Value);
             Assert.NotNull(GameObject.Find("PuzzleDone"));
@@ -153,7 +125,7 @@ namespace Tests.Game
         public void DrivenGearsDoNotTurnAndTheDriverSolvesTheGate()
         {
             Load("GateGears");
-            FsmBool completed = FsmVariables.GlobalVariables.GetFsmBool("gate_game_completed");
+            FsmBool completed = Global("gate_game_completed");
             Gear[] gears = GameObject.Find("GearsGame").GetComponentsInChildren<Gear>();
             Click(gears[1].gameObject);
             Engine.RunFrames(60);

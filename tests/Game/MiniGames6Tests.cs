@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Example;
-using HutongGames.PlayMaker;
 using UnityEngine;
 using Xunit;
 
@@ -15,20 +13,7 @@ namespace Tests.Game
     {
         public MiniGames6Tests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
-        }
-
-        private static void Load(string scene)
-        {
-            Application.LoadLevel(GameHost.LevelIndex(scene));
-            Engine.RunFrames(2);
-        }
-
-        private static bool Global(string name)
-        {
-            return FsmVariables.GlobalVariables.GetFsmBool(name).Value;
+            StartGame();
         }
 
         [Fact]
@@ -43,11 +28,11 @@ namespace Tests.Game
             Click(GameObject.Find("p2"));
             Assert.Null(GameObject.Find("p0"));
             Assert.Null(GameObject.Find("p2"));
-            Assert.False(Global("difference_found"));
+            Assert.False(Global("difference_found").Value);
 
             Click(GameObject.Find("p1"));
             Assert.Empty(Object.FindObjectsOfType(typeof(DifferencePart)));
-            Assert.True(Global("difference_found"));
+            Assert.True(Global("difference_found").Value);
             Assert.True(game.activate.activeSelf);
             Assert.False(game.enabled);
         }
@@ -103,7 +88,7 @@ namespace Tests.Game
             Input.SetMouseButton(0, false);
             Engine.RunFrame();
             Assert.False(red.transform.Find("pushed").gameObject.activeSelf);
-            Assert.False(Global("dancing_hall_opened"));
+            Assert.False(Global("dancing_hall_opened").Value);
 
             for (int i = 0; i < 3; i++)
                 Click(green);
@@ -117,7 +102,7 @@ namespace Tests.Game
             Assert.Equal("1234", string.Concat(pad.fontParts.Select(f => f.text)));
             Assert.Equal(pad.fontParts[3].transform.position.x, pad.pointer.transform.position.x);
             Click(GameObject.Find("red"));
-            Assert.True(Global("dancing_hall_opened"));
+            Assert.True(Global("dancing_hall_opened").Value);
         }
 
         [Fact]
@@ -129,12 +114,12 @@ namespace Tests.Game
             foreach (char key in "1235")
                 Click(GameObject.Find("key" + key));
             Assert.Equal("1235", safe.GetComponent<KeySafe>().code);
-            Assert.False(Global("key_safe_completed"));
+            Assert.False(Global("key_safe_completed").Value);
 
             safe.SendMessage("Reset");
             foreach (char key in "1234")
                 Click(GameObject.Find("key" + key));
-            Assert.True(Global("key_safe_completed"));
+            Assert.True(Global("key_safe_completed").Value);
             Assert.False(safe.activeSelf);
         }
 
@@ -153,9 +138,9 @@ namespace Tests.Game
 
             Click(GameObject.Find("target1"));
             Assert.Contains("400", logs);
-            Assert.False(Global("tir_game_completed"));
+            Assert.False(Global("tir_game_completed").Value);
             Click(GameObject.Find("target2"));
-            Assert.True(Global("tir_game_completed"));
+            Assert.True(Global("tir_game_completed").Value);
         }
     }
 }

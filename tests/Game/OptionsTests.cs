@@ -18,12 +18,9 @@ namespace Tests.Game
 
         public OptionsTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
+            StartGame();
             GameHost.UseProfile("Anna");
-            Application.LoadLevel(GameHost.LevelIndex("Funicular"));
-            Engine.RunFrames(2);
+            Load("Funicular");
             _options = GameObject.Find("Options").GetComponent<PlayMakerFSM>();
             _toggles = GameObject.Find("Options/Toggles");
         }

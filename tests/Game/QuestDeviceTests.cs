@@ -1,4 +1,3 @@
-using Example;
 using HutongGames.PlayMaker;
 using UnityEngine;
 using Xunit;
@@ -13,16 +12,8 @@ namespace Tests.Game
     {
         public QuestDeviceTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
-            Application.LoadLevel(GameHost.LevelIndex("MineDown"));
-            Engine.RunFrames(2);
-        }
-
-        private static string State(string name)
-        {
-            return GameObject.Find(name).GetComponent<PlayMakerFSM>().ActiveStateName;
+            StartGame();
+            Load("MineDown");
         }
 
         // In zone 2 the screws (listed by neither) move nothing; the knife moves the S2 device only.
@@ -34,13 +25,13 @@ namespace Tests.Game
             Tool knife = Services.HUD.TabInventory.AddTool("L01S1_PaperKnife");
             Click(screws.gameObject, Services.HUDCamera);
             Assert.Same(screws, Services.HUD.TabInventory.TakenTool);
-            Assert.Equal("Idle", State("QuestDeviceS2_Lock"));
+            Assert.Equal("Idle", FsmState("QuestDeviceS2_Lock"));
             ClickScreen(Input.mousePosition, 1);
             Engine.RunFrames(55);
             Click(knife.gameObject, Services.HUDCamera);
             Assert.Same(knife, Services.HUD.TabInventory.TakenTool);
-            Assert.Equal("Pressed", State("QuestDeviceS2_Lock"));
-            Assert.Equal("Idle", State("QuestDeviceS3_Lock"));
+            Assert.Equal("Pressed", FsmState("QuestDeviceS2_Lock"));
+            Assert.Equal("Idle", FsmState("QuestDeviceS3_Lock"));
         }
 
         // M turns the gear to 40 and its teeth by -0.11 turn over 0.9 s. F finishes it: bg yellow,
@@ -62,9 +53,9 @@ namespace Tests.Game
             Assert.True(component.isFinished);
             Assert.Equal(Color.yellow, bg.color);
             Assert.Equal(Color.white, ghost.color);
-            Assert.Equal("Idle", State("Gear"));
+            Assert.Equal("Idle", FsmState("Gear"));
             Engine.RunFrames(5);
-            Assert.Equal("FadeOut", State("Gear"));
+            Assert.Equal("FadeOut", FsmState("Gear"));
 
             bg.color = ghost.color = Color.red;
             gear.SendMessage("FinishEffect");

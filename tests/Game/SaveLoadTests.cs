@@ -17,9 +17,7 @@ namespace Tests.Game
 
         public SaveLoadTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
+            StartGame();
         }
 
         // Makes the profile current as the profiles window does.

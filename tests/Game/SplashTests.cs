@@ -14,15 +14,12 @@ namespace Tests.Game
 
         public SplashTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
+            StartGame();
         }
 
         private static GameObject LoadSplash()
         {
-            Application.LoadLevel(GameHost.LevelIndex("Splash"));
-            Engine.RunFrame();
+            Load("Splash", 1);
             return GameObject.Find("Splash");
         }
 

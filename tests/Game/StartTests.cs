@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using Core.Localizator;
-using Example;
 using UnityEngine;
 using Xunit;
 
@@ -17,9 +16,7 @@ namespace Tests.Game
         {
             Services.AppQuitActivate = false;
             Services.ShowLoading = false;
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
+            StartGame();
         }
 
         private static string[] Labels()

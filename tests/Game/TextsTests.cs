@@ -1,5 +1,4 @@
 using System.Linq;
-using Example;
 using UnityEngine;
 using Xunit;
 
@@ -11,13 +10,9 @@ namespace Tests.Game
     /// </summary>
     public class TextsTests : SceneTest
     {
-        private static void Load(string scene)
+        public TextsTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
-            Application.LoadLevel(GameHost.LevelIndex(scene));
-            Engine.RunFrame();
+            StartGame();
         }
 
         private static T Find<T>(string name) where T : Component
@@ -33,7 +28,7 @@ namespace Tests.Game
         [Fact]
         public void LabelsAndTextMeshesShowTheirLines()
         {
-            Load("Fork");
+            Load("Fork", 1);
 
             Transform text = GameObject.Find("Label").transform.Find("Label_text");
             Assert.Equal("Skip", text.GetComponent<TextMesh>().text);
@@ -51,7 +46,7 @@ namespace Tests.Game
         [Fact]
         public void TextButtonColoursFollowTheMouseAndGreyWhenDisabled()
         {
-            Load("Fork");
+            Load("Fork", 1);
             UIButton button = Find<UIButton>("TextButton");
             SpriteText label = button.spriteText;
             Assert.Equal("Skip", label.Text);
@@ -83,7 +78,7 @@ namespace Tests.Game
         [Fact]
         public void DialogShowsItsSubtitleUntilSkippedThenEnds()
         {
-            Load("BridgeEdge");
+            Load("BridgeEdge", 1);
             PlayMakerFSM fsm = Find<PlayMakerFSM>("Dialog");
             Assert.False(Services.HUDCamera.enabled);
             GUI.Drawing skip = GUI.Drawn.Single(d => d.kind == "Button");
@@ -109,7 +104,7 @@ namespace Tests.Game
         [Fact]
         public void MessageBoxesShowOneAtATimeAndClose()
         {
-            Load("BridgeEdge");
+            Load("BridgeEdge", 1);
             Assert.Equal(new[] { "Dialog line\r\n" }, Boxes());
 
             Press(KeyCode.M);
@@ -120,8 +115,7 @@ namespace Tests.Game
             Engine.RunFrames(40);
             Assert.Empty(Boxes());
 
-            Application.LoadLevel(GameHost.LevelIndex("BridgeEdge"));
-            Engine.RunFrames(50);
+            Load("BridgeEdge", 50);
             Press(KeyCode.Space);
             Engine.RunFrames(30);
             Assert.Single(Boxes());
@@ -135,7 +129,7 @@ namespace Tests.Game
         [Fact]
         public void PlaqueShowsItsTextAndHidesOnClickAlsoAfterAReload()
         {
-            Load("BridgeEdge");
+            Load("BridgeEdge", 1);
             Animation clips = Find<Animation>("Plaque");
             Engine.RunFrame();
             Assert.True(clips["msgPlashes"].time > 0f);
@@ -145,15 +139,14 @@ namespace Tests.Game
             Assert.True(clips["msgPlashes1"].time > 0f);
             Assert.True(clips.isPlaying);
 
-            Application.LoadLevel(GameHost.LevelIndex("BridgeEdge"));
-            Engine.RunFrame();
+            Load("BridgeEdge", 1);
             Assert.Equal("Plaque text\r\n", GameObject.Find("Plaque").GetComponentInChildren<TextMesh>().text);
         }
 
         [Fact]
         public void BalloonStepsThroughItsLinesAndLipsShowOneFrameAtATime()
         {
-            Load("BridgeEdge");
+            Load("BridgeEdge", 1);
             GameObject balloon = GameObject.Find("Balloon");
             TextMesh text = balloon.GetComponentInChildren<TextMesh>();
             Assert.Equal(0f, text.renderer.material.color.a);

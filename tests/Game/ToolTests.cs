@@ -18,9 +18,7 @@ namespace Tests.Game
 
         public ToolTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
+            StartGame();
             Application.LoadLevel(Site);
             Engine.RunFrames(2);
         }
@@ -71,7 +69,7 @@ namespace Tests.Game
             Assert.Contains(102, HintsUtil.PlayerItemList);
             Engine.RunFrame();
             Assert.True(Services.HUD.TabInventory.ToolIsFlying);
-            Assert.True(FsmVariables.GlobalVariables.GetFsmBool("00Sys_isESCBlocked").Value);
+            Assert.True(Global("00Sys_isESCBlocked").Value);
             Engine.RunFrames(25);
             Assert.Equal(new Vector3(8f, 69f, -90f), GameObject.Find("L01S1_PaperKnife").transform.position);
             Assert.Equal("Paper knife", GameObject.Find("NewToolWindow(Clone)/ItemName").GetComponent<TextMesh>().text);
@@ -85,7 +83,7 @@ namespace Tests.Game
             Tool knife = InBar("L01S1_PaperKnife");
             Assert.Single(Object.FindObjectsOfType(typeof(Tool)));
             Assert.Equal(Slot(0), knife.transform.localPosition);
-            Assert.False(FsmVariables.GlobalVariables.GetFsmBool("00Sys_isESCBlocked").Value);
+            Assert.False(Global("00Sys_isESCBlocked").Value);
 
             // Hovered, it shows its label; taken, it leaves the bar and follows the mouse.
             Input.SetMousePosition(Services.HUDCamera.WorldToScreenPoint(knife.transform.position));

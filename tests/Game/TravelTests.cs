@@ -16,20 +16,7 @@ namespace Tests.Game
     {
         public TravelTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
-        }
-
-        private static void Load(string scene)
-        {
-            Application.LoadLevel(GameHost.LevelIndex(scene));
-            Engine.RunFrame();
-        }
-
-        private static FsmBool Global(string name)
-        {
-            return FsmVariables.GlobalVariables.GetFsmBool(name);
+            StartGame();
         }
 
         private static PlayMakerFSM ControlFsm()
@@ -62,7 +49,7 @@ namespace Tests.Game
         [Fact]
         public void ExitByNameZoomsAndFadesLinearlyThenLoadsItsLevel()
         {
-            Load("HenrysCabinet");
+            Load("HenrysCabinet", 1);
             Engine.RunFrames(101);
             GameObject exit = GameObject.Find("toTrain2");
             Input.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(220f, 110f, 0f)));
@@ -91,7 +78,7 @@ namespace Tests.Game
         [Fact]
         public void ExitByIndexLoadsItsLevelUnlessAToolIsTaken()
         {
-            Load("HenrysCabinet");
+            Load("HenrysCabinet", 1);
             GameObject exit = GameObject.Find("toTrainStop");
             Inventory.takenTool = TakenTool();
             Click(exit);
@@ -107,7 +94,7 @@ namespace Tests.Game
         [Fact]
         public void GoToLevelStaysWhileSomethingIsCarriedOrTheLevelIsUnknown()
         {
-            Load("HenrysCabinet");
+            Load("HenrysCabinet", 1);
             var log = new List<string>();
             Application.RegisterLogCallback((text, trace, type) => log.Add(text));
             GoToLevel action = null;
@@ -132,7 +119,7 @@ namespace Tests.Game
         [Fact]
         public void LevelFadesClearAndLevelActionsRun()
         {
-            Load("HenrysCabinet");
+            Load("HenrysCabinet", 1);
             Assert.Equal(2, Object.FindObjectsOfType(typeof(FadeCameraScript)).Length);
             Engine.RunFrames(51);
             Assert.Single(Object.FindObjectsOfType(typeof(FadeCameraScript)));
@@ -150,7 +137,7 @@ namespace Tests.Game
         [Fact]
         public void LevelEndFadesOutToTheNextLevelAndActionWaitLoadsTheMenu()
         {
-            Load("HenrysCabinet");
+            Load("HenrysCabinet", 1);
             GameObject.Find("Fades").SendMessage("LoadNextLevel");
             Engine.RunFrames(50);
             Assert.Equal("HenrysCabinet", Application.loadedLevelName);
@@ -175,17 +162,17 @@ namespace Tests.Game
             foreach (string name in new[] { "00Sys_isOpenMap", "00Sys_isOpenDiary", "00Sys_isESCBlocked", "00Sys_isCheatOn" })
                 Global(name).Value = true;
             FsmVariables.GlobalVariables.GetFsmInt("ZoomZoneNumber").Value = 2;
-            Load("Train2");
+            Load("Train2", 1);
             Assert.Equal(Enumerable.Repeat(0, 33), MapUtils.PlayerLocStateList);
             Assert.False(Global("00Sys_isOpenMap").Value || Global("00Sys_isOpenDiary").Value || Global("00Sys_isESCBlocked").Value);
             Assert.Equal(0, FsmVariables.GlobalVariables.GetFsmInt("ZoomZoneNumber").Value);
             Assert.False(ControlFsm().enabled);
 
-            Load("Fork");
+            Load("Fork", 1);
             Assert.True(ControlFsm().enabled);
             Assert.True(Global("00Sys_isCheatOn").Value);
 
-            Load("MainMenu");
+            Load("MainMenu", 1);
             Assert.False(Global("00Sys_isCheatOn").Value);
             Assert.False(HintsUtil.CheatFlag);
         }
@@ -193,8 +180,8 @@ namespace Tests.Game
         [Fact]
         public void MapShowsEachNodesStateClosesOnceAndANodeClickTravels()
         {
-            Load("Train2");
-            Load("EngineerHouse");
+            Load("Train2", 1);
+            Load("EngineerHouse", 1);
             var fsm = new GameObject("fsm").AddComponent<PlayMakerFSM>();
             fsm.Fsm.AddState("Set").Add<SetMapState>(a => { a._locIndex = 5; a._stateValue = 1; }).Add<SetMapState>(a => { a._locIndex = 7; a._stateValue = 3; });
             GameObject button = GameObject.Find("__Services/__HUD/mapButton");
@@ -231,7 +218,7 @@ namespace Tests.Game
         [Fact]
         public void MapButtonTellsWhyTheMapIsClosed()
         {
-            Load("EngineerHouse");
+            Load("EngineerHouse", 1);
             GameObject button = GameObject.Find("__Services/__HUD/mapButton");
             Click(button);
             Engine.RunFrame();
@@ -246,7 +233,7 @@ namespace Tests.Game
         [Fact]
         public void MapTabShowsTheMapAndLocksItsToggle()
         {
-            Load("EngineerHouse");
+            Load("EngineerHouse", 1);
             GameObject map = GameObject.Find("Tabs").transform.Find("Map").gameObject;
             Assert.False(map.activeSelf);
 

@@ -17,9 +17,7 @@ namespace Tests.Game
 
         public VideoZoomTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
+            StartGame();
             Application.RegisterLogCallback((text, stack, type) => _log.Add(text));
         }
 
@@ -27,8 +25,7 @@ namespace Tests.Game
         {
             GameHost.Video = video;
             GameHost.MovieSeconds = seconds;
-            Application.LoadLevel(GameHost.LevelIndex("CollapsePlace"));
-            Engine.RunFrame();
+            Load("CollapsePlace", 1);
             return GameObject.Find("Video").GetComponent<PlayMakerFSM>();
         }
 
