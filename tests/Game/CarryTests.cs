@@ -1,5 +1,4 @@
 using Actions;
-using Example;
 using UnityEngine;
 using Xunit;
 
@@ -14,16 +13,8 @@ namespace Tests.Game
     {
         public CarryTests()
         {
-            GameHost.Setup();
-            Application.LoadLevel(0);
-            Engine.RunFrames(2);
-            Application.LoadLevel(GameHost.LevelIndex("Crossing"));
-            Engine.RunFrames(2);
-        }
-
-        private static string State(string name)
-        {
-            return GameObject.Find(name).GetComponent<PlayMakerFSM>().ActiveStateName;
+            StartGame();
+            Load("Crossing");
         }
 
         private static ActionState Node(string path)
@@ -48,7 +39,7 @@ namespace Tests.Game
             GameObject key = GameObject.Find("Key");
             Vector3 home = key.transform.position;
             Click(key);
-            Assert.Equal("Carry", State("Key"));
+            Assert.Equal("Carry", FsmState("Key"));
             Assert.Same(key, Services.HUD.TabInventory.TakenObject);
             Assert.Same(key.GetComponent<PlayMakerFSM>().Fsm, Services.HUD.TabInventory.TakenObjectFsm);
             Assert.Equal(LayerMask.NameToLayer("HUD"), key.layer);
@@ -57,7 +48,7 @@ namespace Tests.Game
             Assert.Equal(new Vector3(0f, 0f, -70f), key.transform.position);
 
             ClickScreen(Input.mousePosition, 1);
-            Assert.Equal("Back", State("Key"));
+            Assert.Equal("Back", FsmState("Key"));
             Assert.Equal(home, key.transform.position);
             Assert.Equal(0, key.layer);
             Assert.True(key.collider.enabled);
@@ -66,8 +57,8 @@ namespace Tests.Game
 
             Click(key);
             Click(GameObject.Find("Chest"));
-            Assert.Equal("Open", State("Chest"));
-            Assert.Equal("Used", State("Key"));
+            Assert.Equal("Open", FsmState("Chest"));
+            Assert.Equal("Used", FsmState("Key"));
             Assert.Equal(home, key.transform.position);
             Assert.Null(Services.HUD.TabInventory.TakenObjectFsm);
         }
@@ -123,7 +114,7 @@ namespace Tests.Game
             Click(GameObject.Find("Key"));
             Engine.RunFrames(55);
             Click(GameObject.Find("Floor"));
-            Assert.Equal("Back", State("Key"));
+            Assert.Equal("Back", FsmState("Key"));
             Assert.Null(Services.HUD.TabInventory.TakenObject);
 
             Take("L01S1_PaperKnife");
