@@ -39,8 +39,7 @@ namespace Tests.Game
         {
             AudioPlayer player = Services.AudioPlayer;
             Assert.Equal(new[] { 0.75f, 0.5f, 0.75f, 0.75f }, new[] { player.SoundVolume, player.MusicVolume, player.AmbientVolume, player.SystemVolume });
-            Services.SaveLoad.Config.CurrentProfileName = "Ann";
-            Services.SaveLoad.SaveConfig();
+            GameHost.UseProfile("Ann");
 
             Services.SaveLoad.CurrentProfile.MusicVolume = 0.2f;
             Services.SaveLoad.SaveCurrentProfile();

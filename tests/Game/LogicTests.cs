@@ -70,8 +70,7 @@ namespace Tests.Game
         [Fact]
         public void FinishedTreeIsSavedAndNeverRunsAgain()
         {
-            Services.SaveLoad.Config.CurrentProfileName = "Anna";
-            Services.SaveLoad.SaveConfig();
+            GameHost.UseProfile("Anna");
             Load("Quarter", 1);
             Engine.RunFrames(30);
             Click(GameObject.Find("Button"));

@@ -51,8 +51,7 @@ namespace Tests.Game
         // ann saved and current, changed as given, then the menu loaded again.
         private static void SaveAnn(Action<ProfileSaveData> change = null)
         {
-            Services.SaveLoad.Config.CurrentProfileName = "ann";
-            Services.SaveLoad.SaveConfig();
+            GameHost.UseProfile("ann");
             if (change != null)
                 change(Services.SaveLoad.CurrentProfile);
             Services.SaveLoad.SaveCurrentProfile();

@@ -20,13 +20,6 @@ namespace Tests.Game
             StartGame();
         }
 
-        // Makes the profile current as the profiles window does.
-        private static void Choose(string name)
-        {
-            Services.SaveLoad.Config.CurrentProfileName = name;
-            Services.SaveLoad.SaveConfig();
-        }
-
         private static PlayMakerFSM Fsm(string name)
         {
             return GameObject.Find(name).GetComponent<PlayMakerFSM>();
@@ -50,7 +43,7 @@ namespace Tests.Game
         [Fact]
         public void FsmStateVariablesAndObjectComeBackFromTheFile()
         {
-            Choose("Anna");
+            GameHost.UseProfile("Anna");
             Load(Saved);
             PlayMakerFSM door = Fsm("Door");
             Assert.Equal("Closed", door.ActiveStateName);
@@ -86,7 +79,7 @@ namespace Tests.Game
         [Fact]
         public void CheckPointStateOutlivesLaterStates()
         {
-            Choose("Anna");
+            GameHost.UseProfile("Anna");
             Load(Saved);
             PlayMakerFSM door = Fsm("Door");
             door.SendEvent("OPEN");
@@ -116,7 +109,7 @@ namespace Tests.Game
         [Fact]
         public void StoryFlagsAreWrittenReadAndKeptInTheFile()
         {
-            Choose("Anna");
+            GameHost.UseProfile("Anna");
             Load(Saved);
             AssertFlagsRead();
 
@@ -136,7 +129,7 @@ namespace Tests.Game
             Application.RegisterLogCallback((text, stack, type) => log.Add(text));
             File.WriteAllText(SaveLoad.GetSavePath() + "/Bob.save", "not a profile");
 
-            Choose("Bob");
+            GameHost.UseProfile("Bob");
 
             Assert.Contains(log, line => line.StartsWith("Failed to deserialize"));
             Assert.Equal("Bob", Services.SaveLoad.CurrentProfile.Name);

@@ -228,8 +228,7 @@ namespace Tests.Game
         [Fact]
         public void ToolsOutliveALevelLoad()
         {
-            Services.SaveLoad.Config.CurrentProfileName = "Anna";
-            Services.SaveLoad.SaveConfig();
+            GameHost.UseProfile("Anna");
             AddFive();
             string[] names = { "L01S1_Screws", "L01S0_Cloth", "L01S2_Film", "L01S4_Lens", "L01S1_PaperKnife" };
             Services.LevelLoader.LoadLevel(Site + 1);
