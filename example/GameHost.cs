@@ -129,17 +129,17 @@ namespace Example
             return child;
         }
 
-        // A mini-game's root under the scene camera, inactive; with a PlayMakerFSM when the game
-        // ends on Global_MGSkip.
-        private static GameObject MiniGameRoot(string name, bool fsm)
+        // A mini-game's root under the scene camera, inactive; with a PlayMakerFSM going from
+        // "Play" to "Won" on the win event, when the game ends on one.
+        private static GameObject MiniGameRoot(string name, string winEvent)
         {
             SceneCamera();
             var root = new GameObject(name);
             root.SetActive(false);
-            if (fsm)
+            if (winEvent != null)
             {
                 var machine = root.AddComponent<PlayMakerFSM>();
-                machine.Fsm.AddState("Play").AddTransition("Global_MGSkip", "Won");
+                machine.Fsm.AddState("Play").AddTransition(winEvent, "Won");
                 machine.Fsm.AddState("Won");
             }
             return root;

@@ -132,13 +132,7 @@ namespace Example
         // The scene camera and the game's root, inactive, with the FSM and the controller.
         private static T MG1Game<T>(string name, string winEvent) where T : Component
         {
-            SceneCamera();
-            var root = new GameObject(name);
-            root.SetActive(false);
-            PlayMakerFSM fsm = root.AddComponent<PlayMakerFSM>();
-            fsm.Fsm.AddState("Play").AddTransition(winEvent, "Won");
-            fsm.Fsm.AddState("Won");
-            return root.AddComponent<T>();
+            return MiniGameRoot(name, winEvent).AddComponent<T>();
         }
 
         // A piece with a renderer, in front of its parent, with a collider when it has a size.

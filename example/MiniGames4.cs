@@ -15,7 +15,7 @@ namespace Example
         // G36: fifteen tiles; their inspector cells are the solved layout (FinalState), (3,3) free.
         private static void BuildFifteenSlider()
         {
-            GameObject root = MiniGameRoot("L23_Controller", true);
+            GameObject root = MiniGameRoot("L23_Controller", "Global_MGSkip");
             var game = root.AddComponent<L23_Controller>();
             int[] cells = { 0, 1, 2, 3, 4, 5, 6, 13, 8, 9, 10, 14, 12, 7, 11 };
             game.tiles = new L23_Tile[15];
@@ -36,7 +36,7 @@ namespace Example
         // on cells[4], another dice on cells[2]; the start cell left of cells[3].
         private static void BuildDiceTurnstiles()
         {
-            GameObject root = MiniGameRoot("L23_MgController", true);
+            GameObject root = MiniGameRoot("L23_MgController", "Global_MGSkip");
             var game = root.AddComponent<L23_MgController>();
             game.cells = new L23_Cell[9];
             for (int i = 0; i < 10; i++)
@@ -81,7 +81,7 @@ namespace Example
         // Red1 14 and 15, Yellow2 4.
         private static void BuildColourLinks()
         {
-            GameObject root = MiniGameRoot("L24_Controller", true);
+            GameObject root = MiniGameRoot("L24_Controller", "Global_MGSkip");
             var game = root.AddComponent<L24_Controller>();
             game.tiles = new L24_Tile[18];
             for (int i = 0; i < 18; i++)
@@ -114,7 +114,7 @@ namespace Example
         // G39: four statues (symbols 0-3) below the four door symbols.
         private static void BuildStatues()
         {
-            GameObject root = MiniGameRoot("L25_Controller", true);
+            GameObject root = MiniGameRoot("L25_Controller", "Global_MGSkip");
             var game = root.AddComponent<L25_Controller>();
             game.tiles = new L25_Tile[4];
             game.doorSymbols = new GameObject[4];

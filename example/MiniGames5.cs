@@ -24,7 +24,7 @@ namespace Example
         // t3 small at (1,1). Buttons Left, Right, Up, Down on the right.
         private static void BuildBallTiles()
         {
-            GameObject root = MiniGameRoot("L31_Controller", true);
+            GameObject root = MiniGameRoot("L31_Controller", "Global_MGSkip");
             var game = root.AddComponent<L31_Controller>();
             float[] xs = { -292f, -130f, 35f }, ys = { 162f, -5f, -170f };
             var ball = MiniGamePiece(root, "Ball", xs[2], ys[1], 0f, 0f).AddComponent<L31_Ball>();
@@ -57,7 +57,7 @@ namespace Example
         // buttons Left, Right and Enter below.
         private static void BuildPistonCrystals()
         {
-            GameObject root = MiniGameRoot("L32_Controller", true);
+            GameObject root = MiniGameRoot("L32_Controller", "Global_MGSkip");
             var game = root.AddComponent<L32_Controller>();
             GameObject piston = MiniGamePiece(root, "Piston", 0f, 0f, 0f, 0f);
             game.piston = piston.AddComponent<L32_Piston>();
@@ -86,7 +86,7 @@ namespace Example
         {
             GameObject activate = new GameObject("PuzzleDone");
             activate.SetActive(false);
-            GameObject root = MiniGameRoot("Puzzle", false);
+            GameObject root = MiniGameRoot("Puzzle", null);
             var game = root.AddComponent<PuzzleGame>();
             game.variable = PuzzleVariable;
             game.activate = activate;
@@ -104,7 +104,7 @@ namespace Example
             slot.AddComponent<QuadBoxSlot>();
             slot.AddComponent<MeshRenderer>().enabled = false;
             slot.AddComponent<BoxCollider>();
-            GameObject root = MiniGameRoot("QuadBox", false);
+            GameObject root = MiniGameRoot("QuadBox", null);
             root.transform.position = new Vector3(-50f, 25f, 0f);
             var box = root.AddComponent<QuadBox>();
             Set(box, "_slotPrefab", slot);
@@ -130,7 +130,7 @@ namespace Example
         // G44: gear A drives B (connected) and C (inversed); six notches each, needing keys 1, 1, 5.
         private static void BuildGateGears()
         {
-            GameObject root = MiniGameRoot("GearsGame", false);
+            GameObject root = MiniGameRoot("GearsGame", null);
             root.AddComponent<GearsGame>();
             var gears = new Gear[3];
             int[] needKeys = { 1, 1, 5 };
