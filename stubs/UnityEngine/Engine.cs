@@ -164,7 +164,7 @@ namespace UnityEngine
             {
                 if (!cam || !cam.enabled || !Live(cam))
                     continue;
-                var source = new RenderTexture(Screen.width, Screen.height, 24);
+                RenderTexture source = null;
                 foreach (Component c in cam.gameObject._components.ToArray())
                 {
                     MonoBehaviour mb = c as MonoBehaviour;
@@ -174,14 +174,8 @@ namespace UnityEngine
                     MethodInfo image = mb.GetType().GetMethod("OnRenderImage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(RenderTexture), typeof(RenderTexture) }, null);
                     if (image != null && !mb._destroyed)
                     {
-                        try
-                        {
-                            image.Invoke(mb, new object[] { source, cam.targetTexture });
-                        }
-                        catch (TargetInvocationException e)
-                        {
-                            Debug.LogException(e.InnerException ?? e);
-                        }
+                        source = source ?? new RenderTexture(Screen.width, Screen.height, 24);
+                        InvokeWith(mb, image, new object[] { source, cam.targetTexture });
                     }
                 }
             }
@@ -480,9 +474,14 @@ namespace UnityEngine
         // Calls the method; an exception is logged, as Unity does, and the frame goes on.
         internal static object Invoke(MonoBehaviour mb, MethodInfo m, object value)
         {
+            return InvokeWith(mb, m, m.GetParameters().Length == 0 ? null : new[] { value });
+        }
+
+        private static object InvokeWith(MonoBehaviour mb, MethodInfo m, object[] arguments)
+        {
             try
             {
-                return m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { value });
+                return m.Invoke(mb, arguments);
             }
             catch (TargetInvocationException e)
             {
