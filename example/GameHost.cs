@@ -148,8 +148,7 @@ namespace Example
         // A piece at a place in its parent, with a square collider when it has a size.
         private static GameObject MiniGamePiece(GameObject parent, string name, float x, float y, float z, float size)
         {
-            GameObject piece = Child(parent, name);
-            piece.transform.localPosition = new Vector3(x, y, z);
+            GameObject piece = Part(parent, name, new Vector3(x, y, z));
             if (size > 0f)
                 piece.AddComponent<BoxCollider>().size = new Vector3(size, size, 1f);
             return piece;

@@ -97,8 +97,7 @@ namespace Example
                 GameObject part = MG1Piece(root, "Photo part " + i, anchors[i].x, anchors[i].y, 0f, 0f);
                 controller.StaticPart.Add(part);
                 // The scrap: the container the drag moves, holding the piece that is clicked.
-                GameObject container = Child(root, "Scrap " + i);
-                container.transform.localPosition = new Vector3(-300f + 200f * i, -200f, -7f);
+                GameObject container = Part(root, "Scrap " + i, new Vector3(-300f + 200f * i, -200f, -7f));
                 var tile = MG1Piece(container, "Scrap piece " + i, 0f, 0f, 100f, 100f).AddComponent<L04_PaperTile>();
                 tile.Anchor = part;
                 tile.AnchorPosition = anchors[i];
@@ -138,8 +137,7 @@ namespace Example
         // A piece with a renderer, in front of its parent, with a collider when it has a size.
         private static GameObject MG1Piece(GameObject parent, string name, float x, float y, float width, float height)
         {
-            GameObject piece = Child(parent, name);
-            piece.transform.localPosition = new Vector3(x, y, -10f);
+            GameObject piece = Part(parent, name, new Vector3(x, y, -10f));
             piece.AddComponent<MeshRenderer>();
             if (width > 0f)
                 piece.AddComponent<BoxCollider>().size = new Vector3(width, height, 1f);

@@ -139,8 +139,7 @@ namespace Example
             GameObject place = MG2Piece(root, "Shield part", 50f, 100f, 0f);
             controller.StaticPart = new List<GameObject> { place };
             // The shard: the container the drag moves, holding the piece that is clicked.
-            GameObject container = Child(root, "Shard");
-            container.transform.localPosition = new Vector3(-200f, -200f, -7f);
+            GameObject container = Part(root, "Shard", new Vector3(-200f, -200f, -7f));
             var tile = MG2Piece(container, "Shard piece", 0f, 0f, 100f).AddComponent<L15_Tile>();
             tile.Anchor = place;
             tile.AnchorPosition = new Vector2(50f, 100f);
@@ -168,8 +167,7 @@ namespace Example
         // A piece with a renderer, in front of its parent, with a square collider when it has a size.
         private static GameObject MG2Piece(GameObject parent, string name, float x, float y, float size)
         {
-            GameObject piece = Child(parent, name);
-            piece.transform.localPosition = new Vector3(x, y, -10f);
+            GameObject piece = Part(parent, name, new Vector3(x, y, -10f));
             piece.AddComponent<MeshRenderer>();
             if (size > 0f)
                 piece.AddComponent<BoxCollider>().size = new Vector3(size, size, 1f);

@@ -23,7 +23,7 @@ namespace Example
             controller.tiles = new L16_Tile[symbols.Length];
             for (int i = 0; i < symbols.Length; i++)
             {
-                GameObject parent = MiniGames3.Piece(controller.gameObject, "Tile" + i, new Vector3(-150f + 150f * i, 0f, 0f));
+                GameObject parent = Part(controller.gameObject, "Tile" + i, new Vector3(-150f + 150f * i, 0f, 0f));
                 Child(parent, "select").AddComponent<MeshRenderer>();
                 Child(parent, "shadow").AddComponent<MeshRenderer>();
                 L16_Tile tile = MiniGames3.Clickable(parent, "tile", 120f).AddComponent<L16_Tile>();
@@ -39,7 +39,7 @@ namespace Example
         {
             var controller = MiniGames3.Root<L19_Controller1>("PhotoScraps19");
             GameObject slot = Child(controller.gameObject, "Slot0");
-            GameObject container = MiniGames3.Piece(controller.gameObject, "Piece0", new Vector3(-200f, 0f, 0f));
+            GameObject container = Part(controller.gameObject, "Piece0", new Vector3(-200f, 0f, 0f));
             L19_Tile tile = MiniGames3.Clickable(container, "piece", 100f).AddComponent<L19_Tile>();
             tile.Anchor = slot;
             tile.AnchorPosition = new Vector2(50f, 100f);
@@ -146,18 +146,10 @@ namespace Example
                 return root.AddComponent<T>();
             }
 
-            public static GameObject Piece(GameObject parent, string name, Vector3 localPosition)
-            {
-                GameObject piece = Child(parent, name);
-                piece.transform.localPosition = localPosition;
-                return piece;
-            }
-
             // A child at its parent's place with a renderer and a square collider of the given side.
             public static GameObject Clickable(GameObject parent, string name, float side)
             {
-                GameObject go = Child(parent, name);
-                go.transform.localPosition = Vector3.zero;
+                GameObject go = Part(parent, name);
                 go.AddComponent<MeshRenderer>();
                 go.AddComponent<BoxCollider>().size = new Vector3(side, side, 1f);
                 return go;
