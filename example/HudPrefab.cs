@@ -140,10 +140,10 @@ namespace Example
         // BG/DiaryAnimate over it, whose FSM AddBookRecord fires.
         private static Book BuildBook(GameObject hud)
         {
-            var diary = Part(Part(hud, "BG"), "DiaryAnimate", new Vector3(-440f, -320f, -5f));
+            var diary = Part(Part(hud, "BG"), "DiaryAnimate", new Vector3(-470f, -320f, -5f));
             Listen(diary, "Fire");
 
-            var go = Part(hud, "Book", new Vector3(-440f, -320f, -10f));
+            var go = Part(hud, "Book", new Vector3(-470f, -320f, -10f));
             go.AddComponent<BoxCollider>().size = new Vector3(80f, 80f, 1f);
             var book = go.AddComponent<Book>();
             Set(book, "_openBookPrefab", BuildOpenBook());

@@ -101,12 +101,12 @@ namespace Tests.Game
             Assert.False(Tab.gameObject.activeSelf);
             Assert.True(Services.HUD.TabInventory.gameObject.activeSelf);
 
-            Click(toggle.transform.position + new Vector3(20f, 0f, 0f), Services.HUDCamera);
+            Click(toggle.gameObject, Services.HUDCamera);
             Assert.True(Tab.gameObject.activeSelf);
             Assert.True(Tab.Find("Cup_label").gameObject.activeSelf);
             Assert.False(Services.HUD.TabInventory.gameObject.activeSelf);
 
-            Click(toggle.transform.position + new Vector3(20f, 0f, 0f), Services.HUDCamera);
+            Click(toggle.gameObject, Services.HUDCamera);
             Assert.False(Tab.gameObject.activeSelf);
         }
 
