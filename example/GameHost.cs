@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using Actions;
 using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 namespace Example
@@ -14,41 +15,89 @@ namespace Example
     /// </summary>
     public static partial class GameHost
     {
-        // The build's scene list: the start, splash and menu, the game's levels as HintsDB names
-        // them (L01 is index 3, the level a new game starts at), then the mini-games' scenes.
+        // The build's scene list: the start, splash and menu, the intro a new game starts at (3), the
+        // game's levels as HintsDB names them (L01 is index 4), then the mini-games' scenes, with the
+        // quest device at 53 (LevelLoader keeps no save for it).
         public static readonly string[] SceneNames =
         {
-            "Start", "Splash", "MainMenu",
+            "Start", "Splash", "MainMenu", "Intro",
             "HenrysCabinet", "Train2", "TrainStop", "EngineerHouse", "Fork", "BridgeEdge", "Funicular",
             "ConstructionSite", "CollapsePlace", "Tunnel", "MountainTrail", "HutFront", "Hut", "Crossing",
             "Square", "Arbour", "Hall", "Storage", "Quarter", "Forge", "Pottery", "InTemple", "Temple",
             "Cave1", "Cave2", "Tellur", "MineDown", "Mine", "CrystallCave", "Grotto", "CaveUp", "Mountain",
             "Disc", "LockPick", "SafeDials", "PhotoScraps", "FusePanel", "PlugBoard", "Rings", "PotionPipes",
             "ZodiacSlide", "ShieldShards", "MemoryPairs", "PhotoScraps19", "Blocks", "PottersWheel",
-            "GoldCups", "FifteenSlider", "DiceTurnstiles", "ColourLinks", "Statues", "BallTiles",
+            "GoldCups", "FifteenSlider", "DiceTurnstiles", "QuestDevice", "ColourLinks", "Statues", "BallTiles",
             "PistonCrystals", "PicturePuzzle", "PackingBox", "GateGears", "SpotDifference", "Circuit",
             "KeyPad", "KeySafe", "ShootingGallery"
             , "CabinetHO", "TrainHO", "PlateHO", "LockerHO"
         };
 
+        // The start command: the first scene, then only frames and the player's input, printing
+        // what the screen shows at each step.
         public static void Run()
         {
             Setup();
             Application.LoadLevel(0);
-            for (int frame = 0; frame < 50; frame++)
+            Show("splash", 3);
+            ClickOn(GameObject.Find("Splash"));
+            Show("menu, first run", 2);
+            TypeKeys("Ann");
+            Press(KeyCode.Return);
+            Show("name given", 1);
+            ClickOn(GameObject.Find("PlayButton"));
+            Show("mode choice", 15);
+            ClickOn(GameObject.Find("Casual"));
+            Show("intro", 60);
+            for (int slide = 0; slide < 3; slide++)
             {
-                Engine.RunFrame();
-                foreach (var drawing in GUI.Drawn.Where(d => !string.IsNullOrEmpty(d.text)))
-                    Console.WriteLine("screen: " + drawing.text);
+                ClickOn(GameObject.Find("SlideShow"));
+                Engine.RunFrames(30);
             }
-            Console.WriteLine("level " + Application.loadedLevel + ", services: " + GameObject.FindGameObjectWithTag("Services").name);
-            Application.LoadLevel(2);
-            Engine.RunFrames(2);
-            foreach (TextMesh text in GameObject.Find("MainMenu").GetComponentsInChildren<TextMesh>())
-                Console.WriteLine("menu: " + text.text);
-            Application.LoadLevel(LevelIndex("HenrysCabinet"));
+            Show("first level", 60);
+            Console.WriteLine("HUD camera on: " + Services.HUDCamera.enabled);
             ClickExit("toTrain2");
-            Console.WriteLine("through the exit: level " + Application.loadedLevel + " " + Application.loadedLevelName);
+            Show("through the exit", 1);
+        }
+
+        // Runs frames, then prints the level and the texts on screen.
+        private static void Show(string step, int frames)
+        {
+            Engine.RunFrames(frames);
+            Console.WriteLine("-- " + step + ": level " + Application.loadedLevel + " " + Application.loadedLevelName);
+            foreach (var drawing in GUI.Drawn.Where(d => !string.IsNullOrEmpty(d.text)))
+                Console.WriteLine("screen: " + drawing.text);
+            foreach (TextMesh text in UnityEngine.Object.FindObjectsOfType(typeof(TextMesh)))
+                if (!string.IsNullOrEmpty(text.text))
+                    Console.WriteLine("text: " + text.text);
+            foreach (Collider control in UnityEngine.Object.FindObjectsOfType(typeof(Collider)))
+                if (control.GetComponent<PlayMakerFSM>() != null && control.transform.parent != null && control.transform.parent.name == "GameModes")
+                    Console.WriteLine("control: " + control.name);
+        }
+
+        // The player's click on an object's collider as the scene camera shows it.
+        private static void ClickOn(GameObject go)
+        {
+            Input.SetMousePosition(UnityEngine.Camera.main.WorldToScreenPoint(go.transform.TransformPoint(go.GetComponent<BoxCollider>().center)));
+            Engine.RunFrame();
+            Input.SetMouseButton(0, true);
+            Engine.RunFrame();
+            Input.SetMouseButton(0, false);
+            Engine.RunFrame();
+        }
+
+        private static void Press(KeyCode key)
+        {
+            Input.SetKey(key, true);
+            Engine.RunFrame();
+            Input.SetKey(key, false);
+            Engine.RunFrame();
+        }
+
+        private static void TypeKeys(string keys)
+        {
+            foreach (char c in keys.ToUpperInvariant())
+                Press((KeyCode)Enum.Parse(typeof(KeyCode), c.ToString()));
         }
 
         /// <summary>
@@ -119,7 +168,8 @@ namespace Example
         {
             SceneCamera();
             var start = new GameObject("Start").AddComponent<PlayMakerFSM>();
-            start.Fsm.AddState("Create services").Add<CreateServiceInstance>();
+            start.Fsm.AddState("Create services").Add<CreateServiceInstance>().AddTransition("FINISHED", "Load splash");
+            start.Fsm.AddState("Load splash").Add<LoadLevel>(a => a.levelName = "Splash");
         }
 
         public static GameObject Child(GameObject parent, string name)

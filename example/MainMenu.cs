@@ -1,5 +1,6 @@
 using Actions;
 using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 namespace Example
@@ -29,11 +30,22 @@ namespace Example
             Set(menu, "_fadeObjectPrefab", Resources.Load("Prefabs/HUD/Fade"));
             Set(menu, "_errorWinPrefab", Engine.CreatePrefab("Prefabs/Menu/ErrorWindow", "ErrorWindow"));
 
+            // The menu first checks the current profile; without one the first-run name box opens.
+            fsm.Fsm.StartState = "Check profile";
+            fsm.Fsm.AddState("Check profile").Add<SendMessage>(a => a.functionName = "CheckExistingOfCurrentProfile").AddTransition("FINISHED", "Check");
+            fsm.Fsm.GetState("CallProfileWin").Add<SendMessage>(a => a.functionName = "CreateOnlyNameInput").AddTransition("FINISHED", "Check");
+
+            // The mode choice a new profile's Play shows: a control a mode, each sending its name.
+            GameObject modes = Part(root, "GameModes", new Vector3(0f, -150f, -2f));
+            fsm.Fsm.GetState("ShowGameMode").Add<ActivateGameObject>(a => a.gameObject = Target(modes));
+            foreach (var mode in new[] { ("Casual", -200f), ("Expert", 0f), ("Hard", 200f) })
+                Control(modes, mode.Item1, new Vector3(mode.Item2, 0f, 0f), new Vector2(150f, 40f))
+                    .Add<SendMessage>(a => { a.gameObject = Target(root); a.functionName = "OnModeOk"; a.parameter = mode.Item1; });
+            modes.SetActive(false);
+
             // With no profile the player label shows line 30, else the current name.
-            var target = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject };
-            target.GameObject.Value = label;
+            FsmOwnerDefault target = Target(label);
             fsm.FsmVariables.Add(new FsmString("userName"));
-            fsm.Fsm.StartState = "Check";
             fsm.Fsm.AddState("Check").Add<FireEventOnDefaultMode>(a => a.fireEvent = FsmEvent.GetFsmEvent("NoProfile"))
                 .AddTransition("NoProfile", "No name").AddTransition("FINISHED", "User name");
             fsm.Fsm.AddState("No name").Add<SetTextMeshValue>(a => { a._gameObject = target; a._stringId = 30; });

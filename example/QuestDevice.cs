@@ -5,9 +5,10 @@ using UnityEngine;
 namespace Example
 {
     /// <summary>
-    /// The quest device (G51) in MineDown: two devices of zones 2 and 3, each listing the paper
-    /// knife, whose FSMs go from Idle to Pressed on MOUSE DOWN; a gear (bg, the turning Teeth and
-    /// the Ghost) whose FSM takes FadeOut, turned after M and finished after F by SendingMessage.
+    /// The quest device (G51): in MineDown two devices of zones 2 and 3, each listing the paper
+    /// knife, whose FSMs go from Idle to Pressed on MOUSE DOWN; in the quest-device scene (53) a gear
+    /// (bg, the turning Teeth and the Ghost) whose FSM takes FadeOut, turned after M and finished
+    /// after F by SendingMessage.
     /// </summary>
     public static partial class GameHost
     {
@@ -23,6 +24,14 @@ namespace Example
                 device.GetComponent<PlayMakerFSM>().Fsm.AddState("Pressed");
                 Set(device.AddComponent<QDInventoryToolsHandle>(), "_tools", new List<Tool> { ToolPrefab("L01S1_PaperKnife").GetComponent<Tool>() });
             }
+            root.SetActive(true);
+        }
+
+        private static void BuildQuestDevice()
+        {
+            SceneCamera();
+            var root = new GameObject("QuestDevice");
+            root.SetActive(false);
 
             GameObject gear = Child(root, "Gear");
             gear.AddComponent<PlayMakerFSM>().Fsm.AddState("Idle").AddTransition("FadeOut", "FadeOut");

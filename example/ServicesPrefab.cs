@@ -1,5 +1,6 @@
 using System.Reflection;
 using Actions;
+using HutongGames.PlayMaker;
 using UnityEngine;
 
 namespace Example
@@ -132,6 +133,25 @@ namespace Example
             button.scriptWithMethodToInvoke = script;
             button.methodToInvoke = method;
             return button;
+        }
+
+        // A player control as a scene holds one: a collider whose FSM goes from "Idle" to "Pressed" on
+        // a click, and back once the actions added to the pressed state have finished.
+        private static FsmState Control(GameObject parent, string name, Vector3 position, Vector2 size)
+        {
+            GameObject go = Part(parent, name, position);
+            go.AddComponent<BoxCollider>().size = new Vector3(size.x, size.y, 1f);
+            var fsm = go.AddComponent<PlayMakerFSM>();
+            fsm.Fsm.AddState("Idle").AddTransition("MOUSE UP", "Pressed");
+            return fsm.Fsm.AddState("Pressed").AddTransition("FINISHED", "Idle");
+        }
+
+        // An FSM action's target: the given object rather than the FSM's owner.
+        private static FsmOwnerDefault Target(GameObject go)
+        {
+            var target = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject };
+            target.GameObject.Value = go;
+            return target;
         }
 
         // An FSM that waits in "Idle" and goes, from any state, to the state named after each event.

@@ -1,5 +1,6 @@
 using Actions;
 using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 namespace Example
@@ -9,8 +10,9 @@ namespace Example
     /// </summary>
     public static partial class GameHost
     {
-        // The splash FSM loads the splashes; NextSlash (sent by name) shows the next one and the
-        // FSM follows LeverOn, or LeverOff past the last.
+        // The splash FSM loads the splashes and shows the first; each shows until a click or its
+        // time, then NextSlash (sent by name) shows the next one and the FSM follows LeverOn, or
+        // LeverOff past the last, and the menu loads.
         private static void BuildSplash()
         {
             SceneCamera();
@@ -19,16 +21,23 @@ namespace Example
             quad.AddComponent<MeshFilter>();
             var splash = new GameObject("Splash");
             splash.SetActive(false);
+            splash.AddComponent<BoxCollider>().size = new Vector3(1024f, 768f, 1f);
             var fsm = splash.AddComponent<PlayMakerFSM>();
             fsm.FsmVariables.Add(new FsmGameObject("SplashGO") { Value = quad });
             var component = splash.AddComponent<ValteLix.Splash>();
-            fsm.Fsm.AddState("Get splashes").Add<GetSplashes>(a => a.Splash = component).AddTransition("FINISHED", "Wait");
-            fsm.Fsm.AddState("Wait");
-            fsm.Fsm.AddState("Shown");
-            fsm.Fsm.AddState("Done");
+            fsm.Fsm.AddState("Get splashes").Add<GetSplashes>(a => a.Splash = component).AddTransition("FINISHED", "Next");
+            fsm.Fsm.AddState("Next").Add<SendMessage>(a => a.functionName = "NextSlash");
+            fsm.Fsm.AddState("Shown").Add<Wait>(a => a.time = 2f).AddTransition("FINISHED", "Next").AddTransition("MOUSE UP", "Next");
+            fsm.Fsm.AddState("Done").Add<LoadLevel>(a => a.levelName = "MainMenu");
             fsm.Fsm.AddGlobalTransition("LeverOn", "Shown");
             fsm.Fsm.AddGlobalTransition("LeverOff", "Done");
             splash.SetActive(true);
+        }
+
+        // The intro a new game starts at: three slides clicked through to the first level.
+        private static void BuildIntro()
+        {
+            SlideShowScene(3, LevelIndex("HenrysCabinet"));
         }
 
         // A click-through slide show over the scene camera's screen: its children are the slides.

@@ -88,7 +88,7 @@ namespace Example
 
         // The city map (GUI layer): nodes N01..N32 on a grid of 8 by 4, each with its Close, Done,
         // Action and Here sprites and an FSM whose MOUSE DOWN runs GoToLevel to its location (Lnn is
-        // scene nn + 2).
+        // scene nn + 3).
         private static GameObject BuildMap()
         {
             GameObject map = Engine.CreatePrefab("Prefabs/Map/CityMap", "CityMap");
@@ -100,7 +100,7 @@ namespace Example
                 node.AddComponent<InitMapNode>();
                 foreach (string sprite in new[] { "Close", "Done", "Action", "Here" })
                     Part(node, sprite).AddComponent<exSprite>();
-                string level = SceneNames[n + 2];
+                string level = SceneNames[n + 3];
                 var fsm = node.AddComponent<PlayMakerFSM>();
                 fsm.Fsm.AddState("Idle").AddTransition("MOUSE DOWN", "Go");
                 fsm.Fsm.AddState("Go").Add<GoToLevel>(a => a.levelName = level);
@@ -139,13 +139,8 @@ namespace Example
         // then the frames until the next level has loaded.
         public static void ClickExit(string exit)
         {
-            GameObject go = GameObject.Find(exit);
-            Input.SetMousePosition(UnityEngine.Camera.main.WorldToScreenPoint(go.transform.TransformPoint(go.GetComponent<BoxCollider>().center)));
-            Engine.RunFrame();
-            Input.SetMouseButton(0, true);
-            Engine.RunFrame();
-            Input.SetMouseButton(0, false);
-            Engine.RunFrames(60);
+            ClickOn(GameObject.Find(exit));
+            Engine.RunFrames(59);
         }
     }
 }

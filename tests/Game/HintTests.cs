@@ -32,8 +32,8 @@ namespace Tests.Game
             Profile.GameMode = mode;
             Profile.IsFullHint = full;
             Profile.HintTime = 0;
-            FsmVariables.GlobalVariables.GetFsmInt("ZoomZoneNumber").Value = zone;
             Application.LoadLevel(GameHost.LevelIndex(scene));
+            FsmVariables.GlobalVariables.GetFsmInt("ZoomZoneNumber").Value = zone;
             HintAnimate hint = Hint;
             Engine.RunFrame();
             return hint;

@@ -29,7 +29,7 @@ namespace Tests.Game
 
         private static string Field()
         {
-            return GUI.Drawn.Where(d => d.kind == "TextField").Select(d => d.text).SingleOrDefault();
+            return GUI.Drawn.Where(d => d.kind == "TextField").Select(d => d.text).LastOrDefault();
         }
 
         private static string MenuState()
@@ -69,8 +69,6 @@ namespace Tests.Game
         [Fact]
         public void FirstRunBoxNamesTheFirstProfile()
         {
-            GameObject.Find("MainMenu").SendMessage("CreateOnlyNameInput");
-            Engine.RunFrames(2);
             Assert.Equal("Player", Field());
             Assert.False(Services.CursorCamera.enabled);
 
@@ -94,14 +92,18 @@ namespace Tests.Game
         [Fact]
         public void ProfilesWindowCreatesSelectsAndDeletes()
         {
-            // A volume chosen with no profile goes into the first profile made.
+            // A volume chosen with no profile goes into the first profile made (the first-run box's).
             var options = new GameObject("Options").AddComponent<PlayMakerFSM>();
             options.Fsm.AddState("Set").Add<SetConfigSoundVolume>(a => a._value = 0.2f).Add<SaveConfig>();
             Engine.RunFrame();
             Assert.Equal("No name", Text("PlayerLabel"));
 
+            // Play on the placeholder name opens the profiles window over the first-run box, which
+            // the player closes on its default name.
             ClickButton("PlayButton");
             Assert.Equal("Done", MenuState());
+            ClickButton("ProfWinAutoPopup/okButton");
+            Assert.Equal(0.2f, Services.SaveLoad.CurrentProfile.SoundVolume);
             Assert.Equal("Player", Field());
             Type("ann");
             Press(KeyCode.Return);
@@ -123,7 +125,6 @@ namespace Tests.Game
             ClickButton("doneButton");
             Assert.Equal("ann", ((ConfigSaveData)BinarySerializer.Deserialize(SavePath(SaveLoad.CONFIG_NAME))).CurrentProfileName);
             Assert.Equal("Hello, ann!", Text("PlayerLabel"));
-            Assert.Equal(0.2f, Services.SaveLoad.CurrentProfile.SoundVolume);
 
             ClickButton("deleteButton");
             Assert.Null(GameObject.Find("ann"));
@@ -159,7 +160,7 @@ namespace Tests.Game
             Assert.False(Services.HUDCamera.enabled);
             Assert.Equal("ShowGameMode", MenuState());
 
-            GameObject.Find("MainMenu").SendMessage("OnModeOk", "Casual");
+            Click(GameObject.Find("Casual"));
             Assert.Equal(GameMode.Casual, Services.SaveLoad.CurrentProfile.GameMode);
             Assert.False(ExpertMode());
             Assert.NotNull(GameObject.Find("Fade(Clone)"));
@@ -195,7 +196,7 @@ namespace Tests.Game
             Assert.NotNull(GameObject.Find("ErrorWindow(Clone)"));
             Assert.Equal("ShowGameMode", MenuState());
 
-            GameObject.Find("MainMenu").SendMessage("OnModeOk", "Expert");
+            Click(GameObject.Find("Expert"));
             Assert.False(Convert.ToBoolean(Services.SaveLoad.CurrentProfile.Hash["isDataCorrupt"]));
         }
 
@@ -208,14 +209,17 @@ namespace Tests.Game
             Engine.RunFrames(2);
             Assert.False(Screen.fullScreen);
 
+            Assert.Null(GameObject.Find("ProfWinAutoPopup"));
+
             Services.SaveLoad.CurrentProfile.CurrentLevel = 9;
-            GameObject.Find("MainMenu").SendMessage("CheckExistingOfCurrentProfile");
+            Application.LoadLevel(2);
+            Engine.RunFrames(2);
             Assert.Equal(1, Services.SaveLoad.CurrentProfile.CurrentLevel);
-            Assert.Equal("User name", MenuState());
 
             File.WriteAllText(SavePath("ann.save"), "");
-            GameObject.Find("MainMenu").SendMessage("CheckExistingOfCurrentProfile");
-            Assert.Equal("CallProfileWin", MenuState());
+            Application.LoadLevel(2);
+            Engine.RunFrames(2);
+            Assert.NotNull(GameObject.Find("ProfWinAutoPopup"));
         }
     }
 }

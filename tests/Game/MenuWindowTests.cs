@@ -69,9 +69,11 @@ namespace Tests.Game
             Engine.RunFrame();
             Click(Part(menu, "saveAndExitButton"));
             Click(Part(menu, "ExitToMenuDialog/okButton"));
-            Engine.RunFrames(2);
+            Engine.RunFrames(3);
+            Click(GameObject.Find("Splash"));
+            Engine.RunFrame();
 
-            Assert.Equal(0, Application.loadedLevel);
+            Assert.Equal("MainMenu", Application.loadedLevelName);
             Assert.Equal(Forge, Services.SaveLoad.CurrentProfile.CurrentLevel);
             Assert.Equal(Forge, SavedLevel());
         }
@@ -113,7 +115,7 @@ namespace Tests.Game
             Assert.Equal(Forge, Application.loadedLevel);
             Assert.InRange(GameObject.Find("Fade(Clone)").renderer.material.color.a, 0.8f, 1f);
             Engine.RunFrames(10);
-            Assert.Equal(0, Application.loadedLevel);
+            Assert.Equal("Splash", Application.loadedLevelName);
         }
 
         [Fact]

@@ -5,8 +5,8 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// G51 in MineDown: a tool taken from the bar tells the device of the current zone; the gear
-    /// turns and finishes.
+    /// G51 in MineDown: a tool taken from the bar tells the device of the current zone; in the
+    /// quest-device scene the gear turns and finishes.
     /// </summary>
     public class QuestDeviceTests : SceneTest
     {
@@ -40,6 +40,7 @@ namespace Tests.Game
         [Fact]
         public void GearTurnsAndFinishes()
         {
+            Load("QuestDevice");
             GameObject gear = GameObject.Find("Gear");
             var component = gear.GetComponent<QuestDeviceGear>();
             exSprite bg = gear.transform.Find("bg").GetComponent<exSprite>(), ghost = GameObject.Find("Ghost").GetComponent<exSprite>();

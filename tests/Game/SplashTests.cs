@@ -5,8 +5,8 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// G17: the splash scene shows the shipped splashes, the slide show clicks through its slides
-    /// to the next level, the credits place their tiles and names.
+    /// G17: the splash scene shows the shipped splashes and goes on to the menu, the intro's slides
+    /// click through to the first level, the credits place their tiles and names.
     /// </summary>
     public class SplashTests : SceneTest
     {
@@ -17,25 +17,17 @@ namespace Tests.Game
             StartGame();
         }
 
-        private static GameObject LoadSplash()
-        {
-            Load("Splash", 1);
-            return GameObject.Find("Splash");
-        }
-
         private static Vector3 Slide(GameObject show, int i)
         {
             return show.transform.GetChild(i).position;
         }
 
+        // The start loads the splash, which shows the shipped placeholder until its time is up,
+        // then levers off to the menu.
         [Fact]
-        public void SplashShowsThePlaceholderThenLeversOff()
+        public void SplashShowsThePlaceholderThenLeversOffToTheMenu()
         {
-            GameObject splash = LoadSplash();
-            var fsm = splash.GetComponent<PlayMakerFSM>();
-            Assert.Equal("Wait", fsm.ActiveStateName);
-
-            splash.SendMessage("NextSlash");
+            var fsm = GameObject.Find("Splash").GetComponent<PlayMakerFSM>();
             Assert.Equal("Shown", fsm.ActiveStateName);
             GameObject quad = fsm.FsmVariables.FindFsmGameObject("SplashGO").Value;
             Material material = quad.renderer.sharedMaterial;
@@ -47,65 +39,45 @@ namespace Tests.Game
             Assert.Equal(new[] { new Vector2(0f, 0f), new Vector2(0f, 1f), new Vector2(1f, 1f), new Vector2(1f, 0f) }, mesh.uv);
             Assert.Equal(new[] { 0, 1, 2, 0, 2, 3 }, mesh.triangles);
 
-            splash.SendMessage("NextSlash");
-            Assert.Equal("Done", fsm.ActiveStateName);
+            Engine.RunFrames(95);
+            Assert.Equal("Splash", Application.loadedLevelName);
+            Engine.RunFrames(10);
+            Assert.Equal("MainMenu", Application.loadedLevelName);
         }
 
         [Fact]
-        public void WithoutASplashFolderTheFirstSplashLeversOff()
+        public void WithoutASplashFolderTheMenuFollowsAtOnce()
         {
             Application.dataPath = Home;
-            GameObject splash = LoadSplash();
-
-            splash.SendMessage("NextSlash");
-
-            Assert.Equal("Done", splash.GetComponent<PlayMakerFSM>().ActiveStateName);
-            Assert.Null(GameObject.Find("SplashQuad").GetComponent<MeshFilter>().sharedMesh);
+            Load("Splash", 1);
+            Assert.Equal("MainMenu", Application.loadedLevelName);
         }
 
+        // The intro: a click brings the next slide in (clicks during the move are ignored); past the
+        // last the first level loads and is kept as the saved level.
         [Fact]
-        public void SlidesComeInOnEachClickThenTheNextLevelLoads()
+        public void IntroSlidesComeInOnEachClickThenTheFirstLevelLoads()
         {
-            GameObject show = GameHost.SlideShowScene(3, 2);
-            Engine.RunFrame();
+            Load("Intro", 1);
+            GameObject show = GameObject.Find("SlideShow");
             Assert.Equal(Start, Slide(show, 1));
-            Assert.Equal(Start, Slide(show, 2));
             Engine.RunFrames(26);
             Assert.Equal(Vector3.zero, Slide(show, 0));
 
             Click(show);
+            Click(show);
             Engine.RunFrames(27);
             Assert.Equal(Finish, Slide(show, 0));
-            Assert.Equal(Vector3.zero, Slide(show, 1));
-
-            Click(show);
-            Engine.RunFrames(27);
-            Click(show);
-            Engine.RunFrames(2);
-
-            Assert.Equal(2, Application.loadedLevel);
-            Assert.Equal(2, Services.SaveLoad.CurrentProfile.CurrentLevel);
-        }
-
-        [Fact]
-        public void ClicksDuringAMoveAreIgnoredAndWithoutANextLevelTheLastSlideStays()
-        {
-            GameObject show = GameHost.SlideShowScene(3, -1);
-            Engine.RunFrames(27);
-
-            Click(show);
-            Click(show);
-            Engine.RunFrames(27);
             Assert.Equal(Vector3.zero, Slide(show, 1));
             Assert.Equal(Start, Slide(show, 2));
 
             Click(show);
             Engine.RunFrames(27);
             Click(show);
-            Engine.RunFrames(27);
+            Engine.RunFrames(60);
 
-            Assert.Equal(Vector3.zero, Slide(show, 2));
-            Assert.Equal(0, Application.loadedLevel);
+            Assert.Equal("HenrysCabinet", Application.loadedLevelName);
+            Assert.Equal(GameHost.LevelIndex("HenrysCabinet"), Services.SaveLoad.CurrentProfile.CurrentLevel);
         }
 
         [Fact]

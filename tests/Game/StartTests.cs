@@ -8,7 +8,8 @@ namespace Tests.Game
 {
     /// <summary>
     /// G1: the first scene's FSM creates the services root, which wakes localisation and SaveLoad,
-    /// follows full screen, guards quitting and draws the loading label.
+    /// and goes on to the splash; the root follows full screen, guards quitting and draws the
+    /// loading label.
     /// </summary>
     public class StartTests : SceneTest
     {
@@ -29,9 +30,11 @@ namespace Tests.Game
         {
             GameObject services = GameObject.FindGameObjectsWithTag("Services").Single();
             Assert.Equal("__Services", services.name);
+            Assert.Equal("Splash", Application.loadedLevelName);
 
-            Application.LoadLevel(2);
+            Click(GameObject.Find("Splash"));
             Engine.RunFrames(2);
+            Assert.Equal("MainMenu", Application.loadedLevelName);
 
             Assert.Same(services, GameObject.FindGameObjectsWithTag("Services").Single());
             Assert.Equal("Player", LocalizatorManager.Instance.GetString(230));
@@ -61,7 +64,7 @@ namespace Tests.Game
         [Fact]
         public void GuardedQuitOpensTheExitWindowOnce()
         {
-            Services.AppQuitActivate = true;
+            Load("HenrysCabinet");
 
             Application.Quit();
             Engine.RunFrame();

@@ -72,7 +72,7 @@ namespace Tests.Game
             Engine.RunFrames(26);
             Assert.Equal("Train2", Application.loadedLevelName);
             Assert.Equal(384f, Services.HUDCamera.orthographicSize);
-            Assert.Equal(4, Services.SaveLoad.CurrentProfile.CurrentLevel);
+            Assert.Equal(GameHost.LevelIndex("Train2"), Services.SaveLoad.CurrentProfile.CurrentLevel);
         }
 
         [Fact]
@@ -110,7 +110,7 @@ namespace Tests.Game
             Run<GoToLevel>(a => a.levelName = "Nowhere");
             Assert.Contains("Level named Nowhere was not found!!!", log);
             Assert.Equal("HenrysCabinet", Application.loadedLevelName);
-            Assert.Equal(3, Services.SaveLoad.CurrentProfile.CurrentLevel);
+            Assert.Equal(GameHost.LevelIndex("HenrysCabinet"), Services.SaveLoad.CurrentProfile.CurrentLevel);
 
             Run<GoToLevel>(a => a.levelName = "TrainStop");
             Assert.Equal("TrainStop", Application.loadedLevelName);
@@ -129,7 +129,7 @@ namespace Tests.Game
             Assert.True(CameraFade.isComplete);
 
             PlayMakerFSM fsm = Run<GetCurrentLocation>(a => a.store = new FsmInt("store"));
-            Assert.Equal(3, fsm.FsmVariables.GetFsmInt("store").Value);
+            Assert.Equal(GameHost.LevelIndex("HenrysCabinet"), fsm.FsmVariables.GetFsmInt("store").Value);
             Run<ShowLoadingScreen>(null);
             Assert.Contains(GUI.Drawn, d => d.text == "Загрузка");
         }
@@ -147,11 +147,11 @@ namespace Tests.Game
             Application.LoadLevel(Application.levelCount - 1);
             GameHost.LevelFades().LoadNextLevel();
             Engine.RunFrames(53);
-            Assert.Equal(0, Application.loadedLevel);
+            Assert.Equal("Splash", Application.loadedLevelName);
 
             new GameObject("wait").AddComponent<ActionWait>().Do(new MyParams { param2 = 1f });
             Engine.RunFrames(49);
-            Assert.Equal(0, Application.loadedLevel);
+            Assert.Equal("Splash", Application.loadedLevelName);
             Engine.RunFrames(2);
             Assert.Equal(2, Application.loadedLevel);
         }
@@ -162,7 +162,7 @@ namespace Tests.Game
             foreach (string name in new[] { "00Sys_isOpenMap", "00Sys_isOpenDiary", "00Sys_isESCBlocked", "00Sys_isCheatOn" })
                 Global(name).Value = true;
             FsmVariables.GlobalVariables.GetFsmInt("ZoomZoneNumber").Value = 2;
-            Load("Train2", 1);
+            Load("HenrysCabinet", 1);
             Assert.Equal(Enumerable.Repeat(0, 33), MapUtils.PlayerLocStateList);
             Assert.False(Global("00Sys_isOpenMap").Value || Global("00Sys_isOpenDiary").Value || Global("00Sys_isESCBlocked").Value);
             Assert.Equal(0, FsmVariables.GlobalVariables.GetFsmInt("ZoomZoneNumber").Value);
@@ -180,7 +180,7 @@ namespace Tests.Game
         [Fact]
         public void MapShowsEachNodesStateClosesOnceAndANodeClickTravels()
         {
-            Load("Train2", 1);
+            Load("HenrysCabinet", 1);
             Load("EngineerHouse", 1);
             var fsm = new GameObject("fsm").AddComponent<PlayMakerFSM>();
             fsm.Fsm.AddState("Set").Add<SetMapState>(a => { a._locIndex = 5; a._stateValue = 1; }).Add<SetMapState>(a => { a._locIndex = 7; a._stateValue = 3; });
@@ -218,7 +218,7 @@ namespace Tests.Game
         [Fact]
         public void MapButtonTellsWhyTheMapIsClosed()
         {
-            Load("EngineerHouse", 1);
+            Load("TrainStop", 1);
             GameObject button = GameObject.Find("__Services/__HUD/mapButton");
             Click(button);
             Engine.RunFrame();
