@@ -167,18 +167,18 @@ namespace Tests.Game
             Engine.RunFrames(45);
             Assert.Equal(2, Application.loadedLevel);
             Engine.RunFrames(10);
-            Assert.Equal(3, Application.loadedLevel);
+            Assert.Equal("Intro", Application.loadedLevelName);
         }
 
         [Fact]
         public void PlayOnASavedProfileLoadsItsLevelIfThereIsOne()
         {
-            SaveAnn(p => { p.GameMode = GameMode.Expert; p.CurrentLevel = 4; });
+            SaveAnn(p => { p.GameMode = GameMode.Expert; p.CurrentLevel = GameHost.LevelIndex("Train2"); });
             ClickButton("PlayButton");
             Assert.Equal("User name", MenuState());
             Assert.True(ExpertMode());
             Engine.RunFrames(45);
-            Assert.Equal(4, Application.loadedLevel);
+            Assert.Equal("Train2", Application.loadedLevelName);
 
             SaveAnn(p => p.CurrentLevel = GameHost.SceneNames.Length);
             ClickButton("PlayButton");
