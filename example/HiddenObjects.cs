@@ -8,7 +8,7 @@ namespace Example
     /// CabinetHO: consistent Cup and Key, an ordinary Vase, and a HeddenLocation that shows the Door;
     /// TrainHO: a consistent Ring and a HeddenLocation that shows the Gate; PlateHO: a behaviour
     /// tree that lists the Plate, reddens its label, waits for the find and clears the list;
-    /// LockerHO: a consistent Clock, five ordinary items and a CursorLocker.
+    /// LockerHO: a consistent Clock, 29 ordinary items and a CursorLocker.
     /// </summary>
     public static partial class GameHost
     {
@@ -57,10 +57,13 @@ namespace Example
         private static void BuildLockerHO()
         {
             GameObject root = HoRoot();
-            HoItem(root, "Clock", -360f, true);
-            string[] names = { "Coin", "Hat", "Bell", "Fan", "Pipe" };
+            // Three rows of ten: at the game's cap of 15 labels, as many items stay unlisted as
+            // are listed beside the Clock, as the label shuffle needs.
+            string[] names = { "Clock", "Coin", "Hat", "Bell", "Fan", "Pipe", "Pie", "Cake", "Lamp", "Cup", "Key", "Vase",
+                "Ring", "Plate", "Book", "Boot", "Brush", "Candle", "Comb", "Glove", "Jug", "Kettle", "Mask", "Mirror",
+                "Needle", "Pen", "Scarf", "Shell", "Spoon", "Umbrella" };
             for (int i = 0; i < names.Length; i++)
-                HoItem(root, names[i], -240f + 120f * i, false);
+                HoItem(root, names[i], 0f, i == 0).transform.position = new Vector3(-450f + 100f * (i % 10), 100f - 100f * (i / 10), 0f);
             Set(Child(root, "Locker").AddComponent<CursorLocker>(), "_maxClicks", 3);
             root.SetActive(true);
         }

@@ -15,6 +15,7 @@ namespace UnityEngine
         public float depth = 0f;
         public int cullingMask = -1;
         public RenderTexture targetTexture;
+        public Color backgroundColor = new Color(0.192f, 0.302f, 0.475f, 0.02f);
 
         // The first enabled camera on an active object tagged MainCamera.
         public static Camera main

@@ -139,8 +139,8 @@ namespace UnityEngine
         }
 
         // Rendering, after LateUpdate: renderers that started or stopped being seen hear of it
-        // (every script, enabled or not); then each enabled camera, in depth order, "renders" and
-        // sends its object's enabled scripts OnPostRender and OnRenderImage(source, destination).
+        // (every script, enabled or not); then each enabled camera, in depth order, "renders" (the
+        // screen starts from its background) and sends its object's enabled scripts OnPostRender and OnRenderImage(source, destination).
         private static void Render()
         {
             foreach (GameObject go in Scene.ToArray())
@@ -165,6 +165,7 @@ namespace UnityEngine
                 if (!cam || !cam.enabled || !Live(cam))
                     continue;
                 RenderTexture source = null;
+                GL.Clear(cam.backgroundColor);
                 foreach (Component c in cam.gameObject._components.ToArray())
                 {
                     MonoBehaviour mb = c as MonoBehaviour;

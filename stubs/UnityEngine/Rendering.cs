@@ -506,11 +506,17 @@ namespace UnityEngine
         private static UnityEngine.Color[] _screen = new UnityEngine.Color[0];
         private static int _width;
         private static int _height;
+        private static UnityEngine.Color _background = UnityEngine.Color.black;
+        private static bool _cleared;
 
         static GL()
         {
             // A reset blanks the screen.
-            Engine.Resetting += () => _width = 0;
+            Engine.Resetting += () =>
+            {
+                _width = 0;
+                _background = UnityEngine.Color.black;
+            };
         }
 
         public static void Color(UnityEngine.Color c)
@@ -547,13 +553,21 @@ namespace UnityEngine
             _colors.Clear();
         }
 
-        // Outside the screen, or before any drawing, pixels are black.
+        // A camera's rendering starts the screen from its background (filled when first drawn or read).
+        internal static void Clear(UnityEngine.Color background)
+        {
+            _background = background;
+            _cleared = false;
+        }
+
+        // Outside the screen, or before any camera rendered, pixels are black.
         internal static UnityEngine.Color ScreenPixel(int x, int y)
         {
-            if (x < 0 || y < 0 || x >= _width || y >= _height)
+            if (x < 0 || y < 0 || x >= Screen.width || y >= Screen.height)
             {
                 return UnityEngine.Color.black;
             }
+            FitScreen();
             return _screen[y * _width + x];
         }
 
@@ -564,10 +578,12 @@ namespace UnityEngine
                 _width = Screen.width;
                 _height = Screen.height;
                 _screen = new UnityEngine.Color[_width * _height];
-                for (int i = 0; i < _screen.Length; i++)
-                {
-                    _screen[i] = UnityEngine.Color.black;
-                }
+                _cleared = false;
+            }
+            if (!_cleared)
+            {
+                Array.Fill(_screen, _background);
+                _cleared = true;
             }
         }
 

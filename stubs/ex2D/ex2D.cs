@@ -26,6 +26,23 @@ public class exPlane : MonoBehaviour
     {
     }
 
+    // As ex2D: turning the sprite on or off turns its renderer on or off.
+    protected virtual void OnEnable()
+    {
+        if (renderer != null)
+        {
+            renderer.enabled = true;
+        }
+    }
+
+    protected virtual void OnDisable()
+    {
+        if (renderer != null)
+        {
+            renderer.enabled = false;
+        }
+    }
+
     public void Commit()
     {
     }

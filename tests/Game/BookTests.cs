@@ -208,5 +208,13 @@ namespace Tests.Game
             Drag(new Vector2(70f, 0f), new Vector2(130f, 0f));
             Assert.Equal(true, Services.SaveLoad.CurrentProfile.Hash["diary_complete"]);
         }
+
+        [Fact]
+        public void ControlPointOffThePagesIsNotCoveredWithNothingDrawn()
+        {
+            GameHost.DiaryPainter(new Vector2(-50f, 0f));
+            Engine.RunFrames(2);
+            Assert.Null(Services.SaveLoad.CurrentProfile.Hash["diary_complete"]);
+        }
     }
 }

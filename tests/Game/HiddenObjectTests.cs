@@ -13,7 +13,13 @@ namespace Tests.Game
         public HiddenObjectTests()
         {
             StartGame();
+        }
+
+        // CabinetHO with room for two labels, so the Vase stays unlisted.
+        private static void LoadCabinet()
+        {
             HiddenObject.NMaxHiddenObjects = 2;
+            Load("CabinetHO");
         }
 
         private static Transform Tab
@@ -36,7 +42,7 @@ namespace Tests.Game
         [Fact]
         public void ListedItemsAreFoundAndTheLastFindShowsTheDoor()
         {
-            Load("CabinetHO");
+            LoadCabinet();
             Transform cup = Tab.Find("Cup_label"), key = Tab.Find("Key_label");
             Assert.Equal("cup", cup.GetComponent<TextMesh>().text);
             Assert.Equal(Tab.position + new Vector3(0f, 0f, -1f), cup.position);
@@ -81,7 +87,7 @@ namespace Tests.Game
         [Fact]
         public void NextSearchsLastFindShowsItsOwnDoor()
         {
-            Load("CabinetHO");
+            LoadCabinet();
             Find("Cup");
             Find("Key");
             Load("TrainHO");
@@ -94,7 +100,7 @@ namespace Tests.Game
         [Fact]
         public void TabToggleShowsAndHidesTheList()
         {
-            Load("CabinetHO");
+            LoadCabinet();
             Engine.RunFrames(60);
             Toggle toggle = Services.HUD.TabsToggle;
             toggle.SetToggledOff();
@@ -131,16 +137,15 @@ namespace Tests.Game
             return GameObject.Find("Scene").GetComponentsInChildren<HiddenObject>();
         }
 
-        // Three quick clicks on empty scene: the cursor blows up and is locked from 0.6 s until 2 s,
-        // and the ordinary labels move to items that were unlisted.
+        // Three quick clicks on empty scene at the game's cap of 15 labels: the cursor blows up and
+        // is locked from 0.6 s until 2 s, and the ordinary labels move to items that were unlisted.
         [Fact]
         public void FranticClicksBlowUpTheCursorAndMoveTheLabels()
         {
-            HiddenObject.NMaxHiddenObjects = 3;
             Load("LockerHO");
             HiddenObject[] listed = Items().Where(h => h.Collectible && !h.Consistent).ToArray();
             HiddenObject[] unlisted = Items().Where(h => !h.Collectible).ToArray();
-            Assert.Equal(2, listed.Length);
+            Assert.Equal(14, listed.Length);
             for (int i = 0; i < 3; i++)
                 Click(new Vector3(0f, 200f, 0f));
             Assert.False(Services.Cursor.renderer.enabled);
@@ -156,18 +161,17 @@ namespace Tests.Game
             Assert.True(Services.Cursor.renderer.enabled);
 
             HiddenObject[] moved = unlisted.Where(h => h.Collectible).ToArray();
-            Assert.Equal(2, moved.Length);
+            Assert.Equal(14, moved.Length);
             Assert.All(listed, h => Assert.False(h.Collectible));
             string[] labels = Tab.Cast<Transform>().Select(t => t.name).OrderBy(n => n).ToArray();
             Assert.Equal(moved.Select(h => h.name + "_label").Append("Clock_label").OrderBy(n => n), labels);
-            Assert.Equal(3, HiddenObject.NHiddenObjects);
+            Assert.Equal(15, HiddenObject.NHiddenObjects);
         }
 
         // Clicks on the HUD strip, or a find among them, start the count over.
         [Fact]
         public void ClicksOnTheHudStripOrAFindStartTheCountOver()
         {
-            HiddenObject.NMaxHiddenObjects = 3;
             Load("LockerHO");
             for (int i = 0; i < 3; i++)
                 Click(new Vector3(0f, -300f, 0f), Services.GUICamera);

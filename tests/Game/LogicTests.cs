@@ -45,12 +45,14 @@ namespace Tests.Game
             Assert.Equal(Vector3.zero, box.size);
             Engine.RunFrames(25);
 
-            // Hidden while it waits, the target ignores a click; seen again, it takes one.
-            button.renderer.enabled = false;
+            // Its sprite off while it waits (as Hide turns it off), the target ignores a click; on
+            // again, it takes one.
+            exSprite sprite = button.GetComponent<exSprite>();
+            sprite.enabled = false;
             Engine.RunFrame();
             Click(button);
             Assert.Equal(Running, Node<ClickDetection>("Logic/Click").state);
-            button.renderer.enabled = true;
+            sprite.enabled = true;
             Engine.RunFrame();
             Hover(button);
             Assert.Equal(CursorIcon.Active, Services.Cursor.Icon);
@@ -59,8 +61,7 @@ namespace Tests.Game
             Assert.Equal(Vector3.zero, box.size);
 
             Engine.RunFrames(10);
-            exSprite sprite = button.GetComponent<exSprite>();
-            Assert.Equal((0f, false), (sprite.color.a, sprite.enabled));
+            Assert.Equal((0f, false, false), (sprite.color.a, sprite.enabled, button.renderer.enabled));
             Assert.Equal(1, Node<Bell>("Bell").Pings);
             Assert.Null(GameObject.Find("Box"));
             Assert.Equal(true, Services.SaveLoad.CurrentProfile.Hash["L01.door"]);
