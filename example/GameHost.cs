@@ -129,19 +129,13 @@ namespace Example
             return child;
         }
 
-        // A mini-game's root under the scene camera, inactive; with a PlayMakerFSM going from
-        // "Play" to "Won" on the win event, when the game ends on one.
+        // A mini-game's root under the scene camera, inactive, with its level's FSM.
         private static GameObject MiniGameRoot(string name, string winEvent)
         {
             SceneCamera();
             var root = new GameObject(name);
             root.SetActive(false);
-            if (winEvent != null)
-            {
-                var machine = root.AddComponent<PlayMakerFSM>();
-                machine.Fsm.AddState("Play").AddTransition(winEvent, "Won");
-                machine.Fsm.AddState("Won");
-            }
+            MiniGameFsm(root, winEvent ?? "Global_MGSkip");
             return root;
         }
 

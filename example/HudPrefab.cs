@@ -288,6 +288,10 @@ namespace Example
             var skipButton = Part(hud, "skipButton", new Vector3(440f, -320f, 0f));
             var skip = skipButton.AddComponent<SkipAnimate>();
             FillSteps(skipButton, out skip.steps, out skip.lightObject, out skip.button);
+            // Clicked once charged, it sends every FSM Global_MGSkip.
+            var skipClick = skip.button.AddComponent<PlayMakerFSM>().Fsm;
+            skipClick.AddState("Idle").AddTransition("MOUSE UP", "Skip");
+            skipClick.AddState("Skip").Add<HutongGames.PlayMaker.Actions.SendEventToAll>(a => a.sendEvent = "Global_MGSkip").AddTransition("FINISHED", "Idle");
             skipButton.SetActive(false);
 
             Set(hudInstance, "hintButton", hintButton);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Actions;
+using HutongGames.PlayMaker;
 using L04MG;
 using UnityEngine;
 
@@ -126,6 +127,30 @@ namespace Example
                 controller.fuses.Add(controller.wins[fuse]);
             }
             root.SetActive(true);
+        }
+
+        // A mini-game level's FSM, as the mini-game levels hold it: a frame after the scene starts
+        // (the controller has run its Start), "Play" runs ThisIsMGLocation (the HUD panel's collider
+        // off, the skip button shown) and sends the controller StartGame; the win event, or
+        // Global_MGSkip from the skip button, leads to "Won", which sends FinalState. The scene's
+        // reset control, top left of the view, sends the controller FullReset.
+        private static PlayMakerFSM MiniGameFsm(GameObject root, string winEvent)
+        {
+            var machine = root.AddComponent<PlayMakerFSM>();
+            machine.Fsm.AddState("Start").Add<HutongGames.PlayMaker.Actions.Wait>(a => a.time = 0.01f).AddTransition("FINISHED", "Play");
+            machine.Fsm.AddState("Play").Add<ThisIsMGLocation>().Add<HutongGames.PlayMaker.Actions.SendMessage>(a => a.functionName = "StartGame")
+                .AddTransition(winEvent, "Won").AddTransition("Global_MGSkip", "Won");
+            machine.Fsm.AddState("Won").Add<HutongGames.PlayMaker.Actions.SendMessage>(a => a.functionName = "FinalState");
+
+            GameObject reset = Part(UnityEngine.Camera.main.gameObject, "Reset", new Vector3(-470f, 340f, 500f));
+            reset.AddComponent<BoxCollider>().size = new Vector3(40f, 40f, 1f);
+            Fsm click = reset.AddComponent<PlayMakerFSM>().Fsm;
+            click.AddState("Idle").AddTransition("MOUSE UP", "Reset");
+            var target = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject };
+            target.GameObject.Value = root;
+            click.AddState("Reset").Add<HutongGames.PlayMaker.Actions.SendMessage>(a => { a.gameObject = target; a.functionName = "FullReset"; })
+                .AddTransition("FINISHED", "Idle");
+            return machine;
         }
 
         // The scene camera and the game's root, inactive, with the FSM and the controller.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using HutongGames.PlayMaker;
 using L13MG;
 using L15MG;
 using UnityEngine;
@@ -147,12 +148,14 @@ namespace Example
             root.SetActive(true);
         }
 
-        // The game's root, inactive, with the FSM it reports to.
+        // The game's root, inactive, with the level's FSM it reports to ("Again" if the win comes twice).
         private static GameObject MG2Game(string name, string winEvent)
         {
             var root = new GameObject(name);
             root.SetActive(false);
-            MG2Fsm(root, winEvent);
+            Fsm fsm = MiniGameFsm(root, winEvent).Fsm;
+            fsm.GetState("Won").AddTransition(winEvent, "Again");
+            fsm.AddState("Again");
             return root;
         }
 

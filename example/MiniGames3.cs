@@ -139,10 +139,7 @@ namespace Example
                 SceneCamera();
                 var root = new GameObject(name);
                 root.SetActive(false);
-                var fsm = root.AddComponent<PlayMakerFSM>();
-                fsm.Fsm.AddState("Play");
-                fsm.Fsm.AddState("Won");
-                fsm.Fsm.AddGlobalTransition("Global_MGSkip", "Won");
+                MiniGameFsm(root, "Global_MGSkip");
                 return root.AddComponent<T>();
             }
 

@@ -149,6 +149,13 @@ namespace Tests
             Engine.RunFrame();
         }
 
+        // The HUD's skip button, which a mini-game's level shows, clicked once it has charged.
+        protected static void Skip()
+        {
+            Engine.RunFrames(10);
+            Click(GameObject.Find("__Services/__HUD/skipButton/button"), Services.HUDCamera);
+        }
+
         protected string WriteFile(string name, string text)
         {
             string path = Path.Combine(Home, name);

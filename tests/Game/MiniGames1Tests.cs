@@ -20,19 +20,30 @@ namespace Tests.Game
             Application.RegisterLogCallback((text, stack, type) => _log.Add(text));
         }
 
+        private static bool HudShowsMiniGame()
+        {
+            return !GameObject.Find("__Services/__HUD/panel").collider.enabled && GameObject.Find("__Services/__HUD/skipButton") != null;
+        }
+
         [Fact]
         public void DiscDialsItsFourNumbersInOrder()
         {
             var disc = Load<L01_Controller>("Disc");
+            // The level's first state: the disc's StartGame puts out the first loupe, the HUD
+            // panel's collider goes off and the skip button shows.
+            Assert.False(disc.lamps[0].enabled);
+            Assert.True(HudShowsMiniGame());
+            // A click on the turn button's lower part, where the panel's collider lay.
+            Vector3 lowerPart = GameObject.Find("Turn 5").transform.position + new Vector3(0f, -35f, 0f);
 
             for (int i = 0; i < 4; i++)
             {
-                Click(GameObject.Find("Turn 5"));
+                Click(lowerPart);
                 if (i == 0)
                 {
                     Assert.True(Global("00Sys_isESCBlocked").Value);
                     Assert.NotNull(GameObject.Find("BlockAllPrefab(Clone)"));
-                    Click(GameObject.Find("Turn 5"));
+                    Click(lowerPart);
                 }
                 Assert.Equal("Play", FsmState(disc));
                 Engine.RunFrames(55);
@@ -41,22 +52,32 @@ namespace Tests.Game
 
             Assert.Equal(new[] { "num = 6", "num = 11", "num = 16", "num = 1" }, _log.Where(l => l.StartsWith("num")));
             Assert.Equal("Won", FsmState(disc));
+            Assert.False(HudShowsMiniGame());
             Assert.False(Global("00Sys_isESCBlocked").Value);
             Assert.Null(GameObject.Find("BlockAllPrefab(Clone)"));
         }
 
         [Fact]
-        public void DiscTurnedBackMissesAndFullResetStartsOver()
+        public void ChargedSkipButtonEndsTheDisc()
+        {
+            var disc = Load<L01_Controller>("Disc");
+            Skip();
+            Assert.Equal("Won", FsmState(disc));
+            Assert.False(HudShowsMiniGame());
+        }
+
+        [Fact]
+        public void DiscTurnedBackMissesAndTheResetControlStartsOver()
         {
             var disc = Load<L01_Controller>("Disc");
 
             ClickAndWait("Turn -1", 55);
             Assert.Equal("num = 20", _log.Last());
             Assert.Equal(342f, disc.disc.transform.localEulerAngles.z, 2);
-            Assert.True(disc.lamps.All(lamp => lamp.enabled && lamp.transform.GetChild(0).renderer.enabled));
+            Assert.True(disc.lamps.Skip(1).All(lamp => lamp.enabled && lamp.transform.GetChild(0).renderer.enabled));
             Assert.Equal("Play", FsmState(disc));
 
-            disc.SendMessage("FullReset");
+            Click(GameObject.Find("Reset"));
             ClickAndWait("Turn 5", 55);
             Assert.Equal("num = 6", _log.Last());
             Assert.Equal(90f, disc.disc.transform.localEulerAngles.z, 2);
@@ -105,7 +126,8 @@ namespace Tests.Game
         public void SafeDialsOpenOnceTheCodeIsRead()
         {
             var safe = Load<L04Safe_Controller>("SafeDials");
-            ClickAndWait("Code note", 1);
+            // The note's lower part, where the HUD panel's collider lay.
+            Click(GameObject.Find("Code note").transform.position + new Vector3(0f, -40f, 0f));
             Assert.True((bool)Services.SaveLoad.CurrentProfile.Hash["L04_isCode"]);
 
             foreach (string dial in new[] { "Dial 0", "Dial 0", "Dial 1" })
@@ -214,7 +236,7 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void FusePanelFinalStateHidesAndFullResetRestores()
+        public void FusePanelSkippedHidesTheFusesAndTheResetControlRestores()
         {
             var panel = Load<L07_Controller>("FusePanel");
             GameObject[] fuse = panel.wins.ToArray();
@@ -224,10 +246,11 @@ namespace Tests.Game
             ClickAndWait("Take", 80);
             Assert.NotEqual(start[2], fuse[2].transform.position);
 
-            panel.SendMessage("FinalState");
+            Skip();
+            Assert.Equal("Won", FsmState(panel));
             Assert.True(fuse.All(f => !f.renderer.enabled));
 
-            panel.SendMessage("FullReset");
+            Click(GameObject.Find("Reset"));
             Assert.True(fuse.All(f => f.renderer.enabled));
             Assert.Equal(start, fuse.Select(f => f.transform.position));
             Assert.Equal(new[] { fuse[2], fuse[3], fuse[0], fuse[1], fuse[4], fuse[5] }, panel.fuses);

@@ -41,11 +41,6 @@ namespace Tests.Game
             Assert.Equal("Won", FsmState(board));
             board.Check();
             Assert.Equal("Won", FsmState(board));
-
-            Drag(plugs[0].gameObject, new Vector3(-1540f, 260f, 0f));
-            Assert.Equal(-1, plugs[0].code);
-            board.SendMessage("FinalState");
-            Assert.Equal(new[] { 3, 20, 9, 12 }, plugs.Select(p => p.code));
         }
 
         [Fact]
@@ -74,6 +69,11 @@ namespace Tests.Game
             Assert.False(button.downState.activeSelf);
             Assert.True(button.collider.enabled);
             Assert.Equal("Play", FsmState(board));
+
+            // Skipped, every plug goes to its socket.
+            Skip();
+            Assert.Equal("Won", FsmState(board));
+            Assert.Equal(new[] { 3, 20, 9, 12 }, plugs.Select(p => p.code));
         }
 
         [Fact]
@@ -99,10 +99,9 @@ namespace Tests.Game
             Assert.True(sign.renderer.enabled);
             Assert.Equal("Won", FsmState(rings));
 
-            rings.SendMessage("FullReset");
-            Assert.Equal(new[] { 3, 5 }, new[] { sign.pos, clear.pos });
-            rings.SendMessage("FinalState");
             Assert.Equal(sign.winTransform.position, sign.transform.position);
+            Click(GameObject.Find("Reset"));
+            Assert.Equal(new[] { 3, 5 }, new[] { sign.pos, clear.pos });
         }
 
         [Fact]
@@ -161,10 +160,9 @@ namespace Tests.Game
             Assert.Equal(new Vector3(-357f, 72f, -10f), stray.transform.localPosition);
             Assert.False(stray.renderer.enabled);
             Assert.Equal("Won", FsmState(zodiac));
-
-            zodiac.SendMessage("FinalState");
             Assert.All(zodiac.tiles, t => Assert.False(t.pos != t.winPos || t.renderer.enabled));
-            zodiac.SendMessage("FullReset");
+
+            Click(GameObject.Find("Reset"));
             Assert.Equal(UtilsMG.L14_SlotPos(0), stray.transform.localPosition);
             Assert.Equal(new[] { true, true, true, false, true }, zodiac.tiles.Select(t => t.collider.enabled));
         }

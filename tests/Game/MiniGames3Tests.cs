@@ -48,8 +48,9 @@ namespace Tests.Game
             ClickAndWait(tiles[2]);
             Assert.Null(GameObject.Find("Tile0"));
             Assert.Null(GameObject.Find("Tile2"));
-            Assert.Equal(2, Object.FindObjectsOfType(typeof(GameObject)).Count(o => o.name == "TileSparkle(Clone)"));
+            Assert.Contains(Object.FindObjectsOfType(typeof(GameObject)), o => o.name == "TileSparkle(Clone)");
             Assert.Equal("Won", level.ActiveStateName);
+            Assert.Null(GameObject.Find("Tile1"));
         }
 
         [Fact]
@@ -84,7 +85,7 @@ namespace Tests.Game
             Assert.Equal(start.x + 142f * 3 + 245f, wheel.transform.localPosition.x, 3);
             Assert.Equal("Won", level.ActiveStateName);
 
-            level.gameObject.SendMessage("FullReset");
+            Click(GameObject.Find("Reset"));
             Assert.Equal(start, wheel.transform.localPosition);
         }
 
@@ -145,12 +146,13 @@ namespace Tests.Game
 
         // Gap 2: the skip sets the rings to their solved angle.
         [Fact]
-        public void PottersWheelFinalStateSetsTheRingsSolved()
+        public void PottersWheelSkippedSetsTheRingsSolved()
         {
             PlayMakerFSM level = Level("PottersWheel");
             GameObject b = GameObject.Find("RingB");
             ClickAndWait(b);
-            level.gameObject.SendMessage("FinalState");
+            Skip();
+            Assert.Equal("Won", level.ActiveStateName);
             Assert.Equal(0f, b.transform.localEulerAngles.z, 3);
         }
 
@@ -170,7 +172,7 @@ namespace Tests.Game
             Assert.Equal(new[] { -30f, -50f }, new[] { a.transform.localPosition.y, b.transform.localPosition.y });
             Assert.Equal("Won", level.ActiveStateName);
 
-            level.gameObject.SendMessage("FullReset");
+            Click(GameObject.Find("Reset"));
             Assert.Equal(new[] { 5, 0 }, new[] { a.gold, b.gold });
         }
     }

@@ -84,7 +84,7 @@ namespace Tests.Game
             Assert.Equal(new Vector3(413f, 8f, -2f), game.key.transform.localPosition);
             AssertWon(game);
 
-            game.SendMessage("FullReset");
+            Click(GameObject.Find("Reset"));
             Assert.Same(cells[4], game.key.pos);
             Assert.Equal(cells[4].transform.position, game.key.transform.position);
             Assert.Equal(1, game.levers[1].pos);
@@ -119,7 +119,6 @@ namespace Tests.Game
         public void StatuesResetOnAWrongOneAndAreWonInThreeRounds()
         {
             var game = Load<L25_Controller>("Statues");
-            game.SendMessage("StartGame");
             Engine.RunFrames(30);
             L25_Tile right = Shown(game)[0];
             L25_Tile wrong = game.tiles.Except(Shown(game)).First();

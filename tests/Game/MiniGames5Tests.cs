@@ -38,7 +38,7 @@ namespace Tests.Game
             Assert.Equal(new Vector3(199f, -170f, 0f), game._tiles[2].transform.position);
             Assert.Equal(new Vector3(199f, -170f, 0f), game._tiles[3].transform.position);
 
-            game.FullReset();
+            Click(GameObject.Find("Reset"));
             Assert.Equal(new[] { 1, 2, 2, 1 }, new[] { game._ball.row, game._ball.col, game._tiles[2].row, game._tiles[2].col });
             Assert.Equal(new Vector3(-130f, -170f, 0f), game._tiles[2].transform.position);
         }
@@ -66,8 +66,10 @@ namespace Tests.Game
                     ClickAndWait("ButtonLeft", 30);
             }
 
-            Assert.Equal(new[] { 1f, 1f, 1f, 1f, 1f, 1f, 1f, 1f }, Alphas(game));
-            Assert.Equal(1f, game.crystals[5].GetComponent<exSprite>().color.a);
+            // Won, the level's FinalState fades every crystal out.
+            Engine.RunFrames(80);
+            Assert.Equal(new float[8], Alphas(game));
+            Assert.Equal(0f, game.crystals[5].GetComponent<exSprite>().color.a);
             Assert.Equal("Won", FsmState("L32_Controller"));
         }
 
