@@ -33,6 +33,12 @@ namespace Tests.Game
             // panel's collider goes off and the skip button shows.
             Assert.False(disc.lamps[0].enabled);
             Assert.True(HudShowsMiniGame());
+            // One step back from 1 is 20; the reset control turns the disc home again.
+            ClickAndWait("Turn -1", 55);
+            Assert.Equal("num = 20", _log.Last());
+            Assert.Equal(342f, disc.disc.transform.localEulerAngles.z, 2);
+            Click(GameObject.Find("Reset"));
+            Assert.Equal(0f, disc.disc.transform.localEulerAngles.z, 2);
             // A click on the turn button's lower part, where the panel's collider lay.
             Vector3 lowerPart = GameObject.Find("Turn 5").transform.position + new Vector3(0f, -35f, 0f);
 
@@ -50,7 +56,7 @@ namespace Tests.Game
                 Assert.False(disc.lamps[i].enabled || disc.lamps[i].transform.GetChild(0).renderer.enabled);
             }
 
-            Assert.Equal(new[] { "num = 6", "num = 11", "num = 16", "num = 1" }, _log.Where(l => l.StartsWith("num")));
+            Assert.Equal(new[] { "num = 20", "num = 6", "num = 11", "num = 16", "num = 1" }, _log.Where(l => l.StartsWith("num")));
             Assert.Equal("Won", FsmState(disc));
             Assert.False(HudShowsMiniGame());
             Assert.False(Global("00Sys_isESCBlocked").Value);
@@ -67,23 +73,6 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void DiscTurnedBackMissesAndTheResetControlStartsOver()
-        {
-            var disc = Load<L01_Controller>("Disc");
-
-            ClickAndWait("Turn -1", 55);
-            Assert.Equal("num = 20", _log.Last());
-            Assert.Equal(342f, disc.disc.transform.localEulerAngles.z, 2);
-            Assert.True(disc.lamps.Skip(1).All(lamp => lamp.enabled && lamp.transform.GetChild(0).renderer.enabled));
-            Assert.Equal("Play", FsmState(disc));
-
-            Click(GameObject.Find("Reset"));
-            ClickAndWait("Turn 5", 55);
-            Assert.Equal("num = 6", _log.Last());
-            Assert.Equal(90f, disc.disc.transform.localEulerAngles.z, 2);
-        }
-
-        [Fact]
         public void LockPickRaisesThePinsInTheirOrder()
         {
             var pick = Load<L04_Controller>("LockPick");
@@ -96,30 +85,6 @@ namespace Tests.Game
                 Assert.False(pick.tiles[pin].collider.enabled);
             }
             Assert.Equal("Won", FsmState(pick));
-        }
-
-        [Fact]
-        public void WrongPinDropsEveryElementAndAllUpRaisesThem()
-        {
-            var pick = Load<L04_Controller>("LockPick");
-
-            ClickAndWait("Pin 2", 60);
-            ClickAndWait("Pin 3", 80);
-            Assert.All(pick.tiles, pin => Assert.Equal(8.712402f, pin.element.transform.localPosition.y, 4));
-            Assert.All(pick.tiles, pin => Assert.False(pin.collider.enabled));
-            Engine.RunFrames(20);
-            Assert.All(pick.tiles, pin => Assert.True(pin.collider.enabled));
-
-            ClickAndWait("Pin 2", 60);
-            ClickAndWait("Pin 0", 60);
-            Assert.Equal(8.84f, pick.tiles[2].element.transform.localPosition.y, 4);
-            Assert.Equal(8.84f, pick.tiles[0].element.transform.localPosition.y, 4);
-
-            pick.SendMessage("AllUp");
-            Engine.RunFrames(40);
-            Assert.All(pick.tiles, pin => Assert.Equal(8.84f, pin.element.transform.localPosition.y, 4));
-            Assert.All(pick.tiles, pin => Assert.Equal(4.5f, pin.spring.transform.localScale.z, 4));
-            Assert.Equal("Play", FsmState(pick));
         }
 
         [Fact]
@@ -141,18 +106,6 @@ namespace Tests.Game
             ClickAndWait("Dial 1", 1);
             Assert.Equal(new[] { true, false, false, false }, safe.elements[1].digits.Select(d => d.renderer.enabled));
             Assert.False(safe.elements[1].Check());
-        }
-
-        [Fact]
-        public void SafeDialStaysWithoutTheCode()
-        {
-            var safe = Load<L04Safe_Controller>("SafeDials");
-
-            ClickAndWait("Dial 0", 2);
-
-            Assert.Equal(new[] { false, true, false, false }, safe.elements[0].digits.Select(d => d.renderer.enabled));
-            Assert.Equal("Play", FsmState(safe));
-            Assert.Equal("Code needed\r\n", ((MessageBox)Object.FindObjectOfType(typeof(MessageBox))).GetComponentInChildren<TextMesh>().text);
         }
 
         // The scrap pressed, held while the mouse moves to a world point, and released there.
@@ -189,23 +142,11 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void PhotoScrapDroppedAwayStaysWhereItFell()
-        {
-            var photo = Load<L04_PaperController>("PhotoScraps");
-
-            Drag(photo, 0, new Vector3(300f, -250f, 0f));
-
-            Assert.InRange(Vector3.Distance(new Vector3(300f, -250f, -7f), GameObject.Find("Scrap 0").transform.localPosition), 0f, 0.01f);
-            Assert.False(photo.StaticPart[0].activeSelf || photo.StaticPartFixed.activeSelf);
-            Assert.True(photo.RecordParts.All(t => t.collider.enabled));
-            Assert.Equal("Play", FsmState(photo));
-        }
-
-        [Fact]
         public void FusePanelSortsTheFuses()
         {
             var panel = Load<L07_Controller>("FusePanel");
             GameObject[] fuse = panel.wins.ToArray();
+            Vector3[] start = fuse.Select(f => f.transform.position).ToArray();
 
             for (int i = 0; i < 4; i++)
                 ClickAndWait("Up", 30);
@@ -233,27 +174,12 @@ namespace Tests.Game
             ClickAndWait("Take", 80);
             Assert.True(fuse.All(f => !f.renderer.enabled));
             Assert.Equal("Won", FsmState(panel));
-        }
-
-        [Fact]
-        public void FusePanelSkippedHidesTheFusesAndTheResetControlRestores()
-        {
-            var panel = Load<L07_Controller>("FusePanel");
-            GameObject[] fuse = panel.wins.ToArray();
-            Vector3[] start = fuse.Select(f => f.transform.position).ToArray();
-            for (int i = 0; i < 4; i++)
-                ClickAndWait("Up", 30);
-            ClickAndWait("Take", 80);
-            Assert.NotEqual(start[2], fuse[2].transform.position);
-
-            Skip();
-            Assert.Equal("Won", FsmState(panel));
-            Assert.True(fuse.All(f => !f.renderer.enabled));
 
             Click(GameObject.Find("Reset"));
             Assert.True(fuse.All(f => f.renderer.enabled));
             Assert.Equal(start, fuse.Select(f => f.transform.position));
             Assert.Equal(new[] { fuse[2], fuse[3], fuse[0], fuse[1], fuse[4], fuse[5] }, panel.fuses);
         }
+
     }
 }

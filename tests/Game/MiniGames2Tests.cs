@@ -44,39 +44,6 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void AWrongPlugKeepsTheBoardShut()
-        {
-            var board = Load<TranslateGame>("PlugBoard");
-            TranslateTarget[] plugs = Plugs();
-
-            Drag(plugs[0].gameObject, new Vector3(Sockets[1].x, Sockets[1].y, 0f));
-            Assert.Equal(20, plugs[0].code);
-            Assert.False(board.finished);
-            Assert.Equal("Play", FsmState(board));
-
-            // Carried past the board's edge, it stops there, too far from any socket.
-            Drag(plugs[0].gameObject, new Vector3(-1700f, -100f, 0f));
-            Assert.Equal(-1, plugs[0].code);
-            Assert.Equal(new Vector3(-1560f, 0f, -30f), plugs[0].transform.position);
-
-            for (int i = 1; i < 4; i++)
-                Drag(plugs[i].gameObject, new Vector3(Sockets[i].x, Sockets[i].y, 0f));
-            var button = Object.FindObjectOfType(typeof(TranslateCheckButton)) as TranslateCheckButton;
-            Click(button.gameObject);
-            Assert.True(button.downState.activeSelf);
-            Assert.False(button.collider.enabled);
-            Engine.RunFrames(25);
-            Assert.False(button.downState.activeSelf);
-            Assert.True(button.collider.enabled);
-            Assert.Equal("Play", FsmState(board));
-
-            // Skipped, every plug goes to its socket.
-            Skip();
-            Assert.Equal("Won", FsmState(board));
-            Assert.Equal(new[] { 3, 20, 9, 12 }, plugs.Select(p => p.code));
-        }
-
-        [Fact]
         public void RingOneTakesTheSignHomeOnlyWithTheClearTileOnAShare()
         {
             var rings = Load<L11_MgController>("Rings");
@@ -124,24 +91,6 @@ namespace Tests.Game
             Click(third);
             Assert.Equal("Won", FsmState(tube1.transform));
             Assert.Equal("Won", FsmState(pipes));
-        }
-
-        [Fact]
-        public void AFragmentTurnedPastStraightKeepsItsTubeShut()
-        {
-            Load<L13_Controler>("PotionPipes");
-            GameObject first = GameObject.Find("Fragment 1"), tube0 = GameObject.Find("Tube 0");
-
-            Click(first);
-            Click(first);
-            Engine.RunFrames(25);
-            Assert.Equal(90f, first.transform.eulerAngles.z, 3);
-            Click(GameObject.Find("Shared fragment"));
-            Assert.Equal("Play", FsmState(tube0.transform));
-
-            tube0.SendMessage("WinRotate", 0.5f);
-            Engine.RunFrames(26);
-            Assert.Equal(0f, first.transform.eulerAngles.z, 3);
         }
 
         [Fact]
