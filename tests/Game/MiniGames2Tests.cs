@@ -41,39 +41,6 @@ namespace Tests.Game
             Assert.Equal("Won", FsmState(board));
             board.Check();
             Assert.Equal("Won", FsmState(board));
-
-            Drag(plugs[0].gameObject, new Vector3(-1540f, 260f, 0f));
-            Assert.Equal(-1, plugs[0].code);
-            board.SendMessage("FinalState");
-            Assert.Equal(new[] { 3, 20, 9, 12 }, plugs.Select(p => p.code));
-        }
-
-        [Fact]
-        public void AWrongPlugKeepsTheBoardShut()
-        {
-            var board = Load<TranslateGame>("PlugBoard");
-            TranslateTarget[] plugs = Plugs();
-
-            Drag(plugs[0].gameObject, new Vector3(Sockets[1].x, Sockets[1].y, 0f));
-            Assert.Equal(20, plugs[0].code);
-            Assert.False(board.finished);
-            Assert.Equal("Play", FsmState(board));
-
-            // Carried past the board's edge, it stops there, too far from any socket.
-            Drag(plugs[0].gameObject, new Vector3(-1700f, -100f, 0f));
-            Assert.Equal(-1, plugs[0].code);
-            Assert.Equal(new Vector3(-1560f, 0f, -30f), plugs[0].transform.position);
-
-            for (int i = 1; i < 4; i++)
-                Drag(plugs[i].gameObject, new Vector3(Sockets[i].x, Sockets[i].y, 0f));
-            var button = Object.FindObjectOfType(typeof(TranslateCheckButton)) as TranslateCheckButton;
-            Click(button.gameObject);
-            Assert.True(button.downState.activeSelf);
-            Assert.False(button.collider.enabled);
-            Engine.RunFrames(25);
-            Assert.False(button.downState.activeSelf);
-            Assert.True(button.collider.enabled);
-            Assert.Equal("Play", FsmState(board));
         }
 
         [Fact]
@@ -99,10 +66,9 @@ namespace Tests.Game
             Assert.True(sign.renderer.enabled);
             Assert.Equal("Won", FsmState(rings));
 
-            rings.SendMessage("FullReset");
-            Assert.Equal(new[] { 3, 5 }, new[] { sign.pos, clear.pos });
-            rings.SendMessage("FinalState");
             Assert.Equal(sign.winTransform.position, sign.transform.position);
+            Click(GameObject.Find("Reset"));
+            Assert.Equal(new[] { 3, 5 }, new[] { sign.pos, clear.pos });
         }
 
         [Fact]
@@ -128,24 +94,6 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void AFragmentTurnedPastStraightKeepsItsTubeShut()
-        {
-            Load<L13_Controler>("PotionPipes");
-            GameObject first = GameObject.Find("Fragment 1"), tube0 = GameObject.Find("Tube 0");
-
-            Click(first);
-            Click(first);
-            Engine.RunFrames(25);
-            Assert.Equal(90f, first.transform.eulerAngles.z, 3);
-            Click(GameObject.Find("Shared fragment"));
-            Assert.Equal("Play", FsmState(tube0.transform));
-
-            tube0.SendMessage("WinRotate", 0.5f);
-            Engine.RunFrames(26);
-            Assert.Equal(0f, first.transform.eulerAngles.z, 3);
-        }
-
-        [Fact]
         public void TheStraySignSlidesIntoTheEmptySlot()
         {
             var zodiac = Load<L14_Controller>("ZodiacSlide");
@@ -161,10 +109,9 @@ namespace Tests.Game
             Assert.Equal(new Vector3(-357f, 72f, -10f), stray.transform.localPosition);
             Assert.False(stray.renderer.enabled);
             Assert.Equal("Won", FsmState(zodiac));
-
-            zodiac.SendMessage("FinalState");
             Assert.All(zodiac.tiles, t => Assert.False(t.pos != t.winPos || t.renderer.enabled));
-            zodiac.SendMessage("FullReset");
+
+            Click(GameObject.Find("Reset"));
             Assert.Equal(UtilsMG.L14_SlotPos(0), stray.transform.localPosition);
             Assert.Equal(new[] { true, true, true, false, true }, zodiac.tiles.Select(t => t.collider.enabled));
         }

@@ -56,6 +56,11 @@ namespace Tests.Game
             Assert.Equal(new[] { 2, 3 }, new[] { game.tiles[1].row, game.tiles[1].col });
             Assert.Equal(game.GetPosition(2, 3), game.tiles[1].transform.localPosition);
             Assert.Equal(new[] { 3, 2 }, new[] { game.freeRow, game.freeCol });
+
+            // Skipped, the tiles stand in their solved cells.
+            Skip();
+            AssertWon(game);
+            Assert.All(game.tiles, t => Assert.Equal(game.GetPosition(t.initRow, t.initCol), t.transform.localPosition));
         }
 
         [Fact]
@@ -84,7 +89,7 @@ namespace Tests.Game
             Assert.Equal(new Vector3(413f, 8f, -2f), game.key.transform.localPosition);
             AssertWon(game);
 
-            game.SendMessage("FullReset");
+            Click(GameObject.Find("Reset"));
             Assert.Same(cells[4], game.key.pos);
             Assert.Equal(cells[4].transform.position, game.key.transform.position);
             Assert.Equal(1, game.levers[1].pos);
@@ -119,7 +124,6 @@ namespace Tests.Game
         public void StatuesResetOnAWrongOneAndAreWonInThreeRounds()
         {
             var game = Load<L25_Controller>("Statues");
-            game.SendMessage("StartGame");
             Engine.RunFrames(30);
             L25_Tile right = Shown(game)[0];
             L25_Tile wrong = game.tiles.Except(Shown(game)).First();
