@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Actions;
 using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using L04MG;
 using UnityEngine;
 
@@ -137,19 +138,13 @@ namespace Example
         private static PlayMakerFSM MiniGameFsm(GameObject root, string winEvent)
         {
             var machine = root.AddComponent<PlayMakerFSM>();
-            machine.Fsm.AddState("Start").Add<HutongGames.PlayMaker.Actions.Wait>(a => a.time = 0.01f).AddTransition("FINISHED", "Play");
-            machine.Fsm.AddState("Play").Add<ThisIsMGLocation>().Add<HutongGames.PlayMaker.Actions.SendMessage>(a => a.functionName = "StartGame")
+            machine.Fsm.AddState("Start").Add<Wait>(a => a.time = 0.01f).AddTransition("FINISHED", "Play");
+            machine.Fsm.AddState("Play").Add<ThisIsMGLocation>().Add<SendMessage>(a => a.functionName = "StartGame")
                 .AddTransition(winEvent, "Won").AddTransition("Global_MGSkip", "Won");
-            machine.Fsm.AddState("Won").Add<HutongGames.PlayMaker.Actions.SendMessage>(a => a.functionName = "FinalState");
+            machine.Fsm.AddState("Won").Add<SendMessage>(a => a.functionName = "FinalState");
 
-            GameObject reset = Part(UnityEngine.Camera.main.gameObject, "Reset", new Vector3(-470f, 340f, 500f));
-            reset.AddComponent<BoxCollider>().size = new Vector3(40f, 40f, 1f);
-            Fsm click = reset.AddComponent<PlayMakerFSM>().Fsm;
-            click.AddState("Idle").AddTransition("MOUSE UP", "Reset");
-            var target = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject };
-            target.GameObject.Value = root;
-            click.AddState("Reset").Add<HutongGames.PlayMaker.Actions.SendMessage>(a => { a.gameObject = target; a.functionName = "FullReset"; })
-                .AddTransition("FINISHED", "Idle");
+            Control(UnityEngine.Camera.main.gameObject, "Reset", new Vector3(-470f, 340f, 500f), new Vector2(40f, 40f))
+                .Add<SendMessage>(a => { a.gameObject = Target(root); a.functionName = "FullReset"; });
             return machine;
         }
 
