@@ -14,15 +14,19 @@ namespace Example
     /// </summary>
     public static partial class GameHost
     {
-        // The services root's parts the menu FSM slides: the inventory, the game menu with its exit
-        // popup and borders.
-        private static void BuildSlidingMenu(GameObject root)
+        // The services root's parts the menu FSM slides, on the HUD layer: the inventory (the bar's
+        // art along the panel's strip), the game menu strip at the top with its exit popup and borders
+        // (the popup menu is added to it).
+        private static GameObject BuildSlidingMenu(GameObject root)
         {
-            Child(root, "inventory");
+            LogicSprite(Child(root, "inventory"), "bar", new Vector3(0f, -340f, 1f), 0f);
             GameObject menu = Child(root, "GameMenu");
+            LogicSprite(menu, "strip", new Vector3(0f, 364f, 1f), 0f);
             Child(menu, "ExitPopup");
             Child(menu, "LeftBorder").transform.position = new Vector3(-600f, 0f, 0f);
             Child(menu, "RightBorder").transform.position = new Vector3(600f, 0f, 0f);
+            SetLayer(root.transform.Find("inventory").gameObject, "HUD");
+            return menu;
         }
 
         private static void BuildCrossing()

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Actions;
 using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 namespace Example
@@ -10,7 +11,7 @@ namespace Example
     /// __Services/__HUD, as the prefab holds it, on the HUD layer (HUD camera), one method a part:
     /// the bottom panel (panel: tab toggle, hidden-object list, tabInventory with Lock, arrows and
     /// the bar), the book with its task lift and diary, the hint and skip buttons, the info panel,
-    /// the popup menu, and the prefabs they instantiate (message box, labels, windows, open book).
+    /// the popup menu (in the services root's GameMenu strip), and the prefabs they instantiate (message box, labels, windows, open book).
     /// The screen is 1024 by 768 units, the centre at (0, 0); the panel strip is below y -250.
     /// </summary>
     public static partial class GameHost
@@ -27,7 +28,7 @@ namespace Example
             Set(hud, "_tabList", BuildTabList(panel.gameObject, toggle));
             Set(hud, "_book", BuildBook(go));
             Set(hud, "_messageBoxPrefab", BuildMessageBox());
-            Set(hud, "_ingamePopUpMenu", BuildPopUpMenu(go, exitWindow, fade));
+            Set(hud, "_ingamePopUpMenu", BuildPopUpMenu(BuildSlidingMenu(root), exitWindow, fade));
             Set(hud, "_infoPanel", BuildInfoPanel(go));
             Set(hud, "_fadePrefab", fade);
             BuildHintButtons(go, hud);
@@ -252,16 +253,41 @@ namespace Example
             return box;
         }
 
-        // The options popup, parked above the screen; its buttons open the exit window and go to the
-        // menu.
-        private static IngamePopUpMenu BuildPopUpMenu(GameObject hud, GameObject exitWindow, GameObject fade)
+        // The options popup in the game menu strip (GameMenu, top of the screen): hovering the strip's
+        // tab shows its panel and drops a held tool (OnPanelEnter), its close button hides it; the
+        // panel's sound and music sliders, full-screen and cursor switches, and its buttons that open
+        // the exit window and go to the menu.
+        private static IngamePopUpMenu BuildPopUpMenu(GameObject gameMenu, GameObject exitWindow, GameObject fade)
         {
-            var go = Part(hud, "IngamePopUpMenu", new Vector3(0f, 600f, -20f));
+            var go = Part(gameMenu, "IngamePopUpMenu", new Vector3(0f, 250f, -20f));
             var menu = go.AddComponent<IngamePopUpMenu>();
             Set(menu, "_exitWindowPrefab", exitWindow);
             Set(menu, "_fadePrefab", fade);
-            Button(go, "exitButton", new Vector3(-60f, 0f, -10f), menu, "CreateExitWindow");
-            Button(go, "menuButton", new Vector3(60f, 0f, -10f), menu, "GoToMenu");
+            GameObject panel = Part(go, "panel");
+            var tab = Part(gameMenu, "tab", new Vector3(0f, 364f, -10f));
+            tab.AddComponent<BoxCollider>().size = new Vector3(160f, 40f, 1f);
+            Listen(tab, "MOUSE ENTER").Fsm.GetState("MOUSE ENTER").Add<ActivateGameObject>(a => a.gameObject = Target(panel))
+                .Add<SendMessage>(a => { a.gameObject = Target(go); a.functionName = "OnPanelEnter"; });
+            Control(panel, "closeButton", new Vector3(120f, 90f, -10f), new Vector2(30f, 30f))
+                .Add<ActivateGameObject>(a => { a.gameObject = Target(panel); a.activate = false; });
+            foreach (var slider in new[] { ("soundSlider", 50f, "SetSoundVolume"), ("musicSlider", 10f, "SetMusicVolume") })
+            {
+                var part = Part(panel, slider.Item1, new Vector3(0f, slider.Item2, -10f));
+                part.AddComponent<BoxCollider>().size = new Vector3(200f, 20f, 1f);
+                var control = part.AddComponent<UISlider>();
+                control.scriptWithMethodToInvoke = menu;
+                control.methodToInvoke = slider.Item3;
+            }
+            foreach (var toggle in new[] { ("fullScreen", -60f, "SetFullScreen", (object)true, (object)false), ("cursor", 60f, "SetCursorState", "hardware", "software") })
+            {
+                PlayMakerFSM fsm = Switch(panel, toggle.Item1, new Vector3(toggle.Item2, -30f, -10f), new Vector2(100f, 30f));
+                fsm.Fsm.GetState("Check").Add<SendMessage>(a => { a.gameObject = Target(go); a.functionName = toggle.Item3; a.parameter = toggle.Item4; });
+                fsm.Fsm.GetState("Uncheck").Add<SendMessage>(a => { a.gameObject = Target(go); a.functionName = toggle.Item3; a.parameter = toggle.Item5; });
+            }
+            Button(panel, "exitButton", new Vector3(-60f, -80f, -10f), menu, "CreateExitWindow");
+            Button(panel, "menuButton", new Vector3(60f, -80f, -10f), menu, "GoToMenu");
+            panel.SetActive(false);
+            SetLayer(gameMenu, "HUD");
             return menu;
         }
 

@@ -1,12 +1,13 @@
 using Actions;
 using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 namespace Example
 {
     /// <summary>
-    /// The in-game menus (G16), on the GUI layer: the in-game menu an FSM instantiates
-    /// (Prefabs/HUD/IngameMenu: back, options and save-and-exit buttons, its options window and
+    /// The in-game menus (G16), on the GUI layer: the in-game menu the services FSM instantiates on
+    /// Escape (Prefabs/HUD/IngameMenu: back, options and save-and-exit buttons, its options window and
     /// exit-to-menu dialog), the pause window (Prefabs/HUD/PauseWindow: FSM and ModularWindow) and
     /// the level-jump menu F5 opens (Prefabs/QuickMenu: the entries' container top left, Prev and
     /// Next below it, an entry being a text whose FSM runs GoToLevel on MOUSE DOWN). Forge, a level
@@ -32,6 +33,20 @@ namespace Example
             Set(ingameMenu, "_exitToMenuDialogPrefab", dialog);
             SetLayer(menu, "GUI");
             SetLayer(dialog, "GUI");
+
+            // The services FSM: Escape, unless the open map or book blocks it, and a guarded quit's
+            // Global_ESCopen open the in-game menu.
+            var services = ((GameObject)Resources.Load("Prefabs/__Services")).GetComponent<PlayMakerFSM>();
+            services.Fsm.GetState("Idle").Add<GetKeyDown>(a => { a.key = KeyCode.Escape; a.sendEvent = FsmEvent.GetFsmEvent("ESC"); })
+                .AddTransition("ESC", "Check");
+            services.Fsm.AddState("Check").Add<BoolTest>(a =>
+            {
+                a.boolVariable = new FsmBool("00Sys_isESCBlocked");
+                a.isTrue = FsmEvent.GetFsmEvent("Blocked");
+                a.isFalse = FsmEvent.GetFsmEvent("Open");
+            }).AddTransition("Blocked", "Idle").AddTransition("Open", "ESC open");
+            services.Fsm.GetState("ESC open").Add<CreateObject>(a => { a.gameObject = menu; a.storeObject = new FsmGameObject(); })
+                .AddTransition("FINISHED", "Idle");
 
             GameObject pause = Engine.CreatePrefab("Prefabs/HUD/PauseWindow", "PauseWindow");
             Listen(pause, "Global_ModularClose");

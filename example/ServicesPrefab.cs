@@ -1,6 +1,7 @@
 using System.Reflection;
 using Actions;
 using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 namespace Example
@@ -24,7 +25,6 @@ namespace Example
             HUDInstance hud = BuildHud(root, exitWindow, fade);
             LevelLoader levelLoader = BuildLevelLoader(root, fade);
             AudioPlayer audioPlayer = BuildAudioPlayer(root);
-            BuildSlidingMenu(root);
 
             var services = root.AddComponent<Services>();
             root.AddComponent<PlayMakerFSM>().Fsm.AddState("Idle").AddTransition("Global_ESCopen", "ESC open");
@@ -104,7 +104,7 @@ namespace Example
         }
 
         // The exit window (Services' on a guarded quit, the popup menu's): a vignette that fades in,
-        // and its OK and menu buttons, on the GUI layer (it opens in the menus too).
+        // and its OK, menu and cancel buttons, on the GUI layer (it opens in the menus too).
         private static GameObject BuildExitWindow()
         {
             GameObject window = Engine.CreatePrefab("Prefabs/ExitWindow", "ExitWindow");
@@ -112,6 +112,8 @@ namespace Example
             window.AddComponent<ExitWin_ViggnetionAdds>();
             Button(window, "okButton", new Vector3(-80f, -60f, -10f), exit, "OnOk");
             Button(window, "menuButton", new Vector3(80f, -60f, -10f), exit, "OnMenu");
+            Control(window, "cancelButton", new Vector3(0f, -120f, -10f), new Vector2(100f, 40f))
+                .Add<SendMessage>(a => { a.gameObject = Target(window); a.functionName = "Die"; });
             SetLayer(window, "GUI");
             return window;
         }
@@ -144,6 +146,21 @@ namespace Example
             var fsm = go.AddComponent<PlayMakerFSM>();
             fsm.Fsm.AddState("Idle").AddTransition("MOUSE UP", "Pressed");
             return fsm.Fsm.AddState("Pressed").AddTransition("FINISHED", "Idle");
+        }
+
+        // A two-way switch: a collider whose FSM rests in "Unchecked" (or "Checked", its start state
+        // when set so) and goes on a click to "Check" or "Uncheck", each click after to the other;
+        // the caller adds the actions of "Check" and "Uncheck".
+        private static PlayMakerFSM Switch(GameObject parent, string name, Vector3 position, Vector2 size)
+        {
+            GameObject go = Part(parent, name, position);
+            go.AddComponent<BoxCollider>().size = new Vector3(size.x, size.y, 1f);
+            var fsm = go.AddComponent<PlayMakerFSM>();
+            fsm.Fsm.AddState("Unchecked").AddTransition("MOUSE UP", "Check");
+            fsm.Fsm.AddState("Checked").AddTransition("MOUSE UP", "Uncheck");
+            fsm.Fsm.AddState("Check").AddTransition("MOUSE UP", "Uncheck");
+            fsm.Fsm.AddState("Uncheck").AddTransition("MOUSE UP", "Check");
+            return fsm;
         }
 
         // An FSM action's target: the given object rather than the FSM's owner.

@@ -247,7 +247,7 @@ public class UIStateToggleBtn : AutoSpriteControlBase
     }
 }
 
-// Value 0..1 from the mouse's x across the slider's collider, on press and drag.
+// Value 0..1 from the mouse's x across the slider's collider, on press and drag, sent to its method.
 public class UISlider : AutoSpriteControlBase
 {
     public MonoBehaviour scriptWithMethodToInvoke;
@@ -279,7 +279,10 @@ public class UISlider : AutoSpriteControlBase
         if (max.x > min.x)
         {
             Value = (mouse.x - min.x) / (max.x - min.x);
-            InvokeMethod(scriptWithMethodToInvoke, methodToInvoke, 0f);
+            if (scriptWithMethodToInvoke != null && !string.IsNullOrEmpty(methodToInvoke))
+            {
+                scriptWithMethodToInvoke.SendMessage(methodToInvoke, Value);
+            }
         }
     }
 }

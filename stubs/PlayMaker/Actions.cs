@@ -95,6 +95,20 @@ namespace HutongGames.PlayMaker.Actions
         }
     }
 
+    // Sends isTrue or isFalse after the bool's value (none sent for a null event).
+    public class BoolTest : FsmStateAction
+    {
+        public FsmBool boolVariable;
+        public FsmEvent isTrue;
+        public FsmEvent isFalse;
+
+        public override void OnEnter()
+        {
+            Fsm.Event(boolVariable.Value ? isTrue : isFalse);
+            Finish();
+        }
+    }
+
     // Sends an event when the key goes down, each frame its state is active.
     public class GetKeyDown : FsmStateAction
     {

@@ -39,11 +39,20 @@ namespace Tests.Game
             return ((ProfileSaveData)BinarySerializer.Deserialize(Home + SaveLoad.SAVE_FOLDER + "/Anna.save")).CurrentLevel;
         }
 
-        [Fact]
-        public void IngameMenuOpensItsWindowsAndCloses()
+        // Escape opens the in-game menu, unless the open map or book blocks it.
+        private static GameObject OpenMenu()
         {
-            GameObject menu = Make("Prefabs/HUD/IngameMenu");
-            Engine.RunFrame();
+            Press(KeyCode.Escape);
+            return GameObject.Find("IngameMenu(Clone)");
+        }
+
+        [Fact]
+        public void EscapeOpensTheIngameMenuWhoseButtonsOpenItsWindowsAndCloseIt()
+        {
+            Global("00Sys_isESCBlocked").Value = true;
+            Assert.Null(OpenMenu());
+            Global("00Sys_isESCBlocked").Value = false;
+            GameObject menu = OpenMenu();
             GameObject tool = new GameObject("tool");
             tool.SetActive(false);
             Inventory.takenTool = tool.AddComponent<Tool>();
@@ -65,8 +74,7 @@ namespace Tests.Game
         [Fact]
         public void ExitToMenuDialogKeepsTheLevelLeft()
         {
-            GameObject menu = Make("Prefabs/HUD/IngameMenu");
-            Engine.RunFrame();
+            GameObject menu = OpenMenu();
             Click(Part(menu, "saveAndExitButton"));
             Click(Part(menu, "ExitToMenuDialog/okButton"));
             Engine.RunFrames(3);
@@ -78,24 +86,32 @@ namespace Tests.Game
             Assert.Equal(Forge, SavedLevel());
         }
 
-        [Fact]
-        public void PopUpExitWindowFadesInAndDiesChildByChild()
+        // Hovering the game menu strip's tab shows the popup's panel.
+        private static GameObject PopUp(string control)
         {
-            Services.HUD.IngamePopUpMenu.SendMessage("CreateExitWindow");
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(GameObject.Find("GameMenu/tab").transform.position));
+            Engine.RunFrame();
+            return GameObject.Find("GameMenu/IngamePopUpMenu/panel/" + control);
+        }
+
+        [Fact]
+        public void PopUpExitWindowFadesInAndCancelKillsItChildByChild()
+        {
+            Click(PopUp("exitButton"));
             var window = (ExitWindow)Object.FindObjectsOfType(typeof(ExitWindow)).Single();
             Assert.Equal(("ExitWindow", null, Vector3.zero), (window.name, window.transform.parent, window.transform.position));
             Engine.RunFrames(27);
             var vignette = window.GetComponent<Vignetting>();
             Assert.Equal((5f, 1f), (vignette.intensity, vignette.blur));
 
-            window.SendMessage("Die");
+            Click(window.transform.Find("cancelButton").gameObject);
             var children = new int[3];
             for (int i = 0; i < children.Length; i++)
             {
-                Engine.RunFrame();
                 children[i] = window.transform.childCount;
+                Engine.RunFrame();
             }
-            Assert.Equal(new[] { 1, 0, 0 }, children);
+            Assert.Equal(new[] { 2, 1, 0 }, children);
             Engine.RunFrames(6);
             Assert.InRange(vignette.intensity, 0.1f, 4.9f);
             Engine.RunFrames(10);
@@ -106,12 +122,12 @@ namespace Tests.Game
         public void PopUpGoToMenuSavesTheLevelAndFadesToTheStart()
         {
             Services.SaveLoad.CurrentProfile.CurrentLevel = 5;
-            Services.HUD.IngamePopUpMenu.SendMessage("GoToMenu");
+            Click(PopUp("menuButton"));
             Engine.RunFrame();
             Assert.Equal(Forge, SavedLevel());
             Assert.False(Services.GUICamera.enabled);
 
-            Engine.RunFrames(45);
+            Engine.RunFrames(44);
             Assert.Equal(Forge, Application.loadedLevel);
             Assert.InRange(GameObject.Find("Fade(Clone)").renderer.material.color.a, 0.8f, 1f);
             Engine.RunFrames(10);

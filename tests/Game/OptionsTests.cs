@@ -138,18 +138,34 @@ namespace Tests.Game
             Assert.True(Screen.fullScreen);
         }
 
+        // The popup, opened by hovering the game menu strip's tab, writes the profile made current
+        // after it started: its sliders set the volumes, its switches full screen and the cursor.
         [Fact]
-        public void PopUpWritesTheProfileChosenAfterItStarted()
+        public void PopUpControlsSetTheProfileChosenAfterItStarted()
         {
             GameHost.UseProfile("Bob");
-            var popUp = (IngamePopUpMenu)Object.FindObjectOfType(typeof(IngamePopUpMenu));
-            popUp.SendMessage("SetSoundVolume", 0.3f);
-            popUp.SendMessage("SetMusicVolume", 0.4f);
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(GameObject.Find("GameMenu/tab").transform.position));
+            Engine.RunFrame();
+            Transform panel = GameObject.Find("GameMenu/IngamePopUpMenu/panel").transform;
+            foreach (var slider in new[] { ("soundSlider", -40f), ("musicSlider", -20f) })
+            {
+                GameObject control = panel.Find(slider.Item1).gameObject;
+                Drag(control, control.transform.position + Vector3.right * slider.Item2);
+            }
 
             Assert.Equal("Bob", Profile.Name);
             Assert.Equal(0.3f, Profile.SoundVolume, 4);
             Assert.Equal(0.3f, Services.AudioPlayer.SoundVolume, 4);
             Assert.Equal(0.4f, Profile.MusicVolume, 4);
+
+            var states = new bool[4];
+            for (int i = 0; i < states.Length; i++)
+            {
+                Click(panel.Find(i < 2 ? "fullScreen" : "cursor").gameObject);
+                Engine.RunFrame();
+                states[i] = i < 2 ? Profile.IsFullScreen && Screen.fullScreen : Services.Cursor.State == CursorState.Hardware;
+            }
+            Assert.Equal(new[] { true, false, true, false }, states);
         }
     }
 }

@@ -72,7 +72,7 @@ namespace Tests.Game
             Engine.RunFrame();
 
             Assert.False(Application.HasQuit);
-            Assert.Equal("ESC open", GameObject.Find("__Services").GetComponent<PlayMakerFSM>().ActiveStateName);
+            Assert.Single(Object.FindObjectsOfType(typeof(IngameMenu)));
             Assert.Single(Object.FindObjectsOfType(typeof(ExitWindow)));
 
             Services.AppQuitActivate = false;

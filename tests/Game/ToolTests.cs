@@ -237,6 +237,18 @@ namespace Tests.Game
             Assert.Equal(new[] { Slot(0), Slot(1), Slot(2), Slot(3), Parked }, names.Select(n => InBar(n).transform.localPosition));
         }
 
+        // Hovering the game menu strip's tab opens the popup, which drops the held tool.
+        [Fact]
+        public void PopUpStripDropsTheHeldTool()
+        {
+            AddFive();
+            Take("L01S0_Cloth");
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(GameObject.Find("GameMenu/tab").transform.position));
+            Engine.RunFrames(2);
+            Assert.NotNull(GameObject.Find("GameMenu/IngamePopUpMenu/panel"));
+            Assert.Null(Services.HUD.TabInventory.TakenTool);
+        }
+
         // Unlocked, the panel slides out; hovered, in; left, out after the repeated checks.
         [Fact]
         public void UnlockedPanelSlidesOutAndInOnHover()
