@@ -65,15 +65,26 @@ namespace Example
             return go.AddComponent<Toggle>();
         }
 
-        // panel/tabInventory: the Lock (layer HUD, the collider HUDPanel keeps the panel in for), the
+        // panel/tabInventory: the Lock (layer HUD, the collider HUDPanel keeps the panel in for; a click
+        // reads the profile's lock and switches it through SetPanelLock), the
         // scroll arrows and the bar, an Inventory of four 50-wide slots whose tools sit 10 units in
         // front of it. ToolPrefabList holds the tool prefabs (Tools.cs).
         private static TabInventory BuildInventoryPanel(HUDPanel panel, Toggle toggle)
         {
             var tab = Part(panel.gameObject, "tabInventory");
-            var lockObject = Part(tab, "Lock", new Vector3(330f, 40f, -10f));
-            BoxCollider locker = lockObject.AddComponent<BoxCollider>();
-            locker.size = new Vector3(30f, 30f, 1f);
+            FsmState lockPressed = Control(tab, "Lock", new Vector3(330f, 40f, -10f), new Vector2(30f, 30f));
+            var lockFsm = tab.GetComponentInChildren<PlayMakerFSM>();
+            BoxCollider locker = lockFsm.GetComponent<BoxCollider>();
+            lockFsm.FsmVariables.Add(new FsmBool("locked"));
+            lockPressed.Add<GetInvIsLocked>(a => a.store = new FsmBool("locked")).Add<BoolTest>(a =>
+            {
+                a.boolVariable = new FsmBool("locked");
+                a.isTrue = FsmEvent.GetFsmEvent("Unlock");
+                a.isFalse = FsmEvent.GetFsmEvent("Lock");
+            }).AddTransition("Unlock", "Unlock").AddTransition("Lock", "Lock");
+            foreach (string state in new[] { "Unlock", "Lock" })
+                lockFsm.Fsm.AddState(state).AddTransition("FINISHED", "Idle")
+                    .Add<SendMessage>(a => { a.gameObject = Target(panel.gameObject); a.functionName = "SetPanelLock"; a.parameter = state == "Lock"; });
             var bar = Part(tab, "Inventory");
             bar.AddComponent<BoxCollider>().size = new Vector3(230f, 60f, 1f);
             var inventory = bar.AddComponent<Inventory>();

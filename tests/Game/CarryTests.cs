@@ -148,9 +148,9 @@ namespace Tests.Game
             Assert.NotNull(GameObject.Find("Axe(Clone)"));
         }
 
-        // Hide slides the inventory down and the menu up, closes the exit popup, keeps the borders
-        // under the root and hides the back button; Show undoes it. One removes the first root
-        // device, All the other a frame later and then finishes; the rack's device stays.
+        // Hide slides the inventory's bar down and the menu's strip up, closes the exit popup, keeps
+        // the borders under the root and hides the back button; Show undoes it. One removes the
+        // first root device, All the other a frame later and then finishes; the rack's device stays.
         [Fact]
         public void MenuAndInventorySlideAwayAndQuestDevicesGo()
         {
@@ -158,16 +158,16 @@ namespace Tests.Game
             PlayMakerFSM menu = GameObject.Find("Menu").GetComponent<PlayMakerFSM>();
             menu.SendEvent("Hide");
             Engine.RunFrames(51);
-            Assert.Equal(-200f, root.Find("inventory").position.y, 3);
-            Assert.Equal(200f, root.Find("GameMenu").position.y, 3);
+            Assert.Equal(-540f, root.Find("inventory/bar").position.y, 3);
+            Assert.Equal(564f, root.Find("GameMenu/strip").position.y, 3);
             Assert.False(root.Find("GameMenu/ExitPopup").gameObject.activeSelf);
             Assert.Same(root, root.Find("LeftBorder").parent);
             Assert.Same(root, root.Find("RightBorder").parent);
             Assert.False(GameObject.Find("Crossing").transform.Find("GoBack").gameObject.activeSelf);
             menu.SendEvent("Show");
             Engine.RunFrames(51);
-            Assert.Equal(0f, root.Find("inventory").position.y, 3);
-            Assert.Equal(0f, root.Find("GameMenu").position.y, 3);
+            Assert.Equal(-340f, root.Find("inventory/bar").position.y, 3);
+            Assert.Equal(364f, root.Find("GameMenu/strip").position.y, 3);
             Assert.NotNull(GameObject.Find("GoBack"));
 
             PlayMakerFSM devices = GameObject.Find("Devices").GetComponent<PlayMakerFSM>();

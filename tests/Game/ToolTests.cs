@@ -249,14 +249,16 @@ namespace Tests.Game
             Assert.Null(Services.HUD.TabInventory.TakenTool);
         }
 
-        // Unlocked, the panel slides out; hovered, in; left, out after the repeated checks.
+        // Unlocked by a click on the lock, the panel slides out; hovered, in; left, out after the
+        // repeated checks; locked again by a click, it stays in.
         [Fact]
         public void UnlockedPanelSlidesOutAndInOnHover()
         {
             HUDPanel panel = Services.HUD.Panel;
             Vector3 inPos = new Vector3(0f, -325f, 0f), outPos = new Vector3(0f, -420f, 0f);
             Assert.Equal(inPos, panel.transform.localPosition);
-            panel.SendMessage("SetPanelLock", false);
+            GameObject locker = GameObject.Find("Lock");
+            Click(locker, Services.HUDCamera);
             Fsm("Shelf").SendEvent("Check");
             Assert.False(Fsm("Shelf").FsmVariables.GetFsmBool("locked").Value);
             Engine.RunFrames(30);
@@ -270,6 +272,14 @@ namespace Tests.Game
             Assert.Equal(inPos, panel.transform.localPosition);
             Engine.RunFrames(150);
             Assert.Equal(outPos, panel.transform.localPosition);
+
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(250f, -360f, 0f)));
+            Engine.RunFrames(30);
+            Click(locker, Services.HUDCamera);
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(0f, 100f, 0f)));
+            Engine.RunFrames(160);
+            Assert.True(Services.SaveLoad.CurrentProfile.InventoryIsLocked);
+            Assert.Equal(inPos, panel.transform.localPosition);
         }
     }
 }
