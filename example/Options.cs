@@ -9,7 +9,8 @@ namespace Example
     /// <summary>
     /// The options (G5), held by a game level: the Sound and Music volume pins (limits -2..2) seen by
     /// the options camera, out of the scene camera's sight; "Toggles" with FullScreenHandler,
-    /// SystemCursorHandler and the system-cursor toggle's FSM; the options FSM. The panel's controls
+    /// SystemCursorHandler, the cursor FSM and the full-screen and system-cursor switches; the
+    /// options FSM. The panel's controls
     /// enter an FSM state by sending the event of its name; the values come from the options FSM's
     /// variables "music", "sound" and "fullScreen", the reads go to "volume", "isFullScreen" and
     /// "isSystemCursor".
@@ -45,10 +46,16 @@ namespace Example
             toggles.AddComponent<SystemCursorHandler>();
             var cursorToggle = toggles.AddComponent<PlayMakerFSM>();
             cursorToggle.FsmVariables.Add(new FsmBool("isSystemCursor"));
-            cursorToggle.Fsm.AddState("Unchecked");
-            cursorToggle.Fsm.AddState("Checked");
-            Option(cursorToggle, "System cursor").Add<SetupCursor>(a => a.isHardware = true);
+            cursorToggle.Fsm.AddState("Idle");
             Option(cursorToggle, "Get cursor").Add<IsSystemCursor>(a => a.store = new FsmBool("isSystemCursor"));
+
+            // The full-screen and system-cursor switches, each click setting the other way and saving.
+            PlayMakerFSM fullScreen = Switch(toggles, "FullScreen", new Vector3(-2f, -2f, 0f), new Vector2(1f, 0.5f));
+            fullScreen.Fsm.GetState("Check").Add<SetConfigFullScreen>(a => a._value = new FsmBool { Value = true }).Add<SaveConfig>();
+            fullScreen.Fsm.GetState("Uncheck").Add<SetConfigFullScreen>(a => a._value = new FsmBool { Value = false }).Add<SaveConfig>();
+            PlayMakerFSM cursor = Switch(toggles, "SystemCursor", new Vector3(2f, -2f, 0f), new Vector2(1f, 0.5f));
+            cursor.Fsm.GetState("Check").Add<SetupCursor>(a => a.isHardware = true).Add<SaveConfig>();
+            cursor.Fsm.GetState("Uncheck").Add<SetupCursor>(a => a.isHardware = false).Add<SaveConfig>();
             root.SetActive(true);
         }
 

@@ -98,14 +98,23 @@ namespace Tests.Game
             Assert.Equal((1920, 1080, true), (Screen.width, Screen.height, Screen.fullScreen));
         }
 
+        // The switches, clicked each way, set full screen and the system cursor and save them in the
+        // profile's file; the cursor FSM reads the cursor back, the handler takes only known states.
         [Fact]
-        public void CursorToggleTakesTheSystemCursorAndTheHandlerOnlyKnownStates()
+        public void SwitchesSetFullScreenAndTheCursorBothWaysAndTheHandlerOnlyKnownStates()
         {
+            Camera camera = GameObject.Find("Options/OptionsCamera").GetComponent<Camera>();
+            var seen = new (bool, bool, bool, bool)[3];
+            for (int i = 0; i < seen.Length; i++)
+            {
+                Click(_toggles.transform.Find("FullScreen").gameObject, camera);
+                Click(_toggles.transform.Find("SystemCursor").gameObject, camera);
+                var saved = (ProfileSaveData)BinarySerializer.Deserialize(Home + SaveLoad.SAVE_FOLDER + "/Anna.save");
+                seen[i] = (Screen.fullScreen, Services.Cursor.State == CursorState.Hardware, saved.IsFullScreen, saved.IsSystemCursor);
+            }
+            Assert.Equal(new[] { (true, true, true, true), (false, false, false, false), (true, true, true, true) }, seen);
+            Assert.Equal("Checked", _toggles.transform.Find("SystemCursor").GetComponent<PlayMakerFSM>().Fsm.StartState);
             PlayMakerFSM toggle = _toggles.GetComponent<PlayMakerFSM>();
-            toggle.SendEvent("System cursor");
-            Assert.Equal(CursorState.Hardware, Services.Cursor.State);
-            Assert.True(Profile.IsSystemCursor);
-            Assert.Equal("Checked", toggle.Fsm.StartState);
             toggle.SendEvent("Get cursor");
             Assert.True(Var<FsmBool>(toggle, "isSystemCursor").Value);
 
