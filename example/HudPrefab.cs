@@ -11,7 +11,8 @@ namespace Example
     /// __Services/__HUD, as the prefab holds it, on the HUD layer (HUD camera), one method a part:
     /// the bottom panel (panel: tab toggle, hidden-object list, tabInventory with Lock, arrows and
     /// the bar), the book with its task lift and diary, the hint and skip buttons, the info panel,
-    /// the popup menu (in the services root's GameMenu strip), and the prefabs they instantiate (message box, labels, windows, open book).
+    /// the popup menu (in the services root's GameMenu strip), and the prefabs they instantiate
+    /// (message box, labels, windows, open book).
     /// The screen is 1024 by 768 units, the centre at (0, 0); the panel strip is below y -250.
     /// </summary>
     public static partial class GameHost
