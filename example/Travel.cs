@@ -1,4 +1,6 @@
 using Actions;
+using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 namespace Example
@@ -10,10 +12,11 @@ namespace Example
     public static partial class GameHost
     {
         // HenrysCabinet (L01): an exit by name to Train2 (its collider centre off its position) and
-        // one by index to TrainStop, with the fades a level starts with; the hint targets.
+        // one by index to TrainStop, with the fades a level starts with; the hint targets. It opens
+        // its own map node and those of its exits' levels.
         private static void BuildHenrysCabinet()
         {
-            Level();
+            Level(1, 2, 3);
             Exit("toTrain2", new Vector3(200f, 100f, 0f), "Train2", 0);
             Exit("toTrainStop", new Vector3(-200f, 100f, 0f), null, LevelIndex("TrainStop"));
             LevelFades();
@@ -23,15 +26,22 @@ namespace Example
         // EngineerHouse (L04), where the map is opened, with a map tab beside a diary tab.
         private static void BuildEngineerHouse()
         {
-            Level();
+            Level(4);
             MapTabs();
         }
 
-        // What every level holds: its camera and TargetCamera (a camera drawing into a texture,
-        // which the exits' zoom follows).
-        private static void Level()
+        // What every level holds: its camera, TargetCamera (a camera drawing into a texture, which
+        // the exits' zoom follows) and its travel FSM, which keeps the location and opens the given
+        // map nodes as the level is reached.
+        private static void Level(params int[] mapNodes)
         {
             SceneCamera();
+            var travel = new GameObject("Travel").AddComponent<PlayMakerFSM>();
+            travel.FsmVariables.Add(new FsmInt("location"));
+            FsmState reached = travel.Fsm.AddState("Reached");
+            reached.Add<GetCurrentLocation>(a => a.store = new FsmInt("location"));
+            foreach (int node in mapNodes)
+                reached.Add<SetMapState>(a => { a._locIndex = node; a._stateValue = 1; });
             var target = new GameObject("TargetCamera").AddComponent<Camera>();
             target.orthographic = true;
             target.orthographicSize = 384f;
@@ -74,7 +84,8 @@ namespace Example
         }
 
         // __HUD/mapButton, right above the hint button: CityMap with the map prefab, and its
-        // Control_FSM (off on levels 4-6 and in Expert mode), whose click state sends CreateMap.
+        // Control_FSM (off on levels 4-6 and in Expert mode), whose click state sends CreateMap and
+        // whose CloseMap (the map's close button) sends DestroyMap.
         private static void BuildMapButton(GameObject hud)
         {
             var go = Part(hud, "mapButton", new Vector3(440f, -220f, -10f));
@@ -83,12 +94,14 @@ namespace Example
             var fsm = go.AddComponent<PlayMakerFSM>();
             fsm.FsmName = "Control_FSM";
             fsm.Fsm.AddState("Idle").AddTransition("MOUSE DOWN", "Open map");
-            fsm.Fsm.AddState("Open map");
+            fsm.Fsm.AddState("Open map").Add<SendMessage>(a => a.functionName = "CreateMap").AddTransition("FINISHED", "Idle");
+            fsm.Fsm.AddState("Close map").Add<SendMessage>(a => a.functionName = "DestroyMap").AddTransition("FINISHED", "Idle");
+            fsm.Fsm.AddGlobalTransition("CloseMap", "Close map");
         }
 
         // The city map (GUI layer): nodes N01..N32 on a grid of 8 by 4, each with its Close, Done,
-        // Action and Here sprites and an FSM whose MOUSE DOWN runs GoToLevel to its location (Lnn is
-        // scene nn + 3).
+        // Action and Here sprites and an FSM whose MOUSE DOWN shows the loading label and runs
+        // GoToLevel to its location (Lnn is scene nn + 3); top right the close button.
         private static GameObject BuildMap()
         {
             GameObject map = Engine.CreatePrefab("Prefabs/Map/CityMap", "CityMap");
@@ -103,8 +116,9 @@ namespace Example
                 string level = SceneNames[n + 3];
                 var fsm = node.AddComponent<PlayMakerFSM>();
                 fsm.Fsm.AddState("Idle").AddTransition("MOUSE DOWN", "Go");
-                fsm.Fsm.AddState("Go").Add<GoToLevel>(a => a.levelName = level);
+                fsm.Fsm.AddState("Go").Add<ShowLoadingScreen>().Add<GoToLevel>(a => a.levelName = level);
             }
+            Control(map, "closeButton", new Vector3(450f, 300f, -10f), new Vector2(60f, 40f)).Add<SendEventToAll>(a => a.sendEvent = "CloseMap");
             SetLayer(map, "GUI");
             return map;
         }

@@ -96,6 +96,20 @@ namespace Tests
             Engine.RunFrames(2);
         }
 
+        // From the splash, a new game by input: the splash clicked away, a name typed in the
+        // first-run box, Play, Casual, the intro's slides clicked through to the first level.
+        protected static void NewGame()
+        {
+            ClickAndWait("Splash", 2);
+            Type("Ann");
+            Press(KeyCode.Return);
+            ClickAndWait("PlayButton", 15);
+            ClickAndWait("Casual", 60);
+            for (int slide = 0; slide < 3; slide++)
+                ClickAndWait("SlideShow", 30);
+            Engine.RunFrames(60);
+        }
+
         // A scene by its name, then the frames it is given.
         protected static void Load(string scene, int frames = 2)
         {

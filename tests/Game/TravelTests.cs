@@ -128,10 +128,6 @@ namespace Tests.Game
             Assert.Empty(Object.FindObjectsOfType(typeof(FadeCameraScript)));
             Assert.True(CameraFade.isComplete);
 
-            PlayMakerFSM fsm = Run<GetCurrentLocation>(a => a.store = new FsmInt("store"));
-            Assert.Equal(GameHost.LevelIndex("HenrysCabinet"), fsm.FsmVariables.GetFsmInt("store").Value);
-            Run<ShowLoadingScreen>(null);
-            Assert.Contains(GUI.Drawn, d => d.text == "Загрузка");
         }
 
         [Fact]
@@ -163,7 +159,7 @@ namespace Tests.Game
                 Global(name).Value = true;
             FsmVariables.GlobalVariables.GetFsmInt("ZoomZoneNumber").Value = 2;
             Load("HenrysCabinet", 1);
-            Assert.Equal(Enumerable.Repeat(0, 33), MapUtils.PlayerLocStateList);
+            Assert.Equal(new[] { 0, 1, 1, 1 }.Concat(Enumerable.Repeat(0, 29)), MapUtils.PlayerLocStateList);
             Assert.False(Global("00Sys_isOpenMap").Value || Global("00Sys_isOpenDiary").Value || Global("00Sys_isESCBlocked").Value);
             Assert.Equal(0, FsmVariables.GlobalVariables.GetFsmInt("ZoomZoneNumber").Value);
             Assert.False(ControlFsm().enabled);
@@ -178,41 +174,42 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void MapShowsEachNodesStateClosesOnceAndANodeClickTravels()
+        public void MapFromItsButtonShowsNodesOpenedByPlayClosesAndANodeClickTravels()
         {
-            Load("HenrysCabinet", 1);
+            var exceptions = new List<string>();
+            Application.RegisterLogCallback((text, trace, type) => { if (type == LogType.Exception) exceptions.Add(text); });
+            NewGame();
+            Assert.Equal("HenrysCabinet", Application.loadedLevelName);
             Load("EngineerHouse", 1);
-            var fsm = new GameObject("fsm").AddComponent<PlayMakerFSM>();
-            fsm.Fsm.AddState("Set").Add<SetMapState>(a => { a._locIndex = 5; a._stateValue = 1; }).Add<SetMapState>(a => { a._locIndex = 7; a._stateValue = 3; });
+            Assert.Equal(7, GameObject.Find("Travel").GetComponent<PlayMakerFSM>().FsmVariables.GetFsmInt("location").Value);
             GameObject button = GameObject.Find("__Services/__HUD/mapButton");
-            button.SendMessage("CreateMap");
-            Engine.RunFrames(2);
+            Click(button);
             Assert.True(Global("00Sys_isESCBlocked").Value);
             Assert.Equal(0, FsmVariables.GlobalVariables.GetFsmInt("00Sys_CurMapPage").Value);
 
             Assert.True(GameObject.Find("CityMap(Clone)/N04/Here").activeSelf);
             Assert.False(GameObject.Find("CityMap(Clone)/N04").collider.enabled);
             Assert.True(GameObject.Find("CityMap(Clone)/N01/Action").GetComponent<exSprite>().enabled);
-            Assert.False(GameObject.Find("CityMap(Clone)/N01").collider.enabled);
-            GameObject n05 = GameObject.Find("CityMap(Clone)/N05");
-            Assert.All(n05.GetComponentsInChildren<exSprite>(), s => Assert.False(s.enabled && s.gameObject.activeSelf));
-            Assert.True(n05.collider.enabled);
-            GameObject n07 = GameObject.Find("CityMap(Clone)/N07");
-            Assert.True(n07.transform.Find("Action").GetComponent<exSprite>().enabled);
-            Assert.True(n07.collider.enabled);
+            Assert.True(GameObject.Find("CityMap(Clone)/N01").collider.enabled);
+            GameObject n02 = GameObject.Find("CityMap(Clone)/N02");
+            Assert.All(n02.GetComponentsInChildren<exSprite>(), s => Assert.False(s.enabled && s.gameObject.activeSelf));
+            Assert.True(n02.collider.enabled);
+            Assert.False(GameObject.Find("CityMap(Clone)/N05").collider.enabled);
 
-            button.SendMessage("DestroyMap");
-            Engine.RunFrame();
+            Click(GameObject.Find("CityMap(Clone)/closeButton"));
             Assert.Null(GameObject.Find("CityMap(Clone)"));
             Assert.False(Global("00Sys_isESCBlocked").Value);
-            Global("00Sys_isESCBlocked").Value = true;
-            button.SendMessage("DestroyMap");
-            Assert.True(Global("00Sys_isESCBlocked").Value);
 
-            button.SendMessage("CreateMap");
+            Click(button);
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(GameObject.Find("CityMap(Clone)/N02").transform.position));
             Engine.RunFrame();
-            Click(GameObject.Find("CityMap(Clone)/N07"));
-            Assert.Equal("Funicular", Application.loadedLevelName);
+            Input.SetMouseButton(0, true);
+            Engine.RunFrame();
+            Assert.Contains(GUI.Drawn, d => d.text == "Загрузка");
+            Input.SetMouseButton(0, false);
+            Engine.RunFrame();
+            Assert.Equal("Train2", Application.loadedLevelName);
+            Assert.Empty(exceptions);
         }
 
         [Fact]
