@@ -4,8 +4,9 @@ namespace Example
 {
     /// <summary>
     /// The book, diary and tasks (G12) in Hall: an FSM whose states add and finish tasks and add
-    /// book records (a state an event), the pencil_diary tool to take, and what a test adds: the
-    /// task tree (TaskTree) and the diary drawing (DiaryPainter, on the level camera).
+    /// book records (a state an event), the pencil_diary tool to take (labelled as the bar's
+    /// tools), and what a test adds: the task tree (TaskTree) and the diary drawing (DiaryPainter,
+    /// on the level camera).
     /// </summary>
     public static partial class GameHost
     {
@@ -25,7 +26,9 @@ namespace Example
             pencil.transform.position = new Vector3(400f, 200f, 0f);
             pencil.AddComponent<BoxCollider>().size = new Vector3(60f, 60f, 1f);
             pencil.AddComponent<Rigidbody>();
-            pencil.AddComponent<Tool>();
+            var tool = pencil.AddComponent<Tool>();
+            Set(tool, "_textLabelId", 708);
+            Set(tool, "_labelPrefab", Resources.Load("Prefabs/HUD/ToolLabel"));
             pencil.SetActive(true);
         }
 

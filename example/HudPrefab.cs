@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Actions;
 using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 namespace Example
@@ -136,15 +137,15 @@ namespace Example
             return tabList;
         }
 
-        // The diary icon left of the panel (Book, with the open-book prefab and the task lift), and
-        // BG/DiaryAnimate over it, whose FSM AddBookRecord fires.
+        // The diary icon left of the panel (Book, with the open-book prefab and the task lift; a click
+        // opens the book), and BG/DiaryAnimate over it, whose FSM AddBookRecord fires.
         private static Book BuildBook(GameObject hud)
         {
             var diary = Part(Part(hud, "BG"), "DiaryAnimate", new Vector3(-470f, -320f, -5f));
             Listen(diary, "Fire");
 
-            var go = Part(hud, "Book", new Vector3(-470f, -320f, -10f));
-            go.AddComponent<BoxCollider>().size = new Vector3(80f, 80f, 1f);
+            Control(hud, "Book", new Vector3(-470f, -320f, -10f), new Vector2(80f, 80f)).Add<SendMessage>(a => a.functionName = "CreateBook");
+            GameObject go = hud.transform.Find("Book").gameObject;
             var book = go.AddComponent<Book>();
             Set(book, "_openBookPrefab", BuildOpenBook());
             Set(book, "_taskLiftSystem", BuildTaskLift(hud));
@@ -153,7 +154,8 @@ namespace Example
         }
 
         // The task lift, top left: the active tasks rise as TaskList entries, new ones show as
-        // TaskContainer_newTask banners; its FSM takes "Activate" when the list is down.
+        // TaskContainer_newTask banners, which leave after their time and tell their Parent (the
+        // lift); its FSM takes "Activate" when the list is down.
         private static TaskLift BuildTaskLift(GameObject hud)
         {
             var go = Part(hud, "TaskLift", new Vector3(-350f, 250f, -10f));
@@ -165,7 +167,14 @@ namespace Example
             Part(lift.TaskListPrefab, "TitleTask").AddComponent<exSpriteFont>();
 
             lift.NewTaskPrefab = Engine.CreatePrefab("Prefabs/HUD/TaskContainer_newTask", "TaskContainer_newTask");
-            Listen(lift.NewTaskPrefab).FsmVariables.Add(new FsmGameObject("Parent"));
+            var banner = lift.NewTaskPrefab.AddComponent<PlayMakerFSM>();
+            banner.FsmVariables.Add(new FsmGameObject("Parent"));
+            banner.Fsm.AddState("Shown").Add<Wait>(a => a.time = 3f).AddTransition("FINISHED", "Leave");
+            banner.Fsm.AddState("Leave").Add<SendMessage>(a =>
+            {
+                a.gameObject = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = new FsmGameObject("Parent") };
+                a.functionName = "OnNewTaskGoDown";
+            }).Add<ActivateGameObject>(a => a.activate = false);
             lift.NewTaskPrefab.AddComponent<exClipping>();
             Part(lift.NewTaskPrefab, "TitleTask").AddComponent<exSpriteFont>();
             SetLayer(lift.TaskListPrefab, "HUD");
@@ -203,7 +212,7 @@ namespace Example
             history.TaskActive = TaskLine("TaskActive");
             history.TaskDone = TaskLine("TaskDone");
 
-            UIButton close = Button(book, "closeButton", new Vector3(420f, 300f, -10f), null, "OnLeftBtnDown");
+            UIButton close = Button(book, "closeButton", new Vector3(330f, 300f, -10f), null, "OnLeftBtnDown");
             close.scriptWithMethodToInvoke = close.gameObject.AddComponent<CloseBtnHandler>();
 
             TabHistory diaryTab = BookTab(book, "tabDiary", 300f, true);

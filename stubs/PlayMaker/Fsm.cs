@@ -395,8 +395,8 @@ namespace HutongGames.PlayMaker
         }
 
         // What loading a saved FSM gives an action: public fields left null become empty (strings "",
-        // arrays empty, variables and owner options fresh), and variable fields bind to the FSM's
-        // (or global) variable of their name.
+        // arrays empty, variables and owner options fresh), and variable fields (an owner option's
+        // object among them) bind to the FSM's (or global) variable of their name.
         internal void Init(Fsm fsm, FsmState state)
         {
             Fsm = fsm;
@@ -430,6 +430,10 @@ namespace HutongGames.PlayMaker
                     else if (value is NamedVariable)
                     {
                         field.SetValue(this, fsm.Bind((NamedVariable)value));
+                    }
+                    else
+                    {
+                        ((FsmOwnerDefault)value).GameObject = (FsmGameObject)fsm.Bind(((FsmOwnerDefault)value).GameObject);
                     }
                 }
             }

@@ -63,6 +63,11 @@ namespace Tests.Game
             Engine.RunFrames(60);
             Assert.Equal(2, Saved("ActiveTasks").Count);
             Assert.Equal(2, Lift("TaskContainer_newTask").Length);
+
+            Engine.RunFrames(100);
+            Assert.All(Lift("TaskContainer_newTask"), t => Assert.False(t.gameObject.activeSelf));
+            _tasks.SendEvent("AddT3");
+            Assert.Equal(Vector3.zero, Lift("TaskContainer_newTask")[2].localPosition);
         }
 
         [Fact]
@@ -123,7 +128,7 @@ namespace Tests.Game
             foreach (string task in new[] { "AddT1", "AddT2", "RemoveT2" })
                 _tasks.SendEvent(task);
 
-            Services.HUD.Book.SendMessage("CreateBook");
+            Click(Services.HUD.Book.gameObject);
             GameObject book = GameObject.Find("OpenBook(Clone)");
             Assert.True(Global("00Sys_isESCBlocked").Value);
             FsmVariables variables = book.GetComponent<PlayMakerFSM>().FsmVariables;
@@ -148,8 +153,9 @@ namespace Tests.Game
             Click(tasksTab.gameObject);
             Assert.Equal(new[] { "Unchecked", "Checked" }, new[] { diaryTab.StateName, tasksTab.StateName });
             Assert.True(diaryTab.controlIsEnabled);
-            Click(tasksTab.gameObject);
-            Assert.Equal(new[] { "Unchecked", "Checked" }, new[] { diaryTab.StateName, tasksTab.StateName });
+            Click(diaryTab.gameObject);
+            Assert.Equal(new[] { "Checked", "Unchecked" }, new[] { diaryTab.StateName, tasksTab.StateName });
+            Assert.True(book);
 
             Click(book.transform.Find("closeButton").gameObject);
             Assert.False(book);
@@ -160,7 +166,7 @@ namespace Tests.Game
         public void HistoryArrowsTurnPastFortyLines()
         {
             Services.SaveLoad.CurrentProfile.Hash["DoneTasks"] = Enumerable.Range(1, 45).Select(i => "done " + i).ToList();
-            Services.HUD.Book.SendMessage("CreateBook");
+            Click(Services.HUD.Book.gameObject);
             Transform history = GameObject.Find("OpenBook(Clone)").transform.Find("History");
             history.SendMessage("Init");
             Engine.RunFrames(2);
@@ -200,7 +206,11 @@ namespace Tests.Game
             Release();
             Assert.Null(Services.SaveLoad.CurrentProfile.Hash["diary_complete"]);
 
-            Click(GameObject.Find("pencil_diary"));
+            GameObject pencil = GameObject.Find("pencil_diary");
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(pencil.transform.position));
+            Engine.RunFrames(10);
+            Assert.Equal("Pencil", pencil.GetComponentInChildren<TextMesh>().text);
+            Click(pencil);
             Assert.Equal("pencil_diary", Services.HUD.TabInventory.TakenTool.name);
             Drag(new Vector2(-230f, 0f), new Vector2(-170f, 0f));
             Release();
