@@ -6,7 +6,8 @@ namespace Example
 {
     /// <summary>
     /// The level whose state the profile keeps (G4), built as Train2: a door whose FSM (saved by its
-    /// Savable) holds one variable of each saved type and a checkpoint state, a crate kept by its
+    /// Savable; each click takes it a state on) holds one variable of each saved type and a
+    /// checkpoint state, an exit back to HenrysCabinet, a crate kept by its
     /// TotalSaver, an FSM that writes and reads story flags, and a behaviour tree that sets and tests
     /// a level flag. Everything is built under inactive objects and woken together.
     /// </summary>
@@ -16,19 +17,21 @@ namespace Example
         {
             SceneCamera();
 
-            // Closed -OPEN-> Open -CHECK-> Checkpoint (SaveCheckPoint) -NEXT-> Past.
+            // Closed -click-> Open -click-> Checkpoint (SaveCheckPoint) -click-> Past.
             var door = new GameObject("Door");
             door.SetActive(false);
+            door.AddComponent<BoxCollider>().size = new Vector3(100f, 100f, 1f);
             var fsm = door.AddComponent<PlayMakerFSM>();
             fsm.FsmName = "Door";
             fsm.FsmVariables.Add(new FsmBool("opened"), new FsmInt("count"), new FsmFloat("weight"),
                 new FsmString("word"), new FsmVector3("spot"), new FsmColor("tint"));
-            fsm.Fsm.AddState("Closed").AddTransition("OPEN", "Open");
-            fsm.Fsm.AddState("Open").AddTransition("CHECK", "Checkpoint");
-            fsm.Fsm.AddState("Checkpoint").Add<SaveCheckPoint>().AddTransition("NEXT", "Past");
+            fsm.Fsm.AddState("Closed").AddTransition("MOUSE UP", "Open");
+            fsm.Fsm.AddState("Open").AddTransition("MOUSE UP", "Checkpoint");
+            fsm.Fsm.AddState("Checkpoint").Add<SaveCheckPoint>().AddTransition("MOUSE UP", "Past");
             fsm.Fsm.AddState("Past");
             door.AddComponent<Savable>();
             door.SetActive(true);
+            Exit("toCabinet", new Vector3(-400f, 0f, 0f), null, LevelIndex("HenrysCabinet"));
 
             var crate = new GameObject("Crate");
             crate.SetActive(false);

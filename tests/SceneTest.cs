@@ -24,9 +24,7 @@ namespace Tests
         protected SceneTest()
         {
             Directory.SetCurrentDirectory(WorkFolder);
-            Engine.Reset();
-            foreach (var field in FreshStatics)
-                field.Key.SetValue(null, field.Value);
+            Fresh();
             Home = Directory.CreateTempSubdirectory("game-home").FullName;
             Environment.SetEnvironmentVariable("HOME", Home);
         }
@@ -44,6 +42,20 @@ namespace Tests
                             if (!field.IsLiteral && !field.IsInitOnly)
                                 fields.Add(new KeyValuePair<FieldInfo, object>(field, field.GetValue(null)));
             return fields;
+        }
+
+        private static void Fresh()
+        {
+            Engine.Reset();
+            foreach (var field in FreshStatics)
+                field.Key.SetValue(null, field.Value);
+        }
+
+        // The game quit and started again on the same HOME.
+        protected static void Restart()
+        {
+            Fresh();
+            StartGame();
         }
 
         public virtual void Dispose()

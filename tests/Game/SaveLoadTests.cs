@@ -47,7 +47,7 @@ namespace Tests.Game
             Load(Saved);
             PlayMakerFSM door = Fsm("Door");
             Assert.Equal("Closed", door.ActiveStateName);
-            door.SendEvent("OPEN");
+            Click(door.gameObject);
             door.FsmVariables.BoolVariables[0].Value = true;
             door.FsmVariables.IntVariables[0].Value = 7;
             door.FsmVariables.FloatVariables[0].Value = 2.5f;
@@ -77,22 +77,24 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void CheckPointStateOutlivesLaterStates()
+        public void DoorClickedToItsCheckpointIsFoundThereAfterARestart()
         {
-            GameHost.UseProfile("Anna");
-            Load(Saved);
-            PlayMakerFSM door = Fsm("Door");
-            door.SendEvent("OPEN");
-            door.SendEvent("CHECK");
+            NewGame();
+            ClickAndWait("toTrain2", 60);
+            GameObject door = GameObject.Find("Door");
+            foreach (string state in new[] { "Open", "Checkpoint", "Past" })
+            {
+                Click(door);
+                Assert.Equal(state, FsmState(door.transform));
+            }
+            ClickAndWait("toCabinet", 60);
 
-            FSMSaveData stored = (FSMSaveData)Services.SaveLoad.CurrentProfile.GetLevelData(Saved.ToString()).GetObjectData("Door").FSMs["Door"];
-            Assert.Equal("Checkpoint", stored.ActiveStateName);
-
-            door.SendEvent("NEXT");
-            Assert.Equal("Past", door.ActiveStateName);
-            LeaveAndReread();
-            Load(Saved);
-            Assert.Equal("Checkpoint", Fsm("Door").ActiveStateName);
+            Restart();
+            ClickAndWait("Splash", 2);
+            ClickAndWait("PlayButton", 60);
+            Assert.Equal("HenrysCabinet", Application.loadedLevelName);
+            ClickAndWait("toTrain2", 60);
+            Assert.Equal("Checkpoint", FsmState("Door"));
         }
 
         // The flag FSM read the flags; the tree's flag test and the tree itself are done.
