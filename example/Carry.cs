@@ -8,7 +8,7 @@ namespace Example
     /// Inventory and tools (G10, carried objects). Crossing holds the key an FSM carries (UseObject)
     /// to the chest (UseToolEvent) or the floor (ItemRelease), the fuse a tree takes (TakeObject)
     /// and fits in the socket (ApplyObject), the stand that wants the paper knife (ToolPlacement),
-    /// the shelf taking the bulb (ItemPlace) that lights the lamp, the workbench joining the axe's
+    /// the shelf taking the bulb a click carries there (ItemPlace) that lights the lamp, the workbench joining the axe's
     /// parts (CombineItems), the menu FSM sliding the services' menu and inventory
     /// (HideMenuAndInventory) and the devices FSM removing root quest_device objects.
     /// </summary>
@@ -78,7 +78,12 @@ namespace Example
             lamp.SetActive(false);
             Set(item, "_actionObject", new MyParams { go = lamp });
             LogicSprite(root, "Cup", new Vector3(-290f, -100f, 0f), 40f).AddComponent<Rigidbody>().useGravity = false;
-            LogicSprite(root, "Bulb", new Vector3(-100f, -100f, 0f), 40f).AddComponent<Rigidbody>().useGravity = false;
+            GameObject bulb = LogicSprite(root, "Bulb", new Vector3(-100f, -100f, 0f), 40f);
+            bulb.AddComponent<Rigidbody>().useGravity = false;
+            GameObject carryBulb = Child(root, "CarryBulb");
+            LogicTree<Sequence>(carryBulb, "Sequence", true,
+                LogicNode<ClickDetection>(carryBulb, "Click", "_target", bulb),
+                LogicNode<TakeObject>(carryBulb, "Take", "_target", bulb));
 
             GameObject axe = Engine.CreatePrefab("Prefabs/Crossing/Axe", "Axe");
             Set(Target(root, "Workbench", 500f, 200f).AddComponent<CombineItems>(), "_combinePrefab", axe);

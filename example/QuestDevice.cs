@@ -1,12 +1,15 @@
 using System.Collections.Generic;
 using HUD.QuestDevice.InventoryHandle;
+using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 namespace Example
 {
     /// <summary>
-    /// The quest device (G51): in MineDown two devices of zones 2 and 3, each listing the paper
-    /// knife, whose FSMs go from Idle to Pressed on MOUSE DOWN; in the quest-device scene (53) a gear
+    /// The quest device (G51): in MineDown two devices in zoom zones 2 and 3 (a click on a zone opens
+    /// it: ZoomZoneNumber set), each listing the paper knife, which lies in the level, whose FSMs go
+    /// from Idle to Pressed on MOUSE DOWN; in the quest-device scene (53) a gear
     /// (bg, the turning Teeth and the Ghost) whose FSM takes FadeOut, turned after M and finished
     /// after F by SendingMessage.
     /// </summary>
@@ -17,13 +20,19 @@ namespace Example
             SceneCamera();
             var root = new GameObject("QuestDevice");
             root.SetActive(false);
-            foreach (string name in new[] { "QuestDeviceS2_Lock", "QuestDeviceS3_Lock" })
+            foreach (int zone in new[] { 2, 3 })
             {
-                GameObject device = Child(root, name);
+                Control(root, "ZoneS" + zone, new Vector3(zone * 200f - 500f, 0f, 0f), new Vector2(100f, 100f))
+                    .Add<SetIntValue>(a => { a.intVariable = new FsmInt("ZoomZoneNumber"); a.intValue = zone; });
+                GameObject device = Child(root.transform.Find("ZoneS" + zone).gameObject, "QuestDeviceS" + zone + "_Lock");
                 device.AddComponent<PlayMakerFSM>().Fsm.AddState("Idle").AddTransition("MOUSE DOWN", "Pressed");
                 device.GetComponent<PlayMakerFSM>().Fsm.AddState("Pressed");
                 Set(device.AddComponent<QDInventoryToolsHandle>(), "_tools", new List<Tool> { ToolPrefab("L01S1_PaperKnife").GetComponent<Tool>() });
             }
+            GameObject knife = Part(root, "L01S1_PaperKnife", new Vector3(0f, 200f, 0f));
+            knife.AddComponent<BoxCollider>().size = new Vector3(60f, 60f, 1f);
+            knife.AddComponent<Rigidbody>();
+            knife.AddComponent<Tool>();
             root.SetActive(true);
         }
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Actions;
 using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 namespace Example
@@ -10,7 +11,7 @@ namespace Example
     /// Inventory and tools (G10, bar and tools). The tool prefabs (Prefabs/Tools/*, the bar's
     /// ToolPrefabList) are the game's items with their label ids. ConstructionSite holds the
     /// shelf whose FSM takes, replaces and removes tools and checks the hand and the lock (a state
-    /// an event), the door (UseTool: the paper knife opens it), the box (UseToolEvent: one event a
+    /// an event, sent by a button a state), the door (UseTool: the paper knife opens it), the box (UseToolEvent: one event a
     /// tool), the crate (UseToolHide: the lens), the blueprint tube AddObjectToInventory flies in
     /// (after O) and a tree that adds five tools and a missing one by name (after T).
     /// </summary>
@@ -68,6 +69,10 @@ namespace Example
             shelf.Fsm.GetState("Remove").Add<RemoveTool>(a => a.toolPrefabIsIn = ToolPrefab("L01S4_EmptyReel"));
             shelf.Fsm.GetState("Check").Add<IsAnyToolTaken>(a => a.store = new FsmBool("taken"))
                 .Add<GetInvIsLocked>(a => a.store = new FsmBool("locked"));
+            // Right of the shelf, a button a state, each sending the shelf its event.
+            foreach (var button in new[] { ("Take", 300f), ("Replace", 250f), ("Remove", 200f), ("Check", 150f) })
+                Control(root, "Shelf" + button.Item1, new Vector3(-200f, button.Item2, 0f), new Vector2(100f, 40f))
+                    .Add<SendMessage>(a => { a.gameObject = Target(shelf.gameObject); a.functionName = "SendEvent"; a.parameter = button.Item1; });
 
             // Any left click with a tool held that misses the door sends falseEvent (the click
             // that takes the tool too): Wrong notes the hand and goes back to Wait.

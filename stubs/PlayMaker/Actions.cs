@@ -95,6 +95,19 @@ namespace HutongGames.PlayMaker.Actions
         }
     }
 
+    // Sets an int variable (the FSM's or a global one) to a value.
+    public class SetIntValue : FsmStateAction
+    {
+        public FsmInt intVariable;
+        public FsmInt intValue;
+
+        public override void OnEnter()
+        {
+            intVariable.Value = intValue.Value;
+            Finish();
+        }
+    }
+
     // Sends an event when the key goes down, each frame its state is active.
     public class GetKeyDown : FsmStateAction
     {

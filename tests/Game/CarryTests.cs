@@ -136,7 +136,7 @@ namespace Tests.Game
             Click(shelf);
             Assert.NotNull(GameObject.Find("Cup"));
             Assert.Null(GameObject.Find("Lamp"));
-            GameObject.Find("Bulb").transform.position = new Vector3(-210f, -100f, 0f);
+            Click(GameObject.Find("Bulb"));
             Click(shelf);
             Assert.Null(GameObject.Find("Bulb"));
             Engine.RunFrames(101);

@@ -16,20 +16,13 @@ namespace Tests.Game
             Load("MineDown");
         }
 
-        // In zone 2 the screws (listed by neither) move nothing; the knife moves the S2 device only.
+        // Zone 2 opened, the knife taken from the level moves the S2 device only.
         [Fact]
-        public void TakenToolTellsTheDeviceOfTheCurrentZone()
+        public void ToolTakenInAnOpenedZoneTellsThatZonesDevice()
         {
-            FsmVariables.GlobalVariables.GetFsmInt("ZoomZoneNumber").Value = 2;
-            Tool screws = Services.HUD.TabInventory.AddTool("L01S1_Screws");
-            Tool knife = Services.HUD.TabInventory.AddTool("L01S1_PaperKnife");
-            Click(screws.gameObject, Services.HUDCamera);
-            Assert.Same(screws, Services.HUD.TabInventory.TakenTool);
-            Assert.Equal("Idle", FsmState("QuestDeviceS2_Lock"));
-            ClickScreen(Input.mousePosition, 1);
-            Engine.RunFrames(55);
-            Click(knife.gameObject, Services.HUDCamera);
-            Assert.Same(knife, Services.HUD.TabInventory.TakenTool);
+            Click(GameObject.Find("ZoneS2"));
+            Click(GameObject.Find("L01S1_PaperKnife"));
+            Assert.Equal("L01S1_PaperKnife", Services.HUD.TabInventory.TakenTool.name);
             Assert.Equal("Pressed", FsmState("QuestDeviceS2_Lock"));
             Assert.Equal("Idle", FsmState("QuestDeviceS3_Lock"));
         }

@@ -65,7 +65,7 @@ namespace Tests.Game
         public void TakenToolFliesInIsPickedUpFlownBackAndOpensTheDoor()
         {
             PlayMakerFSM shelf = Fsm("Shelf");
-            shelf.SendEvent("Take");
+            Click(GameObject.Find("ShelfTake"));
             Assert.Contains(102, HintsUtil.PlayerItemList);
             Engine.RunFrame();
             Assert.True(Services.HUD.TabInventory.ToolIsFlying);
@@ -77,7 +77,7 @@ namespace Tests.Game
             ClickScreen(new Vector3(100f, 100f));
             Engine.RunFrames(24);
             Assert.Equal("Take", shelf.ActiveStateName);
-            Engine.RunFrames(2);
+            Engine.RunFrames(3);
             Assert.Equal("Idle", shelf.ActiveStateName);
             Assert.Null(GameObject.Find("NewToolWindow(Clone)"));
             Tool knife = InBar("L01S1_PaperKnife");
@@ -91,7 +91,7 @@ namespace Tests.Game
             Assert.Equal("Paper knife", knife.GetComponentInChildren<TextMesh>().text);
             Take("L01S1_PaperKnife");
             Assert.Same(knife, Services.HUD.TabInventory.TakenTool);
-            shelf.SendEvent("Check");
+            Click(GameObject.Find("ShelfCheck"));
             Assert.True(shelf.FsmVariables.GetFsmBool("taken").Value);
             Assert.Null(knife.transform.parent);
             Input.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(100f, 50f, 0f)));
@@ -193,17 +193,17 @@ namespace Tests.Game
         {
             Services.HUD.TabInventory.AddTool("L01S2_Film");
             PlayMakerFSM shelf = Fsm("Shelf");
-            shelf.SendEvent("Replace");
+            Click(GameObject.Find("ShelfReplace"));
             Engine.RunFrames(26);
             Assert.Equal("Empty reel", GameObject.Find("NewToolWindow(Clone)/ItemName").GetComponent<TextMesh>().text);
             Assert.False(Services.HUD.TabInventory.HasTool("L01S2_Film"));
             ClickScreen(new Vector3(100f, 100f));
-            Engine.RunFrames(26);
+            Engine.RunFrames(27);
             Assert.Equal("Idle", shelf.ActiveStateName);
             Assert.Equal(new[] { "L01S4_EmptyReel" }, Bar.Cast<Transform>().Select(t => t.name));
             Assert.Contains(103, HintsUtil.PlayerItemList);
 
-            shelf.SendEvent("Remove");
+            Click(GameObject.Find("ShelfRemove"));
             Engine.RunFrame();
             Assert.Equal(0, Bar.childCount);
         }
@@ -245,7 +245,7 @@ namespace Tests.Game
             Vector3 inPos = new Vector3(0f, -325f, 0f), outPos = new Vector3(0f, -420f, 0f);
             Assert.Equal(inPos, panel.transform.localPosition);
             panel.SendMessage("SetPanelLock", false);
-            Fsm("Shelf").SendEvent("Check");
+            Click(GameObject.Find("ShelfCheck"));
             Assert.False(Fsm("Shelf").FsmVariables.GetFsmBool("locked").Value);
             Engine.RunFrames(30);
             Assert.Equal(outPos, panel.transform.localPosition);
