@@ -83,6 +83,7 @@ namespace Example
 
         private static AudioPlayer BuildAudioPlayer(GameObject root)
         {
+            RegisterSounds();
             var audio = Child(root, "__AudioPlayer");
             var audioPlayer = audio.AddComponent<AudioPlayer>();
             foreach (string player in new[] { "_soundPlayer", "_ambientPlayer", "_musicPlayer", "_systemPlayer" })

@@ -220,6 +220,7 @@ namespace Tests.Game
             Click(button);
             Engine.RunFrame();
             Assert.Equal("Map closed here", ((MessageBox)Object.FindObjectOfType(typeof(MessageBox))).GetComponentInChildren<TextMesh>().text.Trim());
+            Assert.Equal("menusnd_25", GameObject.Find("__Services/__AudioPlayer/systemPlayer").audio.clip.name);
 
             Services.SaveLoad.CurrentProfile.GameMode = GameMode.Expert;
             Click(button);
