@@ -30,7 +30,7 @@ namespace Example
             "GoldCups", "FifteenSlider", "DiceTurnstiles", "QuestDevice", "ColourLinks", "Statues", "BallTiles",
             "PistonCrystals", "PicturePuzzle", "PackingBox", "GateGears", "SpotDifference", "Circuit",
             "KeyPad", "KeySafe", "ShootingGallery"
-            , "CabinetHO", "TrainHO", "PlateHO", "LockerHO"
+            , "CabinetHO", "TrainHO", "PlateHO", "LockerHO", "Credits"
         };
 
         // The start command: the first scene, then only frames and the player's input, printing

@@ -6,7 +6,8 @@ namespace Example
     /// Hidden-object scenes (G9; "HO" in the name): items to find from the HUD list, each with its
     /// label line in unit "ho" named after it, built under an inactive root and woken in order.
     /// CabinetHO: consistent Cup and Key, an ordinary Vase, and a HeddenLocation that shows the Door;
-    /// TrainHO: a consistent Ring and a HeddenLocation that shows the Gate; PlateHO: a behaviour
+    /// TrainHO: a consistent Ring, a HeddenLocation that shows the Gate and the ScreenFader that
+    /// fades on to the next level after the last find; PlateHO: a behaviour
     /// tree that lists the Plate, reddens its label, waits for the find and clears the list;
     /// LockerHO: a consistent Clock, five ordinary items and a CursorLocker.
     /// </summary>
@@ -28,6 +29,7 @@ namespace Example
             HoItem(root, "Ring", 0f, true);
             HoLocation(root, "Gate");
             root.SetActive(true);
+            LevelFades();
         }
 
         private static void BuildPlateHO()

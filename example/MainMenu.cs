@@ -7,7 +7,7 @@ namespace Example
 {
     /// <summary>
     /// The main menu (level 2): the menu root with its FSM, Menu and MainMenu; under it the player
-    /// label, the greetings and the Play button; and the prefabs Menu opens (the profiles window,
+    /// label, the greetings, the Play and credits buttons; and the prefabs Menu opens (the profiles window,
     /// the first-run name box, the error window; the fade object is the HUD's).
     /// </summary>
     public static partial class GameHost
@@ -24,6 +24,7 @@ namespace Example
             var menu = root.AddComponent<Menu>();
             root.AddComponent<MainMenu>();
             Button(root, "PlayButton", new Vector3(300f, 0f, 0f), menu, "OnPlayHandler");
+            Control(root, "CreditsButton", new Vector3(300f, -100f, 0f), new Vector2(100f, 40f)).Add<LoadLevel>(a => a.levelName = "Credits");
             Set(menu, "_playerLabel", label.GetComponent<TextMesh>());
             Set(menu, "_profilesWindowPrefab", BuildProfilesWindow());
             Set(menu, "_profilesAuto", BuildProfWinAutoPopup());

@@ -6,7 +6,7 @@ using UnityEngine;
 namespace Example
 {
     /// <summary>
-    /// The splash scene, and the slide show and credits as a scene holds them.
+    /// The splash scene, and the slide show and credits (a scene of their own) as a scene holds them.
     /// </summary>
     public static partial class GameHost
     {
@@ -52,6 +52,16 @@ namespace Example
             Set(show.AddComponent<SlideShow>(), "_nextLevelID", nextLevelID);
             show.SetActive(true);
             return show;
+        }
+
+        // The credits scene: the credits, whose FSM starts ActionWait (the menu after 2 s).
+        private static void BuildCredits()
+        {
+            SceneCamera();
+            GameObject credits = CreditsScene();
+            credits.AddComponent<ActionWait>();
+            credits.AddComponent<PlayMakerFSM>().Fsm.AddState("Roll")
+                .Add<SendMessage>(a => { a.functionName = "Do"; a.parameter = new MyParams { param2 = 2f }; });
         }
 
         // Credits: a tile placed 140 below its anchor, and a name three indents of 50 down.

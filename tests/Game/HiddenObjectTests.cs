@@ -77,7 +77,8 @@ namespace Tests.Game
             Assert.True(door.activeSelf);
         }
 
-        // Gap 2: the first scene's HeddenLocation, gone, no longer stops the next one's.
+        // Gap 2: the first scene's HeddenLocation, gone, no longer stops the next one's; its
+        // ScreenFader fades on to the next level.
         [Fact]
         public void NextSearchsLastFindShowsItsOwnDoor()
         {
@@ -88,6 +89,8 @@ namespace Tests.Game
             Transform gate = GameObject.Find("Scene").transform.Find("Gate");
             Find("Ring");
             Assert.True(gate.gameObject.activeSelf);
+            Engine.RunFrames(55);
+            Assert.Equal("PlateHO", Application.loadedLevelName);
         }
 
         // Gap 1: the list and the inventory tab follow each click on the toggle.

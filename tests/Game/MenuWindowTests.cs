@@ -195,16 +195,16 @@ namespace Tests.Game
 
             Assert.Equal(GameHost.SceneNames.Skip(10).Take(10), Entries(NextPage(menu)));
             Assert.Equal((true, true), (menu.NextBtn.activeSelf, menu.PrevBtn.activeSelf));
-            for (int page = 2; page < 7; page++)
+            for (int page = 2; page < 8; page++)
                 NextPage(menu);
-            Assert.Equal(GameHost.SceneNames.Skip(60), Entries(menu));
+            Assert.Equal(GameHost.SceneNames.Skip(70), Entries(menu));
             Assert.Equal((false, true), (menu.NextBtn.activeSelf, menu.PrevBtn.activeSelf));
-            Assert.Equal(GameHost.SceneNames.Skip(50).Take(10), Entries(NextPage(menu, "PrevBtn")));
+            Assert.Equal(GameHost.SceneNames.Skip(60).Take(10), Entries(NextPage(menu, "PrevBtn")));
 
             Transform entry = menu.Container.GetChild(3);
             Assert.Equal(new Vector3(17f * entry.GetComponent<TextMesh>().text.Length, 48f, 1f), entry.GetComponent<BoxCollider>().size);
             Click(entry.gameObject);
-            Assert.Equal(GameHost.SceneNames[53], Application.loadedLevelName);
+            Assert.Equal(GameHost.SceneNames[63], Application.loadedLevelName);
         }
 
         [Fact]

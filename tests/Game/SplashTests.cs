@@ -6,7 +6,7 @@ namespace Tests.Game
 {
     /// <summary>
     /// G17: the splash scene shows the shipped splashes and goes on to the menu, the intro's slides
-    /// click through to the first level, the credits place their tiles and names.
+    /// click through to the first level, the credits, reached from the menu, place their tiles and names and go back.
     /// </summary>
     public class SplashTests : SceneTest
     {
@@ -81,13 +81,15 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void CreditsPlaceTilesBelowAnchorsAndNamesByIndent()
+        public void CreditsFromTheMenuPlaceTilesAndNamesThenGoBack()
         {
-            GameObject credits = GameHost.CreditsScene();
-            Engine.RunFrame();
-
+            ClickAndWait("Splash", 2);
+            ClickAndWait("CreditsButton", 2);
+            GameObject credits = GameObject.Find("Credits");
             Assert.Equal(new Vector3(100f, 160f, 8f), credits.transform.Find("Tile").position);
             Assert.Equal(new Vector3(0f, -150f, 0f), credits.transform.Find("Tile/Names").localPosition);
+            Engine.RunFrames(100);
+            Assert.Equal("MainMenu", Application.loadedLevelName);
         }
     }
 }
