@@ -24,9 +24,7 @@ namespace Tests
         protected SceneTest()
         {
             Directory.SetCurrentDirectory(WorkFolder);
-            Engine.Reset();
-            foreach (var field in FreshStatics)
-                field.Key.SetValue(null, field.Value);
+            Fresh();
             Home = Directory.CreateTempSubdirectory("game-home").FullName;
             Environment.SetEnvironmentVariable("HOME", Home);
         }
@@ -44,6 +42,20 @@ namespace Tests
                             if (!field.IsLiteral && !field.IsInitOnly)
                                 fields.Add(new KeyValuePair<FieldInfo, object>(field, field.GetValue(null)));
             return fields;
+        }
+
+        private static void Fresh()
+        {
+            Engine.Reset();
+            foreach (var field in FreshStatics)
+                field.Key.SetValue(null, field.Value);
+        }
+
+        // The game quit and started again on the same HOME.
+        protected static void Restart()
+        {
+            Fresh();
+            StartGame();
         }
 
         public virtual void Dispose()
@@ -94,6 +106,20 @@ namespace Tests
             GameHost.Setup();
             Application.LoadLevel(0);
             Engine.RunFrames(2);
+        }
+
+        // From the splash, a new game by input: the splash clicked away, a name typed in the
+        // first-run box, Play, Casual, the intro's slides clicked through to the first level.
+        protected static void NewGame()
+        {
+            ClickAndWait("Splash", 2);
+            Type("Ann");
+            Press(KeyCode.Return);
+            ClickAndWait("PlayButton", 15);
+            ClickAndWait("Casual", 60);
+            for (int slide = 0; slide < 3; slide++)
+                ClickAndWait("SlideShow", 30);
+            Engine.RunFrames(60);
         }
 
         // A scene by its name, then the frames it is given.
