@@ -41,23 +41,33 @@ namespace Example
             Application.LoadLevel(0);
             Show("splash", 3);
             ClickOn(GameObject.Find("Splash"));
-            Show("menu, first run", 2);
-            TypeKeys("Ann");
-            Press(KeyCode.Return);
-            Show("name given", 1);
-            ClickOn(GameObject.Find("PlayButton"));
-            Show("mode choice", 15);
-            ClickOn(GameObject.Find("Casual"));
-            Show("intro", 60);
-            for (int slide = 0; slide < 3; slide++)
+            Show("menu", 2);
+            if (GameObject.Find("ProfWinAutoPopup") != null)
             {
-                ClickOn(GameObject.Find("SlideShow"));
-                Engine.RunFrames(30);
+                TypeKeys("Ann");
+                Press(KeyCode.Return);
+                Show("first run: name given", 1);
             }
-            Show("first level", 60);
+            ClickOn(GameObject.Find("PlayButton"));
+            Show("play", 15);
+            if (GameObject.Find("Casual") != null)
+            {
+                ClickOn(GameObject.Find("Casual"));
+                Show("new game: intro", 60);
+                for (int slide = 0; slide < 3; slide++)
+                {
+                    ClickOn(GameObject.Find("SlideShow"));
+                    Engine.RunFrames(30);
+                }
+            }
+            Show("level", 60);
             Console.WriteLine("HUD camera on: " + Services.HUDCamera.enabled);
-            ClickExit("toTrain2");
-            Show("through the exit", 1);
+            var exit = (gotolevel)UnityEngine.Object.FindObjectOfType(typeof(gotolevel));
+            if (exit != null)
+            {
+                ClickExit(exit.name);
+                Show("through the exit", 1);
+            }
         }
 
         // Runs frames, then prints the level and the texts on screen.
