@@ -49,9 +49,9 @@ namespace Tests.Game
         [Fact]
         public void EscapeOpensTheIngameMenuWhoseButtonsOpenItsWindowsAndCloseIt()
         {
-            Global("00Sys_isESCBlocked").Value = true;
+            Click(GameObject.Find("__Services/__HUD/mapButton"));
             Assert.Null(OpenMenu());
-            Global("00Sys_isESCBlocked").Value = false;
+            Click(GameObject.Find("CityMap(Clone)/closeButton"));
             GameObject menu = OpenMenu();
             GameObject tool = new GameObject("tool");
             tool.SetActive(false);
