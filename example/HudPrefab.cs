@@ -73,9 +73,11 @@ namespace Example
         private static TabInventory BuildInventoryPanel(HUDPanel panel, Toggle toggle)
         {
             var tab = Part(panel.gameObject, "tabInventory");
-            FsmState lockPressed = Control(tab, "Lock", new Vector3(330f, 40f, -10f), new Vector2(30f, 30f));
-            var lockFsm = tab.GetComponentInChildren<PlayMakerFSM>();
-            BoxCollider locker = lockFsm.GetComponent<BoxCollider>();
+            var lockObject = Part(tab, "Lock", new Vector3(330f, 40f, -10f));
+            BoxCollider locker = lockObject.AddComponent<BoxCollider>();
+            locker.size = new Vector3(30f, 30f, 1f);
+            FsmState lockPressed = Pressed(lockObject);
+            var lockFsm = lockObject.GetComponent<PlayMakerFSM>();
             lockFsm.FsmVariables.Add(new FsmBool("locked"));
             lockPressed.Add<GetInvIsLocked>(a => a.store = new FsmBool("locked")).Add<BoolTest>(a =>
             {
@@ -156,8 +158,9 @@ namespace Example
             var diary = Part(Part(hud, "BG"), "DiaryAnimate", new Vector3(-470f, -320f, -5f));
             Listen(diary, "Fire");
 
-            Control(hud, "Book", new Vector3(-470f, -320f, -10f), new Vector2(80f, 80f)).Add<SendMessage>(a => a.functionName = "CreateBook");
-            GameObject go = hud.transform.Find("Book").gameObject;
+            var go = Part(hud, "Book", new Vector3(-470f, -320f, -10f));
+            go.AddComponent<BoxCollider>().size = new Vector3(80f, 80f, 1f);
+            Pressed(go).Add<SendMessage>(a => a.functionName = "CreateBook");
             var book = go.AddComponent<Book>();
             Set(book, "_openBookPrefab", BuildOpenBook());
             Set(book, "_taskLiftSystem", BuildTaskLift(hud));
@@ -335,9 +338,7 @@ namespace Example
             var skip = skipButton.AddComponent<SkipAnimate>();
             FillSteps(skipButton, out skip.steps, out skip.lightObject, out skip.button);
             // Clicked once charged, it sends every FSM Global_MGSkip.
-            var skipClick = skip.button.AddComponent<PlayMakerFSM>().Fsm;
-            skipClick.AddState("Idle").AddTransition("MOUSE UP", "Skip");
-            skipClick.AddState("Skip").Add<HutongGames.PlayMaker.Actions.SendEventToAll>(a => a.sendEvent = "Global_MGSkip").AddTransition("FINISHED", "Idle");
+            Pressed(skip.button).Add<SendEventToAll>(a => a.sendEvent = "Global_MGSkip");
             skipButton.SetActive(false);
 
             Set(hudInstance, "hintButton", hintButton);

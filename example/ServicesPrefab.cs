@@ -144,6 +144,12 @@ namespace Example
         {
             GameObject go = Part(parent, name, position);
             go.AddComponent<BoxCollider>().size = new Vector3(size.x, size.y, 1f);
+            return Pressed(go);
+        }
+
+        // The pressed state of a new click FSM on an object that has its collider.
+        private static FsmState Pressed(GameObject go)
+        {
             var fsm = go.AddComponent<PlayMakerFSM>();
             fsm.Fsm.AddState("Idle").AddTransition("MOUSE UP", "Pressed");
             return fsm.Fsm.AddState("Pressed").AddTransition("FINISHED", "Idle");
