@@ -140,7 +140,8 @@ namespace UnityEngine
 
         // Rendering, after LateUpdate: renderers that started or stopped being seen hear of it
         // (every script, enabled or not); then each enabled camera, in depth order, "renders" (the
-        // screen starts from its background) and sends its object's enabled scripts OnPostRender and OnRenderImage(source, destination).
+        // screen starts from its background) and sends its object's enabled scripts OnPostRender
+        // and OnRenderImage(source, destination).
         private static void Render()
         {
             foreach (GameObject go in Scene.ToArray())
