@@ -1,6 +1,7 @@
 // Stand-in for PlayMaker's standard actions (the plug-in cannot be had): the few the host's scenes use
 // to join the game's parts, as a scene's FSM does. Each finishes as soon as its work is done, except
-// GetKeyDown (it watches the keys while its state is active) and Wait (FINISHED after its time).
+// GetKeyDown (it watches the keys while its state is active), BoolTest with everyFrame (it watches
+// its bool) and Wait (FINISHED after its time).
 using UnityEngine;
 
 namespace HutongGames.PlayMaker.Actions
@@ -95,17 +96,27 @@ namespace HutongGames.PlayMaker.Actions
         }
     }
 
-    // Sends isTrue or isFalse after the bool's value (none sent for a null event).
+    // Sends isTrue or isFalse after the bool's value (none sent for a null event); with everyFrame,
+    // again each frame its state is active.
     public class BoolTest : FsmStateAction
     {
         public FsmBool boolVariable;
         public FsmEvent isTrue;
         public FsmEvent isFalse;
+        public bool everyFrame;
 
         public override void OnEnter()
         {
+            OnUpdate();
+            if (!everyFrame)
+            {
+                Finish();
+            }
+        }
+
+        public override void OnUpdate()
+        {
             Fsm.Event(boolVariable.Value ? isTrue : isFalse);
-            Finish();
         }
     }
 
