@@ -121,6 +121,7 @@ public class L22_Controller : MonoBehaviour {
 		foreach(var tile in tiles)
 		{
 			tile.Reset();
+			tile.collider.enabled = true;
 			tile.digits.SetNumber(tile.gold);
 			MoveCup(tile);
 			StartCoroutine(tile.gold1.FadeTo(0f, 0f, 0f, false, false));

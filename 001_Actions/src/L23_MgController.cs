@@ -170,6 +170,8 @@ public class L23_MgController : MonoBehaviour {
 		
 		foreach (var d in dies) {
 			d.Reset();
+			d.collider.enabled = true;
+			d.isActive = false;
 		}
 		
 		// Start is re-run to mark the dice cells taken again after cells restored their initial

@@ -157,7 +157,7 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void GoldCupsPourUpToCapacityAndFullResetRefills()
+        public void GoldCupsPourUpToCapacityAndFullResetRefillsAndFreesTheChosenCup()
         {
             PlayMakerFSM level = Level("GoldCups");
             L22_Tile a = GameObject.Find("CupA").GetComponent<L22_Tile>(), b = GameObject.Find("CupB").GetComponent<L22_Tile>();
@@ -165,6 +165,10 @@ namespace Tests.Game
             Assert.True(a.active.enabled);
             ClickAndWait(a.gameObject, 1);
             Assert.Equal(5, a.gold);
+            // Reset with cup A chosen: A takes a click again.
+            ClickAndWait("Reset", 20);
+            ClickAndWait(a.gameObject, 1);
+            Assert.True(a.active.enabled);
 
             ClickAndWait(b.gameObject);
             Assert.Equal(new[] { 2, 3 }, new[] { a.gold, b.gold });

@@ -68,6 +68,10 @@ namespace Tests.Game
         {
             var game = Load<L23_MgController>("DiceTurnstiles");
             L23_Cell[] cells = game.cells;
+            // The other dice chosen, then the reset: it takes a click again.
+            Click(game.dies[1].gameObject);
+            Click(GameObject.Find("Reset"));
+            Assert.True(game.dies[1].collider.enabled && !game.dies[1].isActive);
 
             Click(game.key.gameObject);
             Assert.True(cells[1].collider.enabled);
