@@ -5,8 +5,8 @@ namespace Example
 {
     /// <summary>
     /// The sounds the code loads by name, as blank clips; Arbour, a game level with its sounds and
-    /// cursor parts: an FSM that plays sounds (a state an event), two Interactive objects with hover
-    /// icons, and a mini-game object's LockCursor4MG.
+    /// cursor parts: an FSM that plays sounds (a state an event) and two Interactive objects with
+    /// hover icons (a mini-game scene's MiniGame object holds LockCursor4MG: MiniGames1.cs).
     /// </summary>
     public static partial class GameHost
     {
@@ -47,7 +47,6 @@ namespace Example
 
             HoverObject("Hand", new Vector3(-200f, 100f, 0f), CursorIcon.Hand);
             HoverObject("Gears", new Vector3(200f, 100f, 0f), CursorIcon.Gears);
-            new GameObject("MiniGame").AddComponent<LockCursor4MG>();
         }
 
         // A 100-unit box the scene camera sees, showing the icon while hovered.

@@ -125,11 +125,12 @@ namespace Example
         }
 
         // A scene's builder is the method named "Build" + the scene's name, in any file of this
-        // class; a scene without one is empty.
+        // class; a scene without one is empty. A level a mini-game is entered from gets its control.
         private static System.Action Builder(string scene)
         {
             MethodInfo build = typeof(GameHost).GetMethod("Build" + scene, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-            return build != null ? (System.Action)Delegate.CreateDelegate(typeof(System.Action), build) : () => { };
+            var builder = build != null ? (System.Action)Delegate.CreateDelegate(typeof(System.Action), build) : () => { };
+            return MiniGames.Values.Any(g => g.level == scene) ? builder + (() => MiniGameEntries(scene)) : builder;
         }
 
         public static int LevelIndex(string scene)
@@ -189,13 +190,26 @@ namespace Example
             return child;
         }
 
-        // A mini-game's root under the scene camera, inactive, with its level's FSM.
-        private static GameObject MiniGameRoot(string name, string winEvent)
+        // A mini-game's root under the scene camera, inactive, with its level's FSM (on the root
+        // unless another object is given).
+        private static GameObject MiniGameRoot(string name, string winEvent, GameObject level = null)
         {
             SceneCamera();
             var root = new GameObject(name);
             root.SetActive(false);
-            MiniGameFsm(root, winEvent ?? "Global_MGSkip");
+            MiniGameFsm(level ?? root, root, winEvent);
+            return root;
+        }
+
+        // The root of a game that reports through a global flag (G42-G49), some hiding their root
+        // when won: the level's FSM sits beside the root, its "Play" watching the flag, if any.
+        private static GameObject FlagGameRoot(string name, string flag)
+        {
+            var level = new GameObject("Level");
+            GameObject root = MiniGameRoot(name, "Solved", level);
+            if (flag != null)
+                level.GetComponent<PlayMakerFSM>().Fsm.GetState("Play").Add<BoolTest>(a =>
+                    { a.boolVariable = new FsmBool(flag); a.isTrue = FsmEvent.GetFsmEvent("Solved"); a.everyFrame = true; });
             return root;
         }
 

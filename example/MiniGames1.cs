@@ -130,22 +130,72 @@ namespace Example
             root.SetActive(true);
         }
 
+        // Each mini-game scene: the level whose control enters it and to which "Won" goes back (an
+        // Lnn game's level nn), the message "Won" sends the controller for its end, and the one the
+        // scene's reset control sends (no control where the controller has no reset).
+        private static readonly Dictionary<string, (string level, string end, string reset)> MiniGames = new Dictionary<string, (string, string, string)>
+        {
+            ["Disc"] = ("HenrysCabinet", "FinalState", "FullReset"), ["LockPick"] = ("EngineerHouse", "AllUp", null),
+            ["SafeDials"] = ("EngineerHouse", "FinalState", null), ["PhotoScraps"] = ("EngineerHouse", "FinalState", null),
+            ["FusePanel"] = ("Funicular", "FinalState", "FullReset"), ["PlugBoard"] = ("CollapsePlace", "FinalState", null),
+            ["Rings"] = ("MountainTrail", "FinalState", "FullReset"), ["PotionPipes"] = ("Hut", "FinalState", null),
+            ["ZodiacSlide"] = ("Crossing", "FinalState", "FullReset"), ["ShieldShards"] = ("Square", "FinalState", null),
+            ["MemoryPairs"] = ("Arbour", "FinalState", null), ["PhotoScraps19"] = ("Quarter", "FinalState", null),
+            ["Blocks"] = ("Quarter", "FinalState", "FullReset"), ["PottersWheel"] = ("Pottery", "FinalState", null),
+            ["GoldCups"] = ("InTemple", "FinalState", "FullReset"), ["FifteenSlider"] = ("Temple", "FinalState", "FullReset"),
+            ["DiceTurnstiles"] = ("Temple", "FinalState", "FullReset"), ["ColourLinks"] = ("Cave1", "FinalState", "FullReset"),
+            ["Statues"] = ("Cave2", "FinalState", null), ["BallTiles"] = ("CaveUp", "FinalState", "FullReset"),
+            ["PistonCrystals"] = ("Mountain", "FinalState", "FullReset"), ["PicturePuzzle"] = ("Funicular", "Finish", null),
+            ["PackingBox"] = ("Train2", "FinalState", null), ["GateGears"] = ("Fork", "Finish", null),
+            ["SpotDifference"] = ("Tunnel", "Finish", null), ["Circuit"] = ("CollapsePlace", "FinalState", null),
+            ["KeyPad"] = ("Hall", "Finish", null), ["KeySafe"] = ("Train2", "Finish", "Reset"),
+            ["ShootingGallery"] = ("Fork", "Finish", null)
+        };
+
         // A mini-game level's FSM, as the mini-game levels hold it: a frame after the scene starts
         // (the controller has run its Start), "Play" runs ThisIsMGLocation (the HUD panel's collider
-        // off, the skip button shown) and sends the controller StartGame; the win event, or
-        // Global_MGSkip from the skip button, leads to "Won", which sends FinalState. The scene's
-        // reset control, top left of the view, sends the controller FullReset.
-        private static PlayMakerFSM MiniGameFsm(GameObject root, string winEvent)
+        // off, the skip button shown), sends the controller StartGame and locks the cursor at the
+        // edges (the MiniGame object's LockCursor4MG); the win event, or Global_MGSkip from the skip
+        // button, leads to "Won", which sends the controller its end, frees the cursor and, after a
+        // while to see the end, goes back to the level. The reset control, top left of the view.
+        private static PlayMakerFSM MiniGameFsm(GameObject owner, GameObject root, string winEvent)
         {
-            var machine = root.AddComponent<PlayMakerFSM>();
+            var (level, end, reset) = MiniGames[Application.loadedLevelName];
+            GameObject cursorLock = new GameObject("MiniGame");
+            cursorLock.AddComponent<LockCursor4MG>();
+            var machine = owner.AddComponent<PlayMakerFSM>();
             machine.Fsm.AddState("Start").Add<Wait>(a => a.time = 0.01f).AddTransition("FINISHED", "Play");
-            machine.Fsm.AddState("Play").Add<ThisIsMGLocation>().Add<SendMessage>(a => a.functionName = "StartGame")
+            machine.Fsm.AddState("Play").Add<ThisIsMGLocation>().Add<SendMessage>(a => { a.gameObject = Target(root); a.functionName = "StartGame"; })
+                .Add<SendMessage>(a => { a.gameObject = Target(cursorLock); a.functionName = "SetFlag"; a.parameter = true; })
                 .AddTransition(winEvent, "Won").AddTransition("Global_MGSkip", "Won");
-            machine.Fsm.AddState("Won").Add<SendMessage>(a => a.functionName = "FinalState");
-
-            Control(UnityEngine.Camera.main.gameObject, "Reset", new Vector3(-470f, 340f, 500f), new Vector2(40f, 40f))
-                .Add<SendMessage>(a => { a.gameObject = Target(root); a.functionName = "FullReset"; });
+            machine.Fsm.AddState("Won").Add<SendMessage>(a => { a.gameObject = Target(root); a.functionName = end; })
+                .Add<SendMessage>(a => { a.gameObject = Target(cursorLock); a.functionName = "SetFlag"; a.parameter = false; })
+                .Add<Wait>(a => a.time = 2f).AddTransition("FINISHED", "Back");
+            machine.Fsm.AddState("Back").Add<GoToLevel>(a => a.levelName = level);
+            if (reset != null)
+                Control(UnityEngine.Camera.main.gameObject, "Reset", new Vector3(-470f, 340f, 500f), new Vector2(40f, 40f))
+                    .Add<SendMessage>(a => { a.gameObject = Target(root); a.functionName = reset; });
             return machine;
+        }
+
+        // A further message the "Won" state of the level's FSM (on the given object) sends, to a
+        // piece of the game.
+        private static void WonSends(GameObject level, GameObject piece, string message, object parameter)
+        {
+            level.GetComponent<PlayMakerFSM>().Fsm.GetState("Won").Add<SendMessage>(a => { a.gameObject = Target(piece); a.functionName = message; a.parameter = parameter; });
+        }
+
+        // The level's controls entering its mini-games, a row along the top of the view (in a level
+        // built for nothing else, with the camera and travel every level holds).
+        private static void MiniGameEntries(string level)
+        {
+            if (UnityEngine.Camera.main == null)
+                Level(LevelIndex(level) - 3);
+            int n = 0;
+            foreach (var game in MiniGames)
+                if (game.Value.level == level)
+                    Control(UnityEngine.Camera.main.gameObject, "Enter " + game.Key, new Vector3(-300f + 80f * n++, 340f, 500f), new Vector2(60f, 40f))
+                        .Add<GoToLevel>(a => a.levelName = game.Key);
         }
 
         // The scene camera and the game's root, inactive, with the FSM and the controller.

@@ -94,6 +94,7 @@ namespace Example
                 tubes[i] = tube.AddComponent<L13_TubeController>();
                 tubes[i].mainController = controller;
                 tubes[i].fragments = new List<L13_Fragment>();
+                WonSends(root, tube, "WinRotate", 0.5f);
             }
             // Three fragments, the middle one in both tubes.
             MG2Fragment(root, "Fragment 1", -150f, 3, tubes[0]);
@@ -153,7 +154,7 @@ namespace Example
         {
             var root = new GameObject(name);
             root.SetActive(false);
-            Fsm fsm = MiniGameFsm(root, winEvent).Fsm;
+            Fsm fsm = MiniGameFsm(root, root, winEvent).Fsm;
             fsm.GetState("Won").AddTransition(winEvent, "Again");
             fsm.AddState("Again");
             return root;

@@ -139,7 +139,7 @@ namespace Example
                 SceneCamera();
                 var root = new GameObject(name);
                 root.SetActive(false);
-                MiniGameFsm(root, "Global_MGSkip");
+                MiniGameFsm(root, root, "Global_MGSkip");
                 return root.AddComponent<T>();
             }
 

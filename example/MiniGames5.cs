@@ -86,7 +86,7 @@ namespace Example
         {
             GameObject activate = new GameObject("PuzzleDone");
             activate.SetActive(false);
-            GameObject root = MiniGameRoot("Puzzle", null);
+            GameObject root = FlagGameRoot("Puzzle", PuzzleVariable);
             var game = root.AddComponent<PuzzleGame>();
             game.variable = PuzzleVariable;
             game.activate = activate;
@@ -104,7 +104,7 @@ namespace Example
             slot.AddComponent<QuadBoxSlot>();
             slot.AddComponent<MeshRenderer>().enabled = false;
             slot.AddComponent<BoxCollider>();
-            GameObject root = MiniGameRoot("QuadBox", null);
+            GameObject root = FlagGameRoot("QuadBox", null);
             root.transform.position = new Vector3(-50f, 25f, 0f);
             var box = root.AddComponent<QuadBox>();
             Set(box, "_slotPrefab", slot);
@@ -130,7 +130,7 @@ namespace Example
         // G44: gear A drives B (connected) and C (inversed); six notches each, needing keys 1, 1, 5.
         private static void BuildGateGears()
         {
-            GameObject root = MiniGameRoot("GearsGame", null);
+            GameObject root = FlagGameRoot("GearsGame", "gate_game_completed");
             root.AddComponent<GearsGame>();
             var gears = new Gear[3];
             int[] needKeys = { 1, 1, 5 };

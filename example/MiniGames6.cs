@@ -12,7 +12,7 @@ namespace Example
         // G45: pairs (p0, p2) and (p1, p3), left and right halves of the picture; the win shows "Win".
         private static void BuildSpotDifference()
         {
-            GameObject root = MiniGameRoot("DifferenceGame", null);
+            GameObject root = FlagGameRoot("DifferenceGame", "difference_found");
             var game = root.AddComponent<DifferenceGame>();
             game.variableName = "difference_found";
             game.activate = MiniGamePiece(root, "Win", 0f, 0f, 0f, 0f);
@@ -31,7 +31,7 @@ namespace Example
         // coils 0-3 over slots 6-9, five lamps, and a circuit lamp watching slots 0 and 1.
         private static void BuildCircuit()
         {
-            GameObject root = MiniGameRoot("Transformer", null);
+            GameObject root = FlagGameRoot("Transformer", null);
             var slots = new CoilSlot[10];
             for (int i = 0; i < 10; i++)
             {
@@ -47,6 +47,7 @@ namespace Example
                 GameObject coil = MiniGamePiece(root, "coil" + i, slots[6 + i].transform.position.x, 0f, -10f, 60f);
                 coil.AddComponent<Coil>();
                 coils[i] = coil.collider;
+                WonSends(GameObject.Find("Level"), coil, "Set", slots[i].gameObject);
             }
             var lamps = new exSprite[5];
             for (int i = 0; i < 5; i++)
@@ -64,7 +65,7 @@ namespace Example
         // G47: four digits 100 apart, the pointer below them, the buttons below that.
         private static void BuildKeyPad()
         {
-            GameObject root = MiniGameRoot("KeyPad", null);
+            GameObject root = FlagGameRoot("KeyPad", "dancing_hall_opened");
             var pad = root.AddComponent<KeyPad>();
             pad.fontParts = new exSpriteFont[4];
             for (int i = 0; i < 4; i++)
@@ -84,7 +85,7 @@ namespace Example
         // G48: the safe's keys 0-9 in a row 80 apart.
         private static void BuildKeySafe()
         {
-            GameObject root = MiniGameRoot("KeySafe", null);
+            GameObject root = FlagGameRoot("KeySafe", "key_safe_completed");
             root.AddComponent<KeySafe>();
             for (int i = 0; i < 10; i++)
                 MiniGamePiece(root, "key" + i, -360f + 80f * i, 0f, 0f, 60f).AddComponent<KeySafeInput>().key = i.ToString();
@@ -94,7 +95,7 @@ namespace Example
         // G49: three targets of speed 200, one a row, starting at x -400.
         private static void BuildShootingGallery()
         {
-            GameObject root = MiniGameRoot("TirGame", null);
+            GameObject root = FlagGameRoot("TirGame", "tir_game_completed");
             root.AddComponent<TirGame>();
             for (int i = 0; i < 3; i++)
                 MiniGamePiece(root, "target" + i, -400f, 200f - 200f * i, 0f, 80f).AddComponent<TirTarget>().speed = 200;

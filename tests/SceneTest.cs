@@ -175,11 +175,28 @@ namespace Tests
             Engine.RunFrame();
         }
 
-        // The HUD's skip button, which a mini-game's level shows, clicked once it has charged.
+        // The HUD's skip button, which a mini-game's level shows, clicked (it takes the click once
+        // it has charged).
         protected static void Skip()
         {
-            Engine.RunFrames(10);
             Click(GameObject.Find("__Services/__HUD/skipButton/button"), Services.HUDCamera);
+        }
+
+        // A level by its name, then its control entering the mini-game, and the frames the game
+        // takes to start.
+        protected static void Enter(string level, string game)
+        {
+            Load(level);
+            ClickAndWait("Enter " + game, 5);
+        }
+
+        // After the time a won mini-game shows its end: the player back in its level, the HUD out
+        // of mini-game mode.
+        protected static void AssertBackIn(string level)
+        {
+            Engine.RunFrames(110);
+            Assert.Equal(level, Application.loadedLevelName);
+            Assert.True(GameObject.Find("__Services/__HUD/panel").collider.enabled);
         }
 
         protected string WriteFile(string name, string text)

@@ -112,10 +112,11 @@ namespace Tests.Game
             Assert.Null(UnityEngine.Cursor.texture);
         }
 
+        // Arbour's memory pairs, entered by its control, lock the cursor at the edges until won.
         [Fact]
-        public void MiniGameLocksTheCursorNearTheEdgesUntilTheNextLevel()
+        public void MiniGameLocksTheCursorNearTheEdgesUntilItEnds()
         {
-            GameObject.Find("MiniGame").SendMessage("SetFlag", true);
+            ClickAndWait("Enter MemoryPairs", 5);
             MouseAt(5f, Screen.height / 2f);
             Assert.True(Screen.lockCursor);
             MouseAt(Screen.width / 2f, Screen.height / 2f);
@@ -123,7 +124,9 @@ namespace Tests.Game
             MouseAt(Screen.width / 2f, Screen.height / 10f);
             Assert.True(Screen.lockCursor);
 
-            Application.LoadLevel(GameHost.LevelIndex("Arbour"));
+            ClickAndWait(GameObject.Find("Tile0/tile"));
+            ClickAndWait(GameObject.Find("Tile2/tile"));
+            MouseAt(5f, Screen.height / 2f);
             Assert.False(Screen.lockCursor);
         }
     }

@@ -1,14 +1,20 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using Example;
 using L04MG;
+using L13MG;
 using UnityEngine;
 using Xunit;
+
+using Object = UnityEngine.Object;
 
 namespace Tests.Game
 {
     /// <summary>
     /// G21-G25: the L01 disc, the L04 lock pick, safe dials and photo scraps and the L07 fuse
-    /// panel, played through the engine's input to the event their level's FSM waits for.
+    /// panel, played through the engine's input to the event their level's FSM waits for; and the
+    /// charged skip (G11) ending the games whose end the code offers, entered from their levels.
     /// </summary>
     public class MiniGames1Tests : SceneTest
     {
@@ -63,13 +69,43 @@ namespace Tests.Game
             Assert.Null(GameObject.Find("BlockAllPrefab(Clone)"));
         }
 
-        [Fact]
-        public void ChargedSkipButtonEndsTheDisc()
+        // What each skipped game shows at its end, as its win would.
+        private static readonly Dictionary<string, Func<bool>> Ended = new Dictionary<string, Func<bool>>
         {
-            var disc = Load<L01_Controller>("Disc");
+            ["LockPick"] = () => ((L04_Controller)Object.FindObjectOfType(typeof(L04_Controller))).tiles.All(t => Mathf.Abs(t.element.transform.localPosition.y - 8.84f) < 0.001f),
+            ["PotionPipes"] = () => Object.FindObjectsOfType(typeof(L13_Fragment)).All(f => Mathf.Abs(((L13_Fragment)f).transform.localEulerAngles.z) < 0.001f),
+            ["PicturePuzzle"] = () => Global(GameHost.PuzzleVariable).Value && GameObject.Find("PuzzleDone") != null,
+            ["GateGears"] = () => Global("gate_game_completed").Value,
+            ["SpotDifference"] = () => Global("difference_found").Value && GameObject.Find("Win") != null,
+            ["Circuit"] = () => (bool)Services.SaveLoad.CurrentProfile.Hash["transformer_complete"] && !GameObject.Find("lamp4").GetComponent<exSprite>().enabled,
+            ["KeyPad"] = () => Global("dancing_hall_opened").Value,
+            ["KeySafe"] = () => Global("key_safe_completed").Value && GameObject.Find("KeySafe") == null,
+            ["ShootingGallery"] = () => Global("tir_game_completed").Value,
+            ["PottersWheel"] = () => GameObject.Find("RingA").transform.localEulerAngles.z == 0f,
+            ["FifteenSlider"] = () => ((L23_Controller)Object.FindObjectOfType(typeof(L23_Controller))).tiles.All(t => t.transform.localPosition == t.controller.GetPosition(t.initRow, t.initCol))
+        };
+
+        // In a new game whose mode the menu's control picked, the skip button takes no click until
+        // it has charged; then it ends the game as its win does and the player goes back.
+        [Theory]
+        [InlineData("EngineerHouse", "LockPick"), InlineData("Hut", "PotionPipes"), InlineData("Funicular", "PicturePuzzle")]
+        [InlineData("Fork", "GateGears"), InlineData("Tunnel", "SpotDifference"), InlineData("CollapsePlace", "Circuit")]
+        [InlineData("Hall", "KeyPad"), InlineData("Train2", "KeySafe"), InlineData("Fork", "ShootingGallery")]
+        [InlineData("Pottery", "PottersWheel"), InlineData("Temple", "FifteenSlider")]
+        public void ChargedSkipEndsTheGameAsItsWinDoes(string level, string game)
+        {
+            NewGame();
+            Enter(level, game);
+            var fsm = (PlayMakerFSM)Object.FindObjectsOfType(typeof(PlayMakerFSM)).First(f => ((PlayMakerFSM)f).Fsm.GetState("Back") != null);
             Skip();
-            Assert.Equal("Won", FsmState(disc));
+            Assert.Equal("Play", fsm.ActiveStateName);
+            Engine.RunFrames(3000);
+            Skip();
+            Assert.Equal("Won", fsm.ActiveStateName);
             Assert.False(HudShowsMiniGame());
+            Engine.RunFrames(50);
+            Assert.True(Ended[game]());
+            AssertBackIn(level);
         }
 
         [Fact]

@@ -39,7 +39,7 @@ namespace Tests.Game
             }
             Assert.True(board.finished);
             Assert.Equal("Won", FsmState(board));
-            board.Check();
+            ClickAndWait("Check button", 30);
             Assert.Equal("Won", FsmState(board));
         }
 

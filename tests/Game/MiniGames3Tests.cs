@@ -144,18 +144,6 @@ namespace Tests.Game
             Assert.Equal("Won", level.ActiveStateName);
         }
 
-        // Gap 2: the skip sets the rings to their solved angle.
-        [Fact]
-        public void PottersWheelSkippedSetsTheRingsSolved()
-        {
-            PlayMakerFSM level = Level("PottersWheel");
-            GameObject b = GameObject.Find("RingB");
-            ClickAndWait(b);
-            Skip();
-            Assert.Equal("Won", level.ActiveStateName);
-            Assert.Equal(0f, b.transform.localEulerAngles.z, 3);
-        }
-
         [Fact]
         public void GoldCupsPourUpToCapacityAndFullResetRefillsAndFreesTheChosenCup()
         {

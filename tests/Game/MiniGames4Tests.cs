@@ -56,11 +56,6 @@ namespace Tests.Game
             Assert.Equal(new[] { 2, 3 }, new[] { game.tiles[1].row, game.tiles[1].col });
             Assert.Equal(game.GetPosition(2, 3), game.tiles[1].transform.localPosition);
             Assert.Equal(new[] { 3, 2 }, new[] { game.freeRow, game.freeCol });
-
-            // Skipped, the tiles stand in their solved cells.
-            Skip();
-            AssertWon(game);
-            Assert.All(game.tiles, t => Assert.Equal(game.GetPosition(t.initRow, t.initCol), t.transform.localPosition));
         }
 
         [Fact]

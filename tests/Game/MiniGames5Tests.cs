@@ -126,7 +126,7 @@ namespace Tests.Game
         [Fact]
         public void DrivenGearsDoNotTurnAndTheDriverSolvesTheGate()
         {
-            Load("GateGears");
+            Enter("Fork", "GateGears");
             FsmBool completed = Global("gate_game_completed");
             Gear[] gears = GameObject.Find("GearsGame").GetComponentsInChildren<Gear>();
             Click(gears[1].gameObject);
@@ -140,6 +140,7 @@ namespace Tests.Game
             Assert.Equal(60f, gears[0].transform.eulerAngles.z, 3);
             Assert.Equal(300f, gears[2].transform.eulerAngles.z, 3);
             Assert.Equal("1", Hash[Services.SaveLoad.CurrentProfile.CurrentLevel + ".GearA.GearGame"]);
+            AssertBackIn("Fork");
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Tests.Game
         [Fact]
         public void SpotDifferenceRemovesPairsAndTheLastPairWins()
         {
-            Load("SpotDifference");
+            Enter("Tunnel", "SpotDifference");
             var game = GameObject.Find("DifferenceGame").GetComponent<DifferenceGame>();
 
             Click(new Vector3(0f, 300f, 0f));
@@ -35,6 +35,7 @@ namespace Tests.Game
             Assert.True(Global("difference_found").Value);
             Assert.True(game.activate.activeSelf);
             Assert.False(game.enabled);
+            AssertBackIn("Tunnel");
         }
 
         private static void MoveCoil(GameObject coil, Vector3 to)
@@ -77,7 +78,7 @@ namespace Tests.Game
         [Fact]
         public void KeyPadStepsDigitsStoresThemAndTheRightCodeOpensTheHall()
         {
-            Load("KeyPad");
+            Enter("Hall", "KeyPad");
             GameObject red = GameObject.Find("red"), green = GameObject.Find("green"), yellow = GameObject.Find("yellow");
             Input.SetMousePosition(Camera.main.WorldToScreenPoint(red.transform.position));
             Engine.RunFrame();
@@ -96,13 +97,14 @@ namespace Tests.Game
                 Click(yellow);
             Assert.Equal("1,2,3,4,3", Services.SaveLoad.CurrentProfile.Hash[Services.SaveLoad.CurrentProfile.CurrentLevel + ".KeyPad.KeyPad"]);
 
-            Load("KeyPad");
+            Enter("Hall", "KeyPad");
             Engine.RunFrames(20);
             var pad = GameObject.Find("KeyPad").GetComponent<KeyPad>();
             Assert.Equal("1234", string.Concat(pad.fontParts.Select(f => f.text)));
             Assert.Equal(pad.fontParts[3].transform.position.x, pad.pointer.transform.position.x);
             Click(GameObject.Find("red"));
             Assert.True(Global("dancing_hall_opened").Value);
+            AssertBackIn("Hall");
         }
 
         [Fact]
@@ -116,7 +118,7 @@ namespace Tests.Game
             Assert.Equal("1235", safe.GetComponent<KeySafe>().code);
             Assert.False(Global("key_safe_completed").Value);
 
-            safe.SendMessage("Reset");
+            Click(GameObject.Find("Reset"));
             foreach (char key in "1234")
                 Click(GameObject.Find("key" + key));
             Assert.True(Global("key_safe_completed").Value);
@@ -126,7 +128,7 @@ namespace Tests.Game
         [Fact]
         public void ShootingGalleryScoresHitsAndWinsAtSixHundred()
         {
-            Load("ShootingGallery");
+            Enter("Fork", "ShootingGallery");
             var logs = new List<string>();
             Application.RegisterLogCallback((text, stack, type) => logs.Add(text));
 
@@ -141,6 +143,7 @@ namespace Tests.Game
             Assert.False(Global("tir_game_completed").Value);
             Click(GameObject.Find("target2"));
             Assert.True(Global("tir_game_completed").Value);
+            AssertBackIn("Fork");
         }
     }
 }
