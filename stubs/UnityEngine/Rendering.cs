@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's rendering parts (the engine cannot be had): renderers, materials, textures with real pixels, meshes, text meshes, lights, and GL drawing into an in-memory screen.
+// Stand-in for UnityEngine's rendering parts (the engine cannot be had): renderers, materials, textures with real pixels, meshes, text meshes, lights, and GL drawing that ReadPixels reads back.
 using System;
 using System.Collections.Generic;
 
@@ -495,7 +495,8 @@ namespace UnityEngine
         public float intensity = 1f;
     }
 
-    // Immediate-mode drawing rasterised into an in-memory screen that ReadPixels reads back.
+    // Immediate-mode drawing: the triangles drawn since the camera's clear are kept, and a pixel
+    // ReadPixels reads is worked out from them (nothing fills the whole screen).
     public static class GL
     {
         public const int QUADS = 7;
@@ -503,20 +504,13 @@ namespace UnityEngine
         private static int _mode;
         private static readonly List<Vector3> _points = new List<Vector3>();
         private static readonly List<UnityEngine.Color> _colors = new List<UnityEngine.Color>();
-        private static UnityEngine.Color[] _screen = new UnityEngine.Color[0];
-        private static int _width;
-        private static int _height;
+        private static readonly List<(Vector3 a, Vector3 b, Vector3 c, UnityEngine.Color color)> _drawn = new List<(Vector3, Vector3, Vector3, UnityEngine.Color)>();
         private static UnityEngine.Color _background = UnityEngine.Color.black;
-        private static bool _cleared;
 
         static GL()
         {
             // A reset blanks the screen.
-            Engine.Resetting += () =>
-            {
-                _width = 0;
-                _background = UnityEngine.Color.black;
-            };
+            Engine.Resetting += () => Clear(UnityEngine.Color.black);
         }
 
         public static void Color(UnityEngine.Color c)
@@ -542,79 +536,44 @@ namespace UnityEngine
 
         public static void End()
         {
-            FitScreen();
             // Each quad is two triangles.
             for (int i = 0; _mode == QUADS && i + 4 <= _points.Count; i += 4)
             {
-                Triangle(_points[i], _points[i + 1], _points[i + 2], _colors[i]);
-                Triangle(_points[i], _points[i + 2], _points[i + 3], _colors[i]);
+                _drawn.Add((_points[i], _points[i + 1], _points[i + 2], _colors[i]));
+                _drawn.Add((_points[i], _points[i + 2], _points[i + 3], _colors[i]));
             }
             _points.Clear();
             _colors.Clear();
         }
 
-        // A camera's rendering starts the screen from its background (filled when first drawn or read).
+        // A camera's rendering starts the screen from its background.
         internal static void Clear(UnityEngine.Color background)
         {
             _background = background;
-            _cleared = false;
+            _drawn.Clear();
         }
 
-        // Outside the screen, or before any camera rendered, pixels are black.
+        // Outside the screen, or before any camera rendered, pixels are black; inside, the
+        // background under the triangles covering the pixel's centre (either winding), blended by
+        // alpha in the order drawn.
         internal static UnityEngine.Color ScreenPixel(int x, int y)
         {
             if (x < 0 || y < 0 || x >= Screen.width || y >= Screen.height)
             {
                 return UnityEngine.Color.black;
             }
-            FitScreen();
-            return _screen[y * _width + x];
-        }
-
-        private static void FitScreen()
-        {
-            if (_width != Screen.width || _height != Screen.height)
+            UnityEngine.Color pixel = _background;
+            Vector3 p = new Vector3(x + 0.5f, y + 0.5f, 0f);
+            foreach (var t in _drawn)
             {
-                _width = Screen.width;
-                _height = Screen.height;
-                _screen = new UnityEngine.Color[_width * _height];
-                _cleared = false;
-            }
-            if (!_cleared)
-            {
-                Array.Fill(_screen, _background);
-                _cleared = true;
-            }
-        }
-
-        // Fills the pixels whose centres lie inside the triangle (either winding), blending by alpha.
-        private static void Triangle(Vector3 a, Vector3 b, Vector3 c, UnityEngine.Color color)
-        {
-            float area = Edge(a, b, c);
-            if (area == 0f)
-            {
-                return;
-            }
-            int x0 = Math.Max(0, (int)Math.Floor(Math.Min(a.x, Math.Min(b.x, c.x))));
-            int x1 = Math.Min(_width - 1, (int)Math.Ceiling(Math.Max(a.x, Math.Max(b.x, c.x))));
-            int y0 = Math.Max(0, (int)Math.Floor(Math.Min(a.y, Math.Min(b.y, c.y))));
-            int y1 = Math.Min(_height - 1, (int)Math.Ceiling(Math.Max(a.y, Math.Max(b.y, c.y))));
-            for (int y = y0; y <= y1; y++)
-            {
-                for (int x = x0; x <= x1; x++)
+                float area = Edge(t.a, t.b, t.c);
+                if (area != 0f && Edge(t.b, t.c, p) / area >= 0f && Edge(t.c, t.a, p) / area >= 0f && Edge(t.a, t.b, p) / area >= 0f)
                 {
-                    Vector3 p = new Vector3(x + 0.5f, y + 0.5f, 0f);
-                    float w0 = Edge(b, c, p) / area;
-                    float w1 = Edge(c, a, p) / area;
-                    float w2 = Edge(a, b, p) / area;
-                    if (w0 >= 0f && w1 >= 0f && w2 >= 0f)
-                    {
-                        int i = y * _width + x;
-                        _screen[i] = UnityEngine.Color.Lerp(_screen[i], color, color.a);
-                        _screen[i].a = 1f;
-                    }
+                    pixel = UnityEngine.Color.Lerp(pixel, t.color, t.color.a);
+                    pixel.a = 1f;
                 }
             }
+            return pixel;
         }
 
         private static float Edge(Vector3 a, Vector3 b, Vector3 p)
