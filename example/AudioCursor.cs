@@ -5,8 +5,8 @@ namespace Example
 {
     /// <summary>
     /// The sounds the code loads by name, as blank clips; Arbour, a game level with its sounds and
-    /// cursor parts: an FSM that plays sounds (a state an event), two Interactive objects with hover
-    /// icons, and a mini-game object's LockCursor4MG.
+    /// cursor parts: an FSM that starts the level's music and ambience, controls that play sounds,
+    /// two Interactive objects with hover icons, and a mini-game object's LockCursor4MG.
     /// </summary>
     public static partial class GameHost
     {
@@ -35,15 +35,23 @@ namespace Example
             SceneCamera();
             Engine.RegisterAsset("Sound/Background/amb01", new AudioClip { name = "amb01" });
 
-            var sounds = Listen(new GameObject("Sounds"), "Click", "Menu", "Track", "Special", "Stop", "Ambient", "Theme", "NoClip").Fsm;
-            sounds.GetState("Click").Add<AddSound>(a => a._unit = "S07_click01");
-            sounds.GetState("Menu").Add<AddSound>(a => a._unit = "menusnd_25");
-            sounds.GetState("Track").Add<AddSound>(a => { a._unit = "amb01"; a._isTrack = true; });
-            sounds.GetState("Special").Add<AddSound>(a => { a._unit = "S07_electricity01"; a._isSpecial = true; a._loop4Special = true; });
-            sounds.GetState("Stop").Add<AddSound>(a => a._unit = "Stop");
-            sounds.GetState("Ambient").Add<PlayAmbientSound>(a => a.clip = new AudioClip { name = "amb02" });
-            sounds.GetState("Theme").Add<PlayAmbientSound>(a => { a.clip = new AudioClip { name = "theme01" }; a._isMainTheme = true; });
-            sounds.GetState("NoClip").Add<PlayAmbientSound>();
+            // The level's start plays the theme, the ambience and the background track; its
+            // controls play a click, a menu sound, the looping special sound, stop it, and stop the
+            // ambience (no clip).
+            var sounds = new GameObject("Sounds");
+            var start = sounds.AddComponent<PlayMakerFSM>().Fsm;
+            start.AddState("Theme").AddTransition("FINISHED", "Ambient")
+                .Add<PlayAmbientSound>(a => { a.clip = new AudioClip { name = "theme01" }; a._isMainTheme = true; });
+            start.AddState("Ambient").AddTransition("FINISHED", "Track").Add<PlayAmbientSound>(a => a.clip = new AudioClip { name = "amb02" });
+            start.AddState("Track").Add<AddSound>(a => { a._unit = "amb01"; a._isTrack = true; });
+            float x = -240f;
+            foreach (var sound in new[] { ("Click", "S07_click01"), ("Menu", "menusnd_25"), ("Special", "S07_electricity01"), ("Stop", "Stop") })
+                Control(sounds, sound.Item1, new Vector3(x += 80f, -150f, 0f), new Vector2(60f, 40f)).Add<AddSound>(a =>
+                {
+                    a._unit = sound.Item2;
+                    a._isSpecial = a._loop4Special = sound.Item1 == "Special";
+                });
+            Control(sounds, "NoClip", new Vector3(x + 80f, -150f, 0f), new Vector2(60f, 40f)).Add<PlayAmbientSound>();
 
             HoverObject("Hand", new Vector3(-200f, 100f, 0f), CursorIcon.Hand);
             HoverObject("Gears", new Vector3(200f, 100f, 0f), CursorIcon.Gears);

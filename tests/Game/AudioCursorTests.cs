@@ -50,30 +50,23 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void SoundActionsPlayThroughTheirSources()
+        public void LevelStartPlaysMusicAndAmbienceAndControlsPlaySounds()
         {
             AudioPlayer player = Services.AudioPlayer;
-            var sounds = GameObject.Find("Sounds").GetComponent<PlayMakerFSM>();
-            sounds.SendEvent("Click");
-            sounds.SendEvent("Menu");
-            sounds.SendEvent("Track");
-            Assert.Equal(new[] { "S07_click01", "menusnd_25", "amb01" }, new[] { player.Sound.clip.name, player.System.clip.name, player.Ambient.clip.name });
-            Assert.True(player.Ambient.loop);
+            ProfileSaveData profile = Services.SaveLoad.CurrentProfile;
+            Assert.Equal(("theme01", true, profile.MusicVolume), (player.Music.clip.name, player.Music.loop, player.Music.volume));
+            Assert.Equal(("amb01", true, profile.AmbientVolume), (player.Ambient.clip.name, player.Ambient.loop, player.Ambient.volume));
 
-            Services.SaveLoad.CurrentProfile.SoundVolume = 0.3f;
-            sounds.SendEvent("Special");
+            Click(GameObject.Find("Sounds/Click"));
+            Click(GameObject.Find("Sounds/Menu"));
+            Assert.Equal(new[] { "S07_click01", "menusnd_25" }, new[] { player.Sound.clip.name, player.System.clip.name });
+            Click(GameObject.Find("Sounds/Special"));
             AudioSource special = GameObject.Find("TEST_SOUND").GetComponent<AudioSource>();
-            Assert.Equal(("S07_electricity01", 0.3f, true), (special.clip.name, special.volume, special.loop));
-            sounds.SendEvent("Stop");
-            Assert.NotNull(GameObject.Find("TEST_SOUND"));
-            Engine.RunFrame();
+            Assert.Equal(("S07_electricity01", profile.SoundVolume, true), (special.clip.name, special.volume, special.loop));
+            Click(GameObject.Find("Sounds/Stop"));
             Assert.Null(GameObject.Find("TEST_SOUND"));
-
-            sounds.SendEvent("Ambient");
-            sounds.SendEvent("Theme");
-            Assert.Equal(("amb02", true, "theme01", true), (player.Ambient.clip.name, player.Ambient.loop, player.Music.clip.name, player.Music.loop));
-            sounds.SendEvent("NoClip");
-            Assert.Equal("amb02", player.Ambient.clip.name);
+            Click(GameObject.Find("Sounds/NoClip"));
+            Assert.Equal("amb01", player.Ambient.clip.name);
         }
 
         [Fact]
