@@ -170,11 +170,18 @@ namespace Example
 
         // The task lift, top left: the active tasks rise as TaskList entries, new ones show as
         // TaskContainer_newTask banners, which leave after their time and tell their Parent (the
-        // lift); its FSM takes "Activate" when the list is down.
+        // lift). Its lever, a click, raises the list and the next click lowers it; its FSM takes
+        // "Activate" when the list is down.
         private static TaskLift BuildTaskLift(GameObject hud)
         {
             var go = Part(hud, "TaskLift", new Vector3(-350f, 250f, -10f));
-            Listen(go, "Activate");
+            var fsm = go.AddComponent<PlayMakerFSM>().Fsm;
+            fsm.AddState("Idle").AddTransition("Lever", "Raise");
+            fsm.AddState("Raise").AddTransition("Lever", "Lower").Add<SendMessage>(a => a.functionName = "ShowActiveTasks");
+            fsm.AddState("Lower").Add<SendMessage>(a => a.functionName = "HideList");
+            fsm.AddGlobalTransition("Activate", "Idle");
+            Control(go, "Lever", new Vector3(-110f, 0f, 0f), new Vector2(40f, 40f))
+                .Add<SendMessage>(a => { a.gameObject = Target(go); a.functionName = "SendEvent"; a.parameter = "Lever"; });
             var lift = go.AddComponent<TaskLift>();
 
             lift.TaskListPrefab = Engine.CreatePrefab("Prefabs/HUD/TaskList", "TaskList");
@@ -197,16 +204,44 @@ namespace Example
             return lift;
         }
 
-        // The open book (GUI layer, over the level): its FSM's page variables, the pages (one prefab
-        // a BookContents record, its diary text a TextMesh with MessDiary on unit "diary"), the task
-        // history with its arrows, the close button and the two tabs.
+        // The open book (GUI layer, over the level): its FSM, which opens on the first recorded page
+        // (kept under the book, so it closes with it) and fills the task history, and turns pages by
+        // the page controls; the pages (one prefab a BookContents record, its diary text a TextMesh
+        // with MessDiary on unit "diary"), the task history with its arrows, the close button and
+        // the two tabs.
         private static GameObject BuildOpenBook()
         {
             GameObject book = Engine.CreatePrefab("Prefabs/HUD/OpenBook", "OpenBook");
             book.transform.position = new Vector3(0f, 0f, -300f);
             var fsm = book.AddComponent<PlayMakerFSM>();
-            fsm.FsmVariables.Add(new FsmGameObject("CurrentPage"), new FsmGameObject("NextPage"), new FsmInt("TotalPages"), new FsmInt("MaxPermit"));
-            fsm.Fsm.AddState("Open");
+            fsm.FsmVariables.Add(new FsmGameObject("CurrentPage"), new FsmGameObject("NextPage"), new FsmInt("TotalPages"), new FsmInt("MaxPermit"), new FsmInt("Page"));
+            var current = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = new FsmGameObject("CurrentPage") };
+            fsm.Fsm.AddState("Open").Add<SendMessage>(a => { a.functionName = "GetPage"; a.intParameter = new FsmInt("Page"); })
+                .Add<SetParent>(a => { a.gameObject = current; a.parent = book; })
+                .Add<SendMessage>(a => { a.gameObject = Target(Part(book, "History")); a.functionName = "Init"; })
+                .AddTransition("FINISHED", "Shown");
+            // The page controls turn while a page lies beyond: the page got (NextPage) takes the
+            // place of the one shown.
+            fsm.Fsm.AddState("Shown").AddTransition("Next", "Next").AddTransition("Prev", "Prev");
+            foreach (var turn in new[] { ("Next", "MaxPermit", "GetNextPage", 1, 460f), ("Prev", "", "GetPrevPage", -1, -460f) })
+            {
+                fsm.Fsm.AddState(turn.Item1).AddTransition("FINISHED", "Shown").AddTransition("Turn", "Turn" + turn.Item1).Add<IntCompare>(a =>
+                {
+                    a.integer1 = new FsmInt("Page");
+                    a.integer2 = turn.Item2 == "" ? 0 : new FsmInt(turn.Item2);
+                    a.lessThan = turn.Item4 > 0 ? FsmEvent.GetFsmEvent("Turn") : null;
+                    a.greaterThan = turn.Item4 < 0 ? FsmEvent.GetFsmEvent("Turn") : null;
+                });
+                fsm.Fsm.AddState("Turn" + turn.Item1).AddTransition("FINISHED", "Turned")
+                    .Add<SendMessage>(a => { a.functionName = turn.Item3; a.intParameter = new FsmInt("Page"); })
+                    .Add<IntAdd>(a => { a.intVariable = new FsmInt("Page"); a.add = turn.Item4; });
+                Control(book, turn.Item1.ToLowerInvariant() + "Page", new Vector3(turn.Item5, 0f, -10f), new Vector2(40f, 80f))
+                    .Add<SendMessage>(a => { a.gameObject = Target(book); a.functionName = "SendEvent"; a.parameter = turn.Item1; });
+            }
+            fsm.Fsm.AddState("Turned").AddTransition("FINISHED", "Shown")
+                .Add<DestroyObject>(a => a.gameObject = new FsmGameObject("CurrentPage"))
+                .Add<SetGameObject>(a => { a.variable = new FsmGameObject("CurrentPage"); a.gameObject = new FsmGameObject("NextPage"); })
+                .Add<SetParent>(a => { a.gameObject = current; a.parent = book; });
 
             var pages = new List<ContentOptions>();
             foreach (BookContents record in Enum.GetValues(typeof(BookContents)))
@@ -221,7 +256,7 @@ namespace Example
             }
             Set(book.AddComponent<BookContent>(), "Contents", pages);
 
-            var history = Part(book, "History").AddComponent<TaskHistory>();
+            var history = book.transform.Find("History").gameObject.AddComponent<TaskHistory>();
             history.LeftArrow = Button(history.gameObject, "LeftArrow", new Vector3(-380f, -250f, -10f), history, "OnLeftArrowPress").gameObject;
             history.RightArrow = Button(history.gameObject, "RightArrow", new Vector3(380f, -250f, -10f), history, "OnRightArrowPress").gameObject;
             history.TaskActive = TaskLine("TaskActive");

@@ -5,19 +5,21 @@ using UnityEngine;
 
 namespace HutongGames.PlayMaker.Actions
 {
-    // Sends a method name, with at most one parameter (string, int, float or bool), to a GameObject
-    // (the owner by default), as GameObject.SendMessage.
+    // Sends a method name, with at most one parameter (string, int, float or bool, or an int
+    // variable's value), to a GameObject (the owner by default), as GameObject.SendMessage.
     public class SendMessage : FsmStateAction
     {
         public FsmOwnerDefault gameObject;
         public FsmString functionName;
         public object parameter;
+        public FsmInt intParameter;
 
         public override void Reset()
         {
             gameObject = new FsmOwnerDefault();
             functionName = "";
             parameter = null;
+            intParameter = new FsmInt();
         }
 
         public override void OnEnter()
@@ -25,7 +27,7 @@ namespace HutongGames.PlayMaker.Actions
             GameObject go = Fsm.GetOwnerDefaultTarget(gameObject);
             if (go != null)
             {
-                go.SendMessage(functionName.Value, parameter, SendMessageOptions.DontRequireReceiver);
+                go.SendMessage(functionName.Value, intParameter.UseVariable ? intParameter.Value : parameter, SendMessageOptions.DontRequireReceiver);
             }
             Finish();
         }
@@ -105,6 +107,80 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             Fsm.Event(boolVariable.Value ? isTrue : isFalse);
+            Finish();
+        }
+    }
+
+    // Adds a value to an int variable.
+    public class IntAdd : FsmStateAction
+    {
+        public FsmInt intVariable;
+        public FsmInt add;
+
+        public override void OnEnter()
+        {
+            intVariable.Value += add.Value;
+            Finish();
+        }
+    }
+
+    // Sends equal, lessThan or greaterThan after comparing two ints (none sent for a null event).
+    public class IntCompare : FsmStateAction
+    {
+        public FsmInt integer1;
+        public FsmInt integer2;
+        public FsmEvent equal;
+        public FsmEvent lessThan;
+        public FsmEvent greaterThan;
+
+        public override void OnEnter()
+        {
+            Fsm.Event(integer1.Value == integer2.Value ? equal : integer1.Value < integer2.Value ? lessThan : greaterThan);
+            Finish();
+        }
+    }
+
+    // Sets a GameObject variable to a GameObject (or another variable's).
+    public class SetGameObject : FsmStateAction
+    {
+        public FsmGameObject variable;
+        public FsmGameObject gameObject;
+
+        public override void OnEnter()
+        {
+            variable.Value = gameObject.Value;
+            Finish();
+        }
+    }
+
+    // Destroys a GameObject (at the frame's end, as Object.Destroy).
+    public class DestroyObject : FsmStateAction
+    {
+        public FsmGameObject gameObject;
+
+        public override void OnEnter()
+        {
+            if (gameObject.Value != null)
+            {
+                Object.Destroy(gameObject.Value);
+            }
+            Finish();
+        }
+    }
+
+    // Puts a GameObject (the owner by default) under a parent, keeping its world position.
+    public class SetParent : FsmStateAction
+    {
+        public FsmOwnerDefault gameObject;
+        public FsmGameObject parent;
+
+        public override void OnEnter()
+        {
+            GameObject go = Fsm.GetOwnerDefaultTarget(gameObject);
+            if (go != null && parent.Value != null)
+            {
+                go.transform.parent = parent.Value.transform;
+            }
             Finish();
         }
     }
