@@ -161,7 +161,8 @@ namespace Example
         }
 
         // The scene's camera, as every level holds it: tagged MainCamera, orthographic, one unit a
-        // pixel at 768 high, looking down +z from z -1000.
+        // pixel at 768 high, looking down +z from z -1000; the services cameras' layers (HUD, GUI,
+        // Ignore Raycast) left to them.
         public static Camera SceneCamera()
         {
             var go = new GameObject("MainCamera");
@@ -171,6 +172,7 @@ namespace Example
             camera.orthographic = true;
             camera.orthographicSize = 384f;
             camera.farClipPlane = 2000f;
+            camera.cullingMask = ~(1 << LayerMask.NameToLayer("HUD") | 1 << LayerMask.NameToLayer("GUI") | 1 << LayerMask.NameToLayer("Ignore Raycast"));
             return camera;
         }
 

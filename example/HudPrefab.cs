@@ -278,8 +278,8 @@ namespace Example
 
         // The options popup in the game menu strip (GameMenu, top of the screen): hovering the strip's
         // tab shows its panel and drops a held tool (OnPanelEnter), its close button hides it; the
-        // panel's sound and music sliders, full-screen and cursor switches, and its buttons that open
-        // the exit window and go to the menu.
+        // panel's sound and music sliders (the menu's, showing the saved volumes), full-screen and
+        // cursor switches, and its buttons that open the exit window and go to the menu.
         private static IngamePopUpMenu BuildPopUpMenu(GameObject gameMenu, GameObject exitWindow, GameObject fade)
         {
             var go = Part(gameMenu, "IngamePopUpMenu", new Vector3(0f, 250f, -20f));
@@ -300,10 +300,11 @@ namespace Example
                 var control = part.AddComponent<UISlider>();
                 control.scriptWithMethodToInvoke = menu;
                 control.methodToInvoke = slider.Item3;
+                Set(menu, slider.Item1 == "soundSlider" ? "_soundLevelSlider" : "_musicLevelSlider", control);
             }
             foreach (var toggle in new[] { ("fullScreen", -60f, "SetFullScreen", (object)true, (object)false), ("cursor", 60f, "SetCursorState", "hardware", "software") })
             {
-                PlayMakerFSM fsm = Switch(panel, toggle.Item1, new Vector3(toggle.Item2, -30f, -10f), new Vector2(100f, 30f));
+                PlayMakerFSM fsm = Switch(panel, toggle.Item1, new Vector3(toggle.Item2, -30f, -10f), new Vector2(100f, 30f), toggle.Item1 == "cursor");
                 fsm.Fsm.GetState("Check").Add<SendMessage>(a => { a.gameObject = Target(go); a.functionName = toggle.Item3; a.parameter = toggle.Item4; });
                 fsm.Fsm.GetState("Uncheck").Add<SendMessage>(a => { a.gameObject = Target(go); a.functionName = toggle.Item3; a.parameter = toggle.Item5; });
             }

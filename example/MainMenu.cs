@@ -7,8 +7,9 @@ namespace Example
 {
     /// <summary>
     /// The main menu (level 2): the menu root with its FSM, Menu and MainMenu; under it the player
-    /// label, the greetings, the Play and credits buttons; and the prefabs Menu opens (the profiles window,
-    /// the first-run name box, the error window; the fade object is the HUD's).
+    /// label, the greetings, the Play, credits, profiles and exit controls; and the prefabs Menu
+    /// opens (the profiles window, the first-run name box, the error window; the fade object is the
+    /// HUD's).
     /// </summary>
     public static partial class GameHost
     {
@@ -25,15 +26,23 @@ namespace Example
             root.AddComponent<MainMenu>();
             Button(root, "PlayButton", new Vector3(300f, 0f, 0f), menu, "OnPlayHandler");
             Control(root, "CreditsButton", new Vector3(300f, -100f, 0f), new Vector2(100f, 40f)).Add<LoadLevel>(a => a.levelName = "Credits");
+            Button(root, "ProfilesButton", new Vector3(300f, -200f, 0f), menu, "CreateProfilesWindow");
+
+            // The exit control opens the exit window and tells it the menu opened it (its OK saves nothing).
+            FsmState exit = Control(root, "ExitButton", new Vector3(300f, -300f, 0f), new Vector2(100f, 40f));
+            root.transform.Find("ExitButton").GetComponent<PlayMakerFSM>().FsmVariables.Add(new FsmGameObject("exitWindow"));
+            exit.Add<CreateObject>(a => { a.gameObject = (GameObject)Resources.Load("Prefabs/ExitWindow"); a.storeObject = new FsmGameObject("exitWindow"); })
+                .Add<SendMessage>(a => { a.gameObject = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = new FsmGameObject("exitWindow") }; a.functionName = "OnMenu"; });
             Set(menu, "_playerLabel", label.GetComponent<TextMesh>());
             Set(menu, "_profilesWindowPrefab", BuildProfilesWindow());
             Set(menu, "_profilesAuto", BuildProfWinAutoPopup());
             Set(menu, "_fadeObjectPrefab", Resources.Load("Prefabs/HUD/Fade"));
             Set(menu, "_errorWinPrefab", Engine.CreatePrefab("Prefabs/Menu/ErrorWindow", "ErrorWindow"));
 
-            // The menu first checks the current profile; without one the first-run name box opens.
+            // The menu first turns the GUI camera on (the popup menu's trip here turns it off) and
+            // checks the current profile; without one the first-run name box opens.
             fsm.Fsm.StartState = "Check profile";
-            fsm.Fsm.AddState("Check profile").Add<SendMessage>(a => a.functionName = "CheckExistingOfCurrentProfile").AddTransition("FINISHED", "Check");
+            fsm.Fsm.AddState("Check profile").Add<EnableBehaviour>(a => a.component = Services.GUICamera).Add<SendMessage>(a => a.functionName = "CheckExistingOfCurrentProfile").AddTransition("FINISHED", "Check");
             fsm.Fsm.GetState("CallProfileWin").Add<SendMessage>(a => a.functionName = "CreateOnlyNameInput").AddTransition("FINISHED", "Check");
 
             // The mode choice a new profile's Play shows: a control a mode, each sending its name.

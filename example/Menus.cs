@@ -7,8 +7,8 @@ namespace Example
 {
     /// <summary>
     /// The in-game menus (G16), on the GUI layer: the in-game menu the services FSM instantiates on
-    /// Escape (Prefabs/HUD/IngameMenu: back, options and save-and-exit buttons, its options window and
-    /// exit-to-menu dialog), the pause window (Prefabs/HUD/PauseWindow: FSM and ModularWindow) and
+    /// Escape (Prefabs/HUD/IngameMenu: back, options and save-and-exit buttons, its options window with
+    /// the options controls and exit-to-menu dialog), the pause window (Prefabs/HUD/PauseWindow: FSM and ModularWindow) and
     /// the level-jump menu F5 opens (Prefabs/QuickMenu: the entries' container top left, Prev and
     /// Next below it, an entry being a text whose FSM runs GoToLevel on MOUSE DOWN). Forge, a level
     /// ModularWindow names, holds cloth blinds, a shutter listening for Global_ModularClose and the
@@ -24,7 +24,7 @@ namespace Example
             Set(ingameMenu, "_backToGameButton", MenuButton(menu, "backToGameButton", new Vector3(-200f, 100f, -1f)));
             Set(ingameMenu, "_optionsButton", MenuButton(menu, "optionsButton", new Vector3(-200f, 0f, -1f)));
             Set(ingameMenu, "_saveAndExitButton", MenuButton(menu, "saveAndExitButton", new Vector3(-200f, -100f, -1f)));
-            Set(ingameMenu, "_optionsWindowPrefab", Engine.CreatePrefab("Prefabs/HUD/OptionsWindow", "OptionsWindow"));
+            Set(ingameMenu, "_optionsWindowPrefab", BuildOptionsWindow());
 
             GameObject dialog = Engine.CreatePrefab("Prefabs/HUD/ExitToMenuDialog", "ExitToMenuDialog");
             var exitToMenu = dialog.AddComponent<ExitToMenuDialog>();
@@ -34,19 +34,25 @@ namespace Example
             SetLayer(menu, "GUI");
             SetLayer(dialog, "GUI");
 
-            // The services FSM: Escape, unless the open map or book blocks it, and a guarded quit's
-            // Global_ESCopen open the in-game menu.
+            // The services FSM: Escape in a level (the HUD camera on), unless the open map or book
+            // blocks it, and a guarded quit's Global_ESCopen open the in-game menu; the FSM keeps it
+            // and stays until it is gone.
             var services = ((GameObject)Resources.Load("Prefabs/__Services")).GetComponent<PlayMakerFSM>();
+            services.FsmVariables.Add(new FsmBool("inLevel"), new FsmGameObject("ingameMenu"));
             services.Fsm.GetState("Idle").Add<GetKeyDown>(a => { a.key = KeyCode.Escape; a.sendEvent = FsmEvent.GetFsmEvent("ESC"); })
                 .AddTransition("ESC", "Check");
-            services.Fsm.AddState("Check").Add<BoolTest>(a =>
+            services.Fsm.AddState("Check").Add<GetGUIcameraStatus>(a => a.StoreValue = new FsmBool("inLevel"))
+                .Add<BoolTest>(a => { a.boolVariable = new FsmBool("inLevel"); a.isFalse = FsmEvent.GetFsmEvent("Blocked"); })
+                .Add<BoolTest>(a =>
             {
                 a.boolVariable = new FsmBool("00Sys_isESCBlocked");
                 a.isTrue = FsmEvent.GetFsmEvent("Blocked");
                 a.isFalse = FsmEvent.GetFsmEvent("Open");
             }).AddTransition("Blocked", "Idle").AddTransition("Open", "ESC open");
-            services.Fsm.GetState("ESC open").Add<CreateObject>(a => { a.gameObject = menu; a.storeObject = new FsmGameObject(); })
-                .AddTransition("FINISHED", "Idle");
+            services.Fsm.GetState("ESC open").Add<CreateObject>(a => { a.gameObject = menu; a.storeObject = new FsmGameObject("ingameMenu"); })
+                .AddTransition("FINISHED", "Menu open");
+            services.Fsm.AddState("Menu open").Add<GameObjectIsNull>(a => { a.gameObject = new FsmGameObject("ingameMenu"); a.isNull = FsmEvent.GetFsmEvent("Closed"); a.everyFrame = true; })
+                .AddTransition("Closed", "Idle");
 
             GameObject pause = Engine.CreatePrefab("Prefabs/HUD/PauseWindow", "PauseWindow");
             Listen(pause, "Global_ModularClose");
@@ -54,6 +60,17 @@ namespace Example
             SetLayer(pause, "GUI");
 
             BuildQuickMenu();
+        }
+
+        // The in-game menu's options window: the options controls (Options.cs), a unit 40 pixels, the
+        // pins dragged through the services prefab's GUI camera (the view of its clone).
+        private static GameObject BuildOptionsWindow()
+        {
+            GameObject window = Engine.CreatePrefab("Prefabs/HUD/OptionsWindow", "OptionsWindow");
+            var services = (GameObject)Resources.Load("Prefabs/__Services");
+            OptionsControls(window, services.transform.Find("GUICamera").GetComponent<Camera>(), 40f);
+            SetLayer(window, "GUI");
+            return window;
         }
 
         // A game Button: collider, sprite sheet (one frame a Button.State) and mesh.

@@ -104,15 +104,14 @@ namespace Example
             return fade;
         }
 
-        // The exit window (Services' on a guarded quit, the popup menu's): a vignette that fades in,
-        // and its OK, menu and cancel buttons, on the GUI layer (it opens in the menus too).
+        // The exit window (Services' on a guarded quit, the popup menu's, the main menu's): a vignette
+        // that fades in, and its OK and cancel buttons, on the GUI layer.
         private static GameObject BuildExitWindow()
         {
             GameObject window = Engine.CreatePrefab("Prefabs/ExitWindow", "ExitWindow");
             var exit = window.AddComponent<ExitWindow>();
             window.AddComponent<ExitWin_ViggnetionAdds>();
             Button(window, "okButton", new Vector3(-80f, -60f, -10f), exit, "OnOk");
-            Button(window, "menuButton", new Vector3(80f, -60f, -10f), exit, "OnMenu");
             Control(window, "cancelButton", new Vector3(0f, -120f, -10f), new Vector2(100f, 40f))
                 .Add<SendMessage>(a => { a.gameObject = Target(window); a.functionName = "Die"; });
             SetLayer(window, "GUI");
@@ -155,14 +154,22 @@ namespace Example
             return fsm.Fsm.AddState("Pressed").AddTransition("FINISHED", "Idle");
         }
 
-        // A two-way switch: a collider whose FSM rests in "Unchecked" (or "Checked", its start state
-        // when set so) and goes on a click to "Check" or "Uncheck", each click after to the other;
-        // the caller adds the actions of "Check" and "Uncheck".
-        private static PlayMakerFSM Switch(GameObject parent, string name, Vector3 position, Vector2 size)
+        // A two-way switch: a collider whose FSM first reads the save (IsFullScreen or IsSystemCursor,
+        // state "Get full screen" or "Get cursor") and rests in "Checked" or "Unchecked"; a click goes
+        // to "Check" or "Uncheck", each click after to the other; the caller adds their actions.
+        private static PlayMakerFSM Switch(GameObject parent, string name, Vector3 position, Vector2 size, bool cursor)
         {
             GameObject go = Part(parent, name, position);
             go.AddComponent<BoxCollider>().size = new Vector3(size.x, size.y, 1f);
             var fsm = go.AddComponent<PlayMakerFSM>();
+            fsm.FsmVariables.Add(new FsmBool("on"));
+            FsmState read = fsm.Fsm.AddState(cursor ? "Get cursor" : "Get full screen");
+            if (cursor)
+                read.Add<IsSystemCursor>(a => a.store = new FsmBool("on"));
+            else
+                read.Add<IsFullScreen>(a => a.store = new FsmBool("on"));
+            read.Add<BoolTest>(a => { a.boolVariable = new FsmBool("on"); a.isTrue = FsmEvent.GetFsmEvent("Checked"); a.isFalse = FsmEvent.GetFsmEvent("Unchecked"); })
+                .AddTransition("Checked", "Checked").AddTransition("Unchecked", "Unchecked");
             fsm.Fsm.AddState("Unchecked").AddTransition("MOUSE UP", "Check");
             fsm.Fsm.AddState("Checked").AddTransition("MOUSE UP", "Uncheck");
             fsm.Fsm.AddState("Check").AddTransition("MOUSE UP", "Uncheck");

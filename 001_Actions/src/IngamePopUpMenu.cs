@@ -7,8 +7,8 @@ public class IngamePopUpMenu : MonoBehaviour
 {
 	private ProfileSaveData _config;
 
-	private UISlider _soundLevelSlider = new UISlider();
-	private UISlider _musicLevelSlider = new UISlider();
+	[SerializeField] private UISlider _soundLevelSlider;
+	[SerializeField] private UISlider _musicLevelSlider;
 	
 	[SerializeField]
 	private GameObject _exitWindowPrefab;
@@ -136,8 +136,8 @@ public class IngamePopUpMenu : MonoBehaviour
         SaveLoad _sl = Services.SaveLoad;
         // The level is stored before saving so the game can resume it later.
         _sl.CurrentProfile.CurrentLevel = Application.loadedLevel;
-        _sl.SaveConfig();
         _sl.SaveCurrentProfile(false);
+        _sl.SaveConfig();
 
         _fadeObject = (GameObject)Instantiate(_fadePrefab);
         // The overlay begins fully transparent; Fade hides it and fades it in over one second

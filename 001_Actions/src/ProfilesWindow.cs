@@ -574,7 +574,7 @@ public class ProfilesWindow : MonoBehaviour, IComparer<FileInfo>
     }
     public void Invoke_DONE()
     {
-        Services.SaveLoad.SaveConfig();
+        OnOk(null, EventArgs.Empty);
         // The selected profile must be loaded before its Name is read for the greeting.
         Services.SaveLoad.LoadCurrentProfile(false);
         PlayerName.text = Services.Localizator.GetString(342) + " " + Services.SaveLoad.CurrentProfile.Name + "!";

@@ -1,6 +1,7 @@
 // Stand-in for PlayMaker's standard actions (the plug-in cannot be had): the few the host's scenes use
 // to join the game's parts, as a scene's FSM does. Each finishes as soon as its work is done, except
-// GetKeyDown (it watches the keys while its state is active) and Wait (FINISHED after its time).
+// GetKeyDown (it watches the keys while its state is active), Wait (FINISHED after its time) and
+// GameObjectIsNull with everyFrame (it tests each frame).
 using UnityEngine;
 
 namespace HutongGames.PlayMaker.Actions
@@ -118,6 +119,62 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             intVariable.Value = intValue.Value;
+            Finish();
+        }
+    }
+
+    // Sends isNull or isNotNull after whether the GameObject variable holds nothing (a destroyed
+    // object counts as nothing), storing the result when asked; every frame while its state is
+    // active when everyFrame is set.
+    public class GameObjectIsNull : FsmStateAction
+    {
+        public FsmGameObject gameObject;
+        public FsmEvent isNull;
+        public FsmEvent isNotNull;
+        public FsmBool storeResult;
+        public bool everyFrame;
+
+        public override void OnEnter()
+        {
+            Test();
+            if (!everyFrame)
+            {
+                Finish();
+            }
+        }
+
+        public override void OnUpdate()
+        {
+            Test();
+        }
+
+        private void Test()
+        {
+            bool none = gameObject.Value == null;
+            storeResult.Value = none;
+            Fsm.Event(none ? isNull : isNotNull);
+        }
+    }
+
+    // Enables or disables a behaviour (a component set in the field, as the editor takes one).
+    public class EnableBehaviour : FsmStateAction
+    {
+        public Component component;
+        public FsmBool enable;
+
+        public override void Reset()
+        {
+            component = null;
+            enable = true;
+        }
+
+        public override void OnEnter()
+        {
+            var behaviour = component as Behaviour;
+            if (behaviour != null)
+            {
+                behaviour.enabled = enable.Value;
+            }
             Finish();
         }
     }

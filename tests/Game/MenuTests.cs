@@ -122,10 +122,6 @@ namespace Tests.Game
             Assert.Equal(new[] { "ann", "bob" }, UnityEngine.Object.FindObjectsOfType(typeof(ProfileLabel)).Select(l => l.name).OrderBy(n => n));
 
             ClickButton("ann");
-            ClickButton("doneButton");
-            Assert.Equal("ann", ((ConfigSaveData)BinarySerializer.Deserialize(SavePath(SaveLoad.CONFIG_NAME))).CurrentProfileName);
-            Assert.Equal("Hello, ann!", Text("PlayerLabel"));
-
             ClickButton("deleteButton");
             Assert.Null(GameObject.Find("ann"));
             Assert.False(File.Exists(SavePath("ann.save")));
@@ -133,6 +129,61 @@ namespace Tests.Game
             ClickButton("deleteButton");
             Assert.Equal("", Services.SaveLoad.Config.CurrentProfileName);
             Assert.Equal("Player", Field());
+
+            // Done closes the window, greets the selected profile and saves the config.
+            Type("cy");
+            ClickButton("okButton");
+            ClickButton("doneButton");
+            Assert.Null(GameObject.Find("ProfilesWindow"));
+            Assert.Equal("cy", ((ConfigSaveData)BinarySerializer.Deserialize(SavePath(SaveLoad.CONFIG_NAME))).CurrentProfileName);
+            Assert.Equal("Hello, cy!", Text("PlayerLabel"));
+        }
+
+        // After the first run the menu's profiles control opens the window: a second profile, its
+        // name again, a selection, the first deleted, Done.
+        [Fact]
+        public void ProfilesControlOpensTheWindowAfterTheFirstRun()
+        {
+            Type("ann");
+            Press(KeyCode.Return);
+            Restart();
+            ClickAndWait("Splash", 2);
+            ClickButton("ProfilesButton");
+            ClickButton("createButton");
+            Type("bob");
+            ClickButton("okButton");
+            ClickButton("createButton");
+            Type("bob");
+            Press(KeyCode.Return);
+            Assert.NotNull(GameObject.Find("NameCheck(Clone)"));
+            ClickButton("ann");
+            ClickButton("deleteButton");
+            Assert.False(File.Exists(SavePath("ann.save")));
+            ClickButton("doneButton");
+
+            Assert.Null(GameObject.Find("ProfilesWindow"));
+            Assert.Equal("bob", ((ConfigSaveData)BinarySerializer.Deserialize(SavePath(SaveLoad.CONFIG_NAME))).CurrentProfileName);
+            Assert.Equal("Hello, bob!", Text("PlayerLabel"));
+        }
+
+        // The HUD camera is off in the menu: the map button's spot, the popup strip's tab and Escape
+        // do nothing; the exit control opens the exit window as the menu's, whose OK saves nothing.
+        [Fact]
+        public void MenuTakesNoHudInputAndItsExitControlOpensTheMenusExitWindow()
+        {
+            Click(new Vector3(440f, -220f, 0f));
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(0f, 364f, 0f)));
+            Engine.RunFrame();
+            Press(KeyCode.Escape);
+            Engine.RunFrames(2);
+            Assert.Null(GameObject.Find("CityMap(Clone)"));
+            Assert.Null(GameObject.Find("GameMenu/IngamePopUpMenu/panel"));
+            Assert.Null(GameObject.Find("IngameMenu(Clone)"));
+
+            ClickButton("ExitButton");
+            var window = (ExitWindow)UnityEngine.Object.FindObjectsOfType(typeof(ExitWindow)).Single();
+            Assert.True((bool)typeof(ExitWindow).GetField("_isMenuCaller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(window));
+            Assert.Null(window.transform.Find("menuButton"));
         }
 
         [Fact]

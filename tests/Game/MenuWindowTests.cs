@@ -69,6 +69,43 @@ namespace Tests.Game
 
             Click(Part(menu, "backToGameButton"));
             Assert.False(menu);
+            Engine.RunFrame();
+            Assert.NotNull(OpenMenu());
+        }
+
+        // One Escape, one menu: a second Escape while it is open opens no other.
+        [Fact]
+        public void EscapeTwiceOpensOneMenu()
+        {
+            OpenMenu();
+            OpenMenu();
+            Assert.Single(Object.FindObjectsOfType(typeof(IngameMenu)));
+        }
+
+        // The menu's options window holds the pins at the saved volumes and the switches: a pin
+        // dragged saves its volume, the full-screen switch turns the saved full screen off.
+        [Fact]
+        public void OptionsWindowShowsAndSetsTheSavedOptions()
+        {
+            GameObject menu = OpenMenu();
+            Click(Part(menu, "optionsButton"));
+            GameObject window = Part(menu, "OptionsWindow");
+            GameObject pin = Part(window, "Music pin");
+            Engine.RunFrame();
+            Assert.Equal(0f, pin.transform.localPosition.x, 4);
+
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(pin.transform.position));
+            Engine.RunFrame();
+            Input.SetMouseButton(0, true);
+            Engine.RunFrame();
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(pin.transform.position + new Vector3(40f, 0f, 0f)));
+            Engine.RunFrame();
+            Input.SetMouseButton(0, false);
+            Engine.RunFrame();
+            Click(Part(window, "Toggles/FullScreen"));
+            Engine.RunFrame();
+            var saved = (ProfileSaveData)BinarySerializer.Deserialize(Home + SaveLoad.SAVE_FOLDER + "/Anna.save");
+            Assert.Equal((0.75f, false, false), (saved.MusicVolume, saved.IsFullScreen, Screen.fullScreen));
         }
 
         [Fact]
@@ -111,7 +148,7 @@ namespace Tests.Game
                 children[i] = window.transform.childCount;
                 Engine.RunFrame();
             }
-            Assert.Equal(new[] { 2, 1, 0 }, children);
+            Assert.Equal(new[] { 1, 0, 0 }, children);
             Engine.RunFrames(6);
             Assert.InRange(vignette.intensity, 0.1f, 4.9f);
             Engine.RunFrames(10);

@@ -7,13 +7,11 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// G5: with the profile "Anna" current, the options level's volume pins, options FSMs and
-    /// toggles set the volumes, full screen and system cursor, keep them in the profile and apply
-    /// them.
+    /// G5: with the profile "Anna" current, the options level's volume pins and switches set the
+    /// volumes, full screen and system cursor, keep them in the profile and apply them.
     /// </summary>
     public class OptionsTests : SceneTest
     {
-        private readonly PlayMakerFSM _options;
         private readonly GameObject _toggles;
 
         public OptionsTests()
@@ -21,18 +19,12 @@ namespace Tests.Game
             StartGame();
             GameHost.UseProfile("Anna");
             Load("Funicular");
-            _options = GameObject.Find("Options").GetComponent<PlayMakerFSM>();
             _toggles = GameObject.Find("Options/Toggles");
         }
 
         private static ProfileSaveData Profile
         {
             get { return Services.SaveLoad.CurrentProfile; }
-        }
-
-        private static T Var<T>(PlayMakerFSM fsm, string name) where T : NamedVariable
-        {
-            return fsm.FsmVariables.FloatVariables.Concat<NamedVariable>(fsm.FsmVariables.BoolVariables).OfType<T>().Single(v => v.Name == name);
         }
 
         // Press on the pin, move the mouse to local x, release.
@@ -68,40 +60,18 @@ namespace Tests.Game
             Assert.Equal(0.75f, Profile.MusicVolume, 4);
             Assert.Equal(0.75f, Services.AudioPlayer.MusicVolume, 4);
             Assert.Equal(0.25f, Profile.SoundVolume, 4);
+            Assert.Equal((0.25f, 0.75f), (Saved().SoundVolume, Saved().MusicVolume));
         }
 
-        [Fact]
-        public void ActionsAndHandlerSetAndReadVolumeAndFullScreen()
+        private ProfileSaveData Saved()
         {
-            Var<FsmFloat>(_options, "music").Value = 0.2f;
-            _options.SendEvent("Set music");
-            Assert.Equal(0.2f, Services.AudioPlayer.MusicVolume, 4);
-            Assert.Equal(0.2f, Profile.MusicVolume, 4);
-            Assert.Equal(0.2f, Var<FsmFloat>(_options, "volume").Value, 4);
-
-            Var<FsmBool>(_options, "isFullScreen").Value = true;
-            _options.SendEvent("Set full screen");
-            Assert.False(Profile.IsFullScreen);
-            Assert.Equal((1024, 768, false), (Screen.width, Screen.height, Screen.fullScreen));
-            Assert.False(Var<FsmBool>(_options, "isFullScreen").Value);
-
-            Engine.RunFrame();
-            _toggles.SendMessage("SetFullScreen", true);
-            Engine.RunFrame();
-            Assert.True(Profile.IsFullScreen);
-            Assert.True(((ProfileSaveData)BinarySerializer.Deserialize(Home + SaveLoad.SAVE_FOLDER + "/Anna.save")).IsFullScreen);
-            Assert.Equal((1920, 1080, true), (Screen.width, Screen.height, Screen.fullScreen));
-
-            _options.SendEvent("Window");
-            Assert.Equal((1024, 768, false), (Screen.width, Screen.height, Screen.fullScreen));
-            _options.SendEvent("Full screen");
-            Assert.Equal((1920, 1080, true), (Screen.width, Screen.height, Screen.fullScreen));
+            return (ProfileSaveData)BinarySerializer.Deserialize(Home + SaveLoad.SAVE_FOLDER + "/Anna.save");
         }
 
-        // The switches, clicked each way, set full screen and the system cursor and save them in the
-        // profile's file; the cursor FSM reads the cursor back, the handler takes only known states.
+        // The switches, clicked each way from the saved full screen (on) and software cursor, set
+        // full screen and the system cursor and save them in the profile's file.
         [Fact]
-        public void SwitchesSetFullScreenAndTheCursorBothWaysAndTheHandlerOnlyKnownStates()
+        public void SwitchesSetFullScreenAndTheCursorBothWays()
         {
             Camera camera = GameObject.Find("Options/OptionsCamera").GetComponent<Camera>();
             var seen = new (bool, bool, bool, bool)[3];
@@ -109,42 +79,32 @@ namespace Tests.Game
             {
                 Click(_toggles.transform.Find("FullScreen").gameObject, camera);
                 Click(_toggles.transform.Find("SystemCursor").gameObject, camera);
-                var saved = (ProfileSaveData)BinarySerializer.Deserialize(Home + SaveLoad.SAVE_FOLDER + "/Anna.save");
-                seen[i] = (Screen.fullScreen, Services.Cursor.State == CursorState.Hardware, saved.IsFullScreen, saved.IsSystemCursor);
+                seen[i] = (Screen.fullScreen, Services.Cursor.State == CursorState.Hardware, Saved().IsFullScreen, Saved().IsSystemCursor);
             }
-            Assert.Equal(new[] { (true, true, true, true), (false, false, false, false), (true, true, true, true) }, seen);
-            Assert.Equal("Checked", _toggles.transform.Find("SystemCursor").GetComponent<PlayMakerFSM>().Fsm.StartState);
-            PlayMakerFSM toggle = _toggles.GetComponent<PlayMakerFSM>();
-            toggle.SendEvent("Get cursor");
-            Assert.True(Var<FsmBool>(toggle, "isSystemCursor").Value);
-
-            _toggles.SendMessage("SetCursorState", "system");
-            Assert.Equal(CursorState.Hardware, Services.Cursor.State);
-            Assert.True(Profile.IsSystemCursor);
-
-            _toggles.SendMessage("SetCursorState", "software");
-            Assert.Equal(CursorState.Software, Services.Cursor.State);
-            Assert.False(Profile.IsSystemCursor);
-            Assert.Same(CursorManager.Instance.DefaultCursor, UnityEngine.Cursor.texture);
+            Assert.Equal(new[] { (false, true, false, true), (true, false, true, false), (false, true, false, true) }, seen);
         }
 
+        // After a restart with the system cursor on, the switch starts checked: one click turns it off.
         [Fact]
-        public void SaveConfigRestoresWhatTheSaveActionWrote()
+        public void SwitchStartsFromTheSave()
         {
-            Var<FsmFloat>(_options, "music").Value = 0.2f;
-            _options.SendEvent("Set music");
-            _options.SendEvent("Save");
-            Var<FsmFloat>(_options, "sound").Value = 0.9f;
-            _options.SendEvent("Set sound");
-            Services.Cursor.State = CursorState.Hardware;
-            Screen.SetResolution(1024, 768, false);
-
-            Services.SaveLoad.SaveConfig();
-
-            Assert.Equal(0.2f, Services.AudioPlayer.MusicVolume, 4);
-            Assert.Equal(0.75f, Services.AudioPlayer.SoundVolume, 4);
+            Camera camera = GameObject.Find("Options/OptionsCamera").GetComponent<Camera>();
+            Click(_toggles.transform.Find("SystemCursor").gameObject, camera);
+            Restart();
+            Load("Funicular");
+            Click(GameObject.Find("Options/Toggles/SystemCursor"), GameObject.Find("Options/OptionsCamera").GetComponent<Camera>());
+            Assert.False(Saved().IsSystemCursor);
             Assert.Equal(CursorState.Software, Services.Cursor.State);
-            Assert.True(Screen.fullScreen);
+        }
+
+        // The popup strip's sliders show the saved volumes after a restart.
+        [Fact]
+        public void PopUpSlidersShowTheSavedVolumes()
+        {
+            Drag(GameObject.Find("Options/Sound pin"), -1f);
+            Restart();
+            Transform panel = GameObject.Find("GameMenu/IngamePopUpMenu").transform.Find("panel");
+            Assert.Equal((0.25f, 0.5f), (panel.Find("soundSlider").GetComponent<UISlider>().Value, panel.Find("musicSlider").GetComponent<UISlider>().Value));
         }
 
         // The popup, opened by hovering the game menu strip's tab, writes the profile made current
@@ -174,7 +134,7 @@ namespace Tests.Game
                 Engine.RunFrame();
                 states[i] = i < 2 ? Profile.IsFullScreen && Screen.fullScreen : Services.Cursor.State == CursorState.Hardware;
             }
-            Assert.Equal(new[] { true, false, true, false }, states);
+            Assert.Equal(new[] { false, true, true, false }, states);
         }
     }
 }

@@ -155,6 +155,7 @@ namespace Tests.Game
         public void ActivatorOpensTheZoneAndAClickOutsideClosesIt()
         {
             GameObject zone = Zone();
+            int layers = Camera.main.cullingMask;
             GameObject activator = GameObject.Find("Activator");
             Assert.False(zone.activeSelf);
             Input.SetMousePosition(Camera.main.WorldToScreenPoint(activator.transform.position));
@@ -181,7 +182,7 @@ namespace Tests.Game
             Assert.False(zone.activeSelf);
             Assert.Equal(Vector3.zero, zone.transform.localScale);
             Assert.Equal(new Vector3(-300f, 150f, 10f), zone.transform.position);
-            Assert.Equal(-1, Camera.main.cullingMask);
+            Assert.Equal(layers, Camera.main.cullingMask);
             Assert.Equal("Activate", Sparks());
 
             Click(activator);
@@ -193,12 +194,13 @@ namespace Tests.Game
         public void ZoneActionsRefreshTheCaptureAndHideTheZone()
         {
             GameObject zone = Zone();
+            int layers = Camera.main.cullingMask;
             var actions = GameObject.Find("ZoneActions").GetComponent<PlayMakerFSM>();
             Click(GameObject.Find("Activator"));
             Engine.RunFrames(55);
 
             actions.SendEvent("Refresh");
-            Assert.Equal(-1, Camera.main.cullingMask);
+            Assert.Equal(layers, Camera.main.cullingMask);
             Engine.RunFrame();
             Assert.Equal(0, Camera.main.cullingMask);
 
