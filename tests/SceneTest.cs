@@ -150,6 +150,14 @@ namespace Tests
             return FsmVariables.GlobalVariables.GetFsmBool(name);
         }
 
+        // The exceptions logged from now on.
+        protected static List<string> Exceptions()
+        {
+            var exceptions = new List<string>();
+            Application.RegisterLogCallback((text, trace, type) => { if (type == LogType.Exception) exceptions.Add(text); });
+            return exceptions;
+        }
+
         // A click, then time for the move it starts.
         protected static void ClickAndWait(GameObject target, int frames = 40)
         {

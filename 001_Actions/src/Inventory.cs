@@ -634,9 +634,9 @@ public class Inventory : MonoBehaviour
             Services.Cursor.Icon = CursorIcon.Arrow;
         int removedIndex = _toolList.FindIndex((CoreTool i) => i == tool);
 
-        // Only tools that hold a slot are taken out of the list. Later tools each shift down one
-        // slot, and the slot just past the new list end is marked free.
-        if (removedIndex > -1 && removedIndex < _nSlots)
+        // The tool is taken out of the list, parked or not. Later tools each shift down one slot,
+        // and the slot just past the new list end, if any, is marked free.
+        if (removedIndex > -1)
         {
             _toolList.Remove(tool);
             

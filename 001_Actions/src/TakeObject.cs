@@ -27,7 +27,7 @@ public class TakeObject : LogicAction
 		_target.layer = LayerMask.NameToLayer("Ignore Raycast");
 		// Ends on a right click or when the object leaves view. Position, layer and cursor are
 		// restored either way.
-		while(_isTaken && _target.renderer.isVisible)
+		while(_isTaken && _target != null && _target.renderer.isVisible)
 		{
 			var pos = (Vector2)Services.GUICamera.ScreenToWorldPoint(Input.mousePosition);
 			_target.transform.position = pos;
@@ -37,6 +37,13 @@ public class TakeObject : LogicAction
 				Services.HUD.TabInventory.TakenObject = null;
 			}
 			yield return null;
+		}
+		// A target destroyed while carried (ItemPlace took it) ends the carry: nothing to put back.
+		if (_target == null)
+		{
+			Services.HUD.TabInventory.TakenObject = null;
+			Services.Cursor.Icon = CursorIcon.Arrow;
+			yield break;
 		}
 		_target.transform.position = _initialPosition;
 		_target.layer = _initialLayer;

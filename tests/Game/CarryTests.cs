@@ -127,11 +127,13 @@ namespace Tests.Game
             Assert.Equal(2, Services.HUD.TabInventory.transform.Find("Inventory").childCount);
         }
 
-        // A click on the shelf with the cup on it does nothing; with the bulb on it the bulb goes
-        // and the lamp fades in. The workbench turns the parts into the axe.
+        // A click on the shelf with the cup on it does nothing; with the bulb on it the bulb goes,
+        // the carry ends (the hand empty, the arrow back, nothing thrown) and the lamp fades in. The
+        // workbench turns the parts into the axe.
         [Fact]
         public void BulbIsPlacedOnTheShelfAndPartsCombined()
         {
+            var exceptions = Exceptions();
             GameObject shelf = GameObject.Find("Shelf");
             Click(shelf);
             Assert.NotNull(GameObject.Find("Cup"));
@@ -140,6 +142,9 @@ namespace Tests.Game
             Click(shelf);
             Assert.Null(GameObject.Find("Bulb"));
             Engine.RunFrames(101);
+            Assert.Empty(exceptions);
+            Assert.True(ReferenceEquals(Services.HUD.TabInventory.TakenObject, null));
+            Assert.Equal(CursorIcon.Arrow, Services.Cursor.Icon);
             Assert.Equal(1f, GameObject.Find("Lamp").renderer.material.color.a);
 
             Click(GameObject.Find("Workbench"));

@@ -186,12 +186,14 @@ namespace Tests.Game
             Assert.Equal(Slot(0), screws.transform.localPosition);
         }
 
-        // The film in the bar: Replace removes it and flies the empty reel in (its caption), Remove
-        // takes the reel out.
+        // The five tools in the bar: Replace removes the film and flies the empty reel in (its
+        // caption), parked after the others; Remove takes the parked reel out, and both arrows then
+        // scroll the four left with nothing thrown.
         [Fact]
         public void ReplaceSwapsTheToolInTheBarAndRemoveTakesItOut()
         {
-            Services.HUD.TabInventory.AddTool("L01S2_Film");
+            var exceptions = Exceptions();
+            AddFive();
             PlayMakerFSM shelf = Fsm("Shelf");
             Click(GameObject.Find("ShelfReplace"));
             Engine.RunFrames(26);
@@ -200,12 +202,16 @@ namespace Tests.Game
             ClickScreen(new Vector3(100f, 100f));
             Engine.RunFrames(27);
             Assert.Equal("Idle", shelf.ActiveStateName);
-            Assert.Equal(new[] { "L01S4_EmptyReel" }, Bar.Cast<Transform>().Select(t => t.name));
+            Assert.Equal(Parked, InBar("L01S4_EmptyReel").transform.localPosition);
             Assert.Contains(103, HintsUtil.PlayerItemList);
 
             Click(GameObject.Find("ShelfRemove"));
             Engine.RunFrame();
-            Assert.Equal(0, Bar.childCount);
+            Assert.Equal(4, Bar.childCount);
+            Click(GameObject.Find("arrowRight"), Services.HUDCamera);
+            Click(GameObject.Find("arrowLeft"), Services.HUDCamera);
+            Assert.Empty(exceptions);
+            Assert.Equal(Slot(0), InBar("L01S1_Screws").transform.localPosition);
         }
 
         // After O the tube flies in under the default caption; a click lands it: the tube is off and
