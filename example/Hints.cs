@@ -1,41 +1,57 @@
 using Actions;
 using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 namespace Example
 {
     /// <summary>
-    /// Hints and skip (G11): HenrysCabinet (L01) holds the first items under HintsDB's names, a
-    /// tool, a zoom zone's exit and a sub-scene transition, and on the cane the FSM that adds and
-    /// removes hint keys; TrainStop (L03) holds its two exits; Storage is played as a mini-game,
-    /// its FSM's "Play" state running ThisIsMGLocation until "Leave".
+    /// Hints and skip (G11): HenrysCabinet (L01) holds the first items under HintsDB's names: the
+    /// cane, whose click takes it (its states add its hint key, wait the hint's delay and refresh
+    /// the button; a second click puts it back and removes the key), the tube a click takes, the
+    /// desk's transition whose click opens zone 1 and that zone's exit button closing it, and in
+    /// zone 1 the paper knife and screws (taken into the bar) and the activator wanting the knife;
+    /// TrainStop (L03) holds its two exits, to L04 and back to L02; Storage is played as a
+    /// mini-game, its FSM's "Play" state running ThisIsMGLocation until "Leave".
     /// </summary>
     public static partial class GameHost
     {
         // The hint targets, above the HUD strip and at depths the effect drops (it sits at z 0).
         public static void HintObjects()
         {
-            GameObject cane = HintTarget("L01S0_CaneS0", new Vector3(-300f, 150f, 7f), "Untagged");
-            PlayMakerFSM fsm = Listen(cane, "Take", "TakeTube", "DropTube", "TakeUnknown", "Delay", "Refresh");
+            var cane = Clickable("L01S0_CaneS0", new Vector3(-300f, 150f, 7f), "Untagged").AddComponent<PlayMakerFSM>();
             var delay = new FsmFloat("delay");
-            fsm.FsmVariables.Add(delay);
-            fsm.Fsm.GetState("Take").Add<AddIdToHint>(a => a.key = "abc");
-            fsm.Fsm.GetState("TakeTube").Add<AddIdToHint>(a => a.key = "L01S0_BlueprintTube");
-            fsm.Fsm.GetState("DropTube").Add<RemoveHintId>(a => a.key = "L01S0_BlueprintTube");
-            fsm.Fsm.GetState("TakeUnknown").Add<AddIdToHint>(a => a.key = "L01S9_Unknown");
-            fsm.Fsm.GetState("Delay").Add<GetTimeDelayHint>(a => a.store = delay);
-            fsm.Fsm.GetState("Refresh").Add<RefreshHintButton>();
-            HintTarget("L01S1_PaperKnife", new Vector3(-100f, 150f, 3f), "Tool");
+            cane.FsmVariables.Add(delay);
+            cane.Fsm.AddState("Idle").AddTransition("MOUSE UP", "Take");
+            cane.Fsm.AddState("Take").Add<AddIdToHint>().Add<GetTimeDelayHint>(a => a.store = delay).AddTransition("FINISHED", "Delay");
+            cane.Fsm.AddState("Delay").Add<Wait>(a => a.time = delay).AddTransition("FINISHED", "Taken");
+            cane.Fsm.AddState("Taken").Add<RefreshHintButton>().AddTransition("MOUSE UP", "Put back");
+            cane.Fsm.AddState("Put back").Add<RemoveHintId>().Add<RefreshHintButton>().AddTransition("FINISHED", "Idle");
+            Pressed(Clickable("L01S0_BlueprintTube", new Vector3(-400f, -50f, 0f), "Untagged")).Add<AddIdToHint>().Add<ActivateGameObject>(a => a.activate = false);
+            foreach (var zone in new[] { ("ToS1_Desk", 0f, 1), ("ExitButton1", 350f, 0) })
+                Pressed(Clickable(zone.Item1, new Vector3(zone.Item2, -100f, 0f), "Transition"))
+                    .Add<SetIntValue>(a => { a.intVariable = new FsmInt("ZoomZoneNumber"); a.intValue = zone.Item3; });
+            foreach (var tool in new[] { ("L01S1_PaperKnife", -100f, 150f), ("L01S1_Screws", 150f, -20f) })
+                Pressed(Clickable(tool.Item1, new Vector3(tool.Item2, tool.Item3, 3f), "Untagged"))
+                    .Add<TakeTool>(a => { a.toolPrefab = ToolPrefab(tool.Item1); a.waitForFinish = false; })
+                    .Add<ActivateGameObject>(a => a.activate = false);
             HintTarget("L01S1_ConvertActivator", new Vector3(100f, 150f, 3f), "Untagged");
-            HintTarget("ExitButton2", new Vector3(300f, 150f, 0f), "Untagged");
-            HintTarget("ToS1_Desk", new Vector3(0f, -100f, 0f), "Transition");
         }
 
         private static void BuildTrainStop()
         {
-            SceneCamera();
-            HintTarget("L4_Door", new Vector3(200f, 0f, 0f), "Transition");
-            HintTarget("GoBack_L02", new Vector3(-200f, -150f, 0f), "Transition");
+            Level(3, 2, 4);
+            Exit("L4_Door", new Vector3(200f, 0f, 0f), "EngineerHouse", 0).tag = "Transition";
+            Exit("GoBack_L02", new Vector3(-200f, -150f, 0f), "Train2", 0).tag = "Transition";
+            LevelFades();
+        }
+
+        // A hint target the player clicks, with an 80-unit collider.
+        private static GameObject Clickable(string name, Vector3 position, string tag)
+        {
+            GameObject go = HintTarget(name, position, tag);
+            go.AddComponent<BoxCollider>().size = new Vector3(80f, 80f, 1f);
+            return go;
         }
 
         private static GameObject HintTarget(string name, Vector3 position, string tag)

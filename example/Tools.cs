@@ -24,7 +24,8 @@ namespace Example
             ("L01S1_PaperKnife", 701), ("L01S4_EmptyReel", 706), ("L01S0_BlueprintTube", 707)
         };
 
-        // A tool: 100 by 100 (half size in a 50-wide slot), its sprite, and the hover label prefab.
+        // A tool, tagged Tool (the hint finds an item's tools by it): 100 by 100 (half size in a
+        // 50-wide slot), its sprite, and the hover label prefab.
         private static List<GameObject> BuildToolPrefabs()
         {
             GameObject label = Engine.CreatePrefab("Prefabs/HUD/ToolLabel", "ToolLabel");
@@ -34,6 +35,7 @@ namespace Example
             foreach (var item in ToolLabels)
             {
                 GameObject tool = Engine.CreatePrefab("Prefabs/Tools/" + item.Name, item.Name);
+                tool.tag = "Tool";
                 tool.AddComponent<exSprite>();
                 var component = tool.AddComponent<Tool>();
                 tool.GetComponent<BoxCollider>().size = new Vector3(100f, 100f, 0f);

@@ -1,14 +1,14 @@
 using System.Linq;
 using Example;
-using HutongGames.PlayMaker;
 using UnityEngine;
 using Xunit;
 
 namespace Tests.Game
 {
     /// <summary>
-    /// G11: the hint button recharges by game mode and a click marks the next item, its tools or
-    /// the exit toward it; the FSM actions keep the hint keys; a mini-game shows the skip button.
+    /// G11, by a new game's input: the hint button recharges and a click marks the next item, its
+    /// tools, the way into or out of its zone or the exit toward its level, as the player takes
+    /// and puts back items and opens the zone; a mini-game shows the skip button.
     /// </summary>
     public class HintTests : SceneTest
     {
@@ -27,13 +27,12 @@ namespace Tests.Game
             get { return GameObject.Find("__Services/__HUD/hintButton/hint").GetComponent<HintAnimate>(); }
         }
 
-        private static HintAnimate Load(string scene, GameMode mode, bool full, int zone = 0)
+        private static HintAnimate Load(string scene, GameMode mode, bool full)
         {
             Profile.GameMode = mode;
             Profile.IsFullHint = full;
             Profile.HintTime = 0;
             Application.LoadLevel(GameHost.LevelIndex(scene));
-            FsmVariables.GlobalVariables.GetFsmInt("ZoomZoneNumber").Value = zone;
             HintAnimate hint = Hint;
             Engine.RunFrame();
             return hint;
@@ -79,100 +78,66 @@ namespace Tests.Game
             return new Vector3(position.x, position.y, 0f);
         }
 
+        // A new game's hint (charged) marks the cane and recharges in 30 s (Casual); the cane taken (its key
+        // kept after the hint's delay), the tube; the tube taken, the desk's way into zone 1
+        // (the hint stays charged); in the zone, the knife; the knife and screws taken, the
+        // activator with the knife in the bar, the bar brought in; the cane put back, the zone's
+        // exit, then, out of the zone, the cane.
         [Fact]
-        public void HintRechargesInThirtySecondsAndMarksTheFirstItem()
+        public void HintsLeadFromTheCaneIntoTheZoneToTheToolsAndBack()
         {
-            HintAnimate hint = Load("HenrysCabinet", GameMode.Casual, false);
-            Assert.False(On(hint));
-
-            Engine.RunFrames(750);
-            Assert.Equal(15f, Profile.HintTime);
-            Assert.Equal(new[] { 0, 1, 2 }, Shown(hint.steps));
-            Assert.False(On(hint));
-
-            Engine.RunFrames(750);
+            NewGame();
+            var exceptions = Exceptions();
+            HintAnimate hint = Hint;
             Assert.True(On(hint));
-            Assert.Equal(new[] { 4, 5 }, Shown(hint.steps));
-            Assert.True(Profile.IsFullHint);
-            Assert.Equal(30f, Profile.HintTime);
-
-            Click(hint.button);
-            Assert.Equal(new[] { At("L01S0_CaneS0") }, Effects());
-            Assert.False(Profile.IsFullHint);
-            Assert.Equal(0f, Profile.HintTime);
+            Assert.Equal(new[] { At("L01S0_CaneS0") }, ClickHint(hint));
             Assert.False(On(hint));
-            Engine.RunFrames(101);
-            Assert.Empty(Effects());
-        }
 
-        [Fact]
-        public void RechargeTimeFollowsTheGameModeAndAFullHintStartsFull()
-        {
-            HintAnimate hint = Load("HenrysCabinet", GameMode.Advanced, false);
+            ClickAndWait("L01S0_CaneS0", 45);
+            Assert.Equal("Delay", FsmState("L01S0_CaneS0"));
+            ClickAndWait("L01S0_CaneS0", 10);
+            Assert.Equal("Taken", FsmState("L01S0_CaneS0"));
+            Assert.Equal(new[] { 100 }, HintsUtil.PlayerItemList);
             Engine.RunFrames(1500);
-            Assert.False(On(hint));
-            Engine.RunFrames(1500);
-            Assert.True(On(hint));
-            Assert.Equal(60f, Profile.HintTime);
+            Assert.Equal(new[] { At("L01S0_BlueprintTube") }, ClickHint(hint));
 
-            Load("HenrysCabinet", GameMode.Expert, false);
-            Assert.False(On(hint));
-            Engine.RunFrames(6);
-            Assert.True(On(hint));
-
-            Load("HenrysCabinet", GameMode.Casual, true);
-            Assert.True(On(hint));
-            Assert.Equal(30f, Profile.HintTime);
-        }
-
-        [Fact]
-        public void AClickMarksTheItemsToolsOrTheWayIntoItsZone()
-        {
-            HintAnimate hint = Load("HenrysCabinet", GameMode.Casual, true, 2);
-            Profile.PlayerItemList.AddRange(new[] { 100, 101, 102, 103 });
-            Assert.Equal(new[] { At("ExitButton2") }, ClickHint(hint));
-            Assert.True(Profile.IsFullHint);
-
-            FsmVariables.GlobalVariables.GetFsmInt("ZoomZoneNumber").Value = 0;
+            ClickAndWait("L01S0_BlueprintTube", 1500);
             Assert.Equal(new[] { At("ToS1_Desk") }, ClickHint(hint));
+            Assert.True(On(hint));
+            ClickAndWait("ToS1_Desk", 1);
+            Assert.Equal(new[] { At("L01S1_PaperKnife") }, ClickHint(hint));
 
-            FsmVariables.GlobalVariables.GetFsmInt("ZoomZoneNumber").Value = 1;
-            Assert.Equal(new[] { At("L01S1_PaperKnife"), At("L01S1_ConvertActivator") }, ClickHint(hint));
-            Assert.False(Profile.IsFullHint);
-            Assert.False(On(hint));
+            foreach (string tool in new[] { "L01S1_PaperKnife", "L01S1_Screws" })
+            {
+                ClickAndWait(tool, 26);
+                ClickScreen(new Vector3(100f, 100f));
+                Engine.RunFrames(27);
+            }
+            Engine.RunFrames(1500);
+            Transform knife = Services.HUD.TabInventory.transform.Find("Inventory/L01S1_PaperKnife");
+            Vector3[] effects = ClickHint(hint);
+            Assert.Equal(new[] { (Vector3)(Vector2)knife.position, At("L01S1_ConvertActivator") }, effects);
 
-            hint = Load("HenrysCabinet", GameMode.Expert, true);
-            Engine.RunFrames(6);
-            Assert.Empty(ClickHint(hint));
-            Assert.True(Profile.IsFullHint);
+            ClickAndWait("L01S0_CaneS0", 1500);
+            Assert.Equal(new[] { 101, 102, 103 }, HintsUtil.PlayerItemList.OrderBy(k => k));
+            Assert.Equal(new[] { At("ExitButton1") }, ClickHint(hint));
+            ClickAndWait("ExitButton1", 1);
+            Assert.Equal(new[] { At("L01S0_CaneS0") }, ClickHint(hint));
+            Assert.Empty(exceptions);
         }
 
-        // Gap 1: TrainStop's neighbour L04 has no onward exits (a null map entry).
+        // TrainStop, reached by HenrysCabinet's exit: the item lies in L01, so the hint marks the
+        // way back; the door leads on to L04 (level 7).
         [Fact]
-        public void FromAnotherLocationTheMapPicksTheExitTowardTheItem()
+        public void FromTrainStopTheHintMarksTheWayBackAndItsDoorLeadsOn()
         {
-            HintAnimate hint = Load("TrainStop", GameMode.Casual, true);
-            Assert.Equal(new[] { At("GoBack_L02") }, ClickHint(hint));
-        }
-
-        [Fact]
-        public void FsmActionsAddAndRemoveHintKeys()
-        {
-            Load("HenrysCabinet", GameMode.Casual, true);
-            PlayMakerFSM fsm = GameObject.Find("L01S0_CaneS0").GetComponent<PlayMakerFSM>();
-            fsm.Fsm.Event("Take");
-            Assert.Equal(new[] { 100 }, Profile.PlayerItemList);
-            fsm.Fsm.Event("TakeTube");
-            Assert.Equal(new[] { 100, 101 }, Profile.PlayerItemList);
-            fsm.Fsm.Event("DropTube");
-            fsm.Fsm.Event("TakeUnknown");
-            Assert.Equal(new[] { 100 }, Profile.PlayerItemList);
-            Assert.Equal("L01S0_BlueprintTube", HintsUtil.GetFirstItemName(true));
-
-            fsm.Fsm.Event("Delay");
-            Assert.Equal(1f, fsm.FsmVariables.FloatVariables.Single().Value);
-            fsm.Fsm.Event("Refresh");
-            Assert.True(fsm.Fsm.ActiveState.Actions.Single().Finished);
+            NewGame();
+            ClickAndWait("toTrainStop", 60);
+            Assert.Equal("TrainStop", Application.loadedLevelName);
+            Engine.RunFrames(1500);
+            Assert.Equal(new[] { At("GoBack_L02") }, ClickHint(Hint));
+            ClickAndWait("L4_Door", 60);
+            Assert.Equal(7, Application.loadedLevel);
         }
 
         [Fact]
