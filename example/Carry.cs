@@ -10,7 +10,8 @@ namespace Example
     /// and fits in the socket (ApplyObject), the stand that wants the paper knife (ToolPlacement),
     /// the shelf taking the bulb a click carries there (ItemPlace) that lights the lamp, the workbench joining the axe's
     /// parts (CombineItems), the menu FSM sliding the services' menu and inventory
-    /// (HideMenuAndInventory) and the devices FSM removing root quest_device objects.
+    /// (HideMenuAndInventory) and the devices FSM removing root quest_device objects, each of these
+    /// two FSMs with a button a state.
     /// </summary>
     public static partial class GameHost
     {
@@ -98,6 +99,7 @@ namespace Example
             PlayMakerFSM menu = Listen(Child(root, "Menu"), "Hide", "Show");
             menu.Fsm.GetState("Hide").Add<HideMenuAndInventory>(a => a._goBack = goBack);
             menu.Fsm.GetState("Show").Add<HideMenuAndInventory>(a => { a._goBack = goBack; a._hide = false; });
+            EventButtons(root, menu, 100f, 0f, "Hide", "Show");
 
             // Two root devices and one on the rack; One removes the first, All the rest.
             new GameObject("quest_device");
@@ -106,6 +108,7 @@ namespace Example
             PlayMakerFSM devices = Listen(Child(root, "Devices"), "One", "All", "Done");
             devices.Fsm.GetState("One").Add<DestroySpecifiedDevice>(a => { a.OnlyFirstFinded = true; a.OnFinish = FsmEvent.GetFsmEvent("Done"); });
             devices.Fsm.GetState("All").Add<DestroySpecifiedDevice>(a => a.OnFinish = FsmEvent.GetFsmEvent("Done"));
+            EventButtons(root, devices, 300f, 0f, "One", "All");
             root.SetActive(true);
         }
     }

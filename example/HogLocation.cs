@@ -1,5 +1,6 @@
 using Actions;
 using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 namespace Example
@@ -9,7 +10,8 @@ namespace Example
     /// ordinary Pie, dessert Cake and Lamp gated on L27_isFireBurn, each item but Lamp the target of a
     /// ClickDetection in a root Sequence (it gives the Active cursor over the item). Logic's FSM checks
     /// HiddenCompleteTest ("Check", then every frame in "Search" until "Done"), recolours its owner's
-    /// label on HIDE and clears the list on CLEAR; Key's FSM reddens Key's label on HIDE.
+    /// label on HIDE and clears the list on CLEAR, which the dessert's click sends; Key's FSM reddens
+    /// Key's label on HIDE, which a click on the curtain above the items sends to all.
     /// </summary>
     public static partial class GameHost
     {
@@ -24,7 +26,8 @@ namespace Example
             HogObject key = HogItem(root, logic, "Key", -150f);
             Set(key, "_consistent", true);
             HogItem(root, logic, "Pie", 0f);
-            Set(HogItem(root, logic, "Cake", 150f), "_dessert", true);
+            HogObject cake = HogItem(root, logic, "Cake", 150f);
+            Set(cake, "_dessert", true);
             HogObject lamp = HogItem(root, null, "Lamp", 300f);
             Set(lamp, "_isDisabledUntil", true);
             Set(lamp, "_boolName", GlobalBool.L27_isFireBurn);
@@ -40,6 +43,9 @@ namespace Example
             Fsm keyFsm = key.gameObject.AddComponent<PlayMakerFSM>().Fsm;
             keyFsm.AddState("Idle");
             HideLabelState(keyFsm, "Idle");
+            // The dessert found ends the search: CLEAR. The curtain drawn hides the key: HIDE.
+            Pressed(cake.gameObject).Add<SendEventToAll>(a => a.sendEvent = "CLEAR");
+            Control(root, "Curtain", new Vector3(-150f, 200f, 0f), new Vector2(100f, 60f)).Add<SendEventToAll>(a => a.sendEvent = "HIDE");
             root.SetActive(true);
         }
 

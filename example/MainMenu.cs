@@ -51,7 +51,15 @@ namespace Example
                 .AddTransition("NoProfile", "No name").AddTransition("FINISHED", "User name");
             fsm.Fsm.AddState("No name").Add<SetTextMeshValue>(a => { a._gameObject = target; a._stringId = 30; });
             fsm.Fsm.AddState("User name").Add<GetCurrentUserName>(a => a.store = new FsmString("userName"))
-                .Add<SetTextMeshValue>(a => { a._gameObject = target; a._value = new FsmString("userName"); });
+                .Add<SetTextMeshValue>(a => { a._gameObject = target; a._value = new FsmString("userName"); })
+                .AddTransition("FINISHED", "Mode");
+            // Then the menu branches on the profile's mode.
+            fsm.FsmVariables.Add(new FsmBool("expert"));
+            fsm.Fsm.AddState("Mode").Add<IsExpertMode>(a => a.store = new FsmBool("expert"))
+                .Add<BoolTest>(a => { a.boolVariable = new FsmBool("expert"); a.isTrue = FsmEvent.GetFsmEvent("Expert"); a.isFalse = FsmEvent.GetFsmEvent("Other"); })
+                .AddTransition("Expert", "Expert").AddTransition("Other", "Other mode");
+            fsm.Fsm.AddState("Expert");
+            fsm.Fsm.AddState("Other mode");
             root.SetActive(true);
         }
 

@@ -12,7 +12,7 @@ namespace Example
     /// the level-jump menu F5 opens (Prefabs/QuickMenu: the entries' container top left, Prev and
     /// Next below it, an entry being a text whose FSM runs GoToLevel on MOUSE DOWN). Forge, a level
     /// ModularWindow names, holds cloth blinds, a shutter listening for Global_ModularClose and the
-    /// quit guard's FSM ("Guard on", "Guard off").
+    /// quit guard's FSM ("Guard on", "Guard off", each with its button).
     /// </summary>
     public static partial class GameHost
     {
@@ -99,6 +99,7 @@ namespace Example
             guard.Fsm.AddState("Idle");
             Option(guard, "Guard on").Add<AppQuitActivate>(a => a._value = true);
             Option(guard, "Guard off").Add<AppQuitActivate>(a => a._value = false);
+            EventButtons(guard.gameObject, guard, 400f, 300f, "Guard on", "Guard off");
         }
     }
 }

@@ -147,6 +147,18 @@ namespace Example
             return Pressed(go);
         }
 
+        // A column of 100 by 40 controls from (x, y) down, one an event, each sending it to the FSM
+        // and named after the FSM's object and the event.
+        private static void EventButtons(GameObject parent, PlayMakerFSM fsm, float x, float y, params string[] events)
+        {
+            foreach (string name in events)
+            {
+                Control(parent, fsm.name + name, new Vector3(x, y, 0f), new Vector2(100f, 40f))
+                    .Add<SendMessage>(a => { a.gameObject = Target(fsm.gameObject); a.functionName = "SendEvent"; a.parameter = name; });
+                y -= 50f;
+            }
+        }
+
         // The pressed state of a new click FSM on an object that has its collider.
         private static FsmState Pressed(GameObject go)
         {

@@ -1,4 +1,5 @@
 using Actions;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 namespace Example
@@ -6,7 +7,8 @@ namespace Example
     /// <summary>
     /// Localised text (G18) in Fork: labels, text buttons and text meshes filled from the language
     /// files. Dialogs and messages (G14) in BridgeEdge: subtitles with a skip button, message
-    /// boxes, a plaque, a speech balloon and lip frames.
+    /// boxes, a plaque, a speech balloon (shown at the start, a line a click) and lip frames (a click
+    /// stops or starts them).
     /// </summary>
     public static partial class GameHost
     {
@@ -108,15 +110,27 @@ namespace Example
                 sequence.AddAction(box);
             }
 
-            var balloon = Child(root, "Balloon");
+            // The balloon appears as the level starts; each click on it shows its next line.
+            var balloon = Part(root, "Balloon", new Vector3(-300f, 200f, 0f));
             balloon.AddComponent<MeshRenderer>();
+            balloon.AddComponent<BoxCollider>().size = new Vector3(200f, 100f, 1f);
             TextChild(balloon);
             Set(balloon.AddComponent<SpeechBalloon>(), "_unitID", "message");
+            var talk = balloon.AddComponent<PlayMakerFSM>();
+            talk.Fsm.AddState("Appear").Add<SendMessage>(a => a.functionName = "Appear").AddTransition("FINISHED", "Shown");
+            talk.Fsm.AddState("Shown").AddTransition("MOUSE UP", "Next");
+            talk.Fsm.AddState("Next").Add<SendMessage>(a => a.functionName = "NextStep").AddTransition("FINISHED", "Shown");
 
-            var lips = Child(root, "Lips").AddComponent<Lipsing>();
+            // The lips: a click stops them, the next starts them again.
+            var lips = Part(root, "Lips", new Vector3(-300f, 0f, 0f)).AddComponent<Lipsing>();
+            lips.gameObject.AddComponent<BoxCollider>().size = new Vector3(100f, 60f, 1f);
             lips.frames = new System.Collections.Generic.List<Renderer>();
             for (int i = 0; i < 2; i++)
                 lips.frames.Add(Child(lips.gameObject, "frame" + i).AddComponent<MeshRenderer>());
+            PlayMakerFSM mouth = lips.gameObject.AddComponent<PlayMakerFSM>();
+            mouth.Fsm.AddState("Talking").AddTransition("MOUSE UP", "Stop");
+            mouth.Fsm.AddState("Stop").Add<SendMessage>(a => a.functionName = "StopAnim").AddTransition("MOUSE UP", "Start");
+            mouth.Fsm.AddState("Start").Add<SendMessage>(a => a.functionName = "StartAnim").AddTransition("MOUSE UP", "Stop");
             root.SetActive(true);
         }
 

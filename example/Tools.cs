@@ -72,9 +72,7 @@ namespace Example
             shelf.Fsm.GetState("Check").Add<IsAnyToolTaken>(a => a.store = new FsmBool("taken"))
                 .Add<GetInvIsLocked>(a => a.store = new FsmBool("locked"));
             // Right of the shelf, a button a state, each sending the shelf its event.
-            foreach (var button in new[] { ("Take", 300f), ("Replace", 250f), ("Remove", 200f), ("Check", 150f) })
-                Control(root, "Shelf" + button.Item1, new Vector3(-200f, button.Item2, 0f), new Vector2(100f, 40f))
-                    .Add<SendMessage>(a => { a.gameObject = Target(shelf.gameObject); a.functionName = "SendEvent"; a.parameter = button.Item1; });
+            EventButtons(root, shelf, -200f, 300f, "Take", "Replace", "Remove", "Check");
 
             // Any left click with a tool held that misses the door sends falseEvent (the click
             // that takes the tool too): Wrong notes the hand and goes back to Wait.

@@ -153,15 +153,15 @@ namespace Tests.Game
             Assert.NotNull(GameObject.Find("Axe(Clone)"));
         }
 
-        // Hide slides the inventory's bar down and the menu's strip up, closes the exit popup, keeps
-        // the borders under the root and hides the back button; Show undoes it. One removes the
-        // first root device, All the other a frame later and then finishes; the rack's device stays.
+        // The menu's Hide button slides the inventory's bar down and the menu's strip up, closes the
+        // exit popup, keeps the borders under the root and hides the back button; Show undoes it.
+        // The devices' One removes the first root device, All the other a frame later and then
+        // finishes; the rack's stays.
         [Fact]
         public void MenuAndInventorySlideAwayAndQuestDevicesGo()
         {
             Transform root = GameObject.Find("__Services").transform;
-            PlayMakerFSM menu = GameObject.Find("Menu").GetComponent<PlayMakerFSM>();
-            menu.SendEvent("Hide");
+            Click(GameObject.Find("MenuHide"));
             Engine.RunFrames(51);
             Assert.Equal(-540f, root.Find("inventory/bar").position.y, 3);
             Assert.Equal(564f, root.Find("GameMenu/strip").position.y, 3);
@@ -169,19 +169,17 @@ namespace Tests.Game
             Assert.Same(root, root.Find("LeftBorder").parent);
             Assert.Same(root, root.Find("RightBorder").parent);
             Assert.False(GameObject.Find("Crossing").transform.Find("GoBack").gameObject.activeSelf);
-            menu.SendEvent("Show");
+            Click(GameObject.Find("MenuShow"));
             Engine.RunFrames(51);
             Assert.Equal(-340f, root.Find("inventory/bar").position.y, 3);
             Assert.Equal(364f, root.Find("GameMenu/strip").position.y, 3);
             Assert.NotNull(GameObject.Find("GoBack"));
 
             PlayMakerFSM devices = GameObject.Find("Devices").GetComponent<PlayMakerFSM>();
-            devices.SendEvent("One");
-            Engine.RunFrame();
+            Click(GameObject.Find("DevicesOne"));
             Assert.Equal("Done", devices.ActiveStateName);
             Assert.NotNull(GameObject.Find("/quest_device"));
-            devices.SendEvent("All");
-            Engine.RunFrame();
+            Click(GameObject.Find("DevicesAll"));
             Assert.Null(GameObject.Find("/quest_device"));
             Assert.Equal("All", devices.ActiveStateName);
             Engine.RunFrame();

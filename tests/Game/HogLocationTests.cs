@@ -7,7 +7,8 @@ namespace Tests.Game
 {
     /// <summary>
     /// G9 part 2: a HogLocation search in Mine lists its items, keeps the finds in the profile and,
-    /// at the last find, reports done and lists the dessert.
+    /// at the last find, reports done and lists the dessert, whose find clears the list; the curtain
+    /// hides the key (its label red).
     /// </summary>
     public class HogLocationTests : SceneTest
     {
@@ -90,14 +91,16 @@ namespace Tests.Game
             Assert.Equal(new[] { "Cake_label" }, Labels());
             Assert.True(ColliderOn("Cake"));
 
-            Check.SendEvent("CLEAR");
+            Click(GameObject.Find("Cake"));
             Engine.RunFrame();
+            Assert.Equal("Clear", Check.ActiveStateName);
             Assert.Empty(Labels());
             Assert.True(ToolsShown());
         }
 
-        // The unlisted dessert takes no click; the label action on an object without HogObject
-        // changes no label and finishes; the gated Lamp is listed once its flag is set.
+        // The unlisted dessert takes no click; the curtain's HIDE reddens the key's label only (the
+        // logic, without HogObject, changes none and searches on); the gated Lamp is listed once
+        // its flag is set.
         [Fact]
         public void UnlistedItemsTakeNoClickAndTheGatedOneWaitsForItsFlag()
         {
@@ -106,10 +109,9 @@ namespace Tests.Game
             Assert.Null(Hash["Scene(1).Cake"]);
             Assert.Equal(Vector3.one, GameObject.Find("Cake").transform.localScale);
 
-            Check.SendEvent("HIDE");
+            Click(GameObject.Find("Curtain"));
             Assert.Equal("Search", Check.ActiveStateName);
-            Assert.Equal(Color.green, LabelColor("Key"));
-            GameObject.Find("Key").GetComponent<PlayMakerFSM>().SendEvent("HIDE");
+            Assert.Equal(Color.green, LabelColor("Pie"));
             Assert.Equal(new Color(0.75f, 0f, 0f, 1f), LabelColor("Key"));
 
             Hash[Actions.GlobalBool.L27_isFireBurn.ToString()] = true;

@@ -59,13 +59,6 @@ namespace Tests.Game
             Engine.RunFrames(2);
         }
 
-        private static bool ExpertMode()
-        {
-            var action = new IsExpertMode { store = new FsmBool() };
-            action.OnEnter();
-            return action.store.Value;
-        }
-
         [Fact]
         public void FirstRunBoxNamesTheFirstProfile()
         {
@@ -149,7 +142,7 @@ namespace Tests.Game
             Assert.Equal("Hello, ann!", Text("HalloLabel"));
             Assert.Equal("Hello, ann", Text("Greetings"));
             Assert.Equal("ann", Text("PlayerLabel"));
-            Assert.Equal("User name", MenuState());
+            Assert.Equal("Other mode", MenuState());
         }
 
         [Fact]
@@ -162,7 +155,6 @@ namespace Tests.Game
 
             Click(GameObject.Find("Casual"));
             Assert.Equal(GameMode.Casual, Services.SaveLoad.CurrentProfile.GameMode);
-            Assert.False(ExpertMode());
             Assert.NotNull(GameObject.Find("Fade(Clone)"));
             Engine.RunFrames(45);
             Assert.Equal(2, Application.loadedLevel);
@@ -174,9 +166,8 @@ namespace Tests.Game
         public void PlayOnASavedProfileLoadsItsLevelIfThereIsOne()
         {
             SaveAnn(p => { p.GameMode = GameMode.Expert; p.CurrentLevel = GameHost.LevelIndex("Train2"); });
+            Assert.Equal("Expert", MenuState());
             ClickButton("PlayButton");
-            Assert.Equal("User name", MenuState());
-            Assert.True(ExpertMode());
             Engine.RunFrames(45);
             Assert.Equal("Train2", Application.loadedLevelName);
 

@@ -174,15 +174,14 @@ namespace Tests.Game
         [Fact]
         public void QuitGuardActionCancelsTheQuitOrLetsItThrough()
         {
-            var guard = GameObject.Find("QuitGuard").GetComponent<PlayMakerFSM>();
-            guard.SendEvent("Guard off");
-            guard.SendEvent("Guard on");
+            Click(GameObject.Find("QuitGuardGuard off"));
+            Click(GameObject.Find("QuitGuardGuard on"));
             Application.Quit();
             Engine.RunFrame();
             Assert.False(Application.HasQuit);
             Assert.Single(Object.FindObjectsOfType(typeof(ExitWindow)));
 
-            guard.SendEvent("Guard off");
+            Click(GameObject.Find("QuitGuardGuard off"));
             Application.Quit();
             Assert.True(Application.HasQuit);
         }

@@ -143,28 +143,23 @@ namespace Tests.Game
             Assert.Equal("Plaque text\r\n", GameObject.Find("Plaque").GetComponentInChildren<TextMesh>().text);
         }
 
+        // The balloon appears with the level and a click shows each next line, the last closing
+        // it; the lips show one frame at a time, a click stops them and the next starts them.
         [Fact]
         public void BalloonStepsThroughItsLinesAndLipsShowOneFrameAtATime()
         {
             Load("BridgeEdge", 1);
             GameObject balloon = GameObject.Find("Balloon");
             TextMesh text = balloon.GetComponentInChildren<TextMesh>();
-            Assert.Equal(0f, text.renderer.material.color.a);
-
-            balloon.SendMessage("Appear");
             Engine.RunFrames(60);
             Assert.Equal(1f, balloon.renderer.material.color.a);
             Assert.Equal(1f, text.renderer.material.color.a);
             Assert.Equal("First message", text.text);
-            balloon.SendMessage("NextStep");
-            Engine.RunFrames(30);
+            ClickAndWait(balloon, 30);
             Assert.Equal("Second message", text.text);
             Assert.Equal(1f, text.renderer.material.color.a);
             for (int i = 0; i < 3; i++)
-            {
-                balloon.SendMessage("NextStep");
-                Engine.RunFrames(70);
-            }
+                ClickAndWait(balloon, 70);
             Assert.Equal(0f, text.renderer.material.color.a);
             Assert.Equal(0f, balloon.renderer.material.color.a);
 
@@ -174,10 +169,13 @@ namespace Tests.Game
                 Engine.RunFrame();
                 Assert.True(lips.frames.Count(f => f.enabled) <= 1);
             }
-            lips.SendMessage("StopAnim");
+            Click(lips.gameObject);
             bool[] shown = lips.frames.Select(f => f.enabled).ToArray();
             Engine.RunFrames(50);
             Assert.Equal(shown, lips.frames.Select(f => f.enabled).ToArray());
+            Click(lips.gameObject);
+            Engine.RunFrames(50);
+            Assert.True(lips.play);
         }
     }
 }

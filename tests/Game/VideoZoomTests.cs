@@ -197,19 +197,21 @@ namespace Tests.Game
             Click(GameObject.Find("Activator"));
             Engine.RunFrames(55);
 
-            actions.SendEvent("Refresh");
-            Assert.Equal(-1, Camera.main.cullingMask);
-            Engine.RunFrame();
+            Material quad = GameObject.Find("RenderQuad").renderer.material;
+            Texture capture = quad.mainTexture;
+            Click(GameObject.Find("ZoneActionsRefresh"));
+            Assert.NotSame(capture, quad.mainTexture);
             Assert.Equal(0, Camera.main.cullingMask);
+            Assert.True(zone.activeSelf);
 
-            actions.SendEvent("Hide");
+            Click(GameObject.Find("ZoneActionsHide"));
             Engine.RunFrames(20);
             Assert.Equal("Hide", actions.ActiveStateName);
             Engine.RunFrames(20);
             Assert.False(zone.activeSelf);
             Assert.Equal("Idle", actions.ActiveStateName);
 
-            actions.SendEvent("Miss");
+            Click(GameObject.Find("ZoneActionsMiss"));
             Assert.Contains("No ZoomZone component!", _log);
             Assert.Equal("Idle", actions.ActiveStateName);
         }
