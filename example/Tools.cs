@@ -24,7 +24,8 @@ namespace Example
             ("L01S1_PaperKnife", 701), ("L01S4_EmptyReel", 706), ("L01S0_BlueprintTube", 707)
         };
 
-        // A tool: 100 by 100 (half size in a 50-wide slot), its sprite, and the hover label prefab.
+        // A tool, tagged Tool (the hint finds an item's tools by it): 100 by 100 (half size in a
+        // 50-wide slot), its sprite, and the hover label prefab.
         private static List<GameObject> BuildToolPrefabs()
         {
             GameObject label = Engine.CreatePrefab("Prefabs/HUD/ToolLabel", "ToolLabel");
@@ -34,6 +35,7 @@ namespace Example
             foreach (var item in ToolLabels)
             {
                 GameObject tool = Engine.CreatePrefab("Prefabs/Tools/" + item.Name, item.Name);
+                tool.tag = "Tool";
                 tool.AddComponent<exSprite>();
                 var component = tool.AddComponent<Tool>();
                 tool.GetComponent<BoxCollider>().size = new Vector3(100f, 100f, 0f);
@@ -70,9 +72,7 @@ namespace Example
             shelf.Fsm.GetState("Check").Add<IsAnyToolTaken>(a => a.store = new FsmBool("taken"))
                 .Add<GetInvIsLocked>(a => a.store = new FsmBool("locked"));
             // Right of the shelf, a button a state, each sending the shelf its event.
-            foreach (var button in new[] { ("Take", 300f), ("Replace", 250f), ("Remove", 200f), ("Check", 150f) })
-                Control(root, "Shelf" + button.Item1, new Vector3(-200f, button.Item2, 0f), new Vector2(100f, 40f))
-                    .Add<SendMessage>(a => { a.gameObject = Target(shelf.gameObject); a.functionName = "SendEvent"; a.parameter = button.Item1; });
+            EventButtons(root, shelf, -200f, 300f, "Take", "Replace", "Remove", "Check");
 
             // Any left click with a tool held that misses the door sends falseEvent (the click
             // that takes the tool too): Wrong notes the hand and goes back to Wait.

@@ -127,11 +127,13 @@ namespace Tests.Game
             Assert.Equal(2, Services.HUD.TabInventory.transform.Find("Inventory").childCount);
         }
 
-        // A click on the shelf with the cup on it does nothing; with the bulb on it the bulb goes
-        // and the lamp fades in. The workbench turns the parts into the axe.
+        // A click on the shelf with the cup on it does nothing; with the bulb on it the bulb goes,
+        // the carry ends (the hand empty, the arrow back, nothing thrown) and the lamp fades in. The
+        // workbench turns the parts into the axe.
         [Fact]
         public void BulbIsPlacedOnTheShelfAndPartsCombined()
         {
+            var exceptions = Exceptions();
             GameObject shelf = GameObject.Find("Shelf");
             Click(shelf);
             Assert.NotNull(GameObject.Find("Cup"));
@@ -140,6 +142,9 @@ namespace Tests.Game
             Click(shelf);
             Assert.Null(GameObject.Find("Bulb"));
             Engine.RunFrames(101);
+            Assert.Empty(exceptions);
+            Assert.True(ReferenceEquals(Services.HUD.TabInventory.TakenObject, null));
+            Assert.Equal(CursorIcon.Arrow, Services.Cursor.Icon);
             Assert.Equal(1f, GameObject.Find("Lamp").renderer.material.color.a);
 
             Click(GameObject.Find("Workbench"));
@@ -148,15 +153,15 @@ namespace Tests.Game
             Assert.NotNull(GameObject.Find("Axe(Clone)"));
         }
 
-        // Hide slides the inventory's bar down and the menu's strip up, closes the exit popup, keeps
-        // the borders under the root and hides the back button; Show undoes it. One removes the
-        // first root device, All the other a frame later and then finishes; the rack's device stays.
+        // The menu's Hide button slides the inventory's bar down and the menu's strip up, closes the
+        // exit popup, keeps the borders under the root and hides the back button; Show undoes it.
+        // The devices' One removes the first root device, All the other a frame later and then
+        // finishes; the rack's stays.
         [Fact]
         public void MenuAndInventorySlideAwayAndQuestDevicesGo()
         {
             Transform root = GameObject.Find("__Services").transform;
-            PlayMakerFSM menu = GameObject.Find("Menu").GetComponent<PlayMakerFSM>();
-            menu.SendEvent("Hide");
+            Click(GameObject.Find("MenuHide"));
             Engine.RunFrames(51);
             Assert.Equal(-540f, root.Find("inventory/bar").position.y, 3);
             Assert.Equal(564f, root.Find("GameMenu/strip").position.y, 3);
@@ -164,19 +169,17 @@ namespace Tests.Game
             Assert.Same(root, root.Find("LeftBorder").parent);
             Assert.Same(root, root.Find("RightBorder").parent);
             Assert.False(GameObject.Find("Crossing").transform.Find("GoBack").gameObject.activeSelf);
-            menu.SendEvent("Show");
+            Click(GameObject.Find("MenuShow"));
             Engine.RunFrames(51);
             Assert.Equal(-340f, root.Find("inventory/bar").position.y, 3);
             Assert.Equal(364f, root.Find("GameMenu/strip").position.y, 3);
             Assert.NotNull(GameObject.Find("GoBack"));
 
             PlayMakerFSM devices = GameObject.Find("Devices").GetComponent<PlayMakerFSM>();
-            devices.SendEvent("One");
-            Engine.RunFrame();
+            Click(GameObject.Find("DevicesOne"));
             Assert.Equal("Done", devices.ActiveStateName);
             Assert.NotNull(GameObject.Find("/quest_device"));
-            devices.SendEvent("All");
-            Engine.RunFrame();
+            Click(GameObject.Find("DevicesAll"));
             Assert.Null(GameObject.Find("/quest_device"));
             Assert.Equal("All", devices.ActiveStateName);
             Engine.RunFrame();
