@@ -106,7 +106,7 @@ namespace Tests.Game
 
             Click(book.transform.Find("closeButton").gameObject);
             Assert.False(book);
-            Assert.Empty(Object.FindObjectsOfType(typeof(ContentOptions)).Cast<Component>().Where(c => c.name.EndsWith("(Clone)")));
+            Assert.DoesNotContain(Object.FindObjectsOfType(typeof(ContentOptions)).Cast<Component>(), c => c.name.EndsWith("(Clone)"));
             Assert.False(Global("00Sys_isESCBlocked").Value);
         }
 
