@@ -11,8 +11,7 @@ namespace Example
     /// the button; a second click puts it back and removes the key), the tube a click takes, the
     /// desk's transition whose click opens zone 1 and that zone's exit button closing it, and in
     /// zone 1 the paper knife and screws (taken into the bar) and the activator wanting the knife;
-    /// TrainStop (L03) holds its two exits, to L04 and back to L02; Storage is played as a
-    /// mini-game, its FSM's "Play" state running ThisIsMGLocation until "Leave".
+    /// TrainStop (L03) holds its two exits, to L04 and back to L02.
     /// </summary>
     public static partial class GameHost
     {
@@ -60,14 +59,6 @@ namespace Example
             go.tag = tag;
             go.transform.position = position;
             return go;
-        }
-
-        private static void BuildStorage()
-        {
-            SceneCamera();
-            PlayMakerFSM fsm = new GameObject("MiniGame").AddComponent<PlayMakerFSM>();
-            fsm.Fsm.AddState("Play").Add<ThisIsMGLocation>().AddTransition("Leave", "Done");
-            fsm.Fsm.AddState("Done");
         }
     }
 }

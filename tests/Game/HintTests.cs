@@ -27,17 +27,6 @@ namespace Tests.Game
             get { return GameObject.Find("__Services/__HUD/hintButton/hint").GetComponent<HintAnimate>(); }
         }
 
-        private static HintAnimate Load(string scene, GameMode mode, bool full)
-        {
-            Profile.GameMode = mode;
-            Profile.IsFullHint = full;
-            Profile.HintTime = 0;
-            Application.LoadLevel(GameHost.LevelIndex(scene));
-            HintAnimate hint = Hint;
-            Engine.RunFrame();
-            return hint;
-        }
-
         private static bool On(HintAnimate hint)
         {
             Assert.Equal(hint.button.collider.enabled, hint.lightObject.collider.enabled);
@@ -140,10 +129,14 @@ namespace Tests.Game
             Assert.Equal(7, Application.loadedLevel);
         }
 
+        // A mini-game entered from its level hides the hint and shows the skip button, which
+        // charges in 60 s (Casual); skipped, the game ends and the level's hint is back, charged.
         [Fact]
-        public void MiniGameShowsTheSkipButtonWhileItsStateRuns()
+        public void MiniGameShowsTheSkipButtonUntilItEnds()
         {
-            HintAnimate hint = Load("Storage", GameMode.Casual, false);
+            NewGame();
+            HintAnimate hint = Hint;
+            Enter("Hut", "PotionPipes");
             var skip = (SkipAnimate)Object.FindObjectOfType(typeof(SkipAnimate));
             Assert.False(hint.gameObject.activeInHierarchy);
             Assert.False(On(skip));
@@ -153,11 +146,10 @@ namespace Tests.Game
             Assert.True(On(skip));
             Assert.Equal(new[] { 4, 5 }, Shown(skip.steps));
 
-            GameObject.Find("MiniGame").GetComponent<PlayMakerFSM>().Fsm.Event("Leave");
+            Skip();
+            AssertBackIn("Hut");
             Assert.False(skip.gameObject.activeInHierarchy);
             Assert.True(hint.gameObject.activeInHierarchy);
-            Assert.False(On(hint));
-            Engine.RunFrames(1510);
             Assert.True(On(hint));
         }
     }
