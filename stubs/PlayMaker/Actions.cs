@@ -210,19 +210,17 @@ namespace HutongGames.PlayMaker.Actions
     }
 
     // Sends isNull or isNotNull after whether the GameObject variable holds nothing (a destroyed
-    // object counts as nothing), storing the result when asked; every frame while its state is
-    // active when everyFrame is set.
+    // object counts as nothing); with everyFrame, again each frame its state is active.
     public class GameObjectIsNull : FsmStateAction
     {
         public FsmGameObject gameObject;
         public FsmEvent isNull;
         public FsmEvent isNotNull;
-        public FsmBool storeResult;
         public bool everyFrame;
 
         public override void OnEnter()
         {
-            Test();
+            OnUpdate();
             if (!everyFrame)
             {
                 Finish();
@@ -231,14 +229,7 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnUpdate()
         {
-            Test();
-        }
-
-        private void Test()
-        {
-            bool none = gameObject.Value == null;
-            storeResult.Value = none;
-            Fsm.Event(none ? isNull : isNotNull);
+            Fsm.Event(gameObject.Value == null ? isNull : isNotNull);
         }
     }
 
