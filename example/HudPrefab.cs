@@ -192,11 +192,8 @@ namespace Example
             var banner = lift.NewTaskPrefab.AddComponent<PlayMakerFSM>();
             banner.FsmVariables.Add(new FsmGameObject("Parent"));
             banner.Fsm.AddState("Shown").Add<Wait>(a => a.time = 3f).AddTransition("FINISHED", "Leave");
-            banner.Fsm.AddState("Leave").Add<SendMessage>(a =>
-            {
-                a.gameObject = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = new FsmGameObject("Parent") };
-                a.functionName = "OnNewTaskGoDown";
-            }).Add<ActivateGameObject>(a => a.activate = false);
+            banner.Fsm.AddState("Leave").Add<SendMessage>(a => { a.gameObject = Target("Parent"); a.functionName = "OnNewTaskGoDown"; })
+                .Add<ActivateGameObject>(a => a.activate = false);
             lift.NewTaskPrefab.AddComponent<exClipping>();
             Part(lift.NewTaskPrefab, "TitleTask").AddComponent<exSpriteFont>();
             SetLayer(lift.TaskListPrefab, "HUD");
@@ -215,7 +212,7 @@ namespace Example
             book.transform.position = new Vector3(0f, 0f, -300f);
             var fsm = book.AddComponent<PlayMakerFSM>();
             fsm.FsmVariables.Add(new FsmGameObject("CurrentPage"), new FsmGameObject("NextPage"), new FsmInt("TotalPages"), new FsmInt("MaxPermit"), new FsmInt("Page"));
-            var current = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = new FsmGameObject("CurrentPage") };
+            var current = Target("CurrentPage");
             fsm.Fsm.AddState("Open").Add<SendMessage>(a => { a.functionName = "GetPage"; a.intParameter = new FsmInt("Page"); })
                 .Add<SetParent>(a => { a.gameObject = current; a.parent = book; })
                 .Add<SendMessage>(a => { a.gameObject = Target(Part(book, "History")); a.functionName = "Init"; })

@@ -32,7 +32,7 @@ namespace Example
             FsmState exit = Control(root, "ExitButton", new Vector3(300f, -300f, 0f), new Vector2(100f, 40f));
             root.transform.Find("ExitButton").GetComponent<PlayMakerFSM>().FsmVariables.Add(new FsmGameObject("exitWindow"));
             exit.Add<CreateObject>(a => { a.gameObject = (GameObject)Resources.Load("Prefabs/ExitWindow"); a.storeObject = new FsmGameObject("exitWindow"); })
-                .Add<SendMessage>(a => { a.gameObject = new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = new FsmGameObject("exitWindow") }; a.functionName = "OnMenu"; });
+                .Add<SendMessage>(a => { a.gameObject = Target("exitWindow"); a.functionName = "OnMenu"; });
             Set(menu, "_playerLabel", label.GetComponent<TextMesh>());
             Set(menu, "_profilesWindowPrefab", BuildProfilesWindow());
             Set(menu, "_profilesAuto", BuildProfWinAutoPopup());

@@ -197,6 +197,12 @@ namespace Example
             return target;
         }
 
+        // The same, aimed at the object the FSM's GameObject variable of this name holds.
+        private static FsmOwnerDefault Target(string variable)
+        {
+            return new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = new FsmGameObject(variable) };
+        }
+
         // An FSM that waits in "Idle" and goes, from any state, to the state named after each event.
         private static PlayMakerFSM Listen(GameObject go, params string[] events)
         {

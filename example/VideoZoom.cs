@@ -85,20 +85,16 @@ namespace Example
 
             // An FSM whose states hide the zone (waiting), miss it (aimed at the activator) and
             // refresh the captured screen, with a button a state where the open zone lies (a click
-            // there keeps it open), in front of it and past the target camera, which takes the clicks while it is open.
+            // there keeps it open), in front of it and past the target camera, which takes the clicks
+            // while it is open.
             var actionsObject = new GameObject("ZoneActions");
             actionsObject.transform.position = new Vector3(0f, 0f, 5f);
             PlayMakerFSM zoneActions = Listen(actionsObject, "Hide", "Miss", "Refresh");
             EventButtons(zoneActions.gameObject, zoneActions, 140f, 110f, "Hide", "Miss", "Refresh");
             Fsm actions = zoneActions.Fsm;
-            actions.GetState("Hide").Add<HideZoomZone>(a => { a.zoomZone = Aim(zone); a.mustWait = true; }).AddTransition("FINISHED", "Idle");
-            actions.GetState("Miss").Add<HideZoomZone>(a => a.zoomZone = Aim(activator)).AddTransition("FINISHED", "Idle");
+            actions.GetState("Hide").Add<HideZoomZone>(a => { a.zoomZone = Target(zone); a.mustWait = true; }).AddTransition("FINISHED", "Idle");
+            actions.GetState("Miss").Add<HideZoomZone>(a => a.zoomZone = Target(activator)).AddTransition("FINISHED", "Idle");
             actions.GetState("Refresh").Add<RefreshDeadScreen>();
-        }
-
-        private static FsmOwnerDefault Aim(GameObject target)
-        {
-            return new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = target };
         }
     }
 }
