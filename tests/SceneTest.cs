@@ -170,14 +170,16 @@ namespace Tests
             ClickAndWait(GameObject.Find(name), frames);
         }
 
-        // The piece taken by the mouse, carried to a world point while held, and let go there.
-        protected static void Drag(GameObject piece, Vector3 to)
+        // The piece taken by the mouse, carried to a world point while held, and let go there (as the
+        // given camera sees them, the main one by default).
+        protected static void Drag(GameObject piece, Vector3 to, Camera camera = null)
         {
-            Input.SetMousePosition(Camera.main.WorldToScreenPoint(piece.transform.position));
+            camera = camera ?? Camera.main;
+            Input.SetMousePosition(camera.WorldToScreenPoint(piece.transform.position));
             Engine.RunFrame();
             Input.SetMouseButton(0, true);
             Engine.RunFrame();
-            Input.SetMousePosition(Camera.main.WorldToScreenPoint(to));
+            Input.SetMousePosition(camera.WorldToScreenPoint(to));
             Engine.RunFrame();
             Input.SetMouseButton(0, false);
             Engine.RunFrame();

@@ -94,14 +94,7 @@ namespace Tests.Game
             Engine.RunFrame();
             Assert.Equal(0f, pin.transform.localPosition.x, 4);
 
-            Input.SetMousePosition(Camera.main.WorldToScreenPoint(pin.transform.position));
-            Engine.RunFrame();
-            Input.SetMouseButton(0, true);
-            Engine.RunFrame();
-            Input.SetMousePosition(Camera.main.WorldToScreenPoint(pin.transform.position + new Vector3(40f, 0f, 0f)));
-            Engine.RunFrame();
-            Input.SetMouseButton(0, false);
-            Engine.RunFrame();
+            Drag(pin, pin.transform.position + new Vector3(40f, 0f, 0f));
             Click(Part(window, "Toggles/FullScreen"));
             Engine.RunFrame();
             var saved = (ProfileSaveData)BinarySerializer.Deserialize(Home + SaveLoad.SAVE_FOLDER + "/Anna.save");

@@ -30,15 +30,7 @@ namespace Tests.Game
         // Press on the pin, move the mouse to local x, release.
         private static void Drag(GameObject pin, float x)
         {
-            Camera camera = GameObject.Find("Options/OptionsCamera").GetComponent<Camera>();
-            Input.SetMousePosition(camera.WorldToScreenPoint(pin.transform.position));
-            Engine.RunFrame();
-            Input.SetMouseButton(0, true);
-            Engine.RunFrame();
-            Input.SetMousePosition(camera.WorldToScreenPoint(pin.transform.position + Vector3.right * (x - pin.transform.localPosition.x)));
-            Engine.RunFrame();
-            Input.SetMouseButton(0, false);
-            Engine.RunFrame();
+            Drag(pin, pin.transform.position + Vector3.right * (x - pin.transform.localPosition.x), GameObject.Find("Options/OptionsCamera").GetComponent<Camera>());
         }
 
         [Fact]

@@ -176,8 +176,7 @@ namespace Tests.Game
         [Fact]
         public void MapFromItsButtonShowsNodesOpenedByPlayClosesAndANodeClickTravels()
         {
-            var exceptions = new List<string>();
-            Application.RegisterLogCallback((text, trace, type) => { if (type == LogType.Exception) exceptions.Add(text); });
+            var exceptions = Exceptions();
             NewGame();
             Assert.Equal("HenrysCabinet", Application.loadedLevelName);
             Load("EngineerHouse", 1);
