@@ -311,7 +311,8 @@ namespace Example
         // The options popup in the game menu strip (GameMenu, top of the screen): hovering the strip's
         // tab shows its panel and drops a held tool (OnPanelEnter), its close button hides it; the
         // panel's sound and music sliders (the menu's, showing the saved volumes), full-screen and
-        // cursor switches, and its buttons that open the exit window and go to the menu.
+        // cursor switches (reading the save each time the panel is shown), and its buttons that open
+        // the exit window and go to the menu.
         private static IngamePopUpMenu BuildPopUpMenu(GameObject gameMenu, GameObject exitWindow, GameObject fade)
         {
             var go = Part(gameMenu, "IngamePopUpMenu", new Vector3(0f, 250f, -20f));
@@ -321,7 +322,7 @@ namespace Example
             GameObject panel = Part(go, "panel");
             var tab = Part(gameMenu, "tab", new Vector3(0f, 364f, -10f));
             tab.AddComponent<BoxCollider>().size = new Vector3(160f, 40f, 1f);
-            Listen(tab, "MOUSE ENTER").Fsm.GetState("MOUSE ENTER").Add<ActivateGameObject>(a => a.gameObject = Target(panel))
+            FsmState shown = Listen(tab, "MOUSE ENTER").Fsm.GetState("MOUSE ENTER").Add<ActivateGameObject>(a => a.gameObject = Target(panel))
                 .Add<SendMessage>(a => { a.gameObject = Target(go); a.functionName = "OnPanelEnter"; });
             Control(panel, "closeButton", new Vector3(120f, 90f, -10f), new Vector2(30f, 30f))
                 .Add<ActivateGameObject>(a => { a.gameObject = Target(panel); a.activate = false; });
@@ -339,6 +340,8 @@ namespace Example
                 PlayMakerFSM fsm = Switch(panel, toggle.Item1, new Vector3(toggle.Item2, -30f, -10f), new Vector2(100f, 30f), toggle.Item1 == "cursor");
                 fsm.Fsm.GetState("Check").Add<SendMessage>(a => { a.gameObject = Target(go); a.functionName = toggle.Item3; a.parameter = toggle.Item4; });
                 fsm.Fsm.GetState("Uncheck").Add<SendMessage>(a => { a.gameObject = Target(go); a.functionName = toggle.Item3; a.parameter = toggle.Item5; });
+                fsm.Fsm.AddGlobalTransition("Shown", fsm.Fsm.StartState);
+                shown.Add<SendMessage>(a => { a.gameObject = Target(fsm.gameObject); a.functionName = "SendEvent"; a.parameter = "Shown"; });
             }
             Button(panel, "exitButton", new Vector3(-60f, -80f, -10f), menu, "CreateExitWindow");
             Button(panel, "menuButton", new Vector3(60f, -80f, -10f), menu, "GoToMenu");

@@ -81,7 +81,8 @@ namespace Example
         }
 
         // The profiles window (Menu puts it at (-12, -90)): labels from local (-40, 130) upwards,
-        // the bullet, Create, Delete and Done below them, the creator panel with its OK button.
+        // the bullet, Create, Delete and Done below them, the creator panel with its OK button; the
+        // name-check a taken name opens, whose OK in front of the window closes it.
         private static GameObject BuildProfilesWindow()
         {
             GameObject window = Engine.CreatePrefab("Prefabs/Menu/ProfilesWindow", "ProfilesWindow");
@@ -96,7 +97,9 @@ namespace Example
             Set(profiles, "_bullet", Part(window, "bullet", new Vector3(-160f, 130f, -2f)));
             Set(profiles, "_profileNewCreator", creator);
             Set(profiles, "_profileLabelPrefab", label);
-            Set(profiles, "_nameCheckPrefab", Engine.CreatePrefab("Prefabs/Menu/NameCheck", "NameCheck"));
+            GameObject nameCheck = Engine.CreatePrefab("Prefabs/Menu/NameCheck", "NameCheck");
+            Control(nameCheck, "okButton", new Vector3(0f, -50f, -5f), new Vector2(100f, 40f)).Add<DestroyObject>(a => a.gameObject = nameCheck);
+            Set(profiles, "_nameCheckPrefab", nameCheck);
             Set(profiles, "_createButton", Button(window, "createButton", new Vector3(-150f, -100f, -2f), profiles, "Invoke_NewPress").gameObject);
             Set(profiles, "_deleteButton", Button(window, "deleteButton", new Vector3(0f, -100f, -2f), profiles, "Invoke_DeletePress").gameObject);
             Set(profiles, "_newProfileOkButton", Button(creator, "okButton", new Vector3(0f, -50f, 0f), profiles, "Invoke_CreatePress").gameObject);
