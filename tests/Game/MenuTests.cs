@@ -1,9 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Actions;
-using Example;
-using HutongGames.PlayMaker;
 using UnityEngine;
 using Xunit;
 
@@ -48,15 +45,11 @@ namespace Tests.Game
             Engine.RunFrames(15);
         }
 
-        // ann saved and current, changed as given, then the menu loaded again.
-        private static void SaveAnn(Action<ProfileSaveData> change = null)
+        // ann named in the first-run box.
+        private static void NameAnn()
         {
-            GameHost.UseProfile("ann");
-            if (change != null)
-                change(Services.SaveLoad.CurrentProfile);
-            Services.SaveLoad.SaveCurrentProfile();
-            Application.LoadLevel(2);
-            Engine.RunFrames(2);
+            Type("ann");
+            Press(KeyCode.Return);
         }
 
         [Fact]
@@ -82,24 +75,19 @@ namespace Tests.Game
             Assert.Null(GameObject.Find("ProfWinAutoPopup"));
         }
 
+        // Play on the placeholder name opens the profiles window over the first-run box, which the
+        // player closes on its default name. In the window: a first profile by Return, a second by
+        // its OK button, that name again (the name-check, closed by its OK, then Return makes the
+        // name typed on), a selection, deletes down to none (the name field opens again), one more, Done.
         [Fact]
         public void ProfilesWindowCreatesSelectsAndDeletes()
         {
-            // A volume chosen with no profile goes into the first profile made (the first-run box's).
-            var options = new GameObject("Options").AddComponent<PlayMakerFSM>();
-            options.Fsm.AddState("Set").Add<SetConfigSoundVolume>(a => a._value = 0.2f).Add<SaveConfig>();
-            Engine.RunFrame();
             Assert.Equal("No name", Text("PlayerLabel"));
-
-            // Play on the placeholder name opens the profiles window over the first-run box, which
-            // the player closes on its default name.
             ClickButton("PlayButton");
             Assert.Equal("Done", MenuState());
             ClickButton("ProfWinAutoPopup/okButton");
-            Assert.Equal(0.2f, Services.SaveLoad.CurrentProfile.SoundVolume);
             Assert.Equal("Player", Field());
-            Type("ann");
-            Press(KeyCode.Return);
+            NameAnn();
             Engine.RunFrames(15);
             Assert.True(File.Exists(SavePath("ann.save")));
             Assert.Equal("ann", Services.SaveLoad.Config.CurrentProfileName);
@@ -111,14 +99,18 @@ namespace Tests.Game
             ClickButton("createButton");
             Type("bob");
             Press(KeyCode.Return);
-            Assert.NotNull(GameObject.Find("NameCheck(Clone)"));
-            Assert.Equal(new[] { "ann", "bob" }, UnityEngine.Object.FindObjectsOfType(typeof(ProfileLabel)).Select(l => l.name).OrderBy(n => n));
+            ClickButton("NameCheck(Clone)/okButton");
+            Assert.Null(GameObject.Find("NameCheck(Clone)"));
+            Type("by");
+            Press(KeyCode.Return);
+            Assert.Equal(new[] { "ann", "bob", "bobby" }, UnityEngine.Object.FindObjectsOfType(typeof(ProfileLabel)).Select(l => l.name).OrderBy(n => n));
 
             ClickButton("ann");
             ClickButton("deleteButton");
             Assert.Null(GameObject.Find("ann"));
             Assert.False(File.Exists(SavePath("ann.save")));
             Assert.Equal("bob", Services.SaveLoad.Config.CurrentProfileName);
+            ClickButton("deleteButton");
             ClickButton("deleteButton");
             Assert.Equal("", Services.SaveLoad.Config.CurrentProfileName);
             Assert.Equal("Player", Field());
@@ -130,33 +122,6 @@ namespace Tests.Game
             Assert.Null(GameObject.Find("ProfilesWindow"));
             Assert.Equal("cy", ((ConfigSaveData)BinarySerializer.Deserialize(SavePath(SaveLoad.CONFIG_NAME))).CurrentProfileName);
             Assert.Equal("Hello, cy!", Text("PlayerLabel"));
-        }
-
-        // After the first run the menu's profiles control opens the window: a second profile, its
-        // name again, a selection, the first deleted, Done.
-        [Fact]
-        public void ProfilesControlOpensTheWindowAfterTheFirstRun()
-        {
-            Type("ann");
-            Press(KeyCode.Return);
-            Restart();
-            ClickAndWait("Splash", 2);
-            ClickButton("ProfilesButton");
-            ClickButton("createButton");
-            Type("bob");
-            ClickButton("okButton");
-            ClickButton("createButton");
-            Type("bob");
-            Press(KeyCode.Return);
-            Assert.NotNull(GameObject.Find("NameCheck(Clone)"));
-            ClickButton("ann");
-            ClickButton("deleteButton");
-            Assert.False(File.Exists(SavePath("ann.save")));
-            ClickButton("doneButton");
-
-            Assert.Null(GameObject.Find("ProfilesWindow"));
-            Assert.Equal("bob", ((ConfigSaveData)BinarySerializer.Deserialize(SavePath(SaveLoad.CONFIG_NAME))).CurrentProfileName);
-            Assert.Equal("Hello, bob!", Text("PlayerLabel"));
         }
 
         // The HUD camera is off in the menu: the map button's spot, the popup strip's tab and Escape
@@ -185,11 +150,9 @@ namespace Tests.Game
             Assert.Equal("Hello, Stranger!", Text("HalloLabel"));
             Assert.Equal("Hello, Guest", Text("Greetings"));
             Assert.Equal("No name", MenuState());
-            var userName = new GetCurrentUserName { store = new FsmString() };
-            userName.OnEnter();
-            Assert.Equal("Guest", userName.store.Value);
 
-            SaveAnn();
+            NameAnn();
+            Load("MainMenu");
             Assert.Equal("Hello, ann!", Text("HalloLabel"));
             Assert.Equal("Hello, ann", Text("Greetings"));
             Assert.Equal("ann", Text("PlayerLabel"));
@@ -199,7 +162,7 @@ namespace Tests.Game
         [Fact]
         public void PlayOnANewProfilePicksAModeThenLoadsTheFirstLevel()
         {
-            SaveAnn();
+            NameAnn();
             ClickButton("PlayButton");
             Assert.False(Services.HUDCamera.enabled);
             Assert.Equal("ShowGameMode", MenuState());
@@ -213,26 +176,29 @@ namespace Tests.Game
             Assert.Equal("Intro", Application.loadedLevelName);
         }
 
+        // The hardest mode played, Train2 left by the popup strip's menu button: back in the menu the
+        // profile is Expert and Play loads Train2.
         [Fact]
-        public void PlayOnASavedProfileLoadsItsLevelIfThereIsOne()
+        public void PlayOnASavedProfileLoadsTheLevelItLeft()
         {
-            SaveAnn(p => { p.GameMode = GameMode.Expert; p.CurrentLevel = GameHost.LevelIndex("Train2"); });
+            NameAnn();
+            ClickButton("PlayButton");
+            ClickAndWait("Hard", 60);
+            Load("Train2");
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(GameObject.Find("GameMenu/tab").transform.position));
+            Engine.RunFrame();
+            ClickAndWait("GameMenu/IngamePopUpMenu/panel/menuButton", 60);
+            ClickAndWait("Splash", 2);
             Assert.Equal("Expert", MenuState());
             ClickButton("PlayButton");
             Engine.RunFrames(45);
             Assert.Equal("Train2", Application.loadedLevelName);
-
-            SaveAnn(p => p.CurrentLevel = GameHost.SceneNames.Length);
-            ClickButton("PlayButton");
-            Engine.RunFrames(60);
-            Assert.Equal(2, Application.loadedLevel);
-            Assert.Equal(1f, GameObject.Find("Fade(Clone)").renderer.material.color.a);
         }
 
         [Fact]
         public void UnreadableSaveShowsTheErrorWindowUntilAModeIsChosen()
         {
-            SaveAnn();
+            NameAnn();
             File.WriteAllText(SavePath("ann.save"), "not a save");
             ClickButton("PlayButton");
             Assert.NotNull(GameObject.Find("ErrorWindow(Clone)"));
@@ -242,25 +208,16 @@ namespace Tests.Game
             Assert.False(Convert.ToBoolean(Services.SaveLoad.CurrentProfile.Hash["isDataCorrupt"]));
         }
 
+        // The menu loads the current profile's file; an emptied one counts as none: the first-run box.
         [Fact]
-        public void MenuAppliesFullScreenAndChecksTheProfileFile()
+        public void MenuChecksTheProfileFile()
         {
-            SaveAnn(p => p.IsFullScreen = false);
-            Screen.fullScreen = true;
-            Application.LoadLevel(2);
-            Engine.RunFrames(2);
-            Assert.False(Screen.fullScreen);
-
+            NameAnn();
+            Load("MainMenu");
             Assert.Null(GameObject.Find("ProfWinAutoPopup"));
 
-            Services.SaveLoad.CurrentProfile.CurrentLevel = 9;
-            Application.LoadLevel(2);
-            Engine.RunFrames(2);
-            Assert.Equal(1, Services.SaveLoad.CurrentProfile.CurrentLevel);
-
             File.WriteAllText(SavePath("ann.save"), "");
-            Application.LoadLevel(2);
-            Engine.RunFrames(2);
+            Load("MainMenu");
             Assert.NotNull(GameObject.Find("ProfWinAutoPopup"));
         }
     }

@@ -7,9 +7,9 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// G16: with the profile "Anna" in Forge (entered through the level loader), the in-game menu,
-    /// the popup's exit window and menu return, the pause window, the quit guard, and the level-jump
-    /// menu with its cheat keys.
+    /// G16: with the profile "anna" (named in the first-run box) in Forge, the in-game menu,
+    /// the popup's switches, exit window and menu return, the pause window, the quit guard, and the
+    /// level-jump menu with its cheat keys.
     /// </summary>
     public class MenuWindowTests : SceneTest
     {
@@ -18,9 +18,10 @@ namespace Tests.Game
         public MenuWindowTests()
         {
             StartGame();
-            GameHost.UseProfile("Anna");
-            Services.LevelLoader.LoadLevel("Forge");
-            Engine.RunFrames(2);
+            ClickAndWait("Splash", 2);
+            Type("anna");
+            Press(KeyCode.Return);
+            Load("Forge");
         }
 
         private static GameObject Make(string prefab)
@@ -36,7 +37,7 @@ namespace Tests.Game
 
         private int SavedLevel()
         {
-            return ((ProfileSaveData)BinarySerializer.Deserialize(Home + SaveLoad.SAVE_FOLDER + "/Anna.save")).CurrentLevel;
+            return ((ProfileSaveData)BinarySerializer.Deserialize(Home + SaveLoad.SAVE_FOLDER + "/anna.save")).CurrentLevel;
         }
 
         // Escape opens the in-game menu, unless the open map or book blocks it.
@@ -52,14 +53,17 @@ namespace Tests.Game
             Click(GameObject.Find("__Services/__HUD/mapButton"));
             Assert.Null(OpenMenu());
             Click(GameObject.Find("CityMap(Clone)/closeButton"));
+            // With a tool held (ConstructionSite's T puts five in the bar) its buttons do nothing.
+            Load("ConstructionSite");
+            Press(KeyCode.T);
+            Engine.RunFrames(15);
+            Click(Services.HUD.TabInventory.transform.Find("Inventory").GetChild(0).gameObject, Services.HUDCamera);
             GameObject menu = OpenMenu();
-            GameObject tool = new GameObject("tool");
-            tool.SetActive(false);
-            Inventory.takenTool = tool.AddComponent<Tool>();
             Click(Part(menu, "optionsButton"));
             Assert.Null(Part(menu, "OptionsWindow"));
 
-            Inventory.takenTool = null;
+            ClickScreen(Input.mousePosition, 1);
+            Engine.RunFrames(55);
             Click(Part(menu, "optionsButton"));
             Assert.Equal(new Vector3(-95f, 47f, -5f), Part(menu, "OptionsWindow").transform.localPosition);
             Click(Part(menu, "saveAndExitButton"));
@@ -83,10 +87,13 @@ namespace Tests.Game
         }
 
         // The menu's options window holds the pins at the saved volumes and the switches: a pin
-        // dragged saves its volume, the full-screen switch turns the saved full screen off.
+        // dragged saves its volume, the switches turn full screen off and the system cursor on. The
+        // popup strip, shown before, reads the save again when shown after: its switches turn them back
+        // and again.
         [Fact]
         public void OptionsWindowShowsAndSetsTheSavedOptions()
         {
+            PopUp("fullScreen");
             GameObject menu = OpenMenu();
             Click(Part(menu, "optionsButton"));
             GameObject window = Part(menu, "OptionsWindow");
@@ -96,14 +103,29 @@ namespace Tests.Game
 
             Drag(pin, pin.transform.position + new Vector3(40f, 0f, 0f));
             Click(Part(window, "Toggles/FullScreen"));
+            Click(Part(window, "Toggles/SystemCursor"));
             Engine.RunFrame();
-            var saved = (ProfileSaveData)BinarySerializer.Deserialize(Home + SaveLoad.SAVE_FOLDER + "/Anna.save");
-            Assert.Equal((0.75f, false, false), (saved.MusicVolume, saved.IsFullScreen, Screen.fullScreen));
+            var saved = (ProfileSaveData)BinarySerializer.Deserialize(Home + SaveLoad.SAVE_FOLDER + "/anna.save");
+            Assert.Equal((0.75f, false, false, true, CursorState.Hardware), (saved.MusicVolume, saved.IsFullScreen, Screen.fullScreen, saved.IsSystemCursor, Services.Cursor.State));
+
+            Click(Part(menu, "backToGameButton"));
+            var seen = new (bool, bool, CursorState)[2];
+            for (int i = 0; i < seen.Length; i++)
+            {
+                Click(PopUp("fullScreen"));
+                Click(PopUp("cursor"));
+                Engine.RunFrame();
+                seen[i] = (Services.SaveLoad.CurrentProfile.IsFullScreen, Screen.fullScreen, Services.Cursor.State);
+            }
+            Assert.Equal(new[] { (true, true, CursorState.Software), (false, false, CursorState.Hardware) }, seen);
         }
 
+        // A level reached by an exit (HenrysCabinet's to TrainStop), left by the menu's save and exit.
         [Fact]
         public void ExitToMenuDialogKeepsTheLevelLeft()
         {
+            Load("HenrysCabinet");
+            ClickAndWait("toTrainStop", 60);
             GameObject menu = OpenMenu();
             Click(Part(menu, "saveAndExitButton"));
             Click(Part(menu, "ExitToMenuDialog/okButton"));
@@ -112,8 +134,8 @@ namespace Tests.Game
             Engine.RunFrame();
 
             Assert.Equal("MainMenu", Application.loadedLevelName);
-            Assert.Equal(Forge, Services.SaveLoad.CurrentProfile.CurrentLevel);
-            Assert.Equal(Forge, SavedLevel());
+            int trainStop = GameHost.LevelIndex("TrainStop");
+            Assert.Equal((trainStop, trainStop), (Services.SaveLoad.CurrentProfile.CurrentLevel, SavedLevel()));
         }
 
         // Hovering the game menu strip's tab shows the popup's panel.
@@ -151,7 +173,6 @@ namespace Tests.Game
         [Fact]
         public void PopUpGoToMenuSavesTheLevelAndFadesToTheStart()
         {
-            Services.SaveLoad.CurrentProfile.CurrentLevel = 5;
             Click(PopUp("menuButton"));
             Engine.RunFrame();
             Assert.Equal(Forge, SavedLevel());
@@ -228,9 +249,19 @@ namespace Tests.Game
             return menu;
         }
 
+        // The data folder moved under HOME, so that the cheat file beside it is the test's own.
+        private string CheatFile()
+        {
+            Application.dataPath = Directory.CreateDirectory(Path.Combine(Home, "data")).FullName;
+            return Path.Combine(Home, "cheaton.txt");
+        }
+
+        // With the cheats on (F1 and the cheat file, as the menu turned them off).
         [Fact]
         public void F5OpensOneLevelJumpMenuWhosePagesLoadLevels()
         {
+            File.WriteAllText(CheatFile(), "");
+            Press(KeyCode.F1);
             Press(KeyCode.F5);
             Press(KeyCode.F5);
             var menu = (QuickMenu)Object.FindObjectsOfType(typeof(QuickMenu)).Single();
@@ -252,24 +283,25 @@ namespace Tests.Game
             Assert.Equal(GameHost.SceneNames[63], Application.loadedLevelName);
         }
 
+        // The menu turned the cheats off: F5 opens nothing; F1 turns them on only with the cheat file,
+        // and off again; below level four F5 opens nothing.
         [Fact]
-        public void CheatKeysNeedLevelFourAndTheCheatFlagAndF1NeedsTheFile()
+        public void CheatKeysNeedTheCheatFileAndLevelFour()
         {
-            Press(KeyCode.F1);
             Press(KeyCode.F5);
             Assert.Null(Object.FindObjectOfType(typeof(QuickMenu)));
-            Assert.False(Global("00Sys_isCheatOn").Value);
-            Assert.StartsWith("Message 141", Object.FindObjectsOfType(typeof(MessageBox)).Cast<MessageBox>().Single().GetComponentInChildren<TextMesh>().text);
-
-            Application.dataPath = Directory.CreateDirectory(Path.Combine(Home, "data")).FullName;
+            string file = CheatFile();
             Press(KeyCode.F1);
             Assert.False(HintsUtil.CheatFlag);
-            File.WriteAllText(Path.Combine(Home, "cheaton.txt"), "");
+            File.WriteAllText(file, "");
             Press(KeyCode.F1);
             Assert.True(Global("00Sys_isCheatOn").Value);
+            Press(KeyCode.F1);
+            Assert.False(Global("00Sys_isCheatOn").Value);
+            Assert.StartsWith("Message 141", Object.FindObjectsOfType(typeof(MessageBox)).Cast<MessageBox>().Last().GetComponentInChildren<TextMesh>().text);
 
-            Application.LoadLevel(3);
-            Engine.RunFrames(2);
+            Press(KeyCode.F1);
+            Load("Intro");
             Press(KeyCode.F5);
             Assert.Null(Object.FindObjectOfType(typeof(QuickMenu)));
         }
