@@ -87,7 +87,8 @@ namespace Tests.Game
             Assert.Equal("Done", MenuState());
             ClickButton("ProfWinAutoPopup/okButton");
             Assert.Equal("Player", Field());
-            NameAnn();
+            Type("ann");
+            Press(KeyCode.Return);
             Engine.RunFrames(15);
             Assert.True(File.Exists(SavePath("ann.save")));
             Assert.Equal("ann", Services.SaveLoad.Config.CurrentProfileName);
