@@ -134,14 +134,18 @@ namespace Example
 
         /// <summary>
         /// A tree node on its own object under parent, with the level's next id and its serialized
-        /// fields given as name, value pairs.
+        /// fields given as name, value pairs; the target goes through the node's setter, as the
+        /// editor assigns it, which gives the target a TotalSaver.
         /// </summary>
         private static T LogicNode<T>(GameObject parent, string name, params object[] fields) where T : LogicAction
         {
             T node = Child(parent, name).AddComponent<T>();
             node.id = ++_nodeId;
             for (int i = 0; i < fields.Length; i += 2)
-                Set(node, (string)fields[i], fields[i + 1]);
+                if ((string)fields[i] == "_target" && node.GetTargetType() != null)
+                    node.target = fields[i + 1];
+                else
+                    Set(node, (string)fields[i], fields[i + 1]);
             return node;
         }
 

@@ -215,5 +215,16 @@ namespace Tests
             File.WriteAllText(path, text);
             return path;
         }
+
+        // The popup strip's trip to the main menu (it saves the level), then Play back into it.
+        protected static void MenuTrip()
+        {
+            Input.SetMousePosition(Camera.main.WorldToScreenPoint(GameObject.Find("GameMenu/tab").transform.position));
+            Engine.RunFrame();
+            Click(GameObject.Find("GameMenu/IngamePopUpMenu/panel/menuButton"));
+            Engine.RunFrames(60);
+            ClickAndWait("Splash", 2);
+            ClickAndWait("PlayButton", 60);
+        }
     }
 }

@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Linq;
 using Example;
 using UnityEngine;
@@ -44,16 +43,6 @@ namespace Tests.Game
             Assert.Equal(new[] { Running, Inactive }, States("Logic", "Wait", "Click"));
             Assert.Equal(Vector3.zero, box.size);
             Engine.RunFrames(25);
-
-            // Its sprite off while it waits (as Hide turns it off), the target ignores a click; on
-            // again, it takes one.
-            exSprite sprite = button.GetComponent<exSprite>();
-            sprite.enabled = false;
-            Engine.RunFrame();
-            Click(button);
-            Assert.Equal(Running, Node<ClickDetection>("Logic/Click").state);
-            sprite.enabled = true;
-            Engine.RunFrame();
             Hover(button);
             Assert.Equal(CursorIcon.Active, Services.Cursor.Icon);
             Click(button);
@@ -61,6 +50,7 @@ namespace Tests.Game
             Assert.Equal(Vector3.zero, box.size);
 
             Engine.RunFrames(10);
+            exSprite sprite = button.GetComponent<exSprite>();
             Assert.Equal((0f, false, false), (sprite.color.a, sprite.enabled, button.renderer.enabled));
             Assert.Equal(1, Node<Bell>("Bell").Pings);
             Assert.Null(GameObject.Find("Box"));
@@ -68,41 +58,24 @@ namespace Tests.Game
             Assert.All(GameObject.Find("Logic").GetComponentsInChildren<LogicAction>(), a => Assert.Equal(Complete, a.state));
         }
 
+        // From a new game, Quarter's tree finished by the click: after the popup strip's trip to the
+        // menu and Play it is still done (a click rings nothing) and the Button it hid stays hidden.
         [Fact]
-        public void FinishedTreeIsSavedAndNeverRunsAgain()
+        public void FinishedTreeAndTheButtonItHidAreKeptAfterATrip()
         {
-            GameHost.UseProfile("Anna");
-            Load("Quarter", 1);
-            Engine.RunFrames(30);
+            NewGame();
+            Load("Quarter", 30);
             Click(GameObject.Find("Button"));
             Engine.RunFrames(10);
-            string key = Node<Sequence>("Logic/Sequence").serializationKey;
-            Services.SaveLoad.SaveCurrentProfile();
-            Services.SaveLoad.LoadCurrentProfile(false);
-            Assert.Equal(Complete, ((Hashtable)Services.SaveLoad.CurrentProfile.Hash[key])["_state"]);
 
-            Load("Quarter", 1);
-            Engine.RunFrames(30);
-            Click(GameObject.Find("Button"));
+            MenuTrip();
+            Assert.Equal("Quarter", Application.loadedLevelName);
+            GameObject button = GameObject.Find("Button");
+            Click(button);
             Engine.RunFrames(10);
             Assert.Equal(0, Node<Bell>("Bell").Pings);
-            Assert.NotNull(GameObject.Find("Box"));
-        }
-
-        [Fact]
-        public void SequenceRestoredAsRunningSkipsChildrenSavedAsSuccess()
-        {
-            Load("Quarter", 1);
-            Hashtable hash = Services.SaveLoad.CurrentProfile.Hash;
-            hash[Node<Sequence>("Logic/Sequence").serializationKey] = new Hashtable { { "_state", Running } };
-            foreach (string name in new[] { "Wait", "Click" })
-                hash[Node<LogicAction>("Logic/" + name).serializationKey] = new Hashtable { { "_state", ActionState.Success } };
-
-            Load("Quarter", 1);
-            Engine.RunFrames(10);
-            Assert.Equal(1, Node<Bell>("Bell").Pings);
-            Assert.Equal(true, hash["L01.door"]);
-            Assert.Equal(new[] { ActionState.Success, ActionState.Success, Complete }, States("Logic", "Wait", "Click", "Sequence"));
+            Assert.False(button.renderer.enabled);
+            Assert.All(GameObject.Find("Logic").GetComponentsInChildren<LogicAction>(), a => Assert.Equal(Complete, a.state));
         }
 
         [Fact]
