@@ -1,15 +1,16 @@
 using Actions;
 using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 namespace Example
 {
     /// <summary>
     /// The level whose state the profile keeps (G4), built as Train2: a door whose FSM (saved by its
-    /// Savable; each click takes it a state on) holds one variable of each saved type and a
-    /// checkpoint state, an exit back to HenrysCabinet, a crate kept by its
-    /// TotalSaver, an FSM that writes and reads story flags, and a behaviour tree that sets and tests
-    /// a level flag. Everything is built under inactive objects and woken together.
+    /// Savable; each click takes it a state on) holds one variable of each saved type, set as it
+    /// opens, and a checkpoint state, an exit back to HenrysCabinet, a crate a click hides, kept by
+    /// its TotalSaver, an FSM that writes and reads story flags, and a behaviour tree that sets and
+    /// tests a level flag. Everything is built under inactive objects and woken together.
     /// </summary>
     public static partial class GameHost
     {
@@ -26,7 +27,13 @@ namespace Example
             fsm.FsmVariables.Add(new FsmBool("opened"), new FsmInt("count"), new FsmFloat("weight"),
                 new FsmString("word"), new FsmVector3("spot"), new FsmColor("tint"));
             fsm.Fsm.AddState("Closed").AddTransition("MOUSE UP", "Open");
-            fsm.Fsm.AddState("Open").AddTransition("MOUSE UP", "Checkpoint");
+            fsm.Fsm.AddState("Open").Add<SetBoolValue>(a => { a.boolVariable = new FsmBool("opened"); a.boolValue = true; })
+                .Add<SetIntValue>(a => { a.intVariable = new FsmInt("count"); a.intValue = 7; })
+                .Add<SetFloatValue>(a => { a.floatVariable = new FsmFloat("weight"); a.floatValue = 2.5f; })
+                .Add<SetStringValue>(a => { a.stringVariable = new FsmString("word"); a.stringValue = "key"; })
+                .Add<SetVector3Value>(a => { a.vector3Variable = new FsmVector3("spot"); a.vector3Value = new Vector3(1f, 2f, 3f); })
+                .Add<SetColorValue>(a => { a.colorVariable = new FsmColor("tint"); a.color = Color.red; })
+                .AddTransition("MOUSE UP", "Checkpoint");
             fsm.Fsm.AddState("Checkpoint").Add<SaveCheckPoint>().AddTransition("MOUSE UP", "Past");
             fsm.Fsm.AddState("Past");
             door.AddComponent<Savable>();
@@ -35,7 +42,11 @@ namespace Example
 
             var crate = new GameObject("Crate");
             crate.SetActive(false);
+            crate.transform.position = new Vector3(200f, -100f, 0f);
+            crate.AddComponent<BoxCollider>().size = new Vector3(100f, 100f, 1f);
             crate.AddComponent<MeshRenderer>();
+            crate.AddComponent<exSprite>();
+            Pressed(crate).Add<EnableRenderer>(a => { a.gameObject = new FsmOwnerDefault(); a.enable = false; });
             crate.AddComponent<TotalSaver>();
             crate.SetActive(true);
 

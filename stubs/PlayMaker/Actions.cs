@@ -209,6 +209,85 @@ namespace HutongGames.PlayMaker.Actions
         }
     }
 
+    // Sets a bool variable to a value.
+    public class SetBoolValue : FsmStateAction
+    {
+        public FsmBool boolVariable;
+        public FsmBool boolValue;
+
+        public override void OnEnter()
+        {
+            boolVariable.Value = boolValue.Value;
+            Finish();
+        }
+    }
+
+    // Sets a float variable to a value.
+    public class SetFloatValue : FsmStateAction
+    {
+        public FsmFloat floatVariable;
+        public FsmFloat floatValue;
+
+        public override void OnEnter()
+        {
+            floatVariable.Value = floatValue.Value;
+            Finish();
+        }
+    }
+
+    // Sets a string variable to a value.
+    public class SetStringValue : FsmStateAction
+    {
+        public FsmString stringVariable;
+        public FsmString stringValue;
+
+        public override void OnEnter()
+        {
+            stringVariable.Value = stringValue.Value;
+            Finish();
+        }
+    }
+
+    // Sets a Vector3 variable to a value.
+    public class SetVector3Value : FsmStateAction
+    {
+        public FsmVector3 vector3Variable;
+        public FsmVector3 vector3Value;
+
+        public override void OnEnter()
+        {
+            vector3Variable.Value = vector3Value.Value;
+            Finish();
+        }
+    }
+
+    // Sets a Color variable to a value.
+    public class SetColorValue : FsmStateAction
+    {
+        public FsmColor colorVariable;
+        public FsmColor color;
+
+        public override void OnEnter()
+        {
+            colorVariable.Value = color.Value;
+            Finish();
+        }
+    }
+
+    // Sets a property of an object (a component, as the editor picks it) to a value.
+    public class SetProperty : FsmStateAction
+    {
+        public Object targetObject;
+        public string propertyName;
+        public object value;
+
+        public override void OnEnter()
+        {
+            targetObject.GetType().GetProperty(propertyName).SetValue(targetObject, value, null);
+            Finish();
+        }
+    }
+
     // Sends isNull or isNotNull after whether the GameObject variable holds nothing (a destroyed
     // object counts as nothing); with everyFrame, again each frame its state is active.
     public class GameObjectIsNull : FsmStateAction

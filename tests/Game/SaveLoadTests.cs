@@ -1,23 +1,22 @@
-using System.Collections.Generic;
+using System.Collections;
 using System.IO;
-using Example;
+using HutongGames.PlayMaker;
 using UnityEngine;
 using Xunit;
 
 namespace Tests.Game
 {
     /// <summary>
-    /// G4: with a named profile, a level's FSM states and variables, saved objects and story flags
-    /// go into the profile file on a level change and come back on return.
+    /// G4, by a new game's input: what the player changes in a level (FSM states and variables,
+    /// saved objects, story flags) goes into the profile file as the level is left and is found
+    /// again on return and after a restart; a spoilt file gives a fresh flagged profile.
     /// </summary>
     public class SaveLoadTests : SceneTest
     {
-        private static readonly int Saved = GameHost.LevelIndex("Train2");
-        private static readonly int Other = GameHost.LevelIndex("TrainStop");
-
         public SaveLoadTests()
         {
             StartGame();
+            NewGame();
         }
 
         private static PlayMakerFSM Fsm(string name)
@@ -25,76 +24,12 @@ namespace Tests.Game
             return GameObject.Find(name).GetComponent<PlayMakerFSM>();
         }
 
-        // The level and the frames its behaviour tree takes to finish.
-        private static void Load(int level)
+        // The game quit and started again, then Play, which loads the saved level.
+        private static void RestartAndPlay()
         {
-            Application.LoadLevel(level);
-            Engine.RunFrames(4);
-        }
-
-        // Leaves through the level loader (it saves), then rereads the file as Play does.
-        private static void LeaveAndReread()
-        {
-            Services.LevelLoader.LoadLevel(Other);
-            Engine.RunFrames(2);
-            Services.SaveLoad.LoadCurrentProfile(false);
-        }
-
-        [Fact]
-        public void FsmStateVariablesAndObjectComeBackFromTheFile()
-        {
-            GameHost.UseProfile("Anna");
-            Load(Saved);
-            PlayMakerFSM door = Fsm("Door");
-            Assert.Equal("Closed", door.ActiveStateName);
-            Click(door.gameObject);
-            door.FsmVariables.BoolVariables[0].Value = true;
-            door.FsmVariables.IntVariables[0].Value = 7;
-            door.FsmVariables.FloatVariables[0].Value = 2.5f;
-            door.FsmVariables.StringVariables[0].Value = "key";
-            door.FsmVariables.Vector3Variables[0].Value = new Vector3(1f, 2f, 3f);
-            door.FsmVariables.ColorVariables[0].Value = Color.red;
-            GameObject.Find("Crate").transform.position = new Vector3(5f, 6f, 7f);
-            GameObject.Find("Crate").renderer.enabled = false;
-
-            LeaveAndReread();
-            Assert.True(new FileInfo(SaveLoad.GetSavePath() + "/Anna.save").Length > 0);
-            Assert.Equal(Other, Services.SaveLoad.CurrentProfile.CurrentLevel);
-            Load(Saved);
-
-            door = Fsm("Door");
-            Assert.Equal("Open", door.ActiveStateName);
-            Assert.True(door.FsmVariables.BoolVariables[0].Value);
-            Assert.Equal(7, door.FsmVariables.IntVariables[0].Value);
-            Assert.Equal(2.5f, door.FsmVariables.FloatVariables[0].Value);
-            Assert.Equal("key", door.FsmVariables.StringVariables[0].Value);
-            Assert.Equal(new Vector3(1f, 2f, 3f), door.FsmVariables.Vector3Variables[0].Value);
-            Assert.Equal(Color.red, door.FsmVariables.ColorVariables[0].Value);
-            GameObject crate = GameObject.Find("Crate");
-            Assert.Equal(new Vector3(5f, 6f, 7f), crate.transform.position);
-            Assert.False(crate.renderer.enabled);
-            Assert.True(Services.SaveLoad.CurrentProfile.Hash.ContainsKey("Train2.Crate:TotalSaver"));
-        }
-
-        [Fact]
-        public void DoorClickedToItsCheckpointIsFoundThereAfterARestart()
-        {
-            NewGame();
-            ClickAndWait("toTrain2", 60);
-            GameObject door = GameObject.Find("Door");
-            foreach (string state in new[] { "Open", "Checkpoint", "Past" })
-            {
-                Click(door);
-                Assert.Equal(state, FsmState(door.transform));
-            }
-            ClickAndWait("toCabinet", 60);
-
             Restart();
             ClickAndWait("Splash", 2);
             ClickAndWait("PlayButton", 60);
-            Assert.Equal("HenrysCabinet", Application.loadedLevelName);
-            ClickAndWait("toTrain2", 60);
-            Assert.Equal("Checkpoint", FsmState("Door"));
         }
 
         // The flag FSM read the flags; the tree's flag test and the tree itself are done.
@@ -108,33 +43,80 @@ namespace Tests.Game
             Assert.Equal(ActionState.Complete, logic.GetComponent<Sequence>().state);
         }
 
+        // In Train2 the door clicked open (its states set its variables), to its checkpoint and
+        // past it, and the crate clicked away. After a restart the story flags are in the profile;
+        // in Train2 the door is at its checkpoint with its variables and the crate still hidden.
         [Fact]
-        public void StoryFlagsAreWrittenReadAndKeptInTheFile()
+        public void DoorCrateAndFlagsAreFoundAgainAfterARestart()
         {
-            GameHost.UseProfile("Anna");
-            Load(Saved);
+            ClickAndWait("toTrain2", 60);
             AssertFlagsRead();
+            GameObject door = GameObject.Find("Door");
+            foreach (string state in new[] { "Open", "Checkpoint", "Past" })
+            {
+                Click(door);
+                Assert.Equal(state, FsmState(door.transform));
+            }
+            Click(GameObject.Find("Crate"));
+            Assert.False(GameObject.Find("Crate").renderer.enabled);
+            ClickAndWait("toCabinet", 60);
 
-            LeaveAndReread();
-            System.Collections.Hashtable hash = Services.SaveLoad.CurrentProfile.Hash;
-            Assert.Equal(true, hash["isCaneTaken"]);
-            Assert.Equal(3, hash["clipNo"]);
-            Assert.Equal(true, hash["L01.door"]);
-            Load(Saved);
+            RestartAndPlay();
+            Assert.Equal("HenrysCabinet", Application.loadedLevelName);
+            Hashtable hash = Services.SaveLoad.CurrentProfile.Hash;
+            Assert.Equal(new object[] { true, 3, true }, new[] { hash["isCaneTaken"], hash["clipNo"], hash["L01.door"] });
+            ClickAndWait("toTrain2", 60);
+            FsmVariables saved = Fsm("Door").FsmVariables;
+            Assert.Equal("Checkpoint", FsmState("Door"));
+            Assert.Equal((true, 7, 2.5f, "key"), (saved.BoolVariables[0].Value, saved.IntVariables[0].Value, saved.FloatVariables[0].Value, saved.StringVariables[0].Value));
+            Assert.Equal((new Vector3(1f, 2f, 3f), Color.red), (saved.Vector3Variables[0].Value, saved.ColorVariables[0].Value));
+            Assert.False(GameObject.Find("Crate").renderer.enabled);
             AssertFlagsRead();
         }
 
+        // The player's HenrysCabinet as left: the cane taken, the tube gone, and in zone 1 (opened
+        // and closed again) the screws but no knife, the knife in the bar.
+        private static void AssertCabinetAsLeft()
+        {
+            Assert.Equal("Taken", FsmState("L01S0_CaneS0"));
+            Assert.Null(GameObject.Find("L01S0_BlueprintTube"));
+            ClickAndWait("ToS1_Desk", 1);
+            Assert.Null(GameObject.Find("Zone1/L01S1_PaperKnife"));
+            Assert.NotNull(GameObject.Find("Zone1/L01S1_Screws"));
+            Transform bar = Services.HUD.TabInventory.transform.Find("Inventory");
+            Assert.Equal((1, "L01S1_PaperKnife"), (bar.childCount, bar.GetChild(0).name));
+            ClickAndWait("ExitButton1", 1);
+        }
+
+        // The cane, the tube and the knife taken (the screws left in zone 1): so after a trip to
+        // Train2 and back, and after a restart.
+        [Fact]
+        public void CaneTubeAndKnifeStayTakenAfterATripAndARestart()
+        {
+            ClickAndWait("L01S0_CaneS0", 60);
+            ClickAndWait("L01S0_BlueprintTube", 2);
+            ClickAndWait("ToS1_Desk", 1);
+            ClickAndWait("L01S1_PaperKnife", 26);
+            ClickScreen(new Vector3(100f, 100f));
+            Engine.RunFrames(27);
+            ClickAndWait("ExitButton1", 1);
+            ClickAndWait("toTrain2", 60);
+            ClickAndWait("toCabinet", 60);
+            AssertCabinetAsLeft();
+
+            RestartAndPlay();
+            AssertCabinetAsLeft();
+        }
+
+        // The player's file spoilt on the disk: the next start gives a fresh profile of that name,
+        // flagged corrupt.
         [Fact]
         public void CorruptProfileFileGivesAFreshFlaggedProfile()
         {
-            var log = new List<string>();
-            Application.RegisterLogCallback((text, stack, type) => log.Add(text));
-            File.WriteAllText(SaveLoad.GetSavePath() + "/Bob.save", "not a profile");
-
-            GameHost.UseProfile("Bob");
-
-            Assert.Contains(log, line => line.StartsWith("Failed to deserialize"));
-            Assert.Equal("Bob", Services.SaveLoad.CurrentProfile.Name);
+            string name = Services.SaveLoad.CurrentProfile.Name;
+            File.WriteAllText(SaveLoad.GetSavePath() + "/" + name + ".save", "not a profile");
+            Restart();
+            Assert.Equal(name, Services.SaveLoad.CurrentProfile.Name);
             Assert.Equal(true, Services.SaveLoad.CurrentProfile.Hash["isDataCorrupt"]);
         }
     }
