@@ -1,7 +1,6 @@
 using System.Linq;
 using Actions;
 using Example;
-using HutongGames.PlayMaker;
 using UnityEngine;
 using Xunit;
 
@@ -128,11 +127,9 @@ namespace Tests.Game
 
             Tool screws = InBar("L01S1_Screws");
             Take("L01S1_Screws");
-            FsmBool held = Fsm(door.name).FsmVariables.GetFsmBool("held");
-            held.Value = false;
             Click(door);
             Assert.Equal("Wrong tool", Box());
-            Assert.True(held.Value);
+            Assert.True(Fsm(door.name).FsmVariables.GetFsmBool("held").Value);
             Assert.Equal("Wait", Fsm(door.name).ActiveStateName);
             Engine.RunFrames(55);
             Assert.Null(Services.HUD.TabInventory.TakenTool);
@@ -230,15 +227,17 @@ namespace Tests.Game
             Assert.Equal(ActionState.Complete, GameObject.Find("AddObject").GetComponent<Sequence>().state);
         }
 
-        // With a profile chosen the level loader saves the bar's names and the next level rebuilds it.
+        // In a new game the popup strip's trip to the menu saves the bar's names, and the level
+        // Play loads again rebuilds the bar.
         [Fact]
         public void ToolsOutliveALevelLoad()
         {
-            GameHost.UseProfile("Anna");
+            Restart();
+            NewGame();
+            Load("ConstructionSite");
             AddFive();
             string[] names = { "L01S1_Screws", "L01S0_Cloth", "L01S2_Film", "L01S4_Lens", "L01S1_PaperKnife" };
-            Services.LevelLoader.LoadLevel(Site + 1);
-            Engine.RunFrames(2);
+            MenuTrip();
             Assert.Equal(names, Services.SaveLoad.CurrentProfile.ToolNames);
             Assert.Equal(new[] { Slot(0), Slot(1), Slot(2), Slot(3), Parked }, names.Select(n => InBar(n).transform.localPosition));
         }
