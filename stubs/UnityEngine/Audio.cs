@@ -20,7 +20,8 @@ namespace UnityEngine
         }
     }
 
-    // A source plays while its position is inside the clip, so a zero-length clip ends at once.
+    // A source plays while its position is inside the clip, so a zero-length clip ends at once;
+    // a looping source plays until it is stopped.
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
@@ -58,7 +59,7 @@ namespace UnityEngine
             get
             {
                 Settle();
-                return _playing && clip != null && (!loop || clip.length > 0f);
+                return _playing && clip != null;
             }
         }
 

@@ -65,8 +65,11 @@ namespace Tests.Game
             Assert.Equal(("S07_electricity01", profile.SoundVolume, true), (special.clip.name, special.volume, special.loop));
             Click(GameObject.Find("Sounds/Stop"));
             Assert.Null(GameObject.Find("TEST_SOUND"));
+
+            // The ambience, looping on its blank clip, plays until the control with no clip stops it.
+            Assert.True(player.Ambient.isPlaying);
             Click(GameObject.Find("Sounds/NoClip"));
-            Assert.Equal("amb01", player.Ambient.clip.name);
+            Assert.Equal(("amb01", false), (player.Ambient.clip.name, player.Ambient.isPlaying));
         }
 
         [Fact]
