@@ -502,6 +502,7 @@ namespace UnityEngine
         public const int QUADS = 7;
         private static UnityEngine.Color _color = UnityEngine.Color.white;
         private static int _mode;
+        private static Camera _camera;
         private static readonly List<Vector3> _points = new List<Vector3>();
         private static readonly List<UnityEngine.Color> _colors = new List<UnityEngine.Color>();
         private static readonly List<(Vector3 a, Vector3 b, Vector3 c, UnityEngine.Color color)> _drawn = new List<(Vector3, Vector3, Vector3, UnityEngine.Color)>();
@@ -521,16 +522,16 @@ namespace UnityEngine
         public static void Begin(int mode)
         {
             _mode = mode;
+            _camera = Camera.main;
             _points.Clear();
             _colors.Clear();
         }
 
-        // World points go through the main camera to screen pixels.
+        // World points go through the main camera (as Begin found it) to screen pixels.
         public static void Vertex3(float x, float y, float z)
         {
             Vector3 p = new Vector3(x, y, z);
-            Camera camera = Camera.main;
-            _points.Add(camera != null ? camera.WorldToScreenPoint(p) : p);
+            _points.Add(_camera != null ? _camera.WorldToScreenPoint(p) : p);
             _colors.Add(_color);
         }
 
