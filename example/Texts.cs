@@ -110,16 +110,19 @@ namespace Example
                 sequence.AddAction(box);
             }
 
-            // The balloon appears as the level starts; each click on it shows its next line.
+            // The balloon appears as the level starts; each click on it shows its next line, taken
+            // again once the change has ended.
             var balloon = Part(root, "Balloon", new Vector3(-300f, 200f, 0f));
             balloon.AddComponent<MeshRenderer>();
             balloon.AddComponent<BoxCollider>().size = new Vector3(200f, 100f, 1f);
             TextChild(balloon);
-            Set(balloon.AddComponent<SpeechBalloon>(), "_unitID", "message");
+            var speech = balloon.AddComponent<SpeechBalloon>();
+            Set(speech, "_unitID", "message");
             var talk = balloon.AddComponent<PlayMakerFSM>();
             talk.Fsm.AddState("Appear").Add<SendMessage>(a => a.functionName = "Appear").AddTransition("FINISHED", "Shown");
             talk.Fsm.AddState("Shown").AddTransition("MOUSE UP", "Next");
-            talk.Fsm.AddState("Next").Add<SendMessage>(a => a.functionName = "NextStep").AddTransition("FINISHED", "Shown");
+            talk.Fsm.AddState("Next").Add<SendMessage>(a => a.functionName = "NextStep")
+                .Add<Wait>(a => a.time = speech.textChangeSpeed).AddTransition("FINISHED", "Shown");
 
             // The lips: a click stops them, the next starts them again.
             var lips = Part(root, "Lips", new Vector3(-300f, 0f, 0f)).AddComponent<Lipsing>();

@@ -144,7 +144,8 @@ namespace Tests.Game
         }
 
         // The balloon appears with the level and a click shows each next line, the last closing
-        // it; the lips show one frame at a time, a click stops them and the next starts them.
+        // it; a second quick click, while the line changes, is not taken (taken, it left the text
+        // faded). The lips show one frame at a time, a click stops them and the next starts them.
         [Fact]
         public void BalloonStepsThroughItsLinesAndLipsShowOneFrameAtATime()
         {
@@ -155,6 +156,7 @@ namespace Tests.Game
             Assert.Equal(1f, balloon.renderer.material.color.a);
             Assert.Equal(1f, text.renderer.material.color.a);
             Assert.Equal("First message", text.text);
+            Click(balloon);
             ClickAndWait(balloon, 30);
             Assert.Equal("Second message", text.text);
             Assert.Equal(1f, text.renderer.material.color.a);
