@@ -6,8 +6,8 @@ namespace Example
     /// <summary>
     /// The sounds the code loads by name, as blank clips; Arbour, a game level with its sounds and
     /// cursor parts: an FSM that starts the level's music and ambience, controls that play sounds,
-    /// and two Interactive objects with hover icons (a mini-game scene's MiniGame object holds
-    /// LockCursor4MG: MiniGames1.cs).
+    /// two Interactive objects with hover icons and a tool to hold over them (a mini-game scene's
+    /// MiniGame object holds LockCursor4MG: MiniGames1.cs).
     /// </summary>
     public static partial class GameHost
     {
@@ -56,6 +56,13 @@ namespace Example
 
             HoverObject("Hand", new Vector3(-200f, 100f, 0f), CursorIcon.Hand);
             HoverObject("Gears", new Vector3(200f, 100f, 0f), CursorIcon.Gears);
+
+            // A tool lying between them: while it is held they show no icon.
+            var knife = new GameObject("L01S1_PaperKnife");
+            knife.transform.position = new Vector3(0f, 100f, 0f);
+            knife.AddComponent<BoxCollider>().size = new Vector3(60f, 60f, 1f);
+            knife.AddComponent<Rigidbody>();
+            knife.AddComponent<Tool>();
         }
 
         // A 100-unit box the scene camera sees, showing the icon while hovered.

@@ -5,10 +5,10 @@ using UnityEngine;
 namespace Example
 {
     /// <summary>
-    /// Localised text (G18) in Fork: labels, text buttons and text meshes filled from the language
-    /// files. Dialogs and messages (G14) in BridgeEdge: subtitles with a skip button, message
-    /// boxes, a plaque, a speech balloon (shown at the start, a line a click) and lip frames (a click
-    /// stops or starts them).
+    /// Localised text (G18) in Fork: labels, text buttons (one disabled) and text meshes filled from
+    /// the language files. Dialogs and messages (G14) in BridgeEdge: subtitles with a skip button,
+    /// message boxes, a plaque, a speech balloon (shown at the start, a line a click) and lip frames
+    /// (a click stops or starts them).
     /// </summary>
     public static partial class GameHost
     {
@@ -38,6 +38,9 @@ namespace Example
             Set(whole, "_stringWidth", -1);
 
             Set(TextControl<UIButton>(root, "TextButton", 100f).AddComponent<TextButton>(), "_textID", new StringID("gui", "skip"));
+            GameObject disabled = TextControl<UIButton>(root, "DisabledTextButton", -100f);
+            Set(disabled.GetComponent<UIButton>(), "m_controlIsEnabled", false);
+            Set(disabled.AddComponent<TextButton>(), "_textID", new StringID("gui", "skip"));
             Set(TextControl<UIRadioBtn>(root, "TextRadioBtn", 0f).AddComponent<TextRadioBtn>(), "_textID", new StringID("gui", "skip"));
 
             var font = Child(root, "ExSpriteFontLocalized");

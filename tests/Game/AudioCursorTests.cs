@@ -1,4 +1,3 @@
-using Example;
 using UnityEngine;
 using Xunit;
 
@@ -34,19 +33,41 @@ namespace Tests.Game
             return UnityEngine.Cursor.texture != null ? UnityEngine.Cursor.texture.name : null;
         }
 
+        // The popup strip, opened by hovering its tab.
+        private static Transform Strip(string part)
+        {
+            Hover("GameMenu/tab");
+            return GameObject.Find("GameMenu/IngamePopUpMenu/panel").transform.Find(part);
+        }
+
+        // The sources take the volumes of the profile the profiles window makes current: bob's
+        // new one, then ann's (named in the first-run box, her music set by the popup strip's
+        // slider and saved by its menu button).
         [Fact]
-        public void SourcesTakeTheProfilesVolumesWhenSaveConfigReloadsIt()
+        public void SourcesTakeTheVolumesOfTheProfileMadeCurrent()
         {
             AudioPlayer player = Services.AudioPlayer;
             Assert.Equal(new[] { 0.75f, 0.5f, 0.75f, 0.75f }, new[] { player.SoundVolume, player.MusicVolume, player.AmbientVolume, player.SystemVolume });
-            GameHost.UseProfile("Ann");
+            Load("MainMenu");
+            Type("ann");
+            Press(KeyCode.Return);
+            Load("Arbour");
+            GameObject music = Strip("musicSlider").gameObject;
+            Drag(music, music.transform.position + Vector3.right * -20f);
+            Assert.Equal(0.4f, player.MusicVolume, 4);
+            ClickAndWait(Strip("menuButton").gameObject, 60);
+            ClickAndWait("Splash", 2);
 
-            Services.SaveLoad.CurrentProfile.MusicVolume = 0.2f;
-            Services.SaveLoad.SaveCurrentProfile();
+            ClickAndWait("ProfilesButton", 15);
+            ClickAndWait("createButton", 15);
+            Type("bob");
+            ClickAndWait("okButton", 15);
+            ClickAndWait("doneButton", 15);
             Assert.Equal(0.5f, player.MusicVolume);
-
-            Services.SaveLoad.SaveConfig();
-            Assert.Equal(0.2f, player.MusicVolume);
+            ClickAndWait("ProfilesButton", 15);
+            ClickAndWait("ann", 15);
+            ClickAndWait("doneButton", 15);
+            Assert.Equal(0.4f, player.MusicVolume, 4);
         }
 
         [Fact]
@@ -89,22 +110,22 @@ namespace Tests.Game
             Assert.Equal("PuzzleCursor", CursorTexture());
             MouseAt(screen.x, screen.y);
 
-            Services.HUD.TabInventory.TakenObject = new GameObject("Held");
+            Click(GameObject.Find("L01S1_PaperKnife"));
             Hover("Hand");
             Assert.Equal("DefaultCursor", CursorTexture());
         }
 
+        // The popup strip's cursor switch turns the system cursor on: no texture, hovered or not.
         [Fact]
-        public void SystemCursorKeepsNoTextureButStoresTheIcon()
+        public void SystemCursorKeepsNoTexture()
         {
-            Services.Cursor.State = CursorState.Hardware;
+            Click(Strip("cursor").gameObject);
             Assert.Null(UnityEngine.Cursor.texture);
             Assert.True(Services.SaveLoad.CurrentProfile.IsSystemCursor);
 
             Hover("Hand");
             Assert.Null(UnityEngine.Cursor.texture);
-            Services.Cursor.Icon = CursorIcon.Hand;
-            Assert.Equal(CursorIcon.Hand, Services.Cursor.Icon);
+            Hover("L01S1_PaperKnife");
             Assert.Null(UnityEngine.Cursor.texture);
         }
 

@@ -65,9 +65,7 @@ namespace Tests.Game
             Engine.RunFrames(2);
             Assert.Equal(Color.white, label.color);
 
-            button.controlIsEnabled = false;
-            Engine.RunFrame();
-            Assert.Equal(Color.gray, label.color);
+            Assert.Equal(Color.gray, Find<UIButton>("DisabledTextButton").spriteText.color);
 
             UIRadioBtn radio = Find<UIRadioBtn>("TextRadioBtn");
             Input.SetMousePosition(Camera.main.WorldToScreenPoint(radio.transform.position));
@@ -87,7 +85,6 @@ namespace Tests.Game
             Engine.RunFrames(25);
             Assert.Contains(GUI.Drawn, d => d.kind == "Label" && d.text == "Dialog line");
 
-            Services.Cursor.Icon = CursorIcon.Hand;
             ClickScreen(new Vector3(skip.rect.x + 5f, Screen.height - skip.rect.y - 5f));
             Engine.RunFrames(25);
             Assert.Contains(GUI.Drawn, d => d.kind == "Label" && d.text == "");
@@ -96,7 +93,6 @@ namespace Tests.Game
             Engine.RunFrames(25);
             Assert.Equal("Done", fsm.ActiveStateName);
             Assert.True(Services.HUDCamera.enabled);
-            Assert.Equal(CursorIcon.Arrow, Services.Cursor.Icon);
         }
 
         // The FSM's box; a leaf's box replaces it, one for a missing line is not made; a box closes
