@@ -5,10 +5,10 @@ using UnityEngine;
 namespace Example
 {
     /// <summary>
-    /// Localised text (G18) in Fork: labels, text buttons and text meshes filled from the language
-    /// files. Dialogs and messages (G14) in BridgeEdge: subtitles with a skip button, message
-    /// boxes, a plaque, a speech balloon (shown at the start, a line a click) and lip frames (a click
-    /// stops or starts them).
+    /// Localised text (G18) in Fork: labels, text buttons (one disabled) and text meshes filled from
+    /// the language files. Dialogs and messages (G14) in BridgeEdge: subtitles with a skip button,
+    /// message boxes, a plaque, a speech balloon (shown at the start, a line a click) and lip frames
+    /// (a click stops or starts them).
     /// </summary>
     public static partial class GameHost
     {
@@ -38,6 +38,9 @@ namespace Example
             Set(whole, "_stringWidth", -1);
 
             Set(TextControl<UIButton>(root, "TextButton", 100f).AddComponent<TextButton>(), "_textID", new StringID("gui", "skip"));
+            GameObject disabled = TextControl<UIButton>(root, "DisabledTextButton", -100f);
+            Set(disabled.GetComponent<UIButton>(), "m_controlIsEnabled", false);
+            Set(disabled.AddComponent<TextButton>(), "_textID", new StringID("gui", "skip"));
             Set(TextControl<UIRadioBtn>(root, "TextRadioBtn", 0f).AddComponent<TextRadioBtn>(), "_textID", new StringID("gui", "skip"));
 
             var font = Child(root, "ExSpriteFontLocalized");
@@ -110,16 +113,19 @@ namespace Example
                 sequence.AddAction(box);
             }
 
-            // The balloon appears as the level starts; each click on it shows its next line.
+            // The balloon appears as the level starts; each click on it shows its next line, taken
+            // again once the change has ended.
             var balloon = Part(root, "Balloon", new Vector3(-300f, 200f, 0f));
             balloon.AddComponent<MeshRenderer>();
             balloon.AddComponent<BoxCollider>().size = new Vector3(200f, 100f, 1f);
             TextChild(balloon);
-            Set(balloon.AddComponent<SpeechBalloon>(), "_unitID", "message");
+            var speech = balloon.AddComponent<SpeechBalloon>();
+            Set(speech, "_unitID", "message");
             var talk = balloon.AddComponent<PlayMakerFSM>();
             talk.Fsm.AddState("Appear").Add<SendMessage>(a => a.functionName = "Appear").AddTransition("FINISHED", "Shown");
             talk.Fsm.AddState("Shown").AddTransition("MOUSE UP", "Next");
-            talk.Fsm.AddState("Next").Add<SendMessage>(a => a.functionName = "NextStep").AddTransition("FINISHED", "Shown");
+            talk.Fsm.AddState("Next").Add<SendMessage>(a => a.functionName = "NextStep")
+                .Add<Wait>(a => a.time = speech.textChangeSpeed).AddTransition("FINISHED", "Shown");
 
             // The lips: a click stops them, the next starts them again.
             var lips = Part(root, "Lips", new Vector3(-300f, 0f, 0f)).AddComponent<Lipsing>();

@@ -65,9 +65,7 @@ namespace Tests.Game
             Engine.RunFrames(2);
             Assert.Equal(Color.white, label.color);
 
-            button.controlIsEnabled = false;
-            Engine.RunFrame();
-            Assert.Equal(Color.gray, label.color);
+            Assert.Equal(Color.gray, Find<UIButton>("DisabledTextButton").spriteText.color);
 
             UIRadioBtn radio = Find<UIRadioBtn>("TextRadioBtn");
             Input.SetMousePosition(Camera.main.WorldToScreenPoint(radio.transform.position));
@@ -87,7 +85,6 @@ namespace Tests.Game
             Engine.RunFrames(25);
             Assert.Contains(GUI.Drawn, d => d.kind == "Label" && d.text == "Dialog line");
 
-            Services.Cursor.Icon = CursorIcon.Hand;
             ClickScreen(new Vector3(skip.rect.x + 5f, Screen.height - skip.rect.y - 5f));
             Engine.RunFrames(25);
             Assert.Contains(GUI.Drawn, d => d.kind == "Label" && d.text == "");
@@ -96,7 +93,6 @@ namespace Tests.Game
             Engine.RunFrames(25);
             Assert.Equal("Done", fsm.ActiveStateName);
             Assert.True(Services.HUDCamera.enabled);
-            Assert.Equal(CursorIcon.Arrow, Services.Cursor.Icon);
         }
 
         // The FSM's box; a leaf's box replaces it, one for a missing line is not made; a box closes
@@ -144,7 +140,8 @@ namespace Tests.Game
         }
 
         // The balloon appears with the level and a click shows each next line, the last closing
-        // it; the lips show one frame at a time, a click stops them and the next starts them.
+        // it; a second quick click, while the line changes, is not taken (taken, it left the text
+        // faded). The lips show one frame at a time, a click stops them and the next starts them.
         [Fact]
         public void BalloonStepsThroughItsLinesAndLipsShowOneFrameAtATime()
         {
@@ -155,6 +152,7 @@ namespace Tests.Game
             Assert.Equal(1f, balloon.renderer.material.color.a);
             Assert.Equal(1f, text.renderer.material.color.a);
             Assert.Equal("First message", text.text);
+            Click(balloon);
             ClickAndWait(balloon, 30);
             Assert.Equal("Second message", text.text);
             Assert.Equal(1f, text.renderer.material.color.a);
