@@ -5,11 +5,14 @@ namespace Example
     /// <summary>
     /// Hidden-object scenes (G9; "HO" in the name): items to find from the HUD list, each with its
     /// label line in unit "ho" named after it, built under an inactive root and woken in order.
+    /// CabinetHO, TrainHO and LockerHO are entered from a level's control (MiniGames); the door the
+    /// search's end shows (after TrainHO, PlateHO's) leads back to that level.
     /// CabinetHO: consistent Cup and Key, an ordinary Vase, and a HeddenLocation that shows the Door;
     /// TrainHO: a consistent Ring, a HeddenLocation that shows the Gate and the ScreenFader that
-    /// fades on to the next level after the last find; PlateHO: a behaviour
-    /// tree that lists the Plate, reddens its label, waits for the find and clears the list;
-    /// LockerHO: a consistent Clock, 29 ordinary items and a CursorLocker.
+    /// fades on to the next level (PlateHO) after the last find; PlateHO: a behaviour
+    /// tree that lists the Plate, reddens its label, waits for the find and clears the list, and
+    /// the Door back to TrainHO's level; LockerHO: a consistent Clock, 29 ordinary items, a
+    /// CursorLocker and the Door.
     /// </summary>
     public static partial class GameHost
     {
@@ -19,7 +22,7 @@ namespace Example
             HoItem(root, "Cup", -200f, true);
             HoItem(root, "Key", 0f, true);
             HoItem(root, "Vase", 200f, false);
-            HoLocation(root, "Door");
+            HoLocation(root, "Door", "CabinetHO");
             root.SetActive(true);
         }
 
@@ -27,7 +30,7 @@ namespace Example
         {
             GameObject root = HoRoot();
             HoItem(root, "Ring", 0f, true);
-            HoLocation(root, "Gate");
+            HoLocation(root, "Gate", null);
             root.SetActive(true);
             LevelFades();
         }
@@ -53,6 +56,7 @@ namespace Example
             sequence.AddAction(red);
             sequence.AddAction(logic.AddComponent<HiddenObjectsColected>());
             sequence.AddAction(logic.AddComponent<DestroyHiddenLabels>());
+            HoLocation(root, "Door", "TrainHO");
             root.SetActive(true);
         }
 
@@ -67,6 +71,7 @@ namespace Example
             for (int i = 0; i < names.Length; i++)
                 HoItem(root, names[i], 0f, i == 0).transform.position = new Vector3(-450f + 100f * (i % 10), 100f - 100f * (i / 10), 0f);
             Set(Child(root, "Locker").AddComponent<CursorLocker>(), "_maxClicks", 3);
+            HoLocation(root, "Door", "LockerHO");
             root.SetActive(true);
         }
 
@@ -92,12 +97,19 @@ namespace Example
         }
 
         // The HeddenLocation whose ActiveAction shows the inactive door (above the items) at the
-        // last find.
-        private static void HoLocation(GameObject root, string door)
+        // last find; given the search a level's control enters, the door is the exit back to it.
+        private static void HoLocation(GameObject root, string door, string entered)
         {
             var shown = Child(root, door);
             shown.transform.position = new Vector3(0f, 150f, 0f);
             shown.AddComponent<MeshRenderer>();
+            if (entered != null)
+            {
+                shown.AddComponent<BoxCollider>().size = new Vector3(100f, 100f, 1f);
+                var exit = shown.AddComponent<gotolevel>();
+                exit.OrLevelIndex = LevelIndex(MiniGames[entered].level);
+                exit.pObject = FadePrefab();
+            }
             shown.SetActive(false);
             var go = Child(root, "Location");
             var location = go.AddComponent<HeddenLocation>();

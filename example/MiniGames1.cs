@@ -132,7 +132,8 @@ namespace Example
 
         // Each mini-game scene: the level whose control enters it and to which "Won" goes back (an
         // Lnn game's level nn), the message "Won" sends the controller for its end, and the one the
-        // scene's reset control sends (no control where the controller has no reset).
+        // scene's reset control sends (no control where the controller has no reset); each
+        // hidden-object search, its level only (the door its end shows leads back there).
         private static readonly Dictionary<string, (string level, string end, string reset)> MiniGames = new Dictionary<string, (string, string, string)>
         {
             ["Disc"] = ("HenrysCabinet", "FinalState", "FullReset"), ["LockPick"] = ("EngineerHouse", "AllUp", null),
@@ -146,10 +147,11 @@ namespace Example
             ["DiceTurnstiles"] = ("Temple", "FinalState", "FullReset"), ["ColourLinks"] = ("Cave1", "FinalState", "FullReset"),
             ["Statues"] = ("Cave2", "FinalState", null), ["BallTiles"] = ("CaveUp", "FinalState", "FullReset"),
             ["PistonCrystals"] = ("Mountain", "FinalState", "FullReset"), ["PicturePuzzle"] = ("Funicular", "Finish", null),
-            ["PackingBox"] = ("Train2", "FinalState", null), ["GateGears"] = ("Fork", "Finish", null),
+            ["PackingBox"] = ("Fork", "FinalState", null), ["GateGears"] = ("Fork", "Finish", null),
             ["SpotDifference"] = ("Tunnel", "Finish", null), ["Circuit"] = ("CollapsePlace", "FinalState", null),
             ["KeyPad"] = ("Hall", "Finish", null), ["KeySafe"] = ("Train2", "Finish", "Reset"),
-            ["ShootingGallery"] = ("Fork", "Finish", null)
+            ["ShootingGallery"] = ("Fork", "Finish", null), ["CabinetHO"] = ("HenrysCabinet", null, null),
+            ["TrainHO"] = ("Train2", null, null), ["LockerHO"] = ("Storage", null, null)
         };
 
         // A mini-game level's FSM, as the mini-game levels hold it: a frame after the scene starts
@@ -185,7 +187,7 @@ namespace Example
             level.GetComponent<PlayMakerFSM>().Fsm.GetState("Won").Add<SendMessage>(a => { a.gameObject = Target(piece); a.functionName = message; a.parameter = parameter; });
         }
 
-        // The level's controls entering its mini-games, a row along the top of the view (in a level
+        // The level's controls entering its mini-games and searches, a row along the top of the view (in a level
         // built for nothing else, with the camera and travel every level holds).
         private static void MiniGameEntries(string level)
         {

@@ -1,3 +1,4 @@
+using Actions;
 using UnityEngine;
 
 namespace Example
@@ -97,7 +98,7 @@ namespace Example
         }
 
         // G43: a 4x3 box whose top-left cell is at (-50,25); items A and B (2x2) and C (4x1) wait
-        // on the right.
+        // on the right; the full box sets Fork's L05_isCuCarDone.
         private static void BuildPackingBox()
         {
             GameObject slot = Engine.CreatePrefab("Prefabs/QuadBoxSlot", "QuadBoxSlot");
@@ -110,6 +111,7 @@ namespace Example
             Set(box, "_slotPrefab", slot);
             Set(box, "_width", 4);
             Set(box, "_height", 3);
+            Set(box, "_victoryFlagName", VictoryFlag(GlobalBool.L05_isCuCarDone));
             root.SetActive(true);
             string[] names = { "A", "B", "C" };
             int[] widths = { 2, 2, 4 }, heights = { 2, 2, 1 };

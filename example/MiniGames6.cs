@@ -1,3 +1,5 @@
+using Actions;
+using HutongGames.PlayMaker;
 using UnityEngine;
 
 namespace Example
@@ -28,7 +30,8 @@ namespace Example
         }
 
         // G46: ten slots in a row 100 apart (slot 0 first, each other one after the one before),
-        // coils 0-3 over slots 6-9, five lamps, and a circuit lamp watching slots 0 and 1.
+        // coils 0-3 over slots 6-9, five lamps, and a circuit lamp watching slots 0 and 1; all lamps
+        // out set CollapsePlace's L09_isGeneratorOff.
         private static void BuildCircuit()
         {
             GameObject root = FlagGameRoot("Transformer", null);
@@ -56,10 +59,20 @@ namespace Example
             Set(transformer, "_coils", coils);
             Set(transformer, "_lamps", lamps);
             Set(transformer, "_slots", slots);
+            Set(transformer, "_victoryFlag", VictoryFlag(GlobalBool.L09_isGeneratorOff));
             var circuit = MiniGamePiece(root, "ElectricalCircuit", 0f, 0f, 0f, 0f).AddComponent<ElectricalCircuit>();
             Set(circuit, "_lampSprite", MiniGamePiece(circuit.gameObject, "lamp", -400f, 300f, 0f, 0f).AddComponent<exSprite>());
             Set(circuit, "_slots", new[] { slots[0].renderer as ParticleRenderer, slots[1].renderer as ParticleRenderer });
             root.SetActive(true);
+        }
+
+        // The story flag a game's win writes (its serialized victory flag's name): the scene's "Play"
+        // watches it every frame (GlobalBoolTest) and goes to "Won" once it is set.
+        private static string VictoryFlag(GlobalBool flag)
+        {
+            GameObject.Find("Level").GetComponent<PlayMakerFSM>().Fsm.GetState("Play").Add<GlobalBoolTest>(a =>
+                { a.boolVariable = flag; a.isTrue = FsmEvent.GetFsmEvent("Solved"); a.everyFrame = true; });
+            return flag.ToString();
         }
 
         // G47: four digits 100 apart, the pointer below them, the buttons below that.

@@ -99,6 +99,28 @@ namespace Tests.Game
             Assert.Equal("PlateHO", Application.loadedLevelName);
         }
 
+        // Each search entered from its level's control and found through: the door its end shows
+        // (PlateHO's after TrainHO's fader) leads back to the level.
+        [Theory]
+        [InlineData("HenrysCabinet", "CabinetHO")]
+        [InlineData("Train2", "TrainHO")]
+        [InlineData("Storage", "LockerHO")]
+        public void SearchEnteredFromItsLevelLeadsBackThere(string level, string search)
+        {
+            Enter(level, search);
+            for (int step = 0; step < 20 && Application.loadedLevelName != level; step++)
+            {
+                HiddenObject item = Items().FirstOrDefault(h => h.Collectible && !h.Collapsed);
+                if (item != null)
+                    Find(item.name);
+                else if (GameObject.Find("Scene/Door") != null)
+                    ClickAndWait("Scene/Door", 70);
+                else
+                    Engine.RunFrames(60);
+            }
+            Assert.Equal(level, Application.loadedLevelName);
+        }
+
         // Gap 1: the list and the inventory tab follow each click on the toggle.
         [Fact]
         public void TabToggleShowsAndHidesTheList()

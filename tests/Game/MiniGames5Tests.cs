@@ -100,7 +100,7 @@ namespace Tests.Game
         [Fact]
         public void PackingBoxRefusesAnItemOverTheEdgeAndFillsToWin()
         {
-            Load("PackingBox");
+            Enter("Fork", "PackingBox");
             GameObject c = GameObject.Find("C");
             Click(c, Services.GUICamera);
             ClickCell(0, 1);
@@ -120,7 +120,8 @@ namespace Tests.Game
             Click(c, Services.GUICamera);
             ClickCell(0, 0);
 
-            Assert.True((bool)Hash["quad_box_complete"]);
+            Assert.True((bool)Hash["L05_isCuCarDone"]);
+            AssertBackIn("Fork");
         }
 
         [Fact]

@@ -47,7 +47,7 @@ namespace Tests.Game
         [Fact]
         public void CoilsInTheFirstFourSlotsPutEveryLampOut()
         {
-            Load("Circuit");
+            Enter("CollapsePlace", "Circuit");
             var transformer = GameObject.Find("Transformer").GetComponent<Transformer>();
             GameObject[] coils = Enumerable.Range(0, 4).Select(i => GameObject.Find("coil" + i)).ToArray();
             GameObject[] slots = Enumerable.Range(0, 10).Select(i => GameObject.Find("coil_slot" + i)).ToArray();
@@ -70,9 +70,10 @@ namespace Tests.Game
             for (int i = 1; i < 4; i++)
                 MoveCoil(coils[i], slots[i].transform.position);
             Assert.All(lamps, l => Assert.False(l.enabled));
-            Assert.Equal(true, Services.SaveLoad.CurrentProfile.Hash["transformer_complete"]);
+            Assert.Equal(true, Services.SaveLoad.CurrentProfile.Hash["L09_isGeneratorOff"]);
             Assert.All(coils, c => Assert.False(c.collider.enabled));
             Assert.False(transformer.enabled);
+            AssertBackIn("CollapsePlace");
         }
 
         [Fact]
