@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Actions;
 using HUD.QuestDevice.InventoryHandle;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
@@ -9,9 +10,9 @@ namespace Example
     /// <summary>
     /// The quest device (G51): in MineDown two devices in zoom zones 2 and 3 (a click on a zone opens
     /// it: ZoomZoneNumber set), each listing the paper knife, which lies in the level, whose FSMs go
-    /// from Idle to Pressed on MOUSE DOWN; in the quest-device scene (53) a gear
-    /// (bg, the turning Teeth and the Ghost) whose FSM takes FadeOut, turned after M and finished
-    /// after F by SendingMessage.
+    /// from Idle to Pressed on MOUSE DOWN, and the fire Mine's Lamp waits for; in the quest-device
+    /// scene (53) a gear (bg, the turning Teeth and the Ghost) whose FSM takes FadeOut, turned after
+    /// M and finished after F by SendingMessage.
     /// </summary>
     public static partial class GameHost
     {
@@ -33,6 +34,9 @@ namespace Example
             knife.AddComponent<BoxCollider>().size = new Vector3(60f, 60f, 1f);
             knife.AddComponent<Rigidbody>();
             knife.AddComponent<Tool>();
+            // The fire, lit by a click: L27_isFireBurn, which Mine's Lamp waits for.
+            Control(root, "Fire", new Vector3(0f, -200f, 0f), new Vector2(100f, 100f))
+                .Add<SetGlobalBool>(a => { a.boolVar = GlobalBool.L27_isFireBurn; a.value = true; });
             root.SetActive(true);
         }
 

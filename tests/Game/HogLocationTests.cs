@@ -100,7 +100,7 @@ namespace Tests.Game
 
         // The unlisted dessert takes no click; the curtain's HIDE reddens the key's label only (the
         // logic, without HogObject, changes none and searches on); the gated Lamp is listed once
-        // its flag is set.
+        // MineDown's fire is lit.
         [Fact]
         public void UnlistedItemsTakeNoClickAndTheGatedOneWaitsForItsFlag()
         {
@@ -114,7 +114,8 @@ namespace Tests.Game
             Assert.Equal(Color.green, LabelColor("Pie"));
             Assert.Equal(new Color(0.75f, 0f, 0f, 1f), LabelColor("Key"));
 
-            Hash[Actions.GlobalBool.L27_isFireBurn.ToString()] = true;
+            Load("MineDown");
+            Click(GameObject.Find("Fire"));
             Load("Mine");
             Assert.Contains("Lamp_label", Labels());
         }

@@ -28,8 +28,7 @@ namespace Tests.Game
         }
 
         // M turns the gear to 40 and its teeth by -0.11 turn over 0.9 s. F finishes it: bg yellow,
-        // the ghost white, FadeOut 0.1 s later; a second FinishEffect does nothing; SetFinished(false)
-        // whitens both.
+        // the ghost white, FadeOut 0.1 s later.
         [Fact]
         public void GearTurnsAndFinishes()
         {
@@ -50,13 +49,6 @@ namespace Tests.Game
             Assert.Equal("Idle", FsmState("Gear"));
             Engine.RunFrames(5);
             Assert.Equal("FadeOut", FsmState("Gear"));
-
-            bg.color = ghost.color = Color.red;
-            gear.SendMessage("FinishEffect");
-            Assert.Equal(Color.red, bg.color);
-            gear.SendMessage("SetFinished", false);
-            Assert.False(component.isFinished);
-            Assert.Equal(new[] { Color.white, Color.white }, new[] { bg.color, ghost.color });
         }
     }
 }

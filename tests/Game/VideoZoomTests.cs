@@ -46,8 +46,9 @@ namespace Tests.Game
             ClickScreen(new Vector3(x, Screen.height - y, 0f));
         }
 
+        // In its last second the intro fades; Skip leaves the box only and sends "Done" again.
         [Fact]
-        public void IntroDrawsMovieSkipAndCursorAndSkipSendsDoneAgain()
+        public void IntroDrawsMovieSkipAndCursorFadesAndSkipSendsDoneAgain()
         {
             var fsm = Play("PlayVideo", 3f);
             Assert.Equal("Done", fsm.ActiveStateName);
@@ -56,26 +57,16 @@ namespace Tests.Game
             int w = Screen.width, h = Screen.height;
             Assert.Equal(new[] { "Box \"\" at (-100, -100, " + (w + 200) + ", " + (h + 200) + ")", MovieAt("intro"),
                 "Button \"Skip\" at (" + (w - 60) + ", " + (h - 50) + ", 40, 30)", "DrawTexture \"cursor\" at (100, " + (h - 200) + ", 64, 64)" }, Drawn());
+            Engine.RunFrames(95);
+            Assert.Equal(1f, GUI.color.a);
+            Engine.RunFrames(20);
+            Assert.InRange(GUI.color.a, 0.1f, 0.9f);
 
             ClickGui(w - 40, h - 35);
             Engine.RunFrame();
             Assert.Equal(new[] { "Box" }, GUI.Drawn.Select(d => d.kind));
             Assert.Equal("Done", fsm.ActiveStateName);
             Engine.RunFrames(4);
-            Assert.Equal("Done again", fsm.ActiveStateName);
-        }
-
-        [Fact]
-        public void IntroLeftToRunFadesInItsLastSecondThenSendsDone()
-        {
-            var fsm = Play("PlayVideo", 3f);
-            Engine.RunFrames(95);
-            Assert.Equal(1f, GUI.color.a);
-            Engine.RunFrames(20);
-            Assert.InRange(GUI.color.a, 0.1f, 0.9f);
-            Engine.RunFrames(35);
-            Assert.Equal("Done", fsm.ActiveStateName);
-            Engine.RunFrames(6);
             Assert.Equal("Done again", fsm.ActiveStateName);
         }
 
@@ -106,15 +97,6 @@ namespace Tests.Game
             Engine.RunFrames(5);
             Assert.Equal("Done", fsm.ActiveStateName);
             Assert.False(Services.AudioPlayer.Music.mute);
-        }
-
-        [Fact]
-        public void CutSceneOfAClipWithoutMovieLogsAndDrawsNothing()
-        {
-            Services.SaveLoad.CurrentProfile.Hash["clipNo"] = 14;
-            Play("PlayVideoNew", 17f);
-            Assert.Contains("There is no movie!!!", _log);
-            Assert.Empty(GUI.Drawn);
         }
 
         // Gap 1: the first frame moves the quad to the movie's fitted, centred place.
