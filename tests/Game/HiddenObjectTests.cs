@@ -112,7 +112,7 @@ namespace Tests.Game
             {
                 HiddenObject item = Items().FirstOrDefault(h => h.Collectible && !h.Collapsed);
                 if (item != null)
-                    Find(item.name);
+                    ClickAndWait(item.gameObject, 50);
                 else if (GameObject.Find("Scene/Door") != null)
                     ClickAndWait("Scene/Door", 70);
                 else

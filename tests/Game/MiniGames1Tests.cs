@@ -77,7 +77,7 @@ namespace Tests.Game
             ["PicturePuzzle"] = () => Global(GameHost.PuzzleVariable).Value && GameObject.Find("PuzzleDone") != null,
             ["GateGears"] = () => Global("gate_game_completed").Value,
             ["SpotDifference"] = () => Global("difference_found").Value && GameObject.Find("Win") != null,
-            ["Circuit"] = () => (bool)Services.SaveLoad.CurrentProfile.Hash["transformer_complete"] && !GameObject.Find("lamp4").GetComponent<exSprite>().enabled,
+            ["Circuit"] = () => (bool)Services.SaveLoad.CurrentProfile.Hash["L09_isGeneratorOff"] && !GameObject.Find("lamp4").GetComponent<exSprite>().enabled,
             ["KeyPad"] = () => Global("dancing_hall_opened").Value,
             ["KeySafe"] = () => Global("key_safe_completed").Value && GameObject.Find("KeySafe") == null,
             ["ShootingGallery"] = () => Global("tir_game_completed").Value,
