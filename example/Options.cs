@@ -82,12 +82,5 @@ namespace Example
             Set(pin, "_limits", new Vector2(-2f, 2f) * unit);
             return pin.gameObject;
         }
-
-        // A named profile, as the profiles window makes it: the config names it, SaveConfig loads it.
-        public static void UseProfile(string name)
-        {
-            Services.SaveLoad.Config.CurrentProfileName = name;
-            Services.SaveLoad.SaveConfig();
-        }
     }
 }
