@@ -125,11 +125,14 @@ namespace Example
         }
 
         // A scene's builder is the method named "Build" + the scene's name, in any file of this
-        // class; a scene without one is empty. A level a mini-game is entered from gets its control.
+        // class; a scene without one is empty. A level of HintsDB's list then gets what every level
+        // holds, and a level a mini-game is entered from gets its control.
         private static System.Action Builder(string scene)
         {
             MethodInfo build = typeof(GameHost).GetMethod("Build" + scene, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
             var builder = build != null ? (System.Action)Delegate.CreateDelegate(typeof(System.Action), build) : () => { };
+            if (HintsUtil.GetLevelList().ContainsValue(scene))
+                builder += () => Level(scene);
             return MiniGames.Values.Any(g => g.level == scene) ? builder + (() => MiniGameEntries(scene)) : builder;
         }
 

@@ -39,10 +39,8 @@ namespace Example
 
         private static void BuildTrainStop()
         {
-            Level(3, 2, 4);
             Exit("L4_Door", new Vector3(200f, 0f, 0f), "EngineerHouse", 0).tag = "Transition";
             Exit("GoBack_L02", new Vector3(-200f, -150f, 0f), "Train2", 0).tag = "Transition";
-            LevelFades();
         }
 
         // A hint target the player clicks, with an 80-unit collider.

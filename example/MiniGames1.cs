@@ -168,7 +168,7 @@ namespace Example
             machine.Fsm.AddState("Play").Add<ThisIsMGLocation>().Add<SendMessage>(a => { a.gameObject = Target(root); a.functionName = "StartGame"; })
                 .Add<SendMessage>(a => { a.gameObject = Target(cursorLock); a.functionName = "SetFlag"; a.parameter = true; })
                 .AddTransition(winEvent, "Won").AddTransition("Global_MGSkip", "Won");
-            machine.Fsm.AddState("Won").Add<SendMessage>(a => { a.gameObject = Target(root); a.functionName = end; })
+            machine.Fsm.AddState("Won").Add<ThisIsMGLocation>().Add<SendMessage>(a => { a.gameObject = Target(root); a.functionName = end; })
                 .Add<SendMessage>(a => { a.gameObject = Target(cursorLock); a.functionName = "SetFlag"; a.parameter = false; })
                 .Add<Wait>(a => a.time = 2f).AddTransition("FINISHED", "Back");
             machine.Fsm.AddState("Back").Add<GoToLevel>(a => a.levelName = level);
@@ -185,12 +185,9 @@ namespace Example
             level.GetComponent<PlayMakerFSM>().Fsm.GetState("Won").Add<SendMessage>(a => { a.gameObject = Target(piece); a.functionName = message; a.parameter = parameter; });
         }
 
-        // The level's controls entering its mini-games, a row along the top of the view (in a level
-        // built for nothing else, with the camera and travel every level holds).
+        // The level's controls entering its mini-games, a row along the top of the view.
         private static void MiniGameEntries(string level)
         {
-            if (UnityEngine.Camera.main == null)
-                Level(LevelIndex(level) - 3);
             int n = 0;
             foreach (var game in MiniGames)
                 if (game.Value.level == level)

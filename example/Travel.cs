@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Actions;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
@@ -12,40 +15,64 @@ namespace Example
     public static partial class GameHost
     {
         // HenrysCabinet (L01): an exit by name to Train2 (its collider centre off its position) and
-        // one by index to TrainStop, with the fades a level starts with; the hint targets. It opens
-        // its own map node and those of its exits' levels.
+        // one by index to TrainStop; the hint targets.
         private static void BuildHenrysCabinet()
         {
-            Level(1, 2, 3);
             Exit("toTrain2", new Vector3(200f, 100f, 0f), "Train2", 0);
             Exit("toTrainStop", new Vector3(-200f, 100f, 0f), null, LevelIndex("TrainStop"));
-            LevelFades();
             HintObjects();
         }
 
         // EngineerHouse (L04), where the map is opened, with a map tab beside a diary tab.
         private static void BuildEngineerHouse()
         {
-            Level(4);
             MapTabs();
         }
 
-        // What every level holds: its camera, TargetCamera (a camera drawing into a texture, which
-        // the exits' zoom follows) and its travel FSM, which keeps the location and opens the given
-        // map nodes as the level is reached.
-        private static void Level(params int[] mapNodes)
+        // What every level (L01-L32) holds beside what its builder made: the scene camera if it
+        // made none; the exits of the game's level map (HintsDB) as the hint reads them, tagged
+        // "Transition": "L<n>_..." to each level it leads on to, "GoBack_L<nn>" to the level listing
+        // it (an exit the builder made to that level takes the name; else the way back lies at the
+        // left, the ways on in a row above the HUD strip); its travel FSM, which keeps the location
+        // and opens its own map node and those of its exits' levels as the level is reached;
+        // TargetCamera (a camera drawing into a texture, which the exits' zoom follows) and the
+        // fades, unless it has them.
+        private static void Level(string scene)
         {
-            SceneCamera();
+            int level = LevelIndex(scene) - 3;
+            if (UnityEngine.Camera.main == null)
+                SceneCamera();
+            Func<gotolevel, int> leads = e => string.IsNullOrEmpty(e.LevelName) ? e.OrLevelIndex : LevelIndex(e.LevelName);
+            Func<IEnumerable<gotolevel>> exits = () => UnityEngine.Object.FindObjectsOfType(typeof(gotolevel)).Cast<gotolevel>();
+            Dictionary<int, int[]> map = HintsUtil.GetLevelMap();
+            float[] row = { 90f, 240f, -60f };
+            int n = 0;
+            foreach (int to in HintsUtil.GetTransitions(level, map))
+            {
+                bool back = map[level] == null || !map[level].Contains(to);
+                string name = back ? "GoBack_L" + to.ToString("00") : "L" + to + "_" + SceneNames[to + 3];
+                gotolevel exit = exits().FirstOrDefault(e => leads(e) == to + 3) ?? Exit(name, back ? new Vector3(-450f, 0f, 0f) : new Vector3(row[n++], -170f, 0f), SceneNames[to + 3], 0);
+                if (exit.tag != "Transition")
+                {
+                    exit.name = name;
+                    exit.tag = "Transition";
+                }
+            }
             var travel = new GameObject("Travel").AddComponent<PlayMakerFSM>();
             travel.FsmVariables.Add(new FsmInt("location"));
             FsmState reached = travel.Fsm.AddState("Reached");
             reached.Add<GetCurrentLocation>(a => a.store = new FsmInt("location"));
-            foreach (int node in mapNodes)
+            foreach (int node in exits().Select(e => leads(e) - 3).Prepend(level))
                 reached.Add<SetMapState>(a => { a._locIndex = node; a._stateValue = 1; });
-            var target = new GameObject("TargetCamera").AddComponent<Camera>();
-            target.orthographic = true;
-            target.orthographicSize = 384f;
-            target.targetTexture = new RenderTexture(1024, 768, 24);
+            if (GameObject.Find("TargetCamera") == null)
+            {
+                var target = new GameObject("TargetCamera").AddComponent<Camera>();
+                target.orthographic = true;
+                target.orthographicSize = 384f;
+                target.targetTexture = new RenderTexture(1024, 768, 24);
+            }
+            if (UnityEngine.Object.FindObjectOfType(typeof(CameraFade)) == null)
+                LevelFades();
         }
 
         private static GameObject FadePrefab()

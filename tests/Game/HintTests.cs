@@ -115,26 +115,31 @@ namespace Tests.Game
             Assert.Empty(exceptions);
         }
 
-        // TrainStop, reached by HenrysCabinet's exit: the item lies in L01, so the hint marks the
-        // way back; the door leads on to L04 (level 7).
+        // Away from the item's level the charged hint marks the way back, in Train2 (reached by the
+        // cabinet's way on), TrainStop and Fork (by TrainStop's); Fork's way back leads to TrainStop.
         [Fact]
-        public void FromTrainStopTheHintMarksTheWayBackAndItsDoorLeadsOn()
+        public void AwayFromTheItemsLevelTheHintMarksTheWayBackThatLeadsThere()
         {
             NewGame();
-            ClickAndWait("toTrainStop", 60);
+            var exceptions = Exceptions();
+            foreach (var (exit, back) in new[] { ("L2_Train2", "GoBack_L01"), ("L3_TrainStop", "GoBack_L02"), ("L5_Fork", "GoBack_L03") })
+            {
+                ClickAndWait(exit, 60);
+                Assert.Equal(new[] { At(back) }, ClickHint(Hint));
+            }
+            ClickAndWait("GoBack_L03", 60);
             Assert.Equal("TrainStop", Application.loadedLevelName);
-            Engine.RunFrames(1500);
-            Assert.Equal(new[] { At("GoBack_L02") }, ClickHint(Hint));
-            ClickAndWait("L4_Door", 60);
-            Assert.Equal(7, Application.loadedLevel);
+            Assert.Empty(exceptions);
         }
 
         // A mini-game entered from its level hides the hint and shows the skip button, which
-        // charges in 60 s (Casual); skipped, the game ends and the level's hint is back, charged.
+        // charges in 60 s (Casual); skipped, the game ends (the hint's place takes no click), and
+        // the level's hint is back, charged, and marks the way back.
         [Fact]
         public void MiniGameShowsTheSkipButtonUntilItEnds()
         {
             NewGame();
+            var exceptions = Exceptions();
             HintAnimate hint = Hint;
             Enter("Hut", "PotionPipes");
             var skip = (SkipAnimate)Object.FindObjectOfType(typeof(SkipAnimate));
@@ -147,10 +152,14 @@ namespace Tests.Game
             Assert.Equal(new[] { 4, 5 }, Shown(skip.steps));
 
             Skip();
+            Click(hint.button, Services.HUDCamera);
+            Assert.Empty(Effects());
             AssertBackIn("Hut");
             Assert.False(skip.gameObject.activeInHierarchy);
             Assert.True(hint.gameObject.activeInHierarchy);
             Assert.True(On(hint));
+            Assert.Equal(new[] { At("GoBack_L12") }, ClickHint(hint));
+            Assert.Empty(exceptions);
         }
     }
 }

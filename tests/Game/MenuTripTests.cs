@@ -14,7 +14,7 @@ namespace Tests.Game
         {
             StartGame();
             NewGame();
-            ClickAndWait("toTrain2", 60);
+            ClickAndWait("L2_Train2", 60);
         }
 
         // The trip keeps the level and the flag in the file, and the menu's GUI layer takes clicks

@@ -151,6 +151,7 @@ namespace Tests.Game
         [Fact]
         public void PopUpGoToMenuSavesTheLevelAndFadesToTheStart()
         {
+            Engine.RunFrames(100);
             Services.SaveLoad.CurrentProfile.CurrentLevel = 5;
             Click(PopUp("menuButton"));
             Engine.RunFrame();

@@ -64,7 +64,7 @@ namespace Tests.Game
 
             Assert.Equal(new[] { "num = 20", "num = 6", "num = 11", "num = 16", "num = 1" }, _log.Where(l => l.StartsWith("num")));
             Assert.Equal("Won", FsmState(disc));
-            Assert.False(HudShowsMiniGame());
+            Assert.True(HudShowsMiniGame());
             Assert.False(Global("00Sys_isESCBlocked").Value);
             Assert.Null(GameObject.Find("BlockAllPrefab(Clone)"));
         }
@@ -102,7 +102,7 @@ namespace Tests.Game
             Engine.RunFrames(3000);
             Skip();
             Assert.Equal("Won", fsm.ActiveStateName);
-            Assert.False(HudShowsMiniGame());
+            Assert.True(HudShowsMiniGame());
             Engine.RunFrames(50);
             Assert.True(Ended[game]());
             AssertBackIn(level);

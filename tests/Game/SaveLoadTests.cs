@@ -80,20 +80,20 @@ namespace Tests.Game
         public void DoorClickedToItsCheckpointIsFoundThereAfterARestart()
         {
             NewGame();
-            ClickAndWait("toTrain2", 60);
+            ClickAndWait("L2_Train2", 60);
             GameObject door = GameObject.Find("Door");
             foreach (string state in new[] { "Open", "Checkpoint", "Past" })
             {
                 Click(door);
                 Assert.Equal(state, FsmState(door.transform));
             }
-            ClickAndWait("toCabinet", 60);
+            ClickAndWait("GoBack_L01", 60);
 
             Restart();
             ClickAndWait("Splash", 2);
             ClickAndWait("PlayButton", 60);
             Assert.Equal("HenrysCabinet", Application.loadedLevelName);
-            ClickAndWait("toTrain2", 60);
+            ClickAndWait("L2_Train2", 60);
             Assert.Equal("Checkpoint", FsmState("Door"));
         }
 

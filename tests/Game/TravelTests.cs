@@ -51,7 +51,7 @@ namespace Tests.Game
         {
             Load("HenrysCabinet", 1);
             Engine.RunFrames(101);
-            GameObject exit = GameObject.Find("toTrain2");
+            GameObject exit = GameObject.Find("L2_Train2");
             Input.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(220f, 110f, 0f)));
             Engine.RunFrames(2);
             Assert.Equal(CursorIcon.Transition, Services.Cursor.Icon);

@@ -121,6 +121,7 @@ namespace Tests.Game
         [Fact]
         public void RenderedVideoShowsOnItsQuadAndEnds()
         {
+            NewGame();
             var fsm = Play("PlayRenderVideo", 1f);
             Assert.Equal("render", fsm.renderer.material.mainTexture.name);
             Assert.DoesNotContain(_log, l => l.Contains("Exception"));
