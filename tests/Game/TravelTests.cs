@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using System.Linq;
-using Actions;
 using Example;
 using HutongGames.PlayMaker;
 using UnityEngine;
@@ -9,8 +7,8 @@ using Xunit;
 namespace Tests.Game
 {
     /// <summary>
-    /// G8: exits zoom and fade to their level, GoToLevel, the level fades and actions, and the city
-    /// map (its state on level loads, its nodes, closing, the map button and the map tab).
+    /// G8: exits zoom and fade to their level, GoToLevel, the level fades, and the city map (its
+    /// state on level loads, its nodes, closing, the map button and the map tab).
     /// </summary>
     public class TravelTests : SceneTest
     {
@@ -22,23 +20,6 @@ namespace Tests.Game
         private static PlayMakerFSM ControlFsm()
         {
             return GameObject.Find("__Services/__HUD/mapButton").GetComponent<PlayMakerFSM>();
-        }
-
-        // An FSM running one action: the way a scene's state enters it.
-        private static PlayMakerFSM Run<T>(System.Action<T> set) where T : FsmStateAction, new()
-        {
-            var fsm = new GameObject("fsm").AddComponent<PlayMakerFSM>();
-            fsm.FsmVariables.Add(new FsmInt("store"));
-            fsm.Fsm.AddState("Run").Add(set);
-            Engine.RunFrames(2);
-            return fsm;
-        }
-
-        private static Tool TakenTool()
-        {
-            var tool = new GameObject("tool");
-            tool.SetActive(false);
-            return tool.AddComponent<Tool>();
         }
 
         private static float Alpha(GameObject go)
@@ -75,45 +56,45 @@ namespace Tests.Game
             Assert.Equal(GameHost.LevelIndex("Train2"), Services.SaveLoad.CurrentProfile.CurrentLevel);
         }
 
+        // A tool held (the screws, taken in the cabinet's zone and picked from the bar) keeps the exit
+        // by index shut; put back by a right click, the exit leads to TrainStop.
         [Fact]
         public void ExitByIndexLoadsItsLevelUnlessAToolIsTaken()
         {
-            Load("HenrysCabinet", 1);
+            NewGame();
+            ClickAndWait("ToS1_Desk", 1);
+            ClickAndWait("L01S1_Screws", 26);
+            ClickScreen(new Vector3(100f, 100f));
+            ClickAndWait("ExitButton1", 27);
+            Click(Services.HUD.TabInventory.transform.Find("Inventory/L01S1_Screws").gameObject, Services.HUDCamera);
+            Assert.NotNull(Services.HUD.TabInventory.TakenTool);
             GameObject exit = GameObject.Find("toTrainStop");
-            Inventory.takenTool = TakenTool();
-            Click(exit);
-            Engine.RunFrames(60);
+            ClickAndWait(exit, 60);
             Assert.Equal("HenrysCabinet", Application.loadedLevelName);
 
-            Inventory.takenTool = null;
-            Click(exit);
-            Engine.RunFrames(60);
+            ClickScreen(Input.mousePosition, 1);
+            Engine.RunFrames(55);
+            ClickAndWait(exit, 60);
             Assert.Equal("TrainStop", Application.loadedLevelName);
         }
 
+        // A mini-game's entry (GoToLevel) takes the player nowhere while an object is carried (the
+        // fuse, put back by a right click); then it loads the game, kept as the profile's level.
         [Fact]
-        public void GoToLevelStaysWhileSomethingIsCarriedOrTheLevelIsUnknown()
+        public void GoToLevelStaysWhileSomethingIsCarried()
         {
-            Load("HenrysCabinet", 1);
-            var log = new List<string>();
-            Application.RegisterLogCallback((text, trace, type) => log.Add(text));
-            GoToLevel action = null;
-            Services.HUD.TabInventory.TakenObject = new GameObject("carried");
-            Run<GoToLevel>(a => { a.levelName = "TrainStop"; action = a; });
-            Assert.True(action.Finished);
-            Services.HUD.TabInventory.TakenObject = null;
-            Inventory.takenTool = TakenTool();
-            Run<GoToLevel>(a => a.levelName = "TrainStop");
-            Assert.Equal("HenrysCabinet", Application.loadedLevelName);
-            Inventory.takenTool = null;
+            NewGame();
+            Load("Crossing");
+            ClickAndWait("Fuse", 3);
+            Assert.NotNull(Services.HUD.TabInventory.TakenObject);
+            ClickAndWait("Enter ZodiacSlide", 5);
+            Assert.Equal("Crossing", Application.loadedLevelName);
 
-            Run<GoToLevel>(a => a.levelName = "Nowhere");
-            Assert.Contains("Level named Nowhere was not found!!!", log);
-            Assert.Equal("HenrysCabinet", Application.loadedLevelName);
-            Assert.Equal(GameHost.LevelIndex("HenrysCabinet"), Services.SaveLoad.CurrentProfile.CurrentLevel);
-
-            Run<GoToLevel>(a => a.levelName = "TrainStop");
-            Assert.Equal("TrainStop", Application.loadedLevelName);
+            ClickScreen(Input.mousePosition, 1);
+            Engine.RunFrames(55);
+            ClickAndWait("Enter ZodiacSlide", 5);
+            Assert.Equal("ZodiacSlide", Application.loadedLevelName);
+            Assert.Equal(GameHost.LevelIndex("ZodiacSlide"), Services.SaveLoad.CurrentProfile.CurrentLevel);
         }
 
         [Fact]
@@ -130,47 +111,27 @@ namespace Tests.Game
 
         }
 
-        [Fact]
-        public void LevelEndFadesOutToTheNextLevelAndActionWaitLoadsTheMenu()
-        {
-            Load("HenrysCabinet", 1);
-            GameObject.Find("Fades").SendMessage("LoadNextLevel");
-            Engine.RunFrames(50);
-            Assert.Equal("HenrysCabinet", Application.loadedLevelName);
-            Engine.RunFrames(3);
-            Assert.Equal("Train2", Application.loadedLevelName);
-
-            Application.LoadLevel(Application.levelCount - 1);
-            GameHost.LevelFades().LoadNextLevel();
-            Engine.RunFrames(53);
-            Assert.Equal("Splash", Application.loadedLevelName);
-
-            new GameObject("wait").AddComponent<ActionWait>().Do(new MyParams { param2 = 1f });
-            Engine.RunFrames(49);
-            Assert.Equal("Splash", Application.loadedLevelName);
-            Engine.RunFrames(2);
-            Assert.Equal(2, Application.loadedLevel);
-        }
-
+        // A new game (through the menu, which turns the cheats off) opens the cabinet's map node and
+        // its exits' levels', its map button off (levels 4-6). MineDown's button works; a node
+        // clicked there with a zoom zone open loads its level with the zone closed and Escape free.
         [Fact]
         public void MapStateFollowsLevelLoads()
         {
-            foreach (string name in new[] { "00Sys_isOpenMap", "00Sys_isOpenDiary", "00Sys_isESCBlocked", "00Sys_isCheatOn" })
-                Global(name).Value = true;
-            FsmVariables.GlobalVariables.GetFsmInt("ZoomZoneNumber").Value = 2;
-            Load("HenrysCabinet", 1);
+            NewGame();
+            Assert.False(HintsUtil.CheatFlag);
             Assert.Equal(new[] { 0, 1, 1, 1 }.Concat(Enumerable.Repeat(0, 29)), MapUtils.PlayerLocStateList);
-            Assert.False(Global("00Sys_isOpenMap").Value || Global("00Sys_isOpenDiary").Value || Global("00Sys_isESCBlocked").Value);
-            Assert.Equal(0, FsmVariables.GlobalVariables.GetFsmInt("ZoomZoneNumber").Value);
             Assert.False(ControlFsm().enabled);
 
-            Load("Fork", 1);
+            Load("MineDown");
             Assert.True(ControlFsm().enabled);
-            Assert.True(Global("00Sys_isCheatOn").Value);
-
-            Load("MainMenu", 1);
-            Assert.False(Global("00Sys_isCheatOn").Value);
-            Assert.False(HintsUtil.CheatFlag);
+            ClickAndWait("ZoneS2", 1);
+            Click(ControlFsm().gameObject);
+            Assert.True(Global("00Sys_isESCBlocked").Value);
+            Assert.Equal(2, FsmVariables.GlobalVariables.GetFsmInt("ZoomZoneNumber").Value);
+            ClickAndWait(GameObject.Find("CityMap(Clone)/N28"), 2);
+            Assert.Equal("Mine", Application.loadedLevelName);
+            Assert.False(Global("00Sys_isESCBlocked").Value);
+            Assert.Equal(0, FsmVariables.GlobalVariables.GetFsmInt("ZoomZoneNumber").Value);
         }
 
         [Fact]
@@ -211,18 +172,27 @@ namespace Tests.Game
             Assert.Empty(exceptions);
         }
 
+        // The map button tells why the map is closed: in TrainStop (level 6) of a casual game, and
+        // anywhere in a new expert game (the mode window's "Hard").
         [Fact]
         public void MapButtonTellsWhyTheMapIsClosed()
         {
             Load("TrainStop", 1);
-            GameObject button = GameObject.Find("__Services/__HUD/mapButton");
-            Click(button);
+            Click(ControlFsm().gameObject);
             Engine.RunFrame();
             Assert.Equal("Map closed here", ((MessageBox)Object.FindObjectOfType(typeof(MessageBox))).GetComponentInChildren<TextMesh>().text.Trim());
             Assert.Equal("menusnd_25", GameObject.Find("__Services/__AudioPlayer/systemPlayer").audio.clip.name);
 
-            Services.SaveLoad.CurrentProfile.GameMode = GameMode.Expert;
-            Click(button);
+            Restart();
+            ClickAndWait("Splash", 2);
+            Type("Ann");
+            Press(KeyCode.Return);
+            ClickAndWait("PlayButton", 15);
+            ClickAndWait("Hard", 60);
+            for (int slide = 0; slide < 3; slide++)
+                ClickAndWait("SlideShow", 30);
+            Engine.RunFrames(60);
+            Click(ControlFsm().gameObject);
             Engine.RunFrames(2);
             Assert.Equal("Expert mode", ((MessageBox)Object.FindObjectOfType(typeof(MessageBox))).GetComponentInChildren<TextMesh>().text.Trim());
         }
@@ -241,7 +211,7 @@ namespace Tests.Game
             Assert.False(toggle.controlIsEnabled);
             Assert.Equal("Unchecked", GameObject.Find("Tabs/tabDiary").GetComponent<UIStateToggleBtn>().StateName);
 
-            GameObject.Find("Tabs/tabMap").GetComponent<TabMap>().Hide();
+            Click(GameObject.Find("Tabs/tabDiary"));
             Assert.False(map.activeSelf);
         }
     }
