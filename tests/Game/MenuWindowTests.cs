@@ -173,6 +173,7 @@ namespace Tests.Game
         [Fact]
         public void PopUpGoToMenuSavesTheLevelAndFadesToTheStart()
         {
+            Engine.RunFrames(100);
             Click(PopUp("menuButton"));
             Engine.RunFrame();
             Assert.Equal(Forge, SavedLevel());

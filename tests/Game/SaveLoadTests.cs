@@ -49,7 +49,7 @@ namespace Tests.Game
         [Fact]
         public void DoorCrateAndFlagsAreFoundAgainAfterARestart()
         {
-            ClickAndWait("toTrain2", 60);
+            ClickAndWait("L2_Train2", 60);
             AssertFlagsRead();
             GameObject door = GameObject.Find("Door");
             foreach (string state in new[] { "Open", "Checkpoint", "Past" })
@@ -59,13 +59,13 @@ namespace Tests.Game
             }
             Click(GameObject.Find("Crate"));
             Assert.False(GameObject.Find("Crate").renderer.enabled);
-            ClickAndWait("toCabinet", 60);
+            ClickAndWait("GoBack_L01", 60);
 
             RestartAndPlay();
             Assert.Equal("HenrysCabinet", Application.loadedLevelName);
             Hashtable hash = Services.SaveLoad.CurrentProfile.Hash;
             Assert.Equal(new object[] { true, 3, true }, new[] { hash["isCaneTaken"], hash["clipNo"], hash["L01.door"] });
-            ClickAndWait("toTrain2", 60);
+            ClickAndWait("L2_Train2", 60);
             FsmVariables saved = Fsm("Door").FsmVariables;
             Assert.Equal("Checkpoint", FsmState("Door"));
             Assert.Equal((true, 7, 2.5f, "key"), (saved.BoolVariables[0].Value, saved.IntVariables[0].Value, saved.FloatVariables[0].Value, saved.StringVariables[0].Value));
@@ -100,8 +100,8 @@ namespace Tests.Game
             ClickScreen(new Vector3(100f, 100f));
             Engine.RunFrames(27);
             ClickAndWait("ExitButton1", 1);
-            ClickAndWait("toTrain2", 60);
-            ClickAndWait("toCabinet", 60);
+            ClickAndWait("L2_Train2", 60);
+            ClickAndWait("GoBack_L01", 60);
             AssertCabinetAsLeft();
 
             RestartAndPlay();
