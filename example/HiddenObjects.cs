@@ -45,12 +45,14 @@ namespace Example
             var sequence = logic.AddComponent<Sequence>();
             sequence.root = true;
             var add = logic.AddComponent<AddHiddenLabel>();
-            Set(add, "_target", plate);
+            add.GetTargetType();
+            add.target = plate;
             Set(add, "_unit", "ho");
             Set(add, "_line", "Plate");
             Set(add, "_color", new Color(0f, 1f, 0f, 0.5f));
             var red = logic.AddComponent<ChangeHiddenLabelColor>();
-            Set(red, "_target", plate);
+            red.GetTargetType();
+            red.target = plate;
             Set(red, "_color", Color.red);
             sequence.AddAction(add);
             sequence.AddAction(red);

@@ -70,7 +70,8 @@ namespace Example
             if (logic != null)
             {
                 var click = logic.AddComponent<ClickDetection>();
-                Set(click, "_target", go);
+                click.GetTargetType();
+                click.target = go;
                 var sequence = logic.AddComponent<Sequence>();
                 sequence.root = true;
                 sequence.AddAction(click);

@@ -59,7 +59,8 @@ namespace Example
             {
                 GameObject tree = ToolTree(root, step.Item2, step.Item1);
                 var send = tree.AddComponent<SendingMessage>();
-                Set(send, "_target", gear);
+                send.GetTargetType();
+                send.target = gear;
                 Set(send, "_message", step.Item2);
                 tree.GetComponent<Sequence>().AddAction(send);
             }

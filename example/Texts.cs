@@ -100,7 +100,8 @@ namespace Example
             var sequence = logic.AddComponent<Sequence>();
             sequence.root = true;
             var plases = logic.AddComponent<ShowPlases>();
-            Set(plases, "_target", plaque);
+            plases.GetTargetType();
+            plases.target = plaque;
             Set(plases, "_text", "Plaque text");
             sequence.AddAction(plases);
             var key = logic.AddComponent<KeyPress>();

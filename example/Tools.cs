@@ -104,7 +104,8 @@ namespace Example
             GameObject tube = Target(root, "L01S0_BlueprintTube", -400f, 150f);
             tube.AddComponent<MeshRenderer>();
             var addObject = ToolTree(root, "AddObject", KeyCode.O).AddComponent<AddObjectToInventory>();
-            Set(addObject, "_target", tube);
+            addObject.GetTargetType();
+            addObject.target = tube;
             Set(addObject, "_message", "");
             addObject.GetComponent<Sequence>().AddAction(addObject);
 
