@@ -21,6 +21,14 @@ namespace Tests.Game
             Application.RegisterLogCallback((text, stack, type) => _log.Add(text));
         }
 
+        // The host's player choice goes back to the level's own, for the tests that come after.
+        public override void Dispose()
+        {
+            GameHost.Video = "PlayVideo";
+            GameHost.MovieSeconds = 3f;
+            base.Dispose();
+        }
+
         private static PlayMakerFSM Play(string video, float seconds)
         {
             GameHost.Video = video;
