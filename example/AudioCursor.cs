@@ -58,11 +58,7 @@ namespace Example
             HoverObject("Gears", new Vector3(200f, 100f, 0f), CursorIcon.Gears);
 
             // A tool lying between them: while it is held they show no icon.
-            var knife = new GameObject("L01S1_PaperKnife");
-            knife.transform.position = new Vector3(0f, 100f, 0f);
-            knife.AddComponent<BoxCollider>().size = new Vector3(60f, 60f, 1f);
-            knife.AddComponent<Rigidbody>();
-            knife.AddComponent<Tool>();
+            LyingTool(new GameObject("L01S1_PaperKnife"), new Vector3(0f, 100f, 0f));
         }
 
         // A 100-unit box the scene camera sees, showing the icon while hovered.

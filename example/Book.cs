@@ -40,11 +40,7 @@ namespace Example
                 LogicNode<AddTask>(tree, "Add", "_idTask", "t3"),
                 LogicNode<DeleteTask>(tree, "Delete", "_idTask", "t1"));
 
-            var pencil = Child(hall, "pencil_diary");
-            pencil.transform.position = new Vector3(400f, 200f, 0f);
-            pencil.AddComponent<BoxCollider>().size = new Vector3(60f, 60f, 1f);
-            pencil.AddComponent<Rigidbody>();
-            var tool = pencil.AddComponent<Tool>();
+            Tool tool = LyingTool(Child(hall, "pencil_diary"), new Vector3(400f, 200f, 0f));
             Set(tool, "_textLabelId", 708);
             Set(tool, "_labelPrefab", Resources.Load("Prefabs/HUD/ToolLabel"));
             hall.SetActive(true);

@@ -30,10 +30,7 @@ namespace Example
                 device.GetComponent<PlayMakerFSM>().Fsm.AddState("Pressed");
                 Set(device.AddComponent<QDInventoryToolsHandle>(), "_tools", new List<Tool> { ToolPrefab("L01S1_PaperKnife").GetComponent<Tool>() });
             }
-            GameObject knife = Part(root, "L01S1_PaperKnife", new Vector3(0f, 200f, 0f));
-            knife.AddComponent<BoxCollider>().size = new Vector3(60f, 60f, 1f);
-            knife.AddComponent<Rigidbody>();
-            knife.AddComponent<Tool>();
+            LyingTool(Child(root, "L01S1_PaperKnife"), new Vector3(0f, 200f, 0f));
             // The fire, lit by a click: L27_isFireBurn, which Mine's Lamp waits for.
             Control(root, "Fire", new Vector3(0f, -200f, 0f), new Vector2(100f, 100f))
                 .Add<SetGlobalBool>(a => { a.boolVar = GlobalBool.L27_isFireBurn; a.value = true; });

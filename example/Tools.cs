@@ -128,6 +128,15 @@ namespace Example
             return go;
         }
 
+        // A tool lying in a level at a place in the scene, taken by a click on its 60-unit box.
+        private static Tool LyingTool(GameObject go, Vector3 position)
+        {
+            go.transform.position = position;
+            go.AddComponent<BoxCollider>().size = new Vector3(60f, 60f, 1f);
+            go.AddComponent<Rigidbody>();
+            return go.AddComponent<Tool>();
+        }
+
         // A target whose FSM waits in "Wait" and goes to the state named after each event.
         private static PlayMakerFSM UseTarget(GameObject root, string name, float x, float y, params string[] events)
         {
