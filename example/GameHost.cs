@@ -96,7 +96,7 @@ namespace Example
             Engine.RunFrame();
         }
 
-        private static void Press(KeyCode key)
+        public static void Press(KeyCode key)
         {
             Input.SetKey(key, true);
             Engine.RunFrame();
@@ -104,7 +104,7 @@ namespace Example
             Engine.RunFrame();
         }
 
-        private static void TypeKeys(string keys)
+        public static void TypeKeys(string keys)
         {
             foreach (char c in keys.ToUpperInvariant())
                 Press((KeyCode)Enum.Parse(typeof(KeyCode), c.ToString()));

@@ -65,10 +65,7 @@ namespace Tests
 
         protected static void Press(KeyCode key)
         {
-            Input.SetKey(key, true);
-            Engine.RunFrame();
-            Input.SetKey(key, false);
-            Engine.RunFrame();
+            GameHost.Press(key);
         }
 
         // The mouse to a screen point, one frame to hover, then a press and a release frame.
@@ -96,8 +93,7 @@ namespace Tests
 
         protected static void Type(string keys)
         {
-            foreach (char c in keys)
-                Press((KeyCode)Enum.Parse(typeof(KeyCode), c.ToString().ToUpperInvariant()));
+            GameHost.TypeKeys(keys);
         }
 
         // The game brought up as a run starts: the first scene, whose FSM creates the services root.
