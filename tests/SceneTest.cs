@@ -212,12 +212,18 @@ namespace Tests
             return path;
         }
 
-        // The popup strip's trip to the main menu (it saves the level), then Play back into it.
-        protected static void MenuTrip()
+        // A control of the popup strip's panel, shown by hovering the game menu strip's tab.
+        protected static GameObject Strip(string control)
         {
             Input.SetMousePosition(Camera.main.WorldToScreenPoint(GameObject.Find("GameMenu/tab").transform.position));
             Engine.RunFrame();
-            Click(GameObject.Find("GameMenu/IngamePopUpMenu/panel/menuButton"));
+            return GameObject.Find("GameMenu/IngamePopUpMenu/panel/" + control);
+        }
+
+        // The popup strip's trip to the main menu (it saves the level), then Play back into it.
+        protected static void MenuTrip()
+        {
+            Click(Strip("menuButton"));
             Engine.RunFrames(60);
             ClickAndWait("Splash", 2);
             ClickAndWait("PlayButton", 60);

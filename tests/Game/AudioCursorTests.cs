@@ -33,12 +33,6 @@ namespace Tests.Game
             return UnityEngine.Cursor.texture != null ? UnityEngine.Cursor.texture.name : null;
         }
 
-        // The popup strip, opened by hovering its tab.
-        private static Transform Strip(string part)
-        {
-            Hover("GameMenu/tab");
-            return GameObject.Find("GameMenu/IngamePopUpMenu/panel").transform.Find(part);
-        }
 
         // The sources take the volumes of the profile the profiles window makes current: bob's
         // new one, then ann's (named in the first-run box, her music set by the popup strip's
@@ -52,10 +46,10 @@ namespace Tests.Game
             Type("ann");
             Press(KeyCode.Return);
             Load("Arbour");
-            GameObject music = Strip("musicSlider").gameObject;
+            GameObject music = Strip("musicSlider");
             Drag(music, music.transform.position + Vector3.right * -20f);
             Assert.Equal(0.4f, player.MusicVolume, 4);
-            ClickAndWait(Strip("menuButton").gameObject, 60);
+            ClickAndWait(Strip("menuButton"), 60);
             ClickAndWait("Splash", 2);
 
             ClickAndWait("ProfilesButton", 15);
@@ -119,7 +113,7 @@ namespace Tests.Game
         [Fact]
         public void SystemCursorKeepsNoTexture()
         {
-            Click(Strip("cursor").gameObject);
+            Click(Strip("cursor"));
             Assert.Null(UnityEngine.Cursor.texture);
             Assert.True(Services.SaveLoad.CurrentProfile.IsSystemCursor);
 

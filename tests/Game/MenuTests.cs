@@ -186,9 +186,7 @@ namespace Tests.Game
             ClickButton("PlayButton");
             ClickAndWait("Hard", 60);
             Load("Train2");
-            Input.SetMousePosition(Camera.main.WorldToScreenPoint(GameObject.Find("GameMenu/tab").transform.position));
-            Engine.RunFrame();
-            ClickAndWait("GameMenu/IngamePopUpMenu/panel/menuButton", 60);
+            ClickAndWait(Strip("menuButton"), 60);
             ClickAndWait("Splash", 2);
             Assert.Equal("Expert", MenuState());
             ClickButton("PlayButton");

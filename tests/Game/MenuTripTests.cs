@@ -22,9 +22,7 @@ namespace Tests.Game
         [Fact]
         public void PopUpTripKeepsTheLevelAndFlagAndTheMenuTakesGuiClicks()
         {
-            Input.SetMousePosition(Camera.main.WorldToScreenPoint(GameObject.Find("GameMenu/tab").transform.position));
-            Engine.RunFrame();
-            Click(GameObject.Find("GameMenu/IngamePopUpMenu/panel/menuButton"));
+            Click(Strip("menuButton"));
             Engine.RunFrames(60);
             ClickAndWait("Splash", 2);
 

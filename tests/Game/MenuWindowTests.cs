@@ -93,7 +93,7 @@ namespace Tests.Game
         [Fact]
         public void OptionsWindowShowsAndSetsTheSavedOptions()
         {
-            PopUp("fullScreen");
+            Strip("fullScreen");
             GameObject menu = OpenMenu();
             Click(Part(menu, "optionsButton"));
             GameObject window = Part(menu, "OptionsWindow");
@@ -112,8 +112,8 @@ namespace Tests.Game
             var seen = new (bool, bool, CursorState)[2];
             for (int i = 0; i < seen.Length; i++)
             {
-                Click(PopUp("fullScreen"));
-                Click(PopUp("cursor"));
+                Click(Strip("fullScreen"));
+                Click(Strip("cursor"));
                 Engine.RunFrame();
                 seen[i] = (Services.SaveLoad.CurrentProfile.IsFullScreen, Screen.fullScreen, Services.Cursor.State);
             }
@@ -138,18 +138,10 @@ namespace Tests.Game
             Assert.Equal((trainStop, trainStop), (Services.SaveLoad.CurrentProfile.CurrentLevel, SavedLevel()));
         }
 
-        // Hovering the game menu strip's tab shows the popup's panel.
-        private static GameObject PopUp(string control)
-        {
-            Input.SetMousePosition(Camera.main.WorldToScreenPoint(GameObject.Find("GameMenu/tab").transform.position));
-            Engine.RunFrame();
-            return GameObject.Find("GameMenu/IngamePopUpMenu/panel/" + control);
-        }
-
         [Fact]
         public void PopUpExitWindowFadesInAndCancelKillsItChildByChild()
         {
-            Click(PopUp("exitButton"));
+            Click(Strip("exitButton"));
             var window = (ExitWindow)Object.FindObjectsOfType(typeof(ExitWindow)).Single();
             Assert.Equal(("ExitWindow", null, Vector3.zero), (window.name, window.transform.parent, window.transform.position));
             Engine.RunFrames(27);
@@ -174,7 +166,7 @@ namespace Tests.Game
         public void PopUpGoToMenuSavesTheLevelAndFadesToTheStart()
         {
             Engine.RunFrames(100);
-            Click(PopUp("menuButton"));
+            Click(Strip("menuButton"));
             Engine.RunFrame();
             Assert.Equal(Forge, SavedLevel());
             Assert.False(Services.GUICamera.enabled);

@@ -72,12 +72,9 @@ namespace Tests.Game
         [Fact]
         public void PopUpSlidersSetTheProfileNamedAfterItStarted()
         {
-            Input.SetMousePosition(Camera.main.WorldToScreenPoint(GameObject.Find("GameMenu/tab").transform.position));
-            Engine.RunFrame();
-            Transform panel = GameObject.Find("GameMenu/IngamePopUpMenu/panel").transform;
             foreach (var slider in new[] { ("soundSlider", -40f), ("musicSlider", -20f) })
             {
-                GameObject control = panel.Find(slider.Item1).gameObject;
+                GameObject control = Strip(slider.Item1);
                 Drag(control, control.transform.position + Vector3.right * slider.Item2);
             }
 

@@ -248,8 +248,8 @@ namespace Tests.Game
         {
             AddFive();
             Take("L01S0_Cloth");
-            Input.SetMousePosition(Camera.main.WorldToScreenPoint(GameObject.Find("GameMenu/tab").transform.position));
-            Engine.RunFrames(2);
+            Strip("closeButton");
+            Engine.RunFrame();
             Assert.NotNull(GameObject.Find("GameMenu/IngamePopUpMenu/panel"));
             Assert.Null(Services.HUD.TabInventory.TakenTool);
         }
