@@ -38,26 +38,27 @@ namespace Example
         private static void BuildPlateHO()
         {
             GameObject root = HoRoot();
+            _nodeId = 0;
             var plate = Child(root, "Plate");
             plate.AddComponent<MeshRenderer>();
             plate.AddComponent<BoxCollider>().size = new Vector3(80f, 80f, 1f);
             var logic = Child(root, "Logic");
-            var sequence = logic.AddComponent<Sequence>();
+            var sequence = Node<Sequence>(logic);
             sequence.root = true;
-            var add = logic.AddComponent<AddHiddenLabel>();
+            var add = Node<AddHiddenLabel>(logic);
             add.GetTargetType();
             add.target = plate;
             Set(add, "_unit", "ho");
             Set(add, "_line", "Plate");
             Set(add, "_color", new Color(0f, 1f, 0f, 0.5f));
-            var red = logic.AddComponent<ChangeHiddenLabelColor>();
+            var red = Node<ChangeHiddenLabelColor>(logic);
             red.GetTargetType();
             red.target = plate;
             Set(red, "_color", Color.red);
             sequence.AddAction(add);
             sequence.AddAction(red);
-            sequence.AddAction(logic.AddComponent<HiddenObjectsColected>());
-            sequence.AddAction(logic.AddComponent<DestroyHiddenLabels>());
+            sequence.AddAction(Node<HiddenObjectsColected>(logic));
+            sequence.AddAction(Node<DestroyHiddenLabels>(logic));
             HoLocation(root, "Door", "TrainHO");
             root.SetActive(true);
         }
@@ -98,8 +99,9 @@ namespace Example
             return item;
         }
 
-        // The HeddenLocation whose ActiveAction shows the inactive door (above the items) at the
-        // last find; given the search a level's control enters, the door is the exit back to it.
+        // The HeddenLocation whose ActiveAction shows the door (above the items) at the last find;
+        // given the search a level's control enters, the door is the exit back to it. Its TotalSaver
+        // hides it at the first start and shows it again in a search restored after its end.
         private static void HoLocation(GameObject root, string door, string entered)
         {
             var shown = Child(root, door);
@@ -112,7 +114,7 @@ namespace Example
                 exit.OrLevelIndex = LevelIndex(MiniGames[entered].level);
                 exit.pObject = FadePrefab();
             }
-            shown.SetActive(false);
+            shown.AddComponent<TotalSaver>().deactivateOnStart = true;
             var go = Child(root, "Location");
             var location = go.AddComponent<HeddenLocation>();
             Set(location, "_actionObject", new MyParams { go = shown });

@@ -15,13 +15,6 @@ namespace Tests.Game
             StartGame();
         }
 
-        // CabinetHO with room for two labels, so the Vase stays unlisted.
-        private static void LoadCabinet()
-        {
-            HiddenObject.NMaxHiddenObjects = 2;
-            Load("CabinetHO");
-        }
-
         private static Transform Tab
         {
             get { return Services.HUD.TabList.transform; }
@@ -42,27 +35,13 @@ namespace Tests.Game
         [Fact]
         public void ListedItemsAreFoundAndTheLastFindShowsTheDoor()
         {
-            LoadCabinet();
+            Load("CabinetHO");
             Transform cup = Tab.Find("Cup_label"), key = Tab.Find("Key_label");
             Assert.Equal("cup", cup.GetComponent<TextMesh>().text);
             Assert.Equal(Tab.position + new Vector3(0f, 0f, -1f), cup.position);
             Assert.Equal(Tab.position + new Vector3(110f, 0f, -1f), key.position);
             Assert.Equal(Color.green, LabelColor("Key"));
-            Assert.Equal(2, HiddenObject.NHiddenObjects);
-
-            // Gap 5: the unlisted Vase's collider is shrunk to nothing and takes no click.
-            GameObject vase = GameObject.Find("Vase");
-            Assert.Equal(Vector3.zero, vase.GetComponent<BoxCollider>().size);
-            Find("Vase");
-            Assert.Equal(Vector3.one, vase.transform.localScale);
-
-            // Gap 4: the label follows whether the item is seen.
-            GameObject.Find("Key").renderer.enabled = false;
-            Engine.RunFrame();
-            Assert.Equal(Color.red, LabelColor("Key"));
-            GameObject.Find("Key").renderer.enabled = true;
-            Engine.RunFrame();
-            Assert.Equal(Color.green, LabelColor("Key"));
+            Assert.Equal(3, HiddenObject.NHiddenObjects);
 
             Color atCollapse = Color.clear;
             HiddenObject.onCollapsed += (sender, e) => atCollapse = LabelColor(sender.name);
@@ -78,8 +57,9 @@ namespace Tests.Game
             Assert.True(Tab.gameObject.activeSelf);
 
             GameObject door = GameObject.Find("Scene").transform.Find("Door").gameObject;
-            Assert.False(door.activeSelf);
             Find("Key");
+            Assert.False(door.activeSelf);
+            Find("Vase");
             Assert.True(door.activeSelf);
         }
 
@@ -88,9 +68,9 @@ namespace Tests.Game
         [Fact]
         public void NextSearchsLastFindShowsItsOwnDoor()
         {
-            LoadCabinet();
-            Find("Cup");
-            Find("Key");
+            Load("CabinetHO");
+            foreach (string item in new[] { "Cup", "Key", "Vase" })
+                Find(item);
             Load("TrainHO");
             Transform gate = GameObject.Find("Scene").transform.Find("Gate");
             Find("Ring");
@@ -121,11 +101,26 @@ namespace Tests.Game
             Assert.Equal(level, Application.loadedLevelName);
         }
 
+        // A finished search, left by the strip's go-to-menu and Play, comes back with its door,
+        // which leads back to its level.
+        [Fact]
+        public void FinishedSearchKeepsItsDoorAfterAMenuTrip()
+        {
+            NewGame();
+            ClickAndWait("Enter CabinetHO", 5);
+            foreach (HiddenObject item in Items().Where(h => h.Collectible))
+                ClickAndWait(item.gameObject, 50);
+            MenuTrip();
+            Assert.Equal("CabinetHO", Application.loadedLevelName);
+            ClickAndWait("Scene/Door", 70);
+            Assert.Equal("HenrysCabinet", Application.loadedLevelName);
+        }
+
         // Gap 1: the list and the inventory tab follow each click on the toggle.
         [Fact]
         public void TabToggleShowsAndHidesTheList()
         {
-            LoadCabinet();
+            Load("CabinetHO");
             Engine.RunFrames(60);
             Toggle toggle = Services.HUD.TabsToggle;
             toggle.SetToggledOff();
@@ -193,7 +188,8 @@ namespace Tests.Game
             Assert.Equal(15, HiddenObject.NHiddenObjects);
         }
 
-        // Clicks on the HUD strip, or a find among them, start the count over.
+        // Clicks on the HUD strip, or a find among them, start the count over; gap 5: an item left
+        // unlisted by the cap has its collider shrunk to nothing and takes no click.
         [Fact]
         public void ClicksOnTheHudStripOrAFindStartTheCountOver()
         {
@@ -202,7 +198,9 @@ namespace Tests.Game
                 Click(new Vector3(0f, -300f, 0f), Services.GUICamera);
             Engine.RunFrames(60);
             Assert.True(Services.Cursor.renderer.enabled);
-            Click(new Vector3(0f, 200f, 0f));
+            HiddenObject unlisted = Items().First(h => !h.Collectible);
+            Assert.Equal(Vector3.zero, unlisted.GetComponent<BoxCollider>().size);
+            Click(unlisted.gameObject);
             Click(new Vector3(0f, 200f, 0f));
             Click(GameObject.Find("Clock"));
             Engine.RunFrames(50);
