@@ -21,6 +21,7 @@ namespace Example
             var root = new GameObject("Location");
             root.SetActive(false);
             root.AddComponent<HogLocation>();
+            _nodeId = 0;
             var logic = Child(root, "Logic");
             Set(HogItem(root, logic, "Cup", -300f), "_consistent", true);
             HogObject key = HogItem(root, logic, "Key", -150f);
@@ -69,10 +70,10 @@ namespace Example
             Set(item, "_labelID", new StringID("ho", name));
             if (logic != null)
             {
-                var click = logic.AddComponent<ClickDetection>();
+                var click = Node<ClickDetection>(logic);
                 click.GetTargetType();
                 click.target = go;
-                var sequence = logic.AddComponent<Sequence>();
+                var sequence = Node<Sequence>(logic);
                 sequence.root = true;
                 sequence.AddAction(click);
             }

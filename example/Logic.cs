@@ -139,13 +139,22 @@ namespace Example
         /// </summary>
         private static T LogicNode<T>(GameObject parent, string name, params object[] fields) where T : LogicAction
         {
-            T node = Child(parent, name).AddComponent<T>();
-            node.id = ++_nodeId;
+            T node = Node<T>(Child(parent, name));
             for (int i = 0; i < fields.Length; i += 2)
                 if ((string)fields[i] == "_target" && node.GetTargetType() != null)
                     node.target = fields[i + 1];
                 else
                     Set(node, (string)fields[i], fields[i + 1]);
+            return node;
+        }
+
+        /// <summary>
+        /// A tree node on the object, with the level's next id (its save key), as the editor numbers it.
+        /// </summary>
+        private static T Node<T>(GameObject go) where T : LogicAction
+        {
+            T node = go.AddComponent<T>();
+            node.id = ++_nodeId;
             return node;
         }
 

@@ -42,6 +42,7 @@ namespace Example
             SceneCamera();
             var root = new GameObject("QuestDevice");
             root.SetActive(false);
+            _nodeId = 0;
 
             GameObject gear = Child(root, "Gear");
             gear.AddComponent<PlayMakerFSM>().Fsm.AddState("Idle").AddTransition("FadeOut", "FadeOut");
@@ -55,7 +56,7 @@ namespace Example
             foreach (var step in new[] { (KeyCode.M, "MoveOnePosition"), (KeyCode.F, "FinishEffect") })
             {
                 GameObject tree = ToolTree(root, step.Item2, step.Item1);
-                var send = tree.AddComponent<SendingMessage>();
+                var send = Node<SendingMessage>(tree);
                 send.GetTargetType();
                 send.target = gear;
                 Set(send, "_message", step.Item2);

@@ -75,6 +75,7 @@ namespace Example
             SceneCamera();
             var root = new GameObject("Dialogs");
             root.SetActive(false);
+            _nodeId = 0;
 
             var dialog = Child(root, "Dialog");
             var fsm = dialog.AddComponent<PlayMakerFSM>();
@@ -97,19 +98,19 @@ namespace Example
 
             // The level's logic: the plaque shows its text; after M, a message and a missing line.
             var logic = Child(root, "Logic");
-            var sequence = logic.AddComponent<Sequence>();
+            var sequence = Node<Sequence>(logic);
             sequence.root = true;
-            var plases = logic.AddComponent<ShowPlases>();
+            var plases = Node<ShowPlases>(logic);
             plases.GetTargetType();
             plases.target = plaque;
             Set(plases, "_text", "Plaque text");
             sequence.AddAction(plases);
-            var key = logic.AddComponent<KeyPress>();
+            var key = Node<KeyPress>(logic);
             Set(key, "_keyCode", KeyCode.M);
             sequence.AddAction(key);
             foreach (string line in new[] { "line1", "none" })
             {
-                var box = logic.AddComponent<ShowMessageBox>();
+                var box = Node<ShowMessageBox>(logic);
                 Set(box, "_line", line);
                 sequence.AddAction(box);
             }

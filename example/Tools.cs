@@ -56,6 +56,7 @@ namespace Example
             SceneCamera();
             var root = new GameObject("Tools");
             root.SetActive(false);
+            _nodeId = 0;
 
             PlayMakerFSM shelf = Listen(Target(root, "Shelf", -500f, 200f), "Take", "Replace", "Remove", "Check");
             shelf.FsmVariables.Add(new FsmBool("taken"), new FsmBool("locked"));
@@ -103,7 +104,7 @@ namespace Example
 
             GameObject tube = Target(root, "L01S0_BlueprintTube", -400f, 150f);
             tube.AddComponent<MeshRenderer>();
-            var addObject = ToolTree(root, "AddObject", KeyCode.O).AddComponent<AddObjectToInventory>();
+            var addObject = Node<AddObjectToInventory>(ToolTree(root, "AddObject", KeyCode.O));
             addObject.GetTargetType();
             addObject.target = tube;
             Set(addObject, "_message", "");
@@ -112,7 +113,7 @@ namespace Example
             GameObject addTools = ToolTree(root, "AddTools", KeyCode.T);
             foreach (string name in ToolLabels.Take(5).Select(t => t.Name).Concat(new[] { "L01S9_Missing" }))
             {
-                var add = addTools.AddComponent<AddTool>();
+                var add = Node<AddTool>(addTools);
                 Set(add, "_name", name);
                 addTools.GetComponent<Sequence>().AddAction(add);
             }
@@ -155,9 +156,9 @@ namespace Example
         private static GameObject ToolTree(GameObject root, string name, KeyCode key)
         {
             var go = Child(root, name);
-            var sequence = go.AddComponent<Sequence>();
+            var sequence = Node<Sequence>(go);
             sequence.root = true;
-            var press = go.AddComponent<KeyPress>();
+            var press = Node<KeyPress>(go);
             Set(press, "_keyCode", key);
             sequence.AddAction(press);
             return go;

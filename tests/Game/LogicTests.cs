@@ -78,6 +78,18 @@ namespace Tests.Game
             Assert.All(GameObject.Find("Logic").GetComponentsInChildren<LogicAction>(), a => Assert.Equal(Complete, a.state));
         }
 
+        // Mine's four click trees, one finished by a find, each come back in their own state after
+        // a trip: each node is saved under its own id.
+        [Fact]
+        public void EachTreeOfALevelKeepsItsOwnStateAfterATrip()
+        {
+            NewGame();
+            Load("Mine", 60);
+            ClickAndWait("Cup", 60);
+            MenuTrip();
+            Assert.Equal(new[] { Complete, Running, Running, Running }, Node<Transform>("Location/Logic").GetComponents<ClickDetection>().Select(c => c.state));
+        }
+
         [Fact]
         public void SelectorTakesTheKeyReleasedWithItsModifier()
         {
