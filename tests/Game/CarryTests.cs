@@ -14,7 +14,6 @@ namespace Tests.Game
         public CarryTests()
         {
             StartGame();
-            Load("Crossing");
         }
 
         private static ActionState Node(string path)
@@ -28,6 +27,22 @@ namespace Tests.Game
             Engine.RunFrames(2);
         }
 
+        // A new game's cabinet: the desk opens the zone holding the screws and the knife, taken to
+        // the bar; the exit to Train2 saves them, so Crossing's bar holds them.
+        private static void TakeScrewsAndKnife()
+        {
+            NewGame();
+            ClickAndWait("ToS1_Desk", 1);
+            foreach (string tool in new[] { "L01S1_Screws", "L01S1_PaperKnife" })
+            {
+                ClickAndWait(tool, 26);
+                ClickScreen(new Vector3(100f, 100f));
+                Engine.RunFrames(27);
+            }
+            ClickAndWait("L2_Train2", 60);
+            Load("Crossing");
+        }
+
         private static void Take(string tool)
         {
             Click(Services.HUD.TabInventory.transform.Find("Inventory/" + tool).gameObject, Services.HUDCamera);
@@ -36,6 +51,7 @@ namespace Tests.Game
         [Fact]
         public void KeyIsCarriedPutBackByARightClickAndUsedOnTheChest()
         {
+            Load("Crossing");
             GameObject key = GameObject.Find("Key");
             Vector3 home = key.transform.position;
             Click(key);
@@ -68,6 +84,7 @@ namespace Tests.Game
         [Fact]
         public void FuseIsAppliedToTheSocketAndATakenToolFollowsTheMouse()
         {
+            TakeScrewsAndKnife();
             GameObject fuse = GameObject.Find("Fuse");
             Click(fuse);
             Engine.RunFrames(3);
@@ -80,7 +97,6 @@ namespace Tests.Game
             Click(GameObject.Find("Socket"));
             Assert.Equal(ActionState.Complete, Node("Carry/Apply"));
 
-            Services.HUD.TabInventory.AddTool("L01S1_Screws");
             Take("L01S1_Screws");
             Tool screws = Services.HUD.TabInventory.TakenTool;
             MoveTo(new Vector3(0f, 50f, 0f));
@@ -100,8 +116,7 @@ namespace Tests.Game
         [Fact]
         public void ToolsArePlacedOrReleasedAndTheKeyDropped()
         {
-            Services.HUD.TabInventory.AddTool("L01S1_Screws");
-            Services.HUD.TabInventory.AddTool("L01S1_PaperKnife");
+            TakeScrewsAndKnife();
             Vector3 stand = GameObject.Find("Stand").transform.position;
             Take("L01S1_Screws");
             MoveTo(stand);
@@ -133,6 +148,7 @@ namespace Tests.Game
         [Fact]
         public void BulbIsPlacedOnTheShelfAndPartsCombined()
         {
+            Load("Crossing");
             var exceptions = Exceptions();
             GameObject shelf = GameObject.Find("Shelf");
             Click(shelf);
@@ -160,6 +176,7 @@ namespace Tests.Game
         [Fact]
         public void MenuAndInventorySlideAwayAndQuestDevicesGo()
         {
+            Load("Crossing");
             Transform root = GameObject.Find("__Services").transform;
             Click(GameObject.Find("MenuHide"));
             Engine.RunFrames(51);

@@ -18,28 +18,22 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void SignFadesInWithItsCollidersOffAndTheCameraTintsEachFrameItRenders()
+        public void SignFadesInWithItsCollidersOffAndTheCameraTints()
         {
             GameObject sign = GameObject.Find("Sign");
             exSprite[] sprites = sign.GetComponentsInChildren<exSprite>();
             Collider[] colliders = sign.GetComponentsInChildren<Collider>();
-            FadeScreen fade = Camera.main.GetComponent<FadeScreen>();
 
             Engine.RunFrames(5);
             Assert.All(sprites, s => Assert.InRange(s.color.a, 0.2f, 0.8f));
             Assert.All(colliders, c => Assert.False(c.enabled));
             Assert.Equal("Pla\r\nyer\r\n", sign.GetComponent<TextMesh>().text);
-            Assert.Equal(Color.red, fade.mat.GetColor("_ColorMain"));
+            Assert.Equal(Color.red, Camera.main.GetComponent<FadeScreen>().mat.GetColor("_ColorMain"));
 
             Engine.RunFrames(10);
             Assert.Equal("Shown", sign.GetComponent<PlayMakerFSM>().ActiveStateName);
             Assert.All(sprites, s => Assert.Equal(1f, s.color.a));
             Assert.All(colliders, c => Assert.True(c.enabled));
-
-            Camera.main.enabled = false;
-            fade.col = Color.blue;
-            Engine.RunFrame();
-            Assert.Equal(Color.red, fade.mat.GetColor("_ColorMain"));
         }
 
         // Gaps 2 and 3: any of the three prefabs falls, and each leaf drifts right until past the

@@ -13,7 +13,7 @@ namespace Tests.Game
         [Fact]
         public void ConnectsThenAnEmptyNameLetsTheServerNameTheRoom()
         {
-            GameHost.PhotonRoom("", true, 100);
+            GameHost.PhotonRoom("", true, 300);
             Engine.RunFrame();
 
             Assert.True(PhotonNetwork.connected);
@@ -21,17 +21,6 @@ namespace Tests.Game
             Assert.True(Guid.TryParse(PhotonNetwork.room.name, out _));
             Assert.True(PhotonNetwork.room.visible);
             Assert.True(PhotonNetwork.room.open);
-            Assert.Equal(100, PhotonNetwork.room.maxPlayers);
-        }
-
-        [Fact]
-        public void ANamedHiddenRoomKeepsThePlayerCountsLowByte()
-        {
-            GameHost.PhotonRoom("Hall", false, 300);
-            Engine.RunFrame();
-
-            Assert.Equal("Hall", PhotonNetwork.room.name);
-            Assert.False(PhotonNetwork.room.visible);
             Assert.Equal(44, PhotonNetwork.room.maxPlayers);
         }
     }

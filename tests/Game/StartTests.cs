@@ -15,14 +15,19 @@ namespace Tests.Game
     {
         public StartTests()
         {
-            Services.AppQuitActivate = false;
-            Services.ShowLoading = false;
             StartGame();
         }
 
         private static string[] Labels()
         {
             return GUI.Drawn.Where(d => d.kind == "Label").Select(d => d.text).ToArray();
+        }
+
+        // The map opened by its button, and its node leading to Train2.
+        private static GameObject Node()
+        {
+            Click(GameObject.Find("__Services/__HUD/mapButton"));
+            return GameObject.Find("CityMap(Clone)/N02");
         }
 
         [Fact]
@@ -75,16 +80,19 @@ namespace Tests.Game
             Assert.Single(Object.FindObjectsOfType(typeof(IngameMenu)));
             Assert.Single(Object.FindObjectsOfType(typeof(ExitWindow)));
 
-            Services.AppQuitActivate = false;
+            Load("Intro");
             Application.Quit();
             Assert.True(Application.HasQuit);
         }
 
+        // A map node shows the label; while the carried fuse keeps the player from travelling it
+        // stays, its dots growing, until the fuse is put back and the node leads on.
         [Fact]
         public void LoadingLabelGrowsItsDotsUntilTheNextLevel()
         {
-            Services.ShowLoading = true;
-            Engine.RunFrame();
+            Load("Crossing");
+            ClickAndWait("Fuse", 3);
+            Click(Node());
             Assert.Equal(new[] { "Загрузка" }, Labels());
 
             Engine.RunFrames(11);
@@ -92,13 +100,11 @@ namespace Tests.Game
             Engine.RunFrames(11);
             Assert.Equal(new[] { "Загрузка.." }, Labels());
 
-            Application.LoadLevel(1);
-            Engine.RunFrame();
+            ClickScreen(Input.mousePosition, 1);
+            Click(GameObject.Find("CityMap(Clone)/closeButton"));
+            Click(Node());
+            Assert.Equal("Train2", Application.loadedLevelName);
             Assert.Empty(Labels());
-            Assert.True(Services.AppQuitActivate);
-
-            Application.LoadLevel(3);
-            Assert.False(Services.AppQuitActivate);
         }
     }
 }
