@@ -181,6 +181,15 @@ namespace Tests
             Engine.RunFrame();
         }
 
+        // A tool lying in the level taken by a click: its flight to the bar, with the caption it
+        // stops under clicked away.
+        protected static void PickUp(string tool)
+        {
+            ClickAndWait(tool, 26);
+            ClickScreen(new Vector3(100f, 100f));
+            Engine.RunFrames(27);
+        }
+
         // The HUD's skip button, which a mini-game's level shows, clicked (it takes the click once
         // it has charged).
         protected static void Skip()

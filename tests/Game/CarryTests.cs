@@ -33,12 +33,8 @@ namespace Tests.Game
         {
             NewGame();
             ClickAndWait("ToS1_Desk", 1);
-            foreach (string tool in new[] { "L01S1_Screws", "L01S1_PaperKnife" })
-            {
-                ClickAndWait(tool, 26);
-                ClickScreen(new Vector3(100f, 100f));
-                Engine.RunFrames(27);
-            }
+            PickUp("L01S1_Screws");
+            PickUp("L01S1_PaperKnife");
             ClickAndWait("L2_Train2", 60);
             Load("Crossing");
         }

@@ -96,12 +96,8 @@ namespace Tests.Game
             ClickAndWait("ToS1_Desk", 1);
             Assert.Equal(new[] { At("L01S1_PaperKnife") }, ClickHint(hint));
 
-            foreach (string tool in new[] { "L01S1_PaperKnife", "L01S1_Screws" })
-            {
-                ClickAndWait(tool, 26);
-                ClickScreen(new Vector3(100f, 100f));
-                Engine.RunFrames(27);
-            }
+            PickUp("L01S1_PaperKnife");
+            PickUp("L01S1_Screws");
             Engine.RunFrames(1500);
             Transform knife = Services.HUD.TabInventory.transform.Find("Inventory/L01S1_PaperKnife");
             Vector3[] effects = ClickHint(hint);

@@ -96,9 +96,7 @@ namespace Tests.Game
             ClickAndWait("L01S0_CaneS0", 60);
             ClickAndWait("L01S0_BlueprintTube", 2);
             ClickAndWait("ToS1_Desk", 1);
-            ClickAndWait("L01S1_PaperKnife", 26);
-            ClickScreen(new Vector3(100f, 100f));
-            Engine.RunFrames(27);
+            PickUp("L01S1_PaperKnife");
             ClickAndWait("ExitButton1", 1);
             ClickAndWait("L2_Train2", 60);
             ClickAndWait("GoBack_L01", 60);

@@ -63,9 +63,8 @@ namespace Tests.Game
         {
             NewGame();
             ClickAndWait("ToS1_Desk", 1);
-            ClickAndWait("L01S1_Screws", 26);
-            ClickScreen(new Vector3(100f, 100f));
-            ClickAndWait("ExitButton1", 27);
+            PickUp("L01S1_Screws");
+            ClickAndWait("ExitButton1", 1);
             Click(Services.HUD.TabInventory.transform.Find("Inventory/L01S1_Screws").gameObject, Services.HUDCamera);
             Assert.NotNull(Services.HUD.TabInventory.TakenTool);
             GameObject exit = GameObject.Find("toTrainStop");
