@@ -62,6 +62,13 @@ namespace Tests.Core
             Assert.Equal("chair_upgrade1", ((Object)_done[0].DataHolding).name);
             Assert.Equal(TaskType.Demo, _done[1].Type);
             Assert.Equal(TaskStatus.Failed, _done[2].Status);
+
+            // A callback chaining the next task into the emptied queue: it runs and finishes once.
+            var exceptions = Exceptions();
+            TaskManager.Instance.CreateTask(new TaskDescription(TaskType.Demo, "1", "1"), (sender, e) => Queue(TaskType.Bundle, path));
+            Engine.RunFrames(3);
+            Assert.Equal(4, _done.Count);
+            Assert.Empty(exceptions);
         }
     }
 }

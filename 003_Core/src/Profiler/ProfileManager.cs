@@ -206,8 +206,8 @@ namespace Core.Profiler
             if (GameConfig.PlayersName.Contains(profileName))
             {                
                 // ProfilePath returns a fresh builder, so Replace swaps the current name for the
-                // target one in that copy only.
-                StringBuilder path = ProfilePath.Replace(GameConfig.CurrentPlayerName, profileName);
+                // target one in that copy only, in its file name after the save folder.
+                StringBuilder path = ProfilePath.Replace(GameConfig.CurrentPlayerName, profileName, _savePath.Length + 1, GameConfig.CurrentPlayerName.Length);
                 File.Delete(path.ToString());
                 GameConfig.PlayersName.Remove(profileName);
                 _usersCount--;

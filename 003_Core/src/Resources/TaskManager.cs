@@ -75,7 +75,8 @@ namespace Core.Resources
 
         private void RunNextTask()
         {
-            if (_tasksPool.Count == 0)
+            // The head may already run: a task a callback queues into the emptied queue starts at once.
+            if (_tasksPool.Count == 0 || _tasksPool[0].Task.Status != TaskStatus.Waiting)
                 return;
 
             TaskHolder holder  = _tasksPool.First();
