@@ -187,9 +187,9 @@ public class Toggle : MonoBehaviour {
 				state = State.ToggledOn;
 			} else if(state == State.ToggledOffHover) {
 				state = State.ToggledOff;
-			} else if(state == State.ToggledOff) {
+			} else if(_isPressed && state == State.ToggledOff) {
 				state = State.ToggledOn;
-			} else if(state == State.ToggledOn) {
+			} else if(_isPressed && state == State.ToggledOn) {
 				state = State.ToggledOff;
 			}
 		}
@@ -225,8 +225,9 @@ public class Toggle : MonoBehaviour {
 	public void Freeze(GameObject sender, EventArgs e) {
 		enabled = false;
 		if(_isMouseOver) {
-			// Freeze shows the on frame under the cursor but leaves _isToggledOn unchanged.
-			state = State.ToggledOn;
+			// Freeze shows the plain frame of the current value under the cursor, leaving
+			// _isToggledOn unchanged.
+			state = _isToggledOn ? State.ToggledOn : State.ToggledOff;
 		}
 	}
 	

@@ -136,6 +136,28 @@ namespace Tests.Game
             Assert.False(Tab.gameObject.activeSelf);
         }
 
+        // Entered with a tool held and left after the tool went back, the toggle keeps its value
+        // (it flipped to on unseen), so the next click shows the list.
+        [Fact]
+        public void ToggleHoveredWithAToolHeldKeepsItsValue()
+        {
+            Load("ConstructionSite");
+            Press(KeyCode.T);
+            Engine.RunFrames(15);
+            Toggle toggle = Services.HUD.TabsToggle;
+            Click(Services.HUD.TabInventory.transform.Find("Inventory/L01S0_Cloth").gameObject, Services.HUDCamera);
+            Input.SetMousePosition(Services.HUDCamera.WorldToScreenPoint(toggle.transform.position));
+            Engine.RunFrame();
+            ClickScreen(Input.mousePosition, 1);
+            Engine.RunFrames(55);
+            Assert.Null(Services.HUD.TabInventory.TakenTool);
+            Input.SetMousePosition(Vector3.zero);
+            Engine.RunFrame();
+            Assert.Equal(Toggle.State.ToggledOff, toggle.state);
+            Click(toggle.gameObject, Services.HUDCamera);
+            Assert.True(Tab.gameObject.activeSelf);
+        }
+
         // Gap 3: AddHiddenLabel lists its target once, though the target's Awake listed it too.
         [Fact]
         public void TreeListsOnePlateLabelReddensItAndClearsTheTabAfterTheFind()
