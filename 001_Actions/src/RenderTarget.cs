@@ -40,6 +40,7 @@ public class RenderTarget : MonoBehaviour
         // The capture camera stays off until Disable starts a freeze.
         _targetCamera.enabled = false;
 	    _mainCamera = GetComponent<Camera>();
+	    _remCurrCullings = _mainCamera.cullingMask;
 
         // show cursor
         Services.Cursor.Icon = CursorIcon.Arrow;
@@ -59,8 +60,8 @@ public class RenderTarget : MonoBehaviour
         if(_mainCamera != null)
         {
             _mainCamera.targetTexture = null;
-            // This restores the culling mask saved by Disable. If Disable has not run yet, the
-            // mask is 0 and the main camera renders nothing.
+            // This restores the culling mask saved by Disable, or the one Awake found if Disable
+            // has not run yet.
             _mainCamera.cullingMask = _remCurrCullings;
         }
 
