@@ -77,6 +77,8 @@ public class Lipsing : MonoBehaviour
 		Reset();
 		play = true;
 		
+		// A loop stopped but still in its wait would go on as well, so it is ended here.
+		StopAllCoroutines();
 		StartCoroutine( Play() );
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 public class MessageBox : MonoBehaviour
 {
 	/// <summary>
-	/// Set when a box starts and cleared when any box is destroyed.
+	/// Set when a box starts and cleared when the shown box is destroyed.
 	/// </summary>
 	public static bool isActive = false;
 	
@@ -114,7 +114,9 @@ public class MessageBox : MonoBehaviour
 	
   private void OnDestroy()
   {
-    isActive = false;
+    // A box replaced by a newer one leaves the flag to that box.
+    if(_instance == null || _instance == this)
+      isActive = false;
   }
 
 }
