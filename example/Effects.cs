@@ -4,9 +4,9 @@ using UnityEngine;
 namespace Example
 {
     /// <summary>
-    /// Tunnel, a game level with its scene effects: the camera's fade image effect, a sign whose
-    /// FSM fades it in with its colliders off and writes its text, falling leaves and a
-    /// levitating stone.
+    /// Tunnel, a game level with its scene effects: the camera's fade image effect, a background
+    /// camera panning to its place, a sign whose FSM fades it in with its colliders off and writes
+    /// its text, a light the level's tree fades in, falling leaves and a levitating stone.
     /// </summary>
     public static partial class GameHost
     {
@@ -19,6 +19,14 @@ namespace Example
             fade.mat = new Material();
             camera.SetActive(true);
 
+            var background = new GameObject("BackgroundCamera");
+            background.SetActive(false);
+            background.AddComponent<Camera>().depth = -1f;
+            var pan = background.AddComponent<BgCamera>();
+            Set(pan, "_initialPosition", new Vector3(-100f, -50f, -1000f));
+            Set(pan, "_targetPosition", new Vector3(100f, 50f, -1000f));
+            background.SetActive(true);
+
             var sign = EffectSprite(null, "Sign");
             sign.AddComponent<BoxCollider>();
             sign.AddComponent<TextMesh>();
@@ -29,6 +37,14 @@ namespace Example
                 .Add<SetTextMeshValue>(a => { a._stringId = 230; a._strLength = 3; })
                 .AddTransition("FINISHED", "Shown");
             sign.GetComponent<PlayMakerFSM>().Fsm.AddState("Shown");
+
+            _nodeId = 0;
+            var light = new GameObject("Light");
+            light.SetActive(false);
+            light.AddComponent<MeshRenderer>();
+            LogicTree<Sequence>(light, "Sequence", true,
+                LogicNode<SetAlfaChanel>(light, "Fade", "_target", light.renderer, "_startValue", 0f, "_endValue", 1f, "_time", 0.2f));
+            light.SetActive(true);
 
             var leaves = new GameObject("Leaves");
             leaves.SetActive(false);

@@ -22,7 +22,9 @@ public class BgCamera : MonoBehaviour
 	{
 		// Z is left out, so the camera only moves in x and y.
 		Vector3 distance = new Vector3(_targetPosition.x - transform.position.x , _targetPosition.y - transform.position.y);
-        Vector3 velocity = distance / time;
+        // The easing below adds up to atan(time) over time seconds, so the eased steps cover the
+        // distance in that time.
+        Vector3 velocity = distance / Mathf.Atan2(time, 1f);
 
 		float elapsedTime = 0;
 

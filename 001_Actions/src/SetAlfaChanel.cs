@@ -19,8 +19,9 @@ public class SetAlfaChanel : LogicAction
 		state = ActionState.Running;
 		_target.enabled = true;
 		var temp = _target.material.color;
-		// Only currentColor gets _startValue; the material fades from its current alpha.
+		// The material starts the fade at _startValue, keeping its RGB.
 		currentColor = new Color(temp.r, temp.g, temp.b, _startValue);
+		_target.material.color = currentColor;
 		yield return StartCoroutine(AlfaFunc());
 		state = ActionState.Success;
 	}

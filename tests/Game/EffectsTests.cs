@@ -7,7 +7,8 @@ namespace Tests.Game
 {
     /// <summary>
     /// G20: the Tunnel's scene effects: the sign's FSM fade, switch and text, the camera's image
-    /// effect, the falling leaves and the levitating stone.
+    /// effect, the background camera's pan, the light's tree fade, the falling leaves and the
+    /// levitating stone.
     /// </summary>
     public class EffectsTests : SceneTest
     {
@@ -18,14 +19,16 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void SignFadesInWithItsCollidersOffAndTheCameraTints()
+        public void SignAndLightFadeInWithTheSignsCollidersOffAndTheCameraTints()
         {
             GameObject sign = GameObject.Find("Sign");
             exSprite[] sprites = sign.GetComponentsInChildren<exSprite>();
             Collider[] colliders = sign.GetComponentsInChildren<Collider>();
+            Renderer light = GameObject.Find("Light").renderer;
 
             Engine.RunFrames(5);
             Assert.All(sprites, s => Assert.InRange(s.color.a, 0.2f, 0.8f));
+            Assert.InRange(light.sharedMaterial.color.a, 0.2f, 0.8f);
             Assert.All(colliders, c => Assert.False(c.enabled));
             Assert.Equal("Pla\r\nyer\r\n", sign.GetComponent<TextMesh>().text);
             Assert.Equal(Color.red, Camera.main.GetComponent<FadeScreen>().mat.GetColor("_ColorMain"));
@@ -34,6 +37,18 @@ namespace Tests.Game
             Assert.Equal("Shown", sign.GetComponent<PlayMakerFSM>().ActiveStateName);
             Assert.All(sprites, s => Assert.Equal(1f, s.color.a));
             Assert.All(colliders, c => Assert.True(c.enabled));
+            Assert.Equal(1f, light.sharedMaterial.color.a);
+        }
+
+        // The background camera eases from (-100, -50) to (100, 50) over its default 5 s.
+        [Fact]
+        public void BackgroundCameraPansToItsTarget()
+        {
+            Transform camera = GameObject.Find("BackgroundCamera").transform;
+            Engine.RunFrames(100);
+            Assert.InRange(camera.position.x, 0f, 99f);
+            Engine.RunFrames(200);
+            Assert.Equal(new Vector3(100f, 50f, -1000f), camera.position);
         }
 
         // Gaps 2 and 3: any of the three prefabs falls, and each leaf drifts right until past the
