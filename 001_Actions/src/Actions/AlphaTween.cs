@@ -93,6 +93,8 @@ namespace Actions
                                       "oncomplete", (System.Action<object>)((x) => Finish())));
             }
         }
+        else
+            Finish();
     }
     
     /// <summary>

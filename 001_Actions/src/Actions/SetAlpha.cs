@@ -56,6 +56,8 @@ namespace Actions
         
         Finish();
       }
+      else
+        Finish();
     }
   }
 }
