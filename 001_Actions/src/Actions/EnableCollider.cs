@@ -34,6 +34,7 @@ namespace Actions
 
     public override void OnEnter()
     {
+      _storedGameObject = null;
       if (_gameObject.OwnerOption == OwnerDefaultOption.UseOwner)
       {
         DoEnableCollider(Owner);

@@ -35,6 +35,7 @@ namespace Actions
 
     public override void OnEnter()
     {
+      _storedGameObject = null;
       if (_gameObject.OwnerOption == OwnerDefaultOption.UseOwner)
       {
         DoEnableRenderer(Owner);
@@ -73,7 +74,7 @@ namespace Actions
       
     /// <summary>
     /// Despite its name this changes only ParticleEmitter.emit; a null target leaves
-    /// _storedGameObject as it was.
+    /// _storedGameObject null.
     /// </summary>
     private void DoEnableRenderer(GameObject go)
     {

@@ -34,6 +34,7 @@ namespace Actions
 
     public override void OnEnter()
     {
+      _storedGameObject = null;
       if (gameObject.OwnerOption == OwnerDefaultOption.UseOwner)
       {
         DoEnableRenderer(Owner);
