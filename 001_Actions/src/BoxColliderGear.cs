@@ -7,7 +7,7 @@ public class BoxColliderGear : MonoBehaviour
 
     public int depth
     {
-        get { return (int) _collider.center.z; }
+        get { return (int) (_collider.center.z + transform.position.z); }
         // With unit scale, center.z = depth - position.z puts the collider at world z = depth. It
         // is reapplied every physics step.
         set { _collider.center = new Vector3(_collider.center.x, _collider.center.y, -transform.position.z + value); }

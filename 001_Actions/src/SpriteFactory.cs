@@ -23,10 +23,10 @@ public class SpriteFactory : IService, ISpriteFactory
         Texture t = material.mainTexture;
 
         // Vertex 0 gets the top-left pixel corner and 3 the bottom-right, after the y flip below.
-        uvs[0] = PixelCoordToUVCoord(uv.x, uv.y + size.y, t);
-        uvs[1] = PixelCoordToUVCoord(uv.x + size.x, uv.y + size.y, t);
+        uvs[0] = PixelCoordToUVCoord(uv.x, uv.y + uvSize.y, t);
+        uvs[1] = PixelCoordToUVCoord(uv.x + uvSize.x, uv.y + uvSize.y, t);
         uvs[2] = PixelCoordToUVCoord(uv.x, uv.y, t);
-        uvs[3] = PixelCoordToUVCoord(uv.x + size.x, uv.y, t);
+        uvs[3] = PixelCoordToUVCoord(uv.x + uvSize.x, uv.y, t);
 
         mesh.uv = uvs;
 
