@@ -6,10 +6,10 @@ namespace Example
     /// Scene behaviour trees and the click helpers (G19). Quarter holds the job: a root Sequence
     /// that waits, takes a click on the Button, hides it, rings the Bell, destroys the Box and sets
     /// the flag L01.door. Pottery holds one root per rule: a Selector of two key presses, a Parallel
-    /// of a Loop and a Delay, a FailureLoop over IsLevelReady beside a CameraFade, the timed leaves,
-    /// a ClickToCollapse enabled by a key, a DisappearOnClick note and an item place. Each node sits
-    /// on its own named object under its tree's object; everything is built under an inactive
-    /// parent and woken together.
+    /// of a Loop and a Delay, one of a GetFlag of L01.door and a Delay, a FailureLoop over
+    /// IsLevelReady beside a CameraFade, the timed leaves, a ClickToCollapse enabled by a key, a
+    /// DisappearOnClick note and an item place. Each node sits on its own named object under its
+    /// tree's object; everything is built under an inactive parent and woken together.
     /// </summary>
     public static partial class GameHost
     {
@@ -56,6 +56,9 @@ namespace Example
             var loop = LogicTree<Loop>(loops, "Loop", false, LogicNode<SendingMessage>(loops, "Ring", "_target", gong, "_message", "Ping", "_repeat", true));
             Set(loop, "_nIterations", 3);
             LogicTree<Parallel>(loops, "Parallel", true, loop, LogicNode<Delay>(loops, "Wait", "_time", 0.2f));
+            GameObject gate = Child(scene, "Gate");
+            LogicTree<Parallel>(gate, "Parallel", true,
+                LogicNode<GetFlag>(gate, "Door", "_levelName", "L01", "_key", "door"), LogicNode<Delay>(gate, "Wait", "_time", 0.2f));
 
             // The level's fade-in beside a FailureLoop (0) that retries IsLevelReady until it ends.
             var fade = Child(scene, "CameraFade").AddComponent<CameraFade>();
@@ -92,9 +95,9 @@ namespace Example
             scene.SetActive(true);
         }
 
-        // A Parallel of the leaves that take time or change objects: a sprite appears and a plain
-        // renderer disappears over 1 s, a clip and a sprite animation play 0.5 s, an inactive chest
-        // is activated with its lid, and the screen fades to black over 1 s.
+        // A repeating Parallel of the leaves that take time or change objects: a sprite appears and
+        // a plain renderer disappears over 1 s, a clip and a sprite animation play 0.5 s, an
+        // inactive chest is activated with its lid, and the screen fades to black over 1 s.
         private static void BuildTimedLeaves(GameObject scene)
         {
             GameObject glass = LogicSprite(scene, "Glass", new Vector3(-300f, 200f, 0f), 0f);
@@ -112,13 +115,14 @@ namespace Example
             blackout.AddComponent<MeshRenderer>();
 
             GameObject leaves = Child(scene, "Leaves");
-            LogicTree<Parallel>(leaves, "Parallel", true,
+            var parallel = LogicTree<Parallel>(leaves, "Parallel", true,
                 LogicNode<Appearance>(leaves, "Appear", "_target", glass, "_time", 1f),
                 LogicNode<Disappearance>(leaves, "Vanish", "_target", smoke, "_time", 1f),
                 LogicNode<PlayingAnimation>(leaves, "Animate", "_target", clock),
                 LogicNode<PlayingSpriteAnimation>(leaves, "Sprite", "_target", flag, "_animationName", "wave"),
                 LogicNode<Activation>(leaves, "Activate", "_target", chest.transform),
                 LogicNode<ScreenFading>(leaves, "Fade", "_fadePrefab", blackout, "_time", 1f));
+            Set(parallel, "_repeat", true);
         }
 
         // An object with a renderer and, when size is above 0, a box of that side to click.

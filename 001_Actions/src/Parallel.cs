@@ -16,13 +16,13 @@ public class Parallel : Composite
 					action.StartCoroutine(action.Tick());
 				}
 			}
-			var _failure = false;
-			var _complete = true;
 			while (state == ActionState.Running)
 			{
 				// The scan stops at the first child that is Running, Failure, or in any state
-				// other than Inactive or Complete. Only a full scan settles state: all Complete
-				// gives Complete, and any Inactive gives Success.
+				// other than Inactive or Complete. A Failure settles state at once; otherwise only
+				// a full scan does: all Complete gives Complete, and any Inactive gives Success.
+				var _failure = false;
+				var _complete = true;
 				var i = -1;
 				for (i = 0; i < _actionList.Count; i++)
 				{
@@ -45,7 +45,7 @@ public class Parallel : Composite
 										break;
 					}
 				}
-				if (i == _actionList.Count)
+				if (i == _actionList.Count || _failure)
 				{
 					if (_failure)
 					{

@@ -104,11 +104,12 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void ParallelWaitsForLoopAndDelayAndFailureLoopForTheFade()
+        public void ParallelWaitsForLoopAndDelayOrFailsWithItsFlagAndFailureLoopForTheFade()
         {
             Load("Pottery", 1);
             Engine.RunFrames(8);
             Assert.Equal(new[] { Complete, Running }, States("Loops", "Loop", "Parallel"));
+            Assert.Equal(new[] { ActionState.Failure, ActionState.Failure, Running }, States("Gate", "Parallel", "Door", "Wait"));
             Engine.RunFrames(4);
             Assert.Equal(new[] { Complete, Complete }, States("Loops", "Wait", "Parallel"));
             Assert.Equal(3, Node<Bell>("Gong").Pings);
