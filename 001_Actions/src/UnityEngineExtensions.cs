@@ -261,7 +261,7 @@ public static class UnityEngineExtensions
 	//===================================================================================================
 	public static IEnumerator AppearRecursively(this GameObject go, float time)
 	{
-		MonoBehaviour mb = go.AddComponent<MonoBehaviour>();
+		MonoBehaviour mb = go.AddComponent<Common.Unity.Threading.MainMono>();
 		Renderer[] children = go.GetComponentsInChildren<Renderer>();
 		foreach(Renderer child in children)
 		{
@@ -275,7 +275,7 @@ public static class UnityEngineExtensions
 	//===================================================================================================
 	public static IEnumerator DisappearRecursively(this GameObject go, float time)
 	{
-		MonoBehaviour mb = go.AddComponent<MonoBehaviour>();
+		MonoBehaviour mb = go.AddComponent<Common.Unity.Threading.MainMono>();
 		Renderer[] children = go.GetComponentsInChildren<Renderer>();
 		foreach(Renderer child in children)
 		{
@@ -486,26 +486,27 @@ public static class UnityEngineExtensions
 		// reached, then the snap below.
 		while(!isFinished)
 		{
-			// The direction comes from the starting scale. If any axis grows, the growing test is
-			// used.
+			// The direction comes from the starting scale: finished once every axis has reached or
+			// passed its target that way. An axis whose start equals its target never moves.
 			if(start.x < scale.x || start.y < scale.y || start.z < scale.z)
 			{
-				if(t.localScale.x >= scale.x || t.localScale.y >= scale.y || t.localScale.z >= scale.z)
+				if((start.x < scale.x ? t.localScale.x >= scale.x : t.localScale.x <= scale.x) && 
+					(start.y < scale.y ? t.localScale.y >= scale.y : t.localScale.y <= scale.y) && 
+					(start.z < scale.z ? t.localScale.z >= scale.z : t.localScale.z <= scale.z))
 				{
 					isFinished = true;
 				}
 			}
-			else if(start.x > scale.x || start.y > scale.y || start.z > scale.z)
+			else
 			{
-				if(t.localScale.x <= scale.x || t.localScale.y <= scale.y || t.localScale.z <= scale.z)
+				if(t.localScale.x <= scale.x && t.localScale.y <= scale.y && t.localScale.z <= scale.z)
 				{
 					isFinished = true;
 				}
 			}
-			// The step is a share of the remaining gap, so scaling eases out. With time 0.5 and
-			// deltaTime 0.05, each frame covers 10% of what is left.
-			Vector3 segment = new Vector3(scale.x - t.localScale.x, scale.y - t.localScale.y, 
-				scale.z - t.localScale.z);
+			// Constant speed, as in Slide: the whole change from start over time.
+			Vector3 segment = new Vector3(scale.x - start.x, scale.y - start.y, 
+				scale.z - start.z);
 			Vector3 velocity = segment  / time;
 			t.localScale += (velocity * Time.deltaTime);
 			yield return null;

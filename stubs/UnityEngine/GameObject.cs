@@ -89,8 +89,14 @@ namespace UnityEngine
         }
 
         // [RequireComponent] types come first; on an active scene object Awake and OnEnable run at once.
+        // As the engine, the bare MonoBehaviour is no script: it is not added and null comes back.
         public Component AddComponent(Type componentType)
         {
+            if (componentType == typeof(MonoBehaviour))
+            {
+                Debug.LogError("AddComponent asking for invalid type");
+                return null;
+            }
             foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type need in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
                     if (need != null && !need.IsAbstract && GetComponent(need) == null)
