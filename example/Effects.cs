@@ -42,7 +42,7 @@ namespace Example
             stone.SetActive(false);
             stone.transform.position = new Vector3(100f, 100f, 0f);
             var levitation = stone.AddComponent<Levitation>();
-            Set(levitation, "_time", 0.2f);
+            Set(levitation, "_time", 0.1f);
             Set(levitation, "_sleep", 0.1f);
             stone.SetActive(true);
         }

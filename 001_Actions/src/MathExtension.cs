@@ -23,8 +23,9 @@ public class MathExtension
     public bool GetNewValue(ref Vector2 newvalue)
 	{
 		// Each frame covers a share of the remaining distance equal to deltaTime over the
-		// remaining time, so movement is linear in time; at zero time the parameter snaps to 1.
-		m_flt += m_flTime != .0f ? (1.0f - m_flt) * Time.deltaTime / m_flTime : 1.0f - m_flt;
+		// remaining time, so movement is linear in time; at zero time the parameter snaps to 1,
+		// and once it is there the next call takes it past 1.
+		m_flt += m_flTime != .0f ? (1.0f - m_flt) * Time.deltaTime / m_flTime : (m_flt < 1.0f ? 1.0f - m_flt : 1.0f);
 		m_flTime -= Mathf.Min(Time.deltaTime, m_flTime);
 
         Line(ref newvalue, _coef, m_flt);
