@@ -80,9 +80,9 @@ namespace Example
             return go;
         }
 
-        // The profiles window (Menu puts it at (-12, -90)): labels from local (-40, 130) upwards,
-        // the bullet, Create, Delete and Done below them, the creator panel with its OK button; the
-        // name-check a taken name opens, whose OK in front of the window closes it.
+        // The profiles window (Menu puts it at (-12, -90)): labels from local (-40, 130) downwards,
+        // the bullet, Create, Delete and Done below the seventh, the creator panel with its OK
+        // button; the name-check a taken name opens, whose OK in front of the window closes it.
         private static GameObject BuildProfilesWindow()
         {
             GameObject window = Engine.CreatePrefab("Prefabs/Menu/ProfilesWindow", "ProfilesWindow");
@@ -100,10 +100,10 @@ namespace Example
             GameObject nameCheck = Engine.CreatePrefab("Prefabs/Menu/NameCheck", "NameCheck");
             Control(nameCheck, "okButton", new Vector3(0f, -50f, -5f), new Vector2(100f, 40f)).Add<DestroyObject>(a => a.gameObject = nameCheck);
             Set(profiles, "_nameCheckPrefab", nameCheck);
-            Set(profiles, "_createButton", Button(window, "createButton", new Vector3(-150f, -100f, -2f), profiles, "Invoke_NewPress").gameObject);
-            Set(profiles, "_deleteButton", Button(window, "deleteButton", new Vector3(0f, -100f, -2f), profiles, "Invoke_DeletePress").gameObject);
+            Set(profiles, "_createButton", Button(window, "createButton", new Vector3(-150f, -160f, -2f), profiles, "Invoke_NewPress").gameObject);
+            Set(profiles, "_deleteButton", Button(window, "deleteButton", new Vector3(0f, -160f, -2f), profiles, "Invoke_DeletePress").gameObject);
             Set(profiles, "_newProfileOkButton", Button(creator, "okButton", new Vector3(0f, -50f, 0f), profiles, "Invoke_CreatePress").gameObject);
-            Button(window, "doneButton", new Vector3(150f, -100f, -2f), profiles, "Invoke_DONE");
+            Button(window, "doneButton", new Vector3(150f, -160f, -2f), profiles, "Invoke_DONE");
             return window;
         }
 

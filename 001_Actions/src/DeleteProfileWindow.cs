@@ -30,8 +30,8 @@ public class DeleteProfileWindow : MonoBehaviour
 
     protected void OnOk (GameObject sender, EventArgs e)
     {
-		// The profile name is sent with "Profile" removed, so "Profile2" gives "2".
-		EventExtensions.Fire(onOk, gameObject, new ProfilesWindow.ProfileName(_profilesWindow.currentProfile.name.Replace("Profile", string.Empty)));
+		// The profile name is sent as its label is named, e.g. "Profile2" stays "Profile2".
+		EventExtensions.Fire(onOk, gameObject, new ProfilesWindow.ProfileName(_profilesWindow.currentProfile.name));
         transform.Deactivate();
     }
 

@@ -418,9 +418,9 @@ public class ProfilesWindow : MonoBehaviour, IComparer<FileInfo>
     {
         foreach (ProfileLabel label in _profileList)
         {
-            // Label y is base y minus offset.y times index. With the defaults, index 2 gives 130 -
-            // (-40 * 2) = 210.
-            label.transform.localPosition = new Vector3(labelLocalPosition.x, labelLocalPosition.y - labelOffset.y * _profileList.IndexOf(label), labelLocalPosition.z);
+            // Label y is base y plus offset.y times index. With the defaults, index 2 gives 130 +
+            // (-40 * 2) = 50.
+            label.transform.localPosition = new Vector3(labelLocalPosition.x, labelLocalPosition.y + labelOffset.y * _profileList.IndexOf(label), labelLocalPosition.z);
         }
     }
     /// <summary>
@@ -451,9 +451,9 @@ public class ProfilesWindow : MonoBehaviour, IComparer<FileInfo>
     }
     private void OnDelete(GameObject sender, EventArgs e)
     {
-        // Requires a current profile. Any "Profile" text is removed from its name before the
-        // lookup.
-        RemoveProfile(new ProfileName(currentProfile.name.Replace("Profile", string.Empty)).profileName);
+        // Requires a current profile. Its label is named after the profile, so the name is looked
+        // up as it is.
+        RemoveProfile(new ProfileName(currentProfile.name).profileName);
     }
     void OnGUI()
     {
@@ -495,10 +495,10 @@ public class ProfilesWindow : MonoBehaviour, IComparer<FileInfo>
             }
             if (Event.current.Equals(Event.KeyboardEvent("escape")) && profileList.Count > 0)
             {
-                // Escape cancels by re-adding the current name. It is a duplicate, so nothing is
-                // created, but the panel closes, the flags reset and the same profile stays
-                // selected.
-                AddProfile(gameObject, new ProfileName(currentProfile.name));
+                // Escape cancels by re-adding the current name (none when nothing is selected). It
+                // is a duplicate or empty, so nothing is created, but the panel closes, the flags
+                // reset and the selection stays as it was.
+                AddProfile(gameObject, new ProfileName(currentProfile != null ? currentProfile.name : string.Empty));
                 return;
             }
             // While an ExitWindow exists, the field is not drawn, so typing does not change the

@@ -78,7 +78,8 @@ namespace Tests.Game
         // Play on the placeholder name opens the profiles window over the first-run box, which the
         // player closes on its default name. In the window: a first profile by Return, a second by
         // its OK button, that name again (the name-check, closed by its OK, then Return makes the
-        // name typed on), a selection, deletes down to none (the name field opens again), one more, Done.
+        // name typed on), labels listed downwards, a selection, deletes down to none (the name
+        // field opens again), one more, Done.
         [Fact]
         public void ProfilesWindowCreatesSelectsAndDeletes()
         {
@@ -102,9 +103,13 @@ namespace Tests.Game
             Press(KeyCode.Return);
             ClickButton("NameCheck(Clone)/okButton");
             Assert.Null(GameObject.Find("NameCheck(Clone)"));
-            Type("by");
+            Input.SetKey(KeyCode.LeftShift, true);
+            Type("p");
+            Input.SetKey(KeyCode.LeftShift, false);
+            Type("rofile");
             Press(KeyCode.Return);
-            Assert.Equal(new[] { "ann", "bob", "bobby" }, UnityEngine.Object.FindObjectsOfType(typeof(ProfileLabel)).Select(l => l.name).OrderBy(n => n));
+            Assert.Equal(new[] { "ann", "bob", "bobProfile" }, UnityEngine.Object.FindObjectsOfType(typeof(ProfileLabel)).Select(l => l.name).OrderBy(n => n));
+            Assert.Equal(new[] { 130f, 90f, 50f }, new[] { "ann", "bob", "bobProfile" }.Select(n => GameObject.Find(n).transform.localPosition.y));
 
             ClickButton("ann");
             ClickButton("deleteButton");
@@ -123,6 +128,22 @@ namespace Tests.Game
             Assert.Null(GameObject.Find("ProfilesWindow"));
             Assert.Equal("cy", ((ConfigSaveData)BinarySerializer.Deserialize(SavePath(SaveLoad.CONFIG_NAME))).CurrentProfileName);
             Assert.Equal("Hello, cy!", Text("PlayerLabel"));
+        }
+
+        // The saved name matches no file (ann's save renamed bob's): the profiles window selects
+        // nothing, and Escape still closes the name field its create button opened, leaving the
+        // first-run box's.
+        [Fact]
+        public void EscapeClosesTheNameFieldWithNoProfileSelected()
+        {
+            NameAnn();
+            File.Move(SavePath("ann.save"), SavePath("bob.save"));
+            Load("MainMenu");
+            ClickButton("ProfilesButton");
+            ClickButton("createButton");
+            Assert.Equal(2, GUI.Drawn.Count(d => d.kind == "TextField"));
+            Press(KeyCode.Escape);
+            Assert.Single(GUI.Drawn, d => d.kind == "TextField");
         }
 
         // The HUD camera is off in the menu: the map button's spot, the popup strip's tab and Escape
