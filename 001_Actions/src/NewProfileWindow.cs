@@ -101,9 +101,9 @@ public class NewProfileWindow : MonoBehaviour {
      * Looks for input keys.
      */
     private void Update() {
-        // Enter confirms even while the OK button is disabled, so an empty name can be sent.
-        if(Input.GetKeyDown(KeyCode.Return) || 
-            Input.GetKeyDown(KeyCode.KeypadEnter))
+        // Enter confirms like the OK button, so only while the name is not empty.
+        if(_name != string.Empty && (Input.GetKeyDown(KeyCode.Return) || 
+            Input.GetKeyDown(KeyCode.KeypadEnter)))
             OnOk(this.gameObject, System.EventArgs.Empty);
     }
 }
