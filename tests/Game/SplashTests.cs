@@ -1,3 +1,4 @@
+using System.IO;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -45,10 +46,16 @@ namespace Tests.Game
             Assert.Equal("MainMenu", Application.loadedLevelName);
         }
 
+        // Without the folder, or with only a file that is no image (an editor's .meta) in it.
         [Fact]
-        public void WithoutASplashFolderTheMenuFollowsAtOnce()
+        public void WithoutASplashImageTheMenuFollowsAtOnce()
         {
             Application.dataPath = Home;
+            Load("Splash", 1);
+            Assert.Equal("MainMenu", Application.loadedLevelName);
+
+            Directory.CreateDirectory(Home + "/Resources/Splashes");
+            WriteFile("Resources/Splashes/blank.png.meta", "guid: 0");
             Load("Splash", 1);
             Assert.Equal("MainMenu", Application.loadedLevelName);
         }

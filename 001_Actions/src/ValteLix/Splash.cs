@@ -21,8 +21,8 @@ namespace ValteLix
 		}
 
 		/// <summary>
-		/// Loads every file in Resources/Splashes as a texture; if the folder is missing, it shows
-		/// no splashes.
+		/// Loads every image in Resources/Splashes as a texture, skipping files that are not images;
+		/// if the folder is missing, it shows no splashes.
 		/// </summary>
 		public void Init()
 		{
@@ -46,9 +46,9 @@ namespace ValteLix
 				
 				byte[] r = File.ReadAllBytes(fileEntries[x]);
 				
-				tex.LoadImage(r);
-				
-				_splashes.Add(tex);
+				// A file that is not an image (such as the editor's .meta files) fails to load.
+				if (tex.LoadImage(r))
+					_splashes.Add(tex);
 			}
 		}
 
@@ -58,7 +58,7 @@ namespace ValteLix
 		/// </summary>
 		public void NextSlash()
 		{
-			if (_counter < _splashesURL.Count)
+			if (_counter < _splashes.Count)
 			{
 				Material mat = new Material(Shader.Find("ex2D/Alpha Blended"));
 				mat.mainTexture = _splashes[_counter];
