@@ -172,9 +172,9 @@ public class HintAnimate : MonoBehaviour
         exSprite[] sprites = steps;
 
         // Steps already earned are derived from saved seconds; with HintTime 12 and stepTime 5, n
-        // rounds to 2, so two steps show at once and the rest fade in. n above steps.Length makes
-        // the arrays invalid.
-        int n = Mathf.RoundToInt(Services.SaveLoad.CurrentProfile.HintTime/_stepTime);
+        // rounds to 2, so two steps show at once and the rest fade in. A step time of 0 (Expert)
+        // shows every step at once. n above steps.Length makes the arrays invalid.
+        int n = _stepTime > 0 ? Mathf.RoundToInt(Services.SaveLoad.CurrentProfile.HintTime/_stepTime) : steps.Length;
         exSprite[] tmp = new exSprite[sprites.Length - n];
         exSprite[] tmp2 = new exSprite[n];
 

@@ -180,9 +180,9 @@ public class HintsPassive : MonoBehaviour
 			actHost = "L01S2_Cryptex";
 		}
 
-		// GameObject.Find returns null when the host is not in the loaded scene, and then reading
-		// .transform throws.
-		if (!actHost.Equals(string.Empty))
+		// The host is highlighted only while it is in the loaded scene; otherwise the checks below
+		// lead toward the item.
+		if (!actHost.Equals(string.Empty) && GameObject.Find(actHost) != null)
 		{
             HintsInfo hi = HintsUtil.Info();
 
@@ -332,7 +332,9 @@ public class HintsPassive : MonoBehaviour
 			// item's location.
 			if (GetZoneNumber() == 0)
 			{
-				AddActiveEffect(HintsUtil.GetPath().transform);
+				// Null where no way leads on, as in a search without a way back.
+				GameObject path = HintsUtil.GetPath();
+				if (path != null) AddActiveEffect(path.transform);
 
 			}
 			else

@@ -293,6 +293,8 @@ public static class HintsUtil
 	public static GameObject GetPath()
 	{
 		int currLocNo = GetCurrLoc();
+		// A scene off the level map (a search or mini-game) has no place in it: only its way back.
+		if (-1 == currLocNo) return GetGoBackTransition();
 		// Characters 1 and 2 give the location number, for example 4 from "L04S0".
 		int locNo = int.Parse(GetFirstItemName(true).Substring(1, 2));
 		Dictionary<int, int[]> list = GetLevelMap();

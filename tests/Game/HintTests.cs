@@ -111,8 +111,31 @@ namespace Tests.Game
             Assert.Empty(exceptions);
         }
 
+        // A new expert game (the mode window's "Hard") shows the hint charged at once; a click only
+        // tells why it marks nothing.
+        [Fact]
+        public void InExpertModeTheHintShowsChargedAndOnlyTellsWhy()
+        {
+            ClickAndWait("Splash", 2);
+            Type("Ann");
+            Press(KeyCode.Return);
+            ClickAndWait("PlayButton", 15);
+            ClickAndWait("Hard", 60);
+            for (int slide = 0; slide < 3; slide++)
+                ClickAndWait("SlideShow", 30);
+            Engine.RunFrames(60);
+            HintAnimate hint = Hint;
+            Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, Shown(hint.steps));
+            Assert.True(On(hint));
+            Click(hint.button);
+            Engine.RunFrames(2);
+            Assert.Empty(Effects());
+            Assert.Equal("Expert mode", ((MessageBox)Object.FindObjectOfType(typeof(MessageBox))).GetComponentInChildren<TextMesh>().text.Trim());
+        }
+
         // Away from the item's level the charged hint marks the way back, in Train2 (reached by the
         // cabinet's way on), TrainStop and Fork (by TrainStop's); Fork's way back leads to TrainStop.
+        // In Train2's search, off the level map and with no way back before its end, it marks nothing.
         [Fact]
         public void AwayFromTheItemsLevelTheHintMarksTheWayBackThatLeadsThere()
         {
@@ -125,6 +148,9 @@ namespace Tests.Game
             }
             ClickAndWait("GoBack_L03", 60);
             Assert.Equal("TrainStop", Application.loadedLevelName);
+            ClickAndWait("GoBack_L02", 60);
+            ClickAndWait("Enter TrainHO", 60);
+            Assert.Empty(ClickHint(Hint));
             Assert.Empty(exceptions);
         }
 
