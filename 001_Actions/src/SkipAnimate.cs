@@ -104,7 +104,7 @@ public class SkipAnimate : MonoBehaviour
 		while (pointInTime <= duration)
 		{
 			Color c = sp.color;
-			c.a = Mathf.Lerp(0.0f, 1.0f, pointInTime/duration);
+			c.a = duration > 0 ? Mathf.Lerp(0.0f, 1.0f, pointInTime/duration) : 1.0f;
 			sp.color = c;
 
 			pointInTime += Time.deltaTime;
