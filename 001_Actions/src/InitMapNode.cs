@@ -38,6 +38,7 @@ public class InitMapNode : MonoBehaviour
         // 4) marks the current location.
         if(state == 0)
         {
+            _done.enabled = false;
             _action.enabled = false;
             _here.transform.Deactivate();
             gameObject.GetComponent<BoxCollider>().enabled = false;

@@ -154,6 +154,7 @@ namespace Tests.Game
             Assert.All(n02.GetComponentsInChildren<exSprite>(), s => Assert.False(s.enabled && s.gameObject.activeSelf));
             Assert.True(n02.collider.enabled);
             Assert.False(GameObject.Find("CityMap(Clone)/N05").collider.enabled);
+            Assert.Equal(new[] { "Close" }, GameObject.Find("CityMap(Clone)/N05").GetComponentsInChildren<exSprite>().Where(s => s.enabled && s.gameObject.activeSelf).Select(s => s.name));
 
             Click(GameObject.Find("CityMap(Clone)/closeButton"));
             Assert.Null(GameObject.Find("CityMap(Clone)"));
