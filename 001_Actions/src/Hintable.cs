@@ -66,9 +66,9 @@ public class Hintable : MonoBehaviour, System.IComparable<Hintable>
 
     private void OnDisable()
     {
-        // The tag is restored only while the object is still active. Deactivating the whole object
-        // leaves the "Hintable" tag in place.
-        if (gameObject.active)
+        // The tag is restored, also when the whole object is deactivated, unless something else has
+        // changed it meanwhile.
+        if (gameObject.tag == TAG)
         {
             gameObject.tag = _previousTag;
         }
