@@ -36,6 +36,12 @@ public class HogLocation : MonoBehaviour
 		foreach (HogObject go in _hogObjectsUsed) {
 		 	StartCoroutine(go.SetDead());
 		}
+		// Items found in this session are destroyed by now (SetSelected): they die too.
+		foreach (List<HogObject> list in new[] { _hogObjects, _hogObjectsConsistent, _hogObjectsDessert }) {
+			foreach (HogObject go in list) {
+				if (go == null) StartCoroutine(go.SetDead());
+			}
+		}
 		Start();
 	}
 	
@@ -127,7 +133,7 @@ public class HogLocation : MonoBehaviour
 			{
 				// Draws until it finds an unused index; the slot count never exceeds
 				// _hogObjects.Count, so the loop always ends.
-				n = (int)Mathf.Floor(UnityEngine.Random.value * (_hogObjects.Count));
+				n = UnityEngine.Random.Range(0, _hogObjects.Count);
 				if (!arr.Contains(n))
 				{
 					arr.Add(n);
