@@ -59,7 +59,7 @@ public static class HintsDB
 		// do.
 		itemsList.Add (142, new HintsInfo ("L02S3_HatActvator", new string[] {"L05S1_HardHat"}));
 		itemsList.Add (135, new HintsInfo ("L03S0_Shovel", null));
-		itemsList.Add (136, new HintsInfo ("L03S0_SandBoxKeyActivator", new string[] {"L02S0_SandboxKey "}));
+		itemsList.Add (136, new HintsInfo ("L03S0_SandBoxKeyActivator", new string[] {"L02S0_SandboxKey"}));
 		itemsList.Add (137, new HintsInfo ("L03S0_SandBoxActivator", new string[] {"L03S0_Shovel"}));
 		itemsList.Add (138, new HintsInfo ("L03S0_RopeLadder", null));
 		itemsList.Add (143, new HintsInfo ("L03S1_HatActivator", new string[] {"L02S0_HelmetWithWater"}));
