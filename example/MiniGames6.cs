@@ -11,7 +11,8 @@ namespace Example
     /// </summary>
     public static partial class GameHost
     {
-        // G45: pairs (p0, p2) and (p1, p3), left and right halves of the picture; the win shows "Win".
+        // G45: pairs (p0, p2) and (p1, p3), left and right halves of the picture; the win hides the
+        // tool shown while playing and shows "Win".
         private static void BuildSpotDifference()
         {
             GameObject root = FlagGameRoot("DifferenceGame", "difference_found");
@@ -20,7 +21,6 @@ namespace Example
             game.activate = MiniGamePiece(root, "Win", 0f, 0f, 0f, 0f);
             game.activate.SetActive(false);
             game.toolPrefab = MiniGamePiece(root, "Tool", 0f, 0f, 0f, 0f);
-            game.toolPrefab.SetActive(false);
             var parts = new DifferencePart[4];
             for (int i = 0; i < 4; i++)
                 parts[i] = MiniGamePiece(root, "p" + i, i < 2 ? -300f : 300f, i % 2 == 0 ? 100f : -100f, -5f, 60f).AddComponent<DifferencePart>();

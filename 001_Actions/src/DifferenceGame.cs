@@ -20,7 +20,7 @@ public class DifferenceGame : MonoBehaviour
         Services.SaveLoad.SaveCurrentProfile(false);
 
         if (toolPrefab != null)
-            enabled = false;
+            toolPrefab.SetActiveRecursively(false);
 
         if (activate != null)
             activate.SetActiveRecursively(true);

@@ -34,7 +34,7 @@ namespace Tests.Game
             Assert.Empty(Object.FindObjectsOfType(typeof(DifferencePart)));
             Assert.True(Global("difference_found").Value);
             Assert.True(game.activate.activeSelf);
-            Assert.False(game.enabled);
+            Assert.False(game.toolPrefab.activeSelf);
             AssertBackIn("Tunnel");
         }
 
