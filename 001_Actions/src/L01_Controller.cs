@@ -110,7 +110,7 @@ public class L01_Controller : MonoBehaviour
         currentNum = 1;
         // All-zero components do not form a valid rotation quaternion. Quaternion.identity is the
         // zero-rotation value.
-        disc.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+        disc.transform.localRotation = Quaternion.identity;
         for (int i = 0; i < 4; i++)
         {
             lamps[i].enabled = true;

@@ -158,8 +158,8 @@ public class L32_Controller : MonoBehaviour
 	public void FullReset()
 	{
 		_pos = 0;
-		// The all-zero quaternion is written directly as the piston's rotation.
-		piston.transform.rotation = new Quaternion(0, 0, 0, 0);
+		// The piston turns back to no rotation.
+		piston.transform.rotation = Quaternion.identity;
 		_states = new bool[8];
 		// Start is called again to make all crystals transparent once more.
 		Start();
