@@ -194,6 +194,8 @@ public class L11_MgController : MonoBehaviour {
 	{
 		foreach (L11_Tile tile in elements) {
 			tile.Reset ();
+			if(!tile.isClear)
+				tile.renderer.enabled = tile.Check();
 		}
 	}
 }

@@ -69,6 +69,7 @@ namespace Tests.Game
             Assert.Equal(sign.winTransform.position, sign.transform.position);
             Click(GameObject.Find("Reset"));
             Assert.Equal(new[] { 3, 5 }, new[] { sign.pos, clear.pos });
+            Assert.False(sign.renderer.enabled);
         }
 
         [Fact]
