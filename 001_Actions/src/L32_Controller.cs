@@ -152,7 +152,9 @@ public class L32_Controller : MonoBehaviour
 	public void FinalState()
 	{
 		foreach( GameObject g in crystals )
-			StartCoroutine( UnityEngineExtensions.FadeTo( g, 0, 1.5f, 1, true, true ) );
+			StartCoroutine( UnityEngineExtensions.FadeTo( g, 1, 1.5f, -1, true, true ) );
+		for( int i = 0; i < _states.Length; i++ )
+			_states[i] = true;
 	}
 	
 	public void FullReset()

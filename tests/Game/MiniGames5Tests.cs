@@ -66,10 +66,10 @@ namespace Tests.Game
                     ClickAndWait("ButtonLeft", 30);
             }
 
-            // Won, the level's FinalState fades every crystal out.
+            // Won, the level's FinalState keeps every crystal lit.
             Engine.RunFrames(80);
-            Assert.Equal(new float[8], Alphas(game));
-            Assert.Equal(0f, game.crystals[5].GetComponent<exSprite>().color.a);
+            Assert.Equal(new[] { 1f, 1f, 1f, 1f, 1f, 1f, 1f, 1f }, Alphas(game));
+            Assert.Equal(1f, game.crystals[5].GetComponent<exSprite>().color.a);
             Assert.Equal("Won", FsmState("L32_Controller"));
         }
 
