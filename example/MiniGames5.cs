@@ -97,8 +97,8 @@ namespace Example
             root.SetActive(true);
         }
 
-        // G43: a 4x3 box whose top-left cell is at (-50,25); items A and B (2x2) and C (4x1) wait
-        // on the right; the full box sets Fork's L05_isCuCarDone.
+        // G43: a 4x3 box whose top-left cell is at (-50,25); two clones of one 2x2 item (sharing the
+        // name Square) and a 4x1 Bar wait on the right; the full box sets Fork's L05_isCuCarDone.
         private static void BuildPackingBox()
         {
             GameObject slot = Engine.CreatePrefab("Prefabs/QuadBoxSlot", "QuadBoxSlot");
@@ -113,7 +113,7 @@ namespace Example
             Set(box, "_height", 3);
             Set(box, "_victoryFlagName", VictoryFlag(GlobalBool.L05_isCuCarDone));
             root.SetActive(true);
-            string[] names = { "A", "B", "C" };
+            string[] names = { "Square", "Square", "Bar" };
             int[] widths = { 2, 2, 4 }, heights = { 2, 2, 1 };
             for (int i = 0; i < 3; i++)
             {

@@ -143,8 +143,8 @@ public class QuadBoxItem : MonoBehaviour
         Vector3 p = Services.GUICamera.ScreenToWorldPoint(Input.mousePosition);
         p.z = -10f;
         Physics.Raycast(p, new Vector3(0f, 0f, 10f), out hit);
-        // Matches by name, so pieces that share a name count as hitting each other.
-        return hit.collider != null && hit.collider.name == name;
+        // Matches this piece's own collider, so pieces that share a name (clones) are told apart.
+        return hit.collider != null && hit.collider == collider;
     }
 
     QuadBoxSlot TestSlotHit()

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using Example;
 using HutongGames.PlayMaker;
 using UnityEngine;
@@ -101,7 +102,9 @@ namespace Tests.Game
         public void PackingBoxRefusesAnItemOverTheEdgeAndFillsToWin()
         {
             Enter("Fork", "PackingBox");
-            GameObject c = GameObject.Find("C");
+            GameObject c = GameObject.Find("Bar");
+            GameObject[] squares = Object.FindObjectsOfType(typeof(QuadBoxItem)).Select(q => ((QuadBoxItem)q).gameObject)
+                .Where(g => g.name == "Square").OrderByDescending(g => g.transform.position.y).ToArray();
             Click(c, Services.GUICamera);
             ClickCell(0, 1);
             Assert.NotEqual(new Vector3(250f, -100f, 0f), c.transform.position);
@@ -109,12 +112,14 @@ namespace Tests.Game
             Press(KeyCode.Escape);
             Assert.Equal(new Vector3(250f, -100f, 0f), c.transform.position);
 
-            Click(GameObject.Find("A"), Services.GUICamera);
+            // The click takes only the square under it, not its namesake.
+            Click(squares[0], Services.GUICamera);
+            Assert.Equal(new Vector3(250f, 0f, 0f), squares[1].transform.position);
             ClickCell(0, 0);
             Engine.RunFrames(40);
             Assert.Equal(new[] { false, false, true, true, true, true }, new[] { QuadBox.Slots[0][0].IsTaken, QuadBox.Slots[0][1].IsTaken,
                 QuadBox.Slots[1][0].IsTaken, QuadBox.Slots[1][1].IsTaken, QuadBox.Slots[2][0].IsTaken, QuadBox.Slots[2][1].IsTaken });
-            Click(GameObject.Find("B"), Services.GUICamera);
+            Click(squares[1], Services.GUICamera);
             ClickCell(0, 2);
             Engine.RunFrames(40);
             Click(c, Services.GUICamera);
