@@ -4,8 +4,7 @@ using UnityEngine;
 
 public class Slider : MonoBehaviour {
 	/// <summary>
-	/// maxX serves as the end of the knob's travel and also as its length, and the knob's starting
-	/// x is read from the scene.
+	/// maxX is the end of the knob's travel, and the knob's starting x is read from the scene.
 	/// </summary>
 	public int maxX = 84;
 	
@@ -56,17 +55,15 @@ public class Slider : MonoBehaviour {
 		IEnumerator UpdateValue() {
 			while(mouseDown) {
 				float posX = Services.HUDCamera.ScreenToWorldPoint(Input.mousePosition).x;
-				// The pointer x is made relative to the slider's origin and clamped to [startX,
-				// startX + maxX].
+				// The pointer x is made relative to the slider's origin and clamped to [startX, maxX].
 				posX -= transform.position.x;
 				if(posX <= startX) {
 					posX = startX;
 				}
-				if(posX >= startX + maxX) {
-					posX = startX + maxX;
+				if(posX >= maxX) {
+					posX = maxX;
 				}
-				// The value range depends on startX: with 0 and maxX 84 it is 0 to 1, but with
-				// startX 10 the top end is 84 / 74, about 1.14.
+				// The value runs from 0 at startX to 1 at maxX.
 				Value = (posX - startX) / (maxX - startX);
 				yield return new WaitForEndOfFrame();
 			}
