@@ -37,7 +37,9 @@ public class L25_Controller : MonoBehaviour {
 		
 		if (i == 2) {
 			StartCoroutine(FadeSymbol());	
-			StartCoroutine(GetSymbol());
+			// The next pair fades in once this one has faded out, so a symbol in both is not
+			// faded out and in at once.
+			Invoke("StartGame", .5f);
 			ResetTiles();
 			wins++;
 			WinCheck();
@@ -80,6 +82,7 @@ public class L25_Controller : MonoBehaviour {
 	}
 
 	public void FinalState () {
+		CancelInvoke();
 		StartCoroutine(FadeSymbol());
 		
 		foreach (var t in tiles) {

@@ -141,7 +141,10 @@ namespace Tests.Game
                 Assert.Equal(2, shown.Length);
                 Click(shown[0].gameObject);
                 Click(shown[1].gameObject);
-                Engine.RunFrames(30);
+                // The pair fades out before the next one fades in.
+                Engine.RunFrames(10);
+                Assert.Equal(shown.Select(t => t.symbol), game.tiles.Where(t => game.doorSymbols[t.symbol].GetComponent<exSprite>().color.a > 0f).Select(t => t.symbol));
+                Engine.RunFrames(50);
             }
             AssertWon(game);
         }
