@@ -54,12 +54,12 @@ public class UtilsMG : MonoBehaviour
 	/// <param name="arr">The array to shuffle.</param>
 	public static void ShuffleArray<T>(T[] arr)
 	{
-		// Random.Range with ints excludes the upper bound, so rnd is below i and an element never
-		// stays in place.
+		// Random.Range with ints excludes the upper bound, so rnd runs up to i and an element may
+		// stay in place.
 		for (int i = (arr.Length - 1); i > 0; i--)
 		{
-			//Randomize a number below i (so that the range decreases each time)
-			int rnd = Random.Range(0, i);
+			//Randomize a number up to i (so that the range decreases each time)
+			int rnd = Random.Range(0, i + 1);
 
 			//Save the value of the current i, otherwise it'll overright when we swap the values
 			T temp = arr[i];

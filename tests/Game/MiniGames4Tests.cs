@@ -122,8 +122,14 @@ namespace Tests.Game
         [Fact]
         public void StatuesResetOnAWrongOneAndAreWonInThreeRounds()
         {
-            var game = Load<L25_Controller>("Statues");
-            Engine.RunFrames(30);
+            // Any two symbols can make the first pair: the game starts until 0 and 1 come up.
+            L25_Controller game = null;
+            for (int start = 0; start < 80 && (game == null || !Shown(game).Select(t => t.symbol).SequenceEqual(new[] { 0, 1 })); start++)
+            {
+                game = Load<L25_Controller>("Statues");
+                Engine.RunFrames(30);
+            }
+            Assert.Equal(new[] { 0, 1 }, Shown(game).Select(t => t.symbol));
             L25_Tile right = Shown(game)[0];
             L25_Tile wrong = game.tiles.Except(Shown(game)).First();
 
