@@ -42,6 +42,7 @@ public class CloseWheelButton : MonoBehaviour
     void OnMouseExit()
     {
         _frames[(int)State.Hover].SetActive(false);
+        _frames[(int)State.Active].SetActive(false);
         _frames[(int)State.Main].SetActive(true);
     }
 
