@@ -152,14 +152,16 @@ public class L32_Controller : MonoBehaviour
 	public void FinalState()
 	{
 		foreach( GameObject g in crystals )
-			StartCoroutine( UnityEngineExtensions.FadeTo( g, 0, 1.5f, 1, true, true ) );
+			StartCoroutine( UnityEngineExtensions.FadeTo( g, 1, 1.5f, -1, true, true ) );
+		for( int i = 0; i < _states.Length; i++ )
+			_states[i] = true;
 	}
 	
 	public void FullReset()
 	{
 		_pos = 0;
-		// The all-zero quaternion is written directly as the piston's rotation.
-		piston.transform.rotation = new Quaternion(0, 0, 0, 0);
+		// The piston turns back to no rotation.
+		piston.transform.rotation = Quaternion.identity;
 		_states = new bool[8];
 		// Start is called again to make all crystals transparent once more.
 		Start();
