@@ -111,9 +111,9 @@ public class CoreTool : Serializable
 	/// </summary>
 	public static int ComparePriority (CoreTool obj1, CoreTool obj2)
 	{
-		// One with priority <= 0 always stay last.
+		// One with priority <= 0 always stay last; two such are equal.
 		if (obj1._slotPriority <= 0) 
-			return 1;
+			return obj2._slotPriority <= 0 ? 0 : 1;
 		else if (obj2._slotPriority <= 0) 
 			return -1;
 		
