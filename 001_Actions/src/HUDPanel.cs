@@ -75,7 +75,9 @@ public class HUDPanel : MonoBehaviour
             _boxCollider.size = new Vector3 (720,220,-10);
         }
 
-        // Every 0.7 seconds checks whether the panel should slide out.
+        // Every 0.7 seconds checks whether the panel should slide out; a rerun from
+        // OnLevelWasLoaded replaces the running checks instead of adding to them.
+        CancelInvoke("InventoryDown");
         InvokeRepeating("InventoryDown",1,0.7f);
     }
     

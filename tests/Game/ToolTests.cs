@@ -108,6 +108,11 @@ namespace Tests.Game
             Assert.Equal("Used", Fsm("L01S1_ConvertActivator").ActiveStateName);
             Assert.True(knife == null);
             Assert.Equal(0, Bar.childCount);
+
+            // With the cheats turned off (F1), F6 gives none of the box's and crate's tools.
+            Press(KeyCode.F1);
+            Press(KeyCode.F6);
+            Assert.Equal(0, Bar.childCount);
         }
 
         // With an empty hand the door and the crate show their lines. The door with the screws: the
@@ -255,7 +260,7 @@ namespace Tests.Game
         }
 
         // Unlocked by a click on the lock, the panel slides out; hovered, in; left, out after the
-        // repeated checks; locked again by a click, it stays in.
+        // repeated checks (not sooner for the levels loaded); locked again by a click, it stays in.
         [Fact]
         public void UnlockedPanelSlidesOutAndInOnHover()
         {
@@ -273,9 +278,9 @@ namespace Tests.Game
             Engine.RunFrames(30);
             Assert.Equal(inPos, panel.transform.localPosition);
             Input.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(0f, 100f, 0f)));
-            Engine.RunFrames(10);
+            Engine.RunFrames(45);
             Assert.Equal(inPos, panel.transform.localPosition);
-            Engine.RunFrames(150);
+            Engine.RunFrames(115);
             Assert.Equal(outPos, panel.transform.localPosition);
 
             Input.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(250f, -360f, 0f)));

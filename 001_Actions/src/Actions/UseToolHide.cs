@@ -104,8 +104,8 @@ namespace Actions {
 				}
 			}
 
-			// Unlike UseTool and UseToolEvent, F6 here works without checking the cheat flag.
-			if (Input.GetKeyUp(KeyCode.F6))
+			// As in UseTool and UseToolEvent, F6 works only with the cheat flag on.
+			if (Input.GetKeyUp(KeyCode.F6) && HintsUtil.CheatFlag)
 				foreach (FsmGameObject toolPrefab in toolPrefabs) {
 					string nameTool = toolPrefab.Value.name;
 					if (!Services.HUD.TabInventory.HighLightTools(new List<string> {nameTool})) {
