@@ -388,7 +388,8 @@ public class Inventory : MonoBehaviour
         	yield return null;
 
         _toolIsFlying = false;
-        tool.collider.enabled = true;
+        if (tool != null)
+            tool.collider.enabled = true;
         try
         {
             Destroy(fs);
@@ -535,7 +536,8 @@ public class Inventory : MonoBehaviour
 
         _hudPanel.BringOut(2f);
         
-        go.collider.enabled = true;
+        if (go != null)
+            go.collider.enabled = true;
 		StartCoroutine(PlaySound.PlayTestSound("menusnd_09"));
     }
     
