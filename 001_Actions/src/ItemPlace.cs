@@ -48,7 +48,11 @@ public class ItemPlace: MonoBehaviour
         if ( _currentItemName != string.Empty)
         {
             if (_destroyItem)
+            {
                 Destroy(obj);
+                // A destroyed item sends no collision exit, so its name is cleared here.
+                _currentItemName = string.Empty;
+            }
             // Firing with no subscribers depends on the Fire extension handling an empty event.
             onItemApplied.Fire(gameObject, EventArgs.Empty);
             if (_actionObject != null)

@@ -139,8 +139,8 @@ namespace Tests.Game
         }
 
         // A click on the shelf with the cup on it does nothing; with the bulb on it the bulb goes,
-        // the carry ends (the hand empty, the arrow back, nothing thrown) and the lamp fades in. The
-        // workbench turns the parts into the axe.
+        // the carry ends (the hand empty, the arrow back, nothing thrown) and the lamp fades in; a
+        // second click, with no bulb, leaves it lit. The workbench turns the parts into the axe.
         [Fact]
         public void BulbIsPlacedOnTheShelfAndPartsCombined()
         {
@@ -157,6 +157,8 @@ namespace Tests.Game
             Assert.Empty(exceptions);
             Assert.True(ReferenceEquals(Services.HUD.TabInventory.TakenObject, null));
             Assert.Equal(CursorIcon.Arrow, Services.Cursor.Icon);
+            Assert.Equal(1f, GameObject.Find("Lamp").renderer.material.color.a);
+            Click(shelf);
             Assert.Equal(1f, GameObject.Find("Lamp").renderer.material.color.a);
 
             Click(GameObject.Find("Workbench"));
