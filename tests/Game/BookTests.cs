@@ -75,7 +75,7 @@ namespace Tests.Game
             Assert.Equal(new[] { "Task two" }, Saved("DoneTasks"));
             Assert.Equal(new[] { "Task one" }, Saved("ActiveTasks"));
             Assert.Equal(new[] { "RecLoc02_1" }, Saved("BookRecords"));
-            Assert.Equal(true, Services.SaveLoad.CurrentProfile.Hash["_NewRecWasAdded"]);
+            Assert.Equal(true, Services.SaveLoad.CurrentProfile.Hash["isRecLoc02_1"]);
             Assert.Equal("Fire", diary.ActiveStateName);
             Click(GameObject.Find("Hall/Map"));
             Assert.Equal(new[] { "RecLoc02_1", "RecLoc04_1" }, Saved("BookRecords"));

@@ -26,11 +26,13 @@ public class AddBookRecord : FsmStateAction
     List<string> records = Services.SaveLoad.CurrentProfile.Hash["BookRecords"] as List<string>;
     if (records == null) records = new List<string>();
     var name = contentName.ToString();
-    // Duplicates are skipped, so the list and flag change only on the first add.
+    // Duplicates are skipped, so the list and the record's flag (isRecLoc01_1 for RecLoc01_1)
+    // change only on the first add.
     if ( !records.Contains(name) )
     {
         records.Add(name);
         Services.SaveLoad.CurrentProfile.Hash["BookRecords"] = records;
+        _boolVar = (GlobalBool)System.Enum.Parse(typeof(GlobalBool), "is" + name);
         Services.SaveLoad.CurrentProfile.Hash[_boolVar.ToString()] = true;
     }
     
