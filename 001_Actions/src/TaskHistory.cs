@@ -150,7 +150,9 @@ public class TaskHistory : MonoBehaviour
 		}
 
         // The arrows appear only after the delay, so a page turn cannot be triggered again while
-        // one is still in progress.
+        // one is still in progress; each shows again only if its side has tasks left.
+        LeftArrow.SetActive(false);
+        RightArrow.SetActive(false);
         yield return new WaitForSeconds(delay);
 
 		int total = _DoneTasks.Count + _ActiveTasks.Count;
