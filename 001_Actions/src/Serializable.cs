@@ -50,7 +50,8 @@ public class Serializable : MonoBehaviour
 
     protected void Awake()
     {
-		if(!_isCustomSerializationKey)
+		// A copy of an object that already woke brings the finished key along and keeps it.
+		if(!_isCustomSerializationKey && !_serializationKey.EndsWith(":" + GetType()))
 		{
 			// The default key is level name, dot, object name, colon, type name; for example
 			// "Level1.Door:DoorLock".
