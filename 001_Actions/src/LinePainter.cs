@@ -76,7 +76,8 @@ public class LinePainter : MonoBehaviour
 			if(this._printCurrentPoint)
 				print(pos);
         }
-        else if (Input.GetMouseButton(0))
+        // A stroke held since before the pencil was taken has no list yet and draws nothing.
+        else if (Input.GetMouseButton(0) && _vertices.Count > 0)
         {
             List<Vector2> lastList = _vertices[_vertices.Count - 1];
             // Points already in the stroke are skipped, so holding the mouse still adds nothing.
@@ -162,6 +163,7 @@ public class LinePainter : MonoBehaviour
                 break;
             }
         }
+        Destroy(tmp);
         if (!_isComplete && i2 == _controlPoints.Length)
         {
 			print("SPARTAAAA!!!");

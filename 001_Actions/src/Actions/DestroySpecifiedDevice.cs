@@ -45,6 +45,7 @@ public class DestroySpecifiedDevice : FsmStateAction
     {
       Fsm.Event(OnFinish);
     }
+    Finish();
   }
 }
 }
