@@ -115,6 +115,23 @@ namespace Tests.Game
             Assert.Equal(0, Bar.childCount);
         }
 
+        // Cut short by a jump to another level (F5's level menu, the cheats on), the flight ends
+        // once its caption is clicked away: nothing thrown, the knife in the bar.
+        [Fact]
+        public void FlightCutShortByALevelJumpEndsWithTheToolInTheBar()
+        {
+            var exceptions = Exceptions();
+            Click(GameObject.Find("ShelfTake"));
+            Press(KeyCode.F5);
+            Engine.RunFrame();
+            Click(((QuickMenu)Object.FindObjectOfType(typeof(QuickMenu))).Container.GetChild(4).gameObject);
+            Engine.RunFrames(30);
+            ClickScreen(new Vector3(100f, 100f));
+            Engine.RunFrames(60);
+            Assert.Empty(exceptions);
+            Assert.Equal(Slot(0), InBar("L01S1_PaperKnife").transform.localPosition);
+        }
+
         // With an empty hand the door and the crate show their lines. The door with the screws: the
         // wrong-tool box, falseEvent (Wrong notes the hand), the screws fly back. The crate with
         // the cloth: a wrong-tool line, the cloth stays held; the box with it: the cloth's event
