@@ -108,6 +108,28 @@ namespace Tests.Game
             Assert.Equal("Used", Fsm("L01S1_ConvertActivator").ActiveStateName);
             Assert.True(knife == null);
             Assert.Equal(0, Bar.childCount);
+
+            // With the cheats turned off (F1), F6 gives none of the box's and crate's tools.
+            Press(KeyCode.F1);
+            Press(KeyCode.F6);
+            Assert.Equal(0, Bar.childCount);
+        }
+
+        // Cut short by a jump to another level (F5's level menu, the cheats on), the flight ends
+        // once its caption is clicked away: nothing thrown, the knife in the bar.
+        [Fact]
+        public void FlightCutShortByALevelJumpEndsWithTheToolInTheBar()
+        {
+            var exceptions = Exceptions();
+            Click(GameObject.Find("ShelfTake"));
+            Press(KeyCode.F5);
+            Engine.RunFrame();
+            Click(((QuickMenu)Object.FindObjectOfType(typeof(QuickMenu))).Container.GetChild(4).gameObject);
+            Engine.RunFrames(30);
+            ClickScreen(new Vector3(100f, 100f));
+            Engine.RunFrames(60);
+            Assert.Empty(exceptions);
+            Assert.Equal(Slot(0), InBar("L01S1_PaperKnife").transform.localPosition);
         }
 
         // With an empty hand the door and the crate show their lines. The door with the screws: the
@@ -255,7 +277,7 @@ namespace Tests.Game
         }
 
         // Unlocked by a click on the lock, the panel slides out; hovered, in; left, out after the
-        // repeated checks; locked again by a click, it stays in.
+        // repeated checks (not sooner for the levels loaded); locked again by a click, it stays in.
         [Fact]
         public void UnlockedPanelSlidesOutAndInOnHover()
         {
@@ -273,9 +295,9 @@ namespace Tests.Game
             Engine.RunFrames(30);
             Assert.Equal(inPos, panel.transform.localPosition);
             Input.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(0f, 100f, 0f)));
-            Engine.RunFrames(10);
+            Engine.RunFrames(45);
             Assert.Equal(inPos, panel.transform.localPosition);
-            Engine.RunFrames(150);
+            Engine.RunFrames(115);
             Assert.Equal(outPos, panel.transform.localPosition);
 
             Input.SetMousePosition(Camera.main.WorldToScreenPoint(new Vector3(250f, -360f, 0f)));
