@@ -105,14 +105,15 @@ namespace Tests
         }
 
         // From the splash, a new game by input: the splash clicked away, a name typed in the
-        // first-run box, Play, Casual, the intro's slides clicked through to the first level.
-        protected static void NewGame()
+        // first-run box, Play, the mode (Casual unless named), the intro's slides clicked through
+        // to the first level.
+        protected static void NewGame(string mode = "Casual")
         {
             ClickAndWait("Splash", 2);
             Type("Ann");
             Press(KeyCode.Return);
             ClickAndWait("PlayButton", 15);
-            ClickAndWait("Casual", 60);
+            ClickAndWait(mode, 60);
             for (int slide = 0; slide < 3; slide++)
                 ClickAndWait("SlideShow", 30);
             Engine.RunFrames(60);

@@ -116,14 +116,7 @@ namespace Tests.Game
         [Fact]
         public void InExpertModeTheHintShowsChargedAndOnlyTellsWhy()
         {
-            ClickAndWait("Splash", 2);
-            Type("Ann");
-            Press(KeyCode.Return);
-            ClickAndWait("PlayButton", 15);
-            ClickAndWait("Hard", 60);
-            for (int slide = 0; slide < 3; slide++)
-                ClickAndWait("SlideShow", 30);
-            Engine.RunFrames(60);
+            NewGame("Hard");
             HintAnimate hint = Hint;
             Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, Shown(hint.steps));
             Assert.True(On(hint));

@@ -184,14 +184,7 @@ namespace Tests.Game
             Assert.Equal("menusnd_25", GameObject.Find("__Services/__AudioPlayer/systemPlayer").audio.clip.name);
 
             Restart();
-            ClickAndWait("Splash", 2);
-            Type("Ann");
-            Press(KeyCode.Return);
-            ClickAndWait("PlayButton", 15);
-            ClickAndWait("Hard", 60);
-            for (int slide = 0; slide < 3; slide++)
-                ClickAndWait("SlideShow", 30);
-            Engine.RunFrames(60);
+            NewGame("Hard");
             Click(ControlFsm().gameObject);
             Engine.RunFrames(2);
             Assert.Equal("Expert mode", ((MessageBox)Object.FindObjectOfType(typeof(MessageBox))).GetComponentInChildren<TextMesh>().text.Trim());
