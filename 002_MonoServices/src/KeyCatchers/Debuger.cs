@@ -96,21 +96,21 @@ namespace MonoServices.KeyCatchers
                     {
                         Transform trans = hit.collider.transform;
 
-                        var cMi = new List<string>();
+                        var names = new List<string>();
                         // Walks from the hit object up to the scene root, collecting names child
                         // first.
                         while (trans)
                         {
-                            cMi.Add(trans.name);
+                            names.Add(trans.name);
                             trans = trans.parent;
                         }
 
                         string path = "";
                         // Reverses the names into a root-first path; for a hit object Door under
                         // House the path is "House/Door".
-                        for (int i = cMi.Count - 1; i >= 0; i--)
+                        for (int i = names.Count - 1; i >= 0; i--)
                         {
-                            path += cMi[i];
+                            path += names[i];
                             if (i > 0)
                             {
                                 path += "/";
@@ -151,28 +151,28 @@ namespace MonoServices.KeyCatchers
                 curY += 15;
             }
 
-            bool overview = false;
-            while (!overview)
+            bool done = false;
+            while (!done)
             {
                 GUI.Box(new Rect(10, curY, Screen.width - 20, 1), _debugLines[start].LogMess, GetStyle(_debugLines[start].LogType));
-                int hY = _debugLines[start].LogMess.Split('\n').Length;
+                int lineCount = _debugLines[start].LogMess.Split('\n').Length;
                 // Each text line takes 12 pixels plus a 10 pixel gap; a three line message moves
                 // curY by 46.
-                curY += hY * 12 + 10;
+                curY += lineCount * 12 + 10;
 
                 if (start >= _debugLines.Count - 1)
                 {
-                    overview = true;
+                    done = true;
                     continue;
                 }
 
                 // The next message is drawn only if its whole height fits above Screen.height
                 // minus 15.
-                int hYe = _debugLines[start + 1].LogMess.Split('\n').Length;
-                int he = hYe*12 + curY + 10;
-                if (he > maxY)
+                int nextLineCount = _debugLines[start + 1].LogMess.Split('\n').Length;
+                int nextBottom = nextLineCount*12 + curY + 10;
+                if (nextBottom > maxY)
                 {
-                    overview = true;
+                    done = true;
                     continue;
                 }
                 start++;

@@ -18,23 +18,22 @@ namespace MonoServices.Utilities
 
         public static List<KeyCode> GetKeyCodesFromString(string str)
         {
-            var strArr = str.ToList().ConvertAll(char.ToUpper);
-            var return_list = new List<KeyCode>();
+            var letters = str.ToList().ConvertAll(char.ToUpper);
+            var keyCodes = new List<KeyCode>();
 
-            for (int i = 0; i < strArr.Count(); i++)
+            for (int i = 0; i < letters.Count(); i++)
             {
                 // Each character must name a KeyCode member after upper casing; letters work,
                 // while digits or symbols make Enum.Parse throw.
-                return_list.Add((KeyCode)Enum.Parse(typeof(KeyCode), strArr[i].ToString(CultureInfo.InvariantCulture)));
+                keyCodes.Add((KeyCode)Enum.Parse(typeof(KeyCode), letters[i].ToString(CultureInfo.InvariantCulture)));
             }
 
-            return return_list;
+            return keyCodes;
         }
 
         public static void PrintLog(string logString, string stackTrace)
         {
-            // Despite its name, this holds the loaded level name and index, not a time.
-            string time = "Level:" + Application.loadedLevelName + "(" + Application.loadedLevel + ")";
+            string level = "Level:" + Application.loadedLevelName + "(" + Application.loadedLevel + ")";
             if (!_dirDebugCreated)
             {
                 CreateDir();
@@ -43,7 +42,7 @@ namespace MonoServices.Utilities
             // Opened in append mode, so records accumulate across runs.
             using (var streamWriter = new StreamWriter("Debug(for_ELBENO)/LOG.txt", true))
             {
-                streamWriter.WriteLine("Rec "+_count +"---> " + time);
+                streamWriter.WriteLine("Rec "+_count +"---> " + level);
                 streamWriter.WriteLine("Message: " + logString);
                 streamWriter.WriteLine("   -" + stackTrace);
             }
@@ -52,7 +51,7 @@ namespace MonoServices.Utilities
 
         public static void PrintError(string logString, string stackTrace)
         {
-            string time = "Level:" + Application.loadedLevelName + "(" + Application.loadedLevel + ")";
+            string level = "Level:" + Application.loadedLevelName + "(" + Application.loadedLevel + ")";
             if (!_dirDebugCreated)
             {
                 CreateDir();
@@ -60,7 +59,7 @@ namespace MonoServices.Utilities
 
             using (var streamWriter = new StreamWriter("Debug(for_ELBENO)/ERROR.txt", true))
             {
-                streamWriter.WriteLine("Rec " + _count + "---> " + time);
+                streamWriter.WriteLine("Rec " + _count + "---> " + level);
                 streamWriter.WriteLine("   -" + logString);
                 streamWriter.WriteLine("   -" + stackTrace);
             }
@@ -69,7 +68,7 @@ namespace MonoServices.Utilities
 
         public static void PrintExceptions(string logString, string stackTrace)
         {
-            string time = "Level:" + Application.loadedLevelName + "(" + Application.loadedLevel + ")";
+            string level = "Level:" + Application.loadedLevelName + "(" + Application.loadedLevel + ")";
             if (!_dirDebugCreated)
             {
                 CreateDir();
@@ -77,7 +76,7 @@ namespace MonoServices.Utilities
 
             using (var streamWriter = new StreamWriter("Debug(for_ELBENO)/Exception.txt", true))
             {
-                streamWriter.WriteLine("Rec " + _count + "---> " + time);
+                streamWriter.WriteLine("Rec " + _count + "---> " + level);
                 streamWriter.WriteLine("   -" + logString);
                 streamWriter.WriteLine("   -" + stackTrace);
             }
