@@ -44,7 +44,7 @@ namespace Core.Profiler
                 result.Append(_savePath);
                 result.Append("/");
                 result.Append(GameConfig.CurrentPlayerName);
-                result.Append(".save");
+                result.Append(Settings.SavefileExtension);
                 return result;
             }
         }
@@ -147,12 +147,12 @@ namespace Core.Profiler
         /// </summary>
         private void CreateConfig(string filePath)
         {
-            if (Directory.Exists((_savePath.ToString())) == false)
+            if (Directory.Exists(_savePath.ToString()) == false)
                 Directory.CreateDirectory(_savePath.ToString());
 
             GameConfig = new Config
             {
-                DefaultUserName = "Tavern Hero"              
+                DefaultUserName = Settings.DefaultUserName              
             };
             
             BinarySerializer.Serialize(GameConfig, filePath);
@@ -173,12 +173,12 @@ namespace Core.Profiler
 
             _savePath = new StringBuilder();
             _savePath.Append(home);
-            _savePath.Append("/GarraRen/Tavern");
+            _savePath.Append(Settings.SaveFolder);
 
             _configPath = new StringBuilder();
             _configPath.Append(_savePath);
             _configPath.Append("/");
-            _configPath.Append("game.conf");
+            _configPath.Append(Settings.ConfigName);
 
             LoadGameConfig();
             if (UsersCount > 0)
