@@ -53,8 +53,7 @@ namespace Core.Localizator
                         // Each successful load replaces the whole book, so earlier lines do not
                         // survive a reload.
                         _book = new Dictionary<int, string>();
-                        LocalizatorNode[] lines = localizator.Line;
-                        foreach (LocalizatorNode node in lines)
+                        foreach (LocalizatorNode node in localizator.Line)
                         {
                             // A repeated id throws from Add and stops filling the rest of the
                             // book.

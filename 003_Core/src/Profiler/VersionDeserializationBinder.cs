@@ -15,13 +15,9 @@ namespace Core.Profiler
 
             if (!string.IsNullOrEmpty(assemblyName) && !string.IsNullOrEmpty(typeName))
             {
-                Type typeToDeserialize = null;
-
                 assemblyName = Assembly.GetExecutingAssembly().FullName;
 
-                typeToDeserialize = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
-
-                return typeToDeserialize;
+                return Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
             }
 
             // Returning null leaves the formatter to use its default type lookup.

@@ -79,8 +79,7 @@ namespace Core.Resources
             if (_tasksPool.Count == 0 || _tasksPool[0].Task.Status != TaskStatus.Waiting)
                 return;
 
-            TaskHolder holder  = _tasksPool.First();
-            ATask task = holder.Task;
+            ATask task = _tasksPool.First().Task;
 
             task.AddEventListener(OnEventHandler);            
             task.Run();

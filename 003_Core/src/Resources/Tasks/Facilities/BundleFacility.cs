@@ -10,9 +10,7 @@ namespace Core.Resources.Tasks.Facilities
         /// </summary>
         protected override ATask CreateTask()
         {
-            ATaskFactory factory = new BundleFactory();
-            ATask task = new BundleTask(factory);
-            return task;
+            return new BundleTask(new BundleFactory());
         }
     }
 }

@@ -10,9 +10,7 @@ namespace Core.Resources.Tasks.Facilities
         /// </summary>
         protected override ATask CreateTask()
         {
-            ATaskFactory factory    = new DemoFactory();
-            ATask task              = new DemoTask(factory);
-            return task;
+            return new DemoTask(new DemoFactory());
         }
     }
 }

@@ -10,9 +10,7 @@ namespace Core.Resources.Tasks.Facilities
         /// </summary>
         protected override ATask CreateTask()
         {
-            ATaskFactory factory    = new XmlFactory();
-            ATask task              = new XmlTask(factory);
-            return task;
+            return new XmlTask(new XmlFactory());
         }
     }
 }
