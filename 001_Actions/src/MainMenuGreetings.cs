@@ -7,12 +7,12 @@ public class MainMenuGreetings : MonoBehaviour
 
     void Start()
     {
-        TextMesh _tm;
-        _tm = GetComponent<TextMesh>();
-        StringID i = new StringID("gui", String.Empty);
-        var _profileName = Services.SaveLoad.Config.CurrentProfileName;
+        TextMesh textMesh;
+        textMesh = GetComponent<TextMesh>();
+        StringID nonameID = new StringID("gui", String.Empty);
+        var profileName = Services.SaveLoad.Config.CurrentProfileName;
         // An empty profile name falls back to a localized string from the gui table.
-        if (_profileName == string.Empty) _profileName = Services.Localizator.GetString(i);
-        _tm.text = Services.Localizator.GetString(_welcomeID) + " " + _profileName;
+        if (profileName == string.Empty) profileName = Services.Localizator.GetString(nonameID);
+        textMesh.text = Services.Localizator.GetString(_welcomeID) + " " + profileName;
     }
 }
