@@ -19,9 +19,8 @@ public class ObjectSaveData
         
         if(fsms == null)	{ return; }
         
-        int c = fsms.Length;
         // With no FSMs the object is still saved, with an empty table.
-        if (c > 0)
+        if (fsms.Length > 0)
         {
             foreach (PlayMakerFSM fsm in fsms)
             {
@@ -48,8 +47,7 @@ public class ObjectSaveData
         
         if(fsms == null)	{ return; }
         
-        int c = fsms.Length;
-        if (c > 0)
+        if (fsms.Length > 0)
         {
             foreach (PlayMakerFSM fsm in fsms)
             {
