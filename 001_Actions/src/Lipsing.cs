@@ -25,7 +25,7 @@ public class Lipsing : MonoBehaviour
 	
 	private IEnumerator Play()
 	{
-		Renderer tmp = frames[0];
+		Renderer shownFrame = frames[0];
 		
 		// The frame time is drawn once per run, not for each frame, e.g. 0.2 plus or minus 0.1
 		// gives a value between 0.1 and 0.3.
@@ -35,9 +35,9 @@ public class Lipsing : MonoBehaviour
 		{
 			// The int Range upper bound is exclusive, so Count is included here and stands for the
 			// closed-mouth case.
-			int f = Random.Range( 0, frames.Count + 1 );
+			int frameIndex = Random.Range( 0, frames.Count + 1 );
 			
-			if( f == frames.Count )
+			if( frameIndex == frames.Count )
 			{
 				Reset();
 				yield return new WaitForSeconds( frameTime );
@@ -45,10 +45,10 @@ public class Lipsing : MonoBehaviour
 			}
 			else
 			{
-				tmp.enabled = false;
-				frames[ f ].enabled = true;
+				shownFrame.enabled = false;
+				frames[ frameIndex ].enabled = true;
 				
-				tmp = frames[ f ];
+				shownFrame = frames[ frameIndex ];
 				
 				yield return new WaitForSeconds( frameTime );
 			}
