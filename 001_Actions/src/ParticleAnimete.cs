@@ -8,7 +8,7 @@ public class ParticleAnimete : MonoBehaviour
 	
 	[SerializeField] private string _animationName = string.Empty;
 	
-	private bool _flag = true;
+	private bool _reversed = true;
 
 	private void Start() 
 	{
@@ -22,9 +22,9 @@ public class ParticleAnimete : MonoBehaviour
 	{
 		var rnd = new System.Random((int)System.DateTime.Now.Ticks);
 		
-		_flag = (rnd.Next(2) == 0);
+		_reversed = (rnd.Next(2) == 0);
 		
-		if (_flag)
+		if (_reversed)
 		{
 			animation[_animationName].speed = -_speed;
 			
@@ -58,9 +58,7 @@ public class ParticleAnimete : MonoBehaviour
 		var rnd = new System.Random((int)System.DateTime.Now.Ticks);
 		
 		// The upper bound is exclusive, so the pause is 6, 7 or 8 seconds.
-		float r = rnd.Next(6, 9);
-		
-		yield return new WaitForSeconds(r);
+		yield return new WaitForSeconds(rnd.Next(6, 9));
 		
 		PlayAnimation();
 	}
