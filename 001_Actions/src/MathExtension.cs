@@ -12,12 +12,7 @@ public class MathExtension
     {
         m_flt = 0.0f;
         m_flTime = t;
-        float A = end.x - start.x;
-        float B = start.x;
-        float C = end.y - start.y;
-        float D = start.y;
-
-        _coef = new Vector4(A, B, C, D);
+        _coef = new Vector4(end.x - start.x, start.x, end.y - start.y, start.y);
     }
 
     public bool GetNewValue(ref Vector2 newvalue)
