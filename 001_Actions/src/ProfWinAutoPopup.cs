@@ -57,17 +57,17 @@ public class ProfWinAutoPopup : MonoBehaviour {
      * Draws input window.
      */
     private void OnGUI() {
-        float dist2 = -25f;
+        float offsetY = -25f;
         Vector3 referencePoint = new Vector3(transform.position.x, transform.position.y + 120 + 
-            dist2);
+            offsetY);
         Vector3 point = Camera.main.WorldToScreenPoint(referencePoint);
         
         Vector3 size = Camera.main.WorldToScreenPoint(new Vector3(
             referencePoint.x + 280, referencePoint.y + 40));
         size = size - point;            
         
-        string name = "profileEdit";
-        GUI.SetNextControlName(name);
+        string controlName = "profileEdit";
+        GUI.SetNextControlName(controlName);
         
         // The field is placed at half the screen height and widened by 60 pixels beyond the
         // projected 280-unit width.
@@ -77,7 +77,7 @@ public class ProfWinAutoPopup : MonoBehaviour {
             size.x + 60, 
             size.y + 8);
 		
-        GUI.SetNextControlName(name);
+        GUI.SetNextControlName(controlName);
         
         // Return only submits when the name is not empty; the method then returns before drawing
         // the field.
@@ -87,15 +87,14 @@ public class ProfWinAutoPopup : MonoBehaviour {
         }
         // Typing is blocked while an exit window exists, so its keys do not edit the name.
         if(!(bool)FindObjectOfType(typeof(ExitWindow))) {
-            string tempName = GUI.TextField(rect, _profileName, 16, _skin.textField);
-            _profileName = tempName;
+            _profileName = GUI.TextField(rect, _profileName, 16, _skin.textField);
         }
         if(_profileName == string.Empty) {
             _newProfileOkButton.SetActive(false);
         } else {
             _newProfileOkButton.SetActive(true);
         }
-        GUI.FocusControl(name);
+        GUI.FocusControl(controlName);
         // Keeps the default name selected so the first keystroke replaces it; once it changes,
         // selection is never forced again.
         if(_initName == _profileName && _flag_mustBeSelected) {
@@ -106,16 +105,16 @@ public class ProfWinAutoPopup : MonoBehaviour {
             _flag_mustBeSelected = false;
         }
         // non text string parsing
-        string temp = string.Empty;
+        string filteredName = string.Empty;
         // Only letters and digits survive, so the name is safe to use as part of the save file
         // name.
         foreach(char c in _profileName) {
             if(char.IsLetterOrDigit(c) && 
                 !char.IsWhiteSpace(c) &&
                 c != '\r' && c != '\n')
-                temp += c.ToString();
+                filteredName += c.ToString();
         }
-        _profileName = temp;
+        _profileName = filteredName;
 
         // Draws the cursor texture at the mouse, since the cursor camera is off while this window
         // is open.
