@@ -52,14 +52,14 @@ public class NewProfileWindow : MonoBehaviour {
 
         Vector3 size = new Vector3(160, 40);
         
-        string name = "profileEdit";
-        GUI.SetNextControlName(name);
+        string controlName = "profileEdit";
+        GUI.SetNextControlName(controlName);
         Rect rect = new Rect(point.x - size.x / 2, 
             Camera.main.pixelHeight - (point.y + size.y / 2), 
             size.x, 
             size.y);
 		
-        GUI.SetNextControlName(name);
+        GUI.SetNextControlName(controlName);
         
         // CLEANING
         if(_canceled) {
@@ -84,17 +84,17 @@ public class NewProfileWindow : MonoBehaviour {
             _newProfileCancelButton.enabled = true;
         }
         
-        GUI.FocusControl(name);
+        GUI.FocusControl(controlName);
 
         // non text string parsing
-        string temp = string.Empty;
+        string filteredName = string.Empty;
         foreach (char c in _name) {
             if (char.IsLetterOrDigit(c) && 
                 !char.IsWhiteSpace(c) &&
                 c != '\r' && c != '\n')
-                temp += c.ToString();
+                filteredName += c.ToString();
         }
-        _name = temp;
+        _name = filteredName;
     }
 
     /**
