@@ -43,7 +43,7 @@ public class ProfilesWindow : MonoBehaviour, IComparer<FileInfo>
     private float _guiIconSize = 48f;
     [SerializeField]
     private GameObject _newProfileOkButton, _nameCheckPrefab;
-    private GameObject _gObj;
+    private GameObject _nameCheckWindow;
 
     /// <summary>
     /// Emitted when the profile list is empty
@@ -262,7 +262,7 @@ public class ProfilesWindow : MonoBehaviour, IComparer<FileInfo>
     {
         // True means the name is already taken. Empty, duplicate or over-limit names add nothing,
         // but the steps after the if block still run.
-        bool profileAvailable = false;
+        bool profileExists = false;
         if (!string.IsNullOrEmpty(profileName) && _profileList.Count < _profileSlotLimit)
         {
 			
@@ -270,11 +270,11 @@ public class ProfilesWindow : MonoBehaviour, IComparer<FileInfo>
             {
                 if (label.name == profileName)
                 {
-                    profileAvailable = true;
+                    profileExists = true;
                     break;
                 }
             }
-            if (!profileAvailable)
+            if (!profileExists)
             {
                 ProfileLabel newLabel = ((GameObject)Instantiate(_profileLabelPrefab)).GetComponent<ProfileLabel>();
                 newLabel.onSelect += SelectProfile;
@@ -460,17 +460,17 @@ public class ProfilesWindow : MonoBehaviour, IComparer<FileInfo>
         if (_creatingProfile && Camera.main != null)
         {
             Vector3 zero = Vector3.zero;
-            Vector3 di = Camera.main.WorldToScreenPoint(zero);
-            Vector3 a = Camera.main.WorldToScreenPoint(new Vector3(zero.x + (320f), zero.y + 40f));
-            a -= di;
-            String text = "profileEdit";
+            Vector3 originOnScreen = Camera.main.WorldToScreenPoint(zero);
+            Vector3 fieldSize = Camera.main.WorldToScreenPoint(new Vector3(zero.x + (320f), zero.y + 40f));
+            fieldSize -= originOnScreen;
+            String controlName = "profileEdit";
 
-            GUI.SetNextControlName(text);
+            GUI.SetNextControlName(controlName);
             // Centered on the projected world origin, at half screen height. It is the projected
             // size of 320 by 40 world units, plus 60 px of width and 8 px of height.
-            Rect position = new Rect((di.x - (a.x / 2f) - 30f), (Camera.main.pixelHeight / 2f), a.x + 60f, a.y + 8f);
+            Rect position = new Rect((originOnScreen.x - (fieldSize.x / 2f) - 30f), (Camera.main.pixelHeight / 2f), fieldSize.x + 60f, fieldSize.y + 8f);
 
-            GUI.SetNextControlName(text);
+            GUI.SetNextControlName(controlName);
 
             if (_profileName == string.Empty)
             {
@@ -486,7 +486,7 @@ public class ProfilesWindow : MonoBehaviour, IComparer<FileInfo>
                 {
                     // Return is ignored while a name-check dialog exists. Unity reports a
                     // destroyed dialog as null.
-                    if (_gObj == null)
+                    if (_nameCheckWindow == null)
                     {
                         Invoke_CreatePress();
                         return;
@@ -505,10 +505,9 @@ public class ProfilesWindow : MonoBehaviour, IComparer<FileInfo>
             // name.
             if (FindObjectOfType(typeof(ExitWindow)) == false)
             {
-                string newProfileName = GUI.TextField(position, _profileName, 13, _skin.textField);
-                _profileName = newProfileName;
+                _profileName = GUI.TextField(position, _profileName, 13, _skin.textField);
             }
-            GUI.FocusControl(text);
+            GUI.FocusControl(controlName);
             // Keeps the default name selected so the first keystroke replaces it. Once the text
             // differs, the flag drops for good.
             if (((_nameForAllSelection == _profileName) && _flag_mustBeSelected))
@@ -520,17 +519,17 @@ public class ProfilesWindow : MonoBehaviour, IComparer<FileInfo>
             {
                 _flag_mustBeSelected = false;
             }
-            string b = string.Empty;
+            string filteredName = string.Empty;
             // Only letters and digits survive, e.g. "My Hero 2!" becomes "MyHero2". The file path
             // is built from this name.
             foreach (char character in _profileName)
             {
                 if ((((char.IsLetterOrDigit(character) && !char.IsWhiteSpace(character)) && (character != '\r')) && (character != '\n')))
                 {
-                    b += character.ToString();
+                    filteredName += character.ToString();
                 }
             }
-            _profileName = b;
+            _profileName = filteredName;
             if (_showOver)
             {
                 GUI.DrawTexture(new Rect((Event.current.mousePosition.x - _deltaDist.x), (Event.current.mousePosition.y - _deltaDist.y), _guiIconSize, _guiIconSize), _overGUICursor);
@@ -540,7 +539,7 @@ public class ProfilesWindow : MonoBehaviour, IComparer<FileInfo>
 
     public void Invoke_CreatePress()
     {
-        bool profileAvailable = false;
+        bool profileExists = false;
         // A taken name spawns the name-check prefab instead. An empty name or a full list does
         // nothing.
         if (!string.IsNullOrEmpty(_profileName) && _profileList.Count < profileSlotLimit)
@@ -550,13 +549,13 @@ public class ProfilesWindow : MonoBehaviour, IComparer<FileInfo>
             {
                 if (label.name == _profileName)
                 {
-                    profileAvailable = true;
+                    profileExists = true;
                     break;
                 }
             }
-            if (profileAvailable)
+            if (profileExists)
             {
-                _gObj = (GameObject)Instantiate(_nameCheckPrefab);
+                _nameCheckWindow = (GameObject)Instantiate(_nameCheckPrefab);
             }
             else
             {
