@@ -150,21 +150,21 @@ public class LinePainter : MonoBehaviour
 
         // Reads the rendered pixel at each control point and stops at the first one that is not
         // black. With no control points the puzzle completes at once.
-        Texture2D tmp = new Texture2D(1, 1);
-        int i2 = 0;
-        for ( ; i2 < this._controlPoints.Length; i2++)
+        Texture2D pixel = new Texture2D(1, 1);
+        int pointIndex = 0;
+        for ( ; pointIndex < this._controlPoints.Length; pointIndex++)
         {
-            Vector2 a = camera.WorldToScreenPoint(this._controlPoints[i2]);
-            tmp.ReadPixels(new Rect(a.x, a.y, 1, 1), 0, 0);
-            Color b = tmp.GetPixel(0, 0);
+            Vector2 screenPoint = camera.WorldToScreenPoint(this._controlPoints[pointIndex]);
+            pixel.ReadPixels(new Rect(screenPoint.x, screenPoint.y, 1, 1), 0, 0);
+            Color color = pixel.GetPixel(0, 0);
 
-            if (b != Color.black)
+            if (color != Color.black)
             {
                 break;
             }
         }
-        Destroy(tmp);
-        if (!_isComplete && i2 == _controlPoints.Length)
+        Destroy(pixel);
+        if (!_isComplete && pointIndex == _controlPoints.Length)
         {
 			print("SPARTAAAA!!!");
             // _isComplete stops the flag being written again on every frame.
