@@ -25,9 +25,9 @@ public class LevelLoader : MonoBehaviour
 	
 	private void Awake(){
 		SceneNames sceneNames = gameObject.GetComponent<SceneNames>();		
-		string[] s_array=sceneNames.scenes;
-		for(int i=0;i<s_array.Length;i++){
-		  _levels.Add(s_array[i],i);
+		string[] scenes=sceneNames.scenes;
+		for(int i=0;i<scenes.Length;i++){
+		  _levels.Add(scenes[i],i);
 		}
 	}
 
@@ -116,10 +116,9 @@ public class LevelLoader : MonoBehaviour
 	
 	private void HandleCameraScale(float orthoSize){
 		Camera tgCam = _targetCam.camera;
-		float so = orthoSize;
-		_cam.camera.orthographicSize = so;
-		Services.HUDCamera.orthographicSize = so;
-		tgCam.orthographicSize = so;
+		_cam.camera.orthographicSize = orthoSize;
+		Services.HUDCamera.orthographicSize = orthoSize;
+		tgCam.orthographicSize = orthoSize;
 	}
 	
 	private void ScreenEffectCallback(){
@@ -128,9 +127,8 @@ public class LevelLoader : MonoBehaviour
 	
 	private void ScreenEffectCallback(bool fromNoAnim){
 		if( !fromNoAnim ){
-			float sot = 384.0f;
 			Services.HUDCamera.orthographicSize = 
-				_cam.camera.orthographicSize = sot;
+				_cam.camera.orthographicSize = 384.0f;
 		}
 		StartCoroutine(LoadLevel_CancelQD());
 		
