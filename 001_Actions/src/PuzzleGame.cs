@@ -30,10 +30,10 @@ public class PuzzleGame : MonoBehaviour
 
     void Start()
     {
-        FsmBool var = FsmVariables.GlobalVariables.GetFsmBool(variable);
+        FsmBool solved = FsmVariables.GlobalVariables.GetFsmBool(variable);
         // An already solved puzzle is hidden at start, so Restore and CheckState run only for
         // unsolved ones.
-        if (var.Value)
+        if (solved.Value)
         {
             this.gameObject.SetActiveRecursively(false);
         }
@@ -62,8 +62,8 @@ public class PuzzleGame : MonoBehaviour
 
     private void Finish()
     {
-        FsmBool var = FsmVariables.GlobalVariables.GetFsmBool(variable);
-        var.Value = true;
+        FsmBool solved = FsmVariables.GlobalVariables.GetFsmBool(variable);
+        solved.Value = true;
 
         if (toolPrefab != null)
         {
@@ -125,13 +125,13 @@ public class PuzzleGame : MonoBehaviour
 
     GameObject HitTest()
     {
-        Vector3 p = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Vector3 rayStart = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // The ray starts at z -100 and is 200 long, so it reaches z 100. Only direct children of
         // this object count as hits.
-        p.z = -100f;
+        rayStart.z = -100f;
 
         RaycastHit hit;
-        if (Physics.Raycast(p, new Vector3(0f, 0f, 200f), out hit) && hit.collider.transform.parent == transform)
+        if (Physics.Raycast(rayStart, new Vector3(0f, 0f, 200f), out hit) && hit.collider.transform.parent == transform)
         {
             return hit.collider.gameObject;
         }
