@@ -144,11 +144,11 @@ public class Menu : MonoBehaviour {
     }
 
     private void CreateOnlyNameInput() {
-        GameObject _profAutoWin = Instantiate(_profilesAuto) as GameObject;
-        _profAutoWin.name = _profilesAuto.name;
-        _profAutoWin.transform.parent = this.transform;
-        _profAutoWin.transform.position = Vector3.zero;
-        ProfWinAutoPopup _prof_AutoPopup = _profAutoWin.GetComponent<ProfWinAutoPopup>();
-        _prof_AutoPopup.PlayerLabel = _playerLabel;
+        GameObject autoPopupWindow = Instantiate(_profilesAuto) as GameObject;
+        autoPopupWindow.name = _profilesAuto.name;
+        autoPopupWindow.transform.parent = this.transform;
+        autoPopupWindow.transform.position = Vector3.zero;
+        ProfWinAutoPopup autoPopup = autoPopupWindow.GetComponent<ProfWinAutoPopup>();
+        autoPopup.PlayerLabel = _playerLabel;
     }
 }
