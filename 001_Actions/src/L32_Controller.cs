@@ -13,7 +13,7 @@ public class L32_Controller : MonoBehaviour
 	public L32_Button[] buttons;
 	
 	private int _pos = 0;
-	private int[] _c;
+	private int[] _hitCrystals;
 	/// <summary>
 	/// One flag per crystal; its length must match crystals and the eight rotation positions.
 	/// </summary>
@@ -22,14 +22,14 @@ public class L32_Controller : MonoBehaviour
 	private void Start()
 	{
 		// Both crystal sprites start fully transparent so that every crystal begins unlit.
-		Color c = new Color( 1,1,1,0 );
+		Color transparent = new Color( 1,1,1,0 );
 		
-		_c = new int[3];
+		_hitCrystals = new int[3];
 
-		foreach( GameObject g in crystals )
+		foreach( GameObject crystal in crystals )
 		{
-			g.GetComponent<exSprite>().color = c;
-			g.transform.GetChild(0).GetComponent<exSprite>().color = c;
+			crystal.GetComponent<exSprite>().color = transparent;
+			crystal.transform.GetChild(0).GetComponent<exSprite>().color = transparent;
 		}
 	}
 	
@@ -69,9 +69,9 @@ public class L32_Controller : MonoBehaviour
 		StartCoroutine( EnterAction() );
 	}
 	
-	private void MovePiston( GameObject ob, float x1, float y1 )
+	private void MovePiston( GameObject arm, float x, float y )
 	{
-		iTween.MoveTo( ob, iTween.Hash( "x", x1, "y", y1, "z", ob.transform.localPosition.z, "islocal", true, "easetype", iTween.EaseType.linear, "time", 0.3f ) );
+		iTween.MoveTo( arm, iTween.Hash( "x", x, "y", y, "z", arm.transform.localPosition.z, "islocal", true, "easetype", iTween.EaseType.linear, "time", 0.3f ) );
 	}
 	
 	private IEnumerator EnterAction()
@@ -84,14 +84,14 @@ public class L32_Controller : MonoBehaviour
 		
 		// Crystals two steps either side of the piston position, wrapped into 0..7; for _pos 1
 		// this gives 7, 1, 3.
-		_c[1] = _pos;
-		_c[0] = _pos-2;
-		if( _c[0] == -1 ) _c[0] = 7;
-		if( _c[0] == -2 ) _c[0] = 6;
-		_c[2] = _pos+2;
-		if( _c[2] == 8 ) _c[2] = 0;
-		if( _c[2] == 9 ) _c[2] = 1;
-		if( _c[2] == 10 ) _c[2] = 2;
+		_hitCrystals[1] = _pos;
+		_hitCrystals[0] = _pos-2;
+		if( _hitCrystals[0] == -1 ) _hitCrystals[0] = 7;
+		if( _hitCrystals[0] == -2 ) _hitCrystals[0] = 6;
+		_hitCrystals[2] = _pos+2;
+		if( _hitCrystals[2] == 8 ) _hitCrystals[2] = 0;
+		if( _hitCrystals[2] == 9 ) _hitCrystals[2] = 1;
+		if( _hitCrystals[2] == 10 ) _hitCrystals[2] = 2;
 
 		// Pistons extend outward, and are pulled back to the positions further down after the
 		// crystals toggle.
@@ -103,9 +103,9 @@ public class L32_Controller : MonoBehaviour
 		
 		StartCoroutine( PlaySound.PlayTestSound( "S32_piston03" ) );
 		
-		CrystalBurn( _c[0] );
-		CrystalBurn( _c[1] );
-		CrystalBurn( _c[2] );
+		CrystalBurn( _hitCrystals[0] );
+		CrystalBurn( _hitCrystals[1] );
+		CrystalBurn( _hitCrystals[2] );
 		
 		yield return new WaitForSeconds( 0.75f );
 		
@@ -123,15 +123,15 @@ public class L32_Controller : MonoBehaviour
 	/// <summary>
 	/// Toggles one crystal: fades it in when unlit and out when lit, then flips its flag.
 	/// </summary>
-	private void CrystalBurn( int num )
+	private void CrystalBurn( int index )
 	{
 		
-		if( !_states[num] ) 
-			StartCoroutine( UnityEngineExtensions.FadeTo( crystals[num], 1, 0.5f, 0, true, true ) );
+		if( !_states[index] ) 
+			StartCoroutine( UnityEngineExtensions.FadeTo( crystals[index], 1, 0.5f, 0, true, true ) );
 		else
-		    StartCoroutine( UnityEngineExtensions.FadeTo( crystals[num], 0, 0.5f, 1, true, true ) );
+		    StartCoroutine( UnityEngineExtensions.FadeTo( crystals[index], 0, 0.5f, 1, true, true ) );
 		
-		_states[num] = !_states[num];
+		_states[index] = !_states[index];
 	}
 	
 	private void WinCheck()
@@ -143,16 +143,16 @@ public class L32_Controller : MonoBehaviour
 		
 		if( win )
 		{
-			PlayMakerFSM _StateMachine = GetComponent<PlayMakerFSM>();
-			_StateMachine.Fsm.Event("Global_MGSkip");
+			PlayMakerFSM fsm = GetComponent<PlayMakerFSM>();
+			fsm.Fsm.Event("Global_MGSkip");
 			return;
 		}
 	}
 	
 	public void FinalState()
 	{
-		foreach( GameObject g in crystals )
-			StartCoroutine( UnityEngineExtensions.FadeTo( g, 1, 1.5f, -1, true, true ) );
+		foreach( GameObject crystal in crystals )
+			StartCoroutine( UnityEngineExtensions.FadeTo( crystal, 1, 1.5f, -1, true, true ) );
 		for( int i = 0; i < _states.Length; i++ )
 			_states[i] = true;
 	}
