@@ -6,7 +6,7 @@ public class LightBlinker : MonoBehaviour
 	
 	private exSprite[] lights;
 	private float timer;
-	private int number;
+	private int index;
 	private bool fire;
 	
 	void Start ()
@@ -17,7 +17,7 @@ public class LightBlinker : MonoBehaviour
 		{
 			item.enabled = false;
 			timer = 0.0f;
-			number = 0;
+			index = 0;
 		}
 	}
 	void Update () 
@@ -26,17 +26,17 @@ public class LightBlinker : MonoBehaviour
 		// frames.
 		if (timer >= Time.deltaTime * speed)
 		{
-			if (number < lights.Length)
+			if (index < lights.Length)
 			{
 				// Lights switch one at a time in order, then the pass repeats with the opposite
 				// state.
-				lights[number].enabled = !fire;
-				number++;
+				lights[index].enabled = !fire;
+				index++;
 			}
 			else
 			{
 				fire = !fire;
-				number = 0;
+				index = 0;
 			}
 			timer = 0.0f;
 		}
