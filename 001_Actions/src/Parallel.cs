@@ -21,8 +21,8 @@ public class Parallel : Composite
 				// The scan stops at the first child that is Running, Failure, or in any state
 				// other than Inactive or Complete. A Failure settles state at once; otherwise only
 				// a full scan does: all Complete gives Complete, and any Inactive gives Success.
-				var _failure = false;
-				var _complete = true;
+				var failure = false;
+				var complete = true;
 				var i = -1;
 				for (i = 0; i < _actionList.Count; i++)
 				{
@@ -32,12 +32,12 @@ public class Parallel : Composite
 					}
 					if (_actionList[i].state == ActionState.Failure)
 					{
-						_failure = true;
+						failure = true;
 						break;
 					}
 					if (_actionList[i].state != ActionState.Complete)
 					{
-						_complete = false;
+						complete = false;
 					}
 					if (_actionList[i].state != ActionState.Inactive &&
 						_actionList[i].state != ActionState.Complete)
@@ -45,13 +45,13 @@ public class Parallel : Composite
 										break;
 					}
 				}
-				if (i == _actionList.Count || _failure)
+				if (i == _actionList.Count || failure)
 				{
-					if (_failure)
+					if (failure)
 					{
 						state = ActionState.Failure;
 					}
-					else if (_complete)
+					else if (complete)
 					{
 						// _repeat is cleared only on Complete.
 						_repeat = false;
