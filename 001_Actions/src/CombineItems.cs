@@ -19,17 +19,17 @@ public class CombineItems : MonoBehaviour {
 	/// </summary>
 	void OnMouseDown(){
 		
-		GameObject[] gObj=GameObject.FindGameObjectsWithTag("CombineItem");
-		if(gObj!=null && gObj.Length>0){
-			foreach(GameObject g in gObj){
+		GameObject[] items=GameObject.FindGameObjectsWithTag("CombineItem");
+		if(items!=null && items.Length>0){
+			foreach(GameObject item in items){
 			
-				Destroy(g);
+				Destroy(item);
 				
 			}
 	
 		}
 		
-	GameObject combined= (GameObject)Instantiate(_combinePrefab);	
+	Instantiate(_combinePrefab);
 
 	}
 }
