@@ -60,9 +60,9 @@ public abstract class Composite : LogicAction
 		{
 			state = ActionState.Inactive;
 		}
-		foreach (var a in _actionList)
+		foreach (var action in _actionList)
 		{
-			a.OnReset();
+			action.OnReset();
 		}
 	}
 }
