@@ -21,9 +21,9 @@ public class Disappearance : LogicAction
 		else
 		{
 			var renderers = _target.GetComponentsInChildren<Renderer>();
-			foreach (var r in renderers)
+			foreach (var child in renderers)
 			{
-				StartCoroutine(r.Disappear(_time));
+				StartCoroutine(child.Disappear(_time));
 			}
 			yield return new WaitForSeconds(_time);
 			state = ActionState.Complete;
