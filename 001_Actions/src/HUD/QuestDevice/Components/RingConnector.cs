@@ -44,21 +44,21 @@ namespace HUD.QuestDevice.Components
 
         void Die()
         {
-            ParticleSystem[] pr = gameObject.GetComponentsInChildren<ParticleSystem>();
-            foreach (ParticleSystem _pr in pr)
+            ParticleSystem[] particleSystems = gameObject.GetComponentsInChildren<ParticleSystem>();
+            foreach (ParticleSystem particles in particleSystems)
             {
-                _pr.Stop(true);
+                particles.Stop(true);
                 // Short lifetime with emission off lets the live particles fade before the
                 // one-second destroy.
-                _pr.startLifetime = 0.5f;
-                _pr.Play(true);
-                _pr.enableEmission = false;
+                particles.startLifetime = 0.5f;
+                particles.Play(true);
+                particles.enableEmission = false;
             }
 
-            Collider[] c = gameObject.GetComponentsInChildren<Collider>();
-            foreach(Collider _c in c)
+            Collider[] colliders = gameObject.GetComponentsInChildren<Collider>();
+            foreach(Collider childCollider in colliders)
             {
-                _c.enabled = false;
+                childCollider.enabled = false;
             }
 
             Destroy(gameObject, 1);
