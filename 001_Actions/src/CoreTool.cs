@@ -109,15 +109,15 @@ public class CoreTool : Serializable
 	/// <summary>
 	/// A priority of 0 or less sorts after positive ones; otherwise lower values come first.
 	/// </summary>
-	public static int ComparePriority (CoreTool obj1, CoreTool obj2)
+	public static int ComparePriority (CoreTool tool1, CoreTool tool2)
 	{
 		// One with priority <= 0 always stay last; two such are equal.
-		if (obj1._slotPriority <= 0) 
-			return obj2._slotPriority <= 0 ? 0 : 1;
-		else if (obj2._slotPriority <= 0) 
+		if (tool1._slotPriority <= 0) 
+			return tool2._slotPriority <= 0 ? 0 : 1;
+		else if (tool2._slotPriority <= 0) 
 			return -1;
 		
-		return obj1._slotPriority.CompareTo(obj2._slotPriority);
+		return tool1._slotPriority.CompareTo(tool2._slotPriority);
 	}
 	
 	protected void ShowLabel ()
