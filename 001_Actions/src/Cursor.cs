@@ -222,17 +222,16 @@ public class Cursor : MonoBehaviour
             // In software mode this object follows the mouse in the cursor camera's world space.
             // The z value is dropped so the local depth becomes zero.
             var pos = _camera.ScreenToWorldPoint(Input.mousePosition);
-            var posV2 = (Vector2) pos;
-            transform.localPosition = posV2;
+            transform.localPosition = (Vector2) pos;
         }
     }
 
-    private void DestroyChildrens(Transform ParentTransform)
+    private void DestroyChildrens(Transform parent)
     {
         var childListToDelete = new List<GameObject>();
-        foreach (Transform var in ParentTransform)
+        foreach (Transform child in parent)
         {
-            childListToDelete.Add(var.gameObject);
+            childListToDelete.Add(child.gameObject);
         }
         childListToDelete.ForEach(child => Destroy(child));
     }
