@@ -25,9 +25,9 @@ public class CursorLocker : MonoBehaviour
 
     private void Awake()
     {
-        HiddenObject[] objs = FindObjectsOfType(typeof(HiddenObject)) as HiddenObject[];
-        if (objs != null)
-            _hiddenObjects.AddRange(objs);
+        HiddenObject[] found = FindObjectsOfType(typeof(HiddenObject)) as HiddenObject[];
+        if (found != null)
+            _hiddenObjects.AddRange(found);
     }
 
     /// <summary>
@@ -70,9 +70,9 @@ public class CursorLocker : MonoBehaviour
 
         // Seeded from clock ticks; ordering by rnd.Next() gives a random order.
         var rnd = new System.Random((int) System.DateTime.Now.Ticks);
-        List<HiddenObject> hos = collectibleHOs.FindAll(x => !x.Collapsed && !x.Consistent);
+        List<HiddenObject> remainingHOs = collectibleHOs.FindAll(x => !x.Collapsed && !x.Consistent);
         // Example: NMax 10 with 4 kept adds 6 random labels. A negative count takes none.
-        IEnumerable<HiddenObject> takenHOs = (from x in hos orderby rnd.Next() select x).Take(
+        IEnumerable<HiddenObject> takenHOs = (from x in remainingHOs orderby rnd.Next() select x).Take(
             HiddenObject.NMaxHiddenObjects - uniqueHOs.Count);
         foreach (HiddenObject ho in takenHOs)
         {
@@ -107,14 +107,14 @@ public class CursorLocker : MonoBehaviour
         IEnumerable<HiddenObject> takenHOs =
             (from x in uncollectibleHOs orderby rnd.Next() select x).Take(collectibleHOs.Count);
 
-        List<HiddenObject> list = takenHOs.ToList();
+        List<HiddenObject> targets = takenHOs.ToList();
 
-        // Requires at least as many uncollectible objects as collectible ones, since list[i] is
+        // Requires at least as many uncollectible objects as collectible ones, since targets[i] is
         // read for each collectible one.
         var nSwaps = collectibleHOs.Count;
         for (var i = 0; i < nSwaps; i++)
         {
-            collectibleHOs[i].ChangeTextLabel(list[i], 0f);
+            collectibleHOs[i].ChangeTextLabel(targets[i], 0f);
         }
     }
 
