@@ -70,15 +70,15 @@ public class DialogManager : MonoBehaviour
 		if(_finish)
 			return;
 		
-		float x = Screen.width;
-		float y = Screen.height;
+		float width = Screen.width;
+		float height = Screen.height;
 		
 		// _screenRes is never assigned, so this holds on every frame and the button position is
 		// recomputed each time.
-		if(_screenRes.x != x || _screenRes.y != y)
+		if(_screenRes.x != width || _screenRes.y != height)
 		{
-			_skipBtnPos.x = x - 20 - _skipBtnWidth;
-			_skipBtnPos.y = y - 40;
+			_skipBtnPos.x = width - 20 - _skipBtnWidth;
+			_skipBtnPos.y = height - 40;
 		}
 		
 		GUI.DrawTexture(new Rect(0,Screen.height-120,Screen.width,120),BackgroundTexture);
@@ -104,12 +104,12 @@ public class DialogManager : MonoBehaviour
 			END();
 		}
 
-		foreach(KeyValuePair<int,VideoPlayer.SubInfo> i in _subtitlesList)
+		foreach(KeyValuePair<int,VideoPlayer.SubInfo> entry in _subtitlesList)
 		{
-			string subtitles = Services.Localizator.GetString(i.Key);
+			string subtitles = Services.Localizator.GetString(entry.Key);
 			// Exact float comparison is safe here only because multiples of 0.5 add up without
 			// rounding error.
-			if(_time == i.Value.Start)
+			if(_time == entry.Value.Start)
 		 	{
 				if(_strLength > 0)
 		   		{
@@ -120,7 +120,7 @@ public class DialogManager : MonoBehaviour
 					_subtitles = subtitles;
 				}
 		  	}
-		  	else if(_time == i.Value.End)
+		  	else if(_time == entry.Value.End)
 		  	{
 				_subtitles = string.Empty;		
 			}
@@ -138,7 +138,7 @@ public class DialogManager : MonoBehaviour
 		_subtitlesList = new Dictionary<int,VideoPlayer.SubInfo>();
 		if(id == 1)
 		{
-			_subtitlesList.Add(401, new VideoPlayer.SubInfo(00.5f, 15.5f));
+			_subtitlesList.Add(401, new VideoPlayer.SubInfo(0.5f, 15.5f));
 			_subtitlesList.Add(402, new VideoPlayer.SubInfo(16.0f, 25.5f));
 			_endTime  = 26;
 		}
@@ -251,13 +251,13 @@ public class DialogManager : MonoBehaviour
 	/// </summary>
 	private void Skip()
 	{
-		foreach(KeyValuePair<int,VideoPlayer.SubInfo> i in _subtitlesList)
+		foreach(KeyValuePair<int,VideoPlayer.SubInfo> entry in _subtitlesList)
 		{
-			if(_time >= i.Value.Start && _time <= i.Value.End)
+			if(_time >= entry.Value.Start && _time <= entry.Value.End)
 			{
 				// The new time lands on a multiple of 0.5, so the next tick's exact match for the
 				// end or the next start still works.
-				_time = i.Value.End;
+				_time = entry.Value.End;
 			}
 		}
 	}
@@ -273,8 +273,8 @@ public class DialogManager : MonoBehaviour
 
 			Services.Cursor.Icon = CursorIcon.Arrow;
 			
-			PlayMakerFSM _StateMachine = gameObject.GetComponent<PlayMakerFSM>();
-			_StateMachine.Fsm.Event("Done");
+			PlayMakerFSM fsm = gameObject.GetComponent<PlayMakerFSM>();
+			fsm.Fsm.Event("Done");
 		}
 	}
 }
