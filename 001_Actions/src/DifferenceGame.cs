@@ -15,8 +15,8 @@ public class DifferenceGame : MonoBehaviour
     /// </summary>
     public void Finish()
     {
-        FsmBool fsmbool = FsmVariables.GlobalVariables.GetFsmBool(variableName);
-        fsmbool.Value = true;
+        FsmBool variable = FsmVariables.GlobalVariables.GetFsmBool(variableName);
+        variable.Value = true;
         Services.SaveLoad.SaveCurrentProfile(false);
 
         if (toolPrefab != null)

@@ -25,7 +25,7 @@ public class GearsGame : MonoBehaviour
 		return;
 	}
 	private void Finish() {
-		FsmBool g1 = FsmVariables.GlobalVariables.GetFsmBool("gate_game_completed");
-		g1.Value = true;
+		FsmBool gameCompleted = FsmVariables.GlobalVariables.GetFsmBool("gate_game_completed");
+		gameCompleted.Value = true;
 	}
 }
