@@ -8,7 +8,7 @@ public class ExSpriteFontLocalized : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		var label = GetComponent<exSpriteFont>() as exSpriteFont;
+		var label = GetComponent<exSpriteFont>();
 		// The text is looked up once at Start, so later changes to unit or messageId have no
 		// effect.
 		label.text = Services.Localizator.GetString(unit, messageId);
