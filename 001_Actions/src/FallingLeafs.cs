@@ -19,7 +19,7 @@ public class FallingLeafs : MonoBehaviour
 
     private void InitializeLeafs()
     {
-        leafsPool = (new GameObject[LEAFS_COUNT]);
+        leafsPool = new GameObject[LEAFS_COUNT];
         for (var i = 0; i < LEAFS_COUNT; i++)
         {
             GameObject leaf = Instantiate(leafPrefabs[Random.Range(0, leafPrefabs.Length)], Vector3.zero, Quaternion.identity) as GameObject;
