@@ -38,10 +38,10 @@ public abstract class GameBehaviour : IGameBehaviour
 			{
 				// Forces the collider off even for behaviours that normally never toggle it, then
 				// puts the setting back.
-				var temp = _disableCollider;
+				var savedDisableCollider = _disableCollider;
 				_disableCollider = true;
 				colliderEnabled = false;
-				_disableCollider = temp;
+				_disableCollider = savedDisableCollider;
 			}
 		}
 	}
