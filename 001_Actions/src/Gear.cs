@@ -72,8 +72,8 @@ public class Gear : MonoBehaviour
 	private bool HitTest() {	
 		Vector3 rayStart = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		rayStart.z = -100;
-		RaycastHit collider;
-		if((Physics.Raycast(rayStart, new Vector3(0,0,200), out collider))&&(collider.collider.gameObject == gameObject))
+		RaycastHit hit;
+		if((Physics.Raycast(rayStart, new Vector3(0,0,200), out hit))&&(hit.collider.gameObject == gameObject))
 			return true;
 		return false;
 	}
@@ -104,15 +104,15 @@ public class Gear : MonoBehaviour
 	/// Saved per level and per gear name, so gears must have unique names within a level.
 	/// </summary>
 	private void Store() {
-		string x = Services.SaveLoad.CurrentProfile.CurrentLevel + "." + this.name + ".GearGame";
-		 Services.SaveLoad.CurrentProfile.Hash[x] = key.ToString();		
+		string saveKey = Services.SaveLoad.CurrentProfile.CurrentLevel + "." + this.name + ".GearGame";
+		 Services.SaveLoad.CurrentProfile.Hash[saveKey] = key.ToString();		
 	}
 	private void Restore() {
 				
-		string x = Services.SaveLoad.CurrentProfile.CurrentLevel + "." + this.name + ".GearGame";
-		 String xysearh = (String)Services.SaveLoad.CurrentProfile.Hash[x];
-		if(xysearh != null) {
-			key = int.Parse(xysearh);
+		string saveKey = Services.SaveLoad.CurrentProfile.CurrentLevel + "." + this.name + ".GearGame";
+		 String savedKey = (String)Services.SaveLoad.CurrentProfile.Hash[saveKey];
+		if(savedKey != null) {
+			key = int.Parse(savedKey);
 			// Sets the angle directly with no tween, matching the key that was saved.
 			transform.localEulerAngles = Vector3.forward*step*key;
 		}
