@@ -36,12 +36,12 @@ public class gotolevel : MonoBehaviour
     /// <summary>
     /// Sets the level index and fades in a copy of the given overlay, without the camera move.
     /// </summary>
-    public void GoToLevel(GameObject _pObject, int levelId)
+    public void GoToLevel(GameObject fadePrefab, int levelId)
     {
         OrLevelIndex = levelId;
 
         // Call shuter here:
-        fadeObject = (GameObject)Instantiate(_pObject);
+        fadeObject = (GameObject)Instantiate(fadePrefab);
 
         fadeObject.renderer.material.color = new Vector4(0, 0, 0, 0);
 
