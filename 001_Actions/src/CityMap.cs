@@ -62,14 +62,14 @@ public class CityMap : MonoBehaviour
 
     public void CreateMap()
     {
-        int loadLevel = Application.loadedLevel;
+        int level = Application.loadedLevel;
         // ESC stays blocked while the map exists; DestroyMap unblocks it.
         FsmVariables.GlobalVariables.GetFsmBool("00Sys_isESCBlocked").Value = true;
         // Map page is 0 up to level 20, 1 for levels 21 to 38, and 2 from level 39.
         int curPage = 1;
-        if (loadLevel >= 39)
+        if (level >= 39)
             curPage = 2;
-        else if (loadLevel <= 20)
+        else if (level <= 20)
             curPage = 0;
 
         FsmVariables.GlobalVariables.GetFsmInt("00Sys_CurMapPage").Value = curPage;
