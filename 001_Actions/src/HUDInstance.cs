@@ -122,19 +122,19 @@ public class HUDInstance : MonoBehaviour, IHUD, IService
 		}
 	}
 	//activates MG flag for tabs and disables skipbutton on T22
-	public void ThisIsMgPanel(bool flag){
-		GameObject menuToggle = GameObject.Find ("__Services/__HUD/panel");
+	public void ThisIsMgPanel(bool panelEnabled){
+		GameObject panelObject = GameObject.Find ("__Services/__HUD/panel");
 		GameObject invLock = GameObject.Find ("__Services/__HUD/panel/tabInventory/Lock");
 		if (Services.SaveLoad.CurrentProfile.GameMode != GameMode.Expert){
-			skipButton.SetActive(!flag);
-			hintButton.SetActive(flag);
-			hintButton.transform.GetChild(0).GetComponent<HintAnimate>().ActivateHint(flag);
+			skipButton.SetActive(!panelEnabled);
+			hintButton.SetActive(panelEnabled);
+			hintButton.transform.GetChild(0).GetComponent<HintAnimate>().ActivateHint(panelEnabled);
 		}
-		menuToggle.collider.enabled = flag;
-		invLock.collider.enabled = flag;
-		_panel.setIsMg(flag);
-		_panel.SetPanelLockMG(flag);
-		_infoPanel.movePanel(flag);
+		panelObject.collider.enabled = panelEnabled;
+		invLock.collider.enabled = panelEnabled;
+		_panel.setIsMg(panelEnabled);
+		_panel.SetPanelLockMG(panelEnabled);
+		_infoPanel.movePanel(panelEnabled);
 	}
 
 	public void GoToMenu(){
@@ -162,9 +162,9 @@ public class HUDInstance : MonoBehaviour, IHUD, IService
 
 	public void ShowMessageBox(StringID id)
 	{
-		string stb = Services.Localizator.GetString(id);
+		string text = Services.Localizator.GetString(id);
 		
-		if(stb == string.Empty)
+		if(text == string.Empty)
 		{
 			return;
 		}
@@ -172,14 +172,14 @@ public class HUDInstance : MonoBehaviour, IHUD, IService
 		_messageBox = (GameObject)Instantiate(_messageBoxPrefab);
 		
 		TextMesh tm = _messageBox.GetComponentInChildren<TextMesh>();
-		tm.text = stb;
+		tm.text = text;
 	}
 
 	public void ShowMessageBox(string unit, string line)
 	{
-		string stb = Services.Localizator.GetString(unit, line);
+		string text = Services.Localizator.GetString(unit, line);
 		
-		if(stb == string.Empty)
+		if(text == string.Empty)
 		{
 			return;
 		}
@@ -187,7 +187,7 @@ public class HUDInstance : MonoBehaviour, IHUD, IService
 		_messageBox = (GameObject)Instantiate(_messageBoxPrefab);
 		
 		TextMesh tm = _messageBox.GetComponentInChildren<TextMesh>();
-		tm.text = stb;
+		tm.text = text;
 	}
 
 	public void ShowMessage(string unit, string line)
@@ -196,10 +196,10 @@ public class HUDInstance : MonoBehaviour, IHUD, IService
 		StartCoroutine(ShowMessageCor(unit, line, false));
 	}
 
-	public void ShowMessageNew(int _id){
+	public void ShowMessageNew(int id){
 
 		StartCoroutine(PlaySound.PlayTestSound("menusnd_25"));
-		StartCoroutine(ShowMessage(_id,false));
+		StartCoroutine(ShowMessage(id,false));
 	
 	}
 
