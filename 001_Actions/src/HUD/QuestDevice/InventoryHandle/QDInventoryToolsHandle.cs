@@ -32,28 +32,28 @@ namespace HUD.QuestDevice.InventoryHandle
 
         private void OnToolTake(Tool tool)
         {
-            string gmName = string.Empty;
+            string objectName = string.Empty;
 
             try
             {
-                gmName = gameObject.name;
+                objectName = gameObject.name;
             }
             catch (System.Exception)
             {
                 return;
             }
 
-            bool isEqual = false;
+            bool isListed = false;
             for (int i = 0; i < _tools.Count; i++)
             {
                 if (_tools[i].name == tool.name)
                 {
-                    isEqual = true;
+                    isListed = true;
                     break;
                 }
             }
 
-            if (isEqual == false)
+            if (isListed == false)
             {
                 return;
             }
@@ -63,13 +63,13 @@ namespace HUD.QuestDevice.InventoryHandle
             // Expects names like "RoomS3_Key": the digits after the last "S" in the part before
             // the first underscore give 3. Other shapes leave 0, and non-digits there make
             // int.Parse throw.
-            string[] subgm = Utils.SplitString(gmName, "_");
-            if (subgm.Length > 1)
+            string[] nameParts = Utils.SplitString(objectName, "_");
+            if (nameParts.Length > 1)
             {
-                subgm = Utils.SplitString(subgm[0], "S");
-                if (subgm.Length > 1)
+                nameParts = Utils.SplitString(nameParts[0], "S");
+                if (nameParts.Length > 1)
                 {
-                    displayZoneNumber = int.Parse(subgm[subgm.Length - 1]);
+                    displayZoneNumber = int.Parse(nameParts[nameParts.Length - 1]);
                 }
             }
 
