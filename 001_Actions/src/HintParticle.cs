@@ -14,12 +14,12 @@ public class HintParticle : MonoBehaviour
     public float destroyTime = 2.0f;
 
     private float timer;
-    private Vector3 pos = Vector3.zero;
+    private Vector3 center = Vector3.zero;
     private float x = 70.0f;
     private Vector3 pos2 = new Vector3(0, 0, -30.0f);
     private Vector2 _cameraPosition;
 
-    private bool flag = true;
+    private bool alive = true;
 
     private void Awake()
     {
@@ -28,31 +28,31 @@ public class HintParticle : MonoBehaviour
 
     private void Start()
     {
-        pos.z = -30.0f;
+        center.z = -30.0f;
         pos2.x = radius;
         timer = Time.time;
         // Only x and y are kept, so a change in camera depth alone does not remove the particle.
         _cameraPosition = Camera.main.transform.position;
-        StartCoroutine(Func());
+        StartCoroutine(ShrinkAfterDelay());
     }
 
     private void Update()
     {
-        transform.RotateAround(pos, speed);
+        transform.RotateAround(center, speed);
 
         if (_cameraPosition != (Vector2)Camera.main.transform.position)
         {
             Destroy(gameObject);
         }
 
-        if (Time.time - timer > destroyTime && flag)
+        if (Time.time - timer > destroyTime && alive)
         {
-            flag = false;
+            alive = false;
             Destroy(gameObject);
         }
     }
 
-    private IEnumerator Func()
+    private IEnumerator ShrinkAfterDelay()
     {
         yield return new WaitForSeconds(0.5f);
         // Shrinking starts half a second after Start; with destroyTime 2 and time 3 the object is
