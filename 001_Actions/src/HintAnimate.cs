@@ -17,7 +17,7 @@ public class DepthFirstSearch
     /// <summary>
     /// The matrix is assumed to be 32 by 32; levels are numbered from 1, indices from 0.
     /// </summary>
-    private int _n = 32;
+    private int _matrixSize = 32;
     public DepthFirstSearch(int start, int end, Dictionary<int, int[]> levelMap)
     {
         _start = start;
@@ -28,21 +28,21 @@ public class DepthFirstSearch
     public int GetPath()
     {
         StartDepthFirstSearch();
-        int[] tmpArray = _path.ToArray();
+        int[] path = _path.ToArray();
         // Scans back for end; if it was never reached, i ends at -1 and the method returns 0.
         int i = _path.Count - 1;
         for (; i >= 0; i--)
         {
-            if (tmpArray[i] == _end)
+            if (path[i] == _end)
             {
                 break;
             }
         }
         for (int j = i; j >= 0; j--)
         {
-            if (HintsUtil.isConnected(_start, tmpArray[j], _levelMap))
+            if (HintsUtil.isConnected(_start, path[j], _levelMap))
             {
-                return tmpArray[j];
+                return path[j];
             }
         }
         return 0;
@@ -50,8 +50,8 @@ public class DepthFirstSearch
 
     public void StartDepthFirstSearch()
     {
-        _visited = new bool[_n];
-        for (int i = 0; i < _n; i++)
+        _visited = new bool[_matrixSize];
+        for (int i = 0; i < _matrixSize; i++)
         {
             _visited[i] = false;
         }
@@ -60,14 +60,14 @@ public class DepthFirstSearch
         DFS(_start - 1);
     }
 
-    public void DFS(int st)
+    public void DFS(int levelIndex)
     {
         // Stored one-based so path entries match level numbers.
-        _path.Add(st + 1);
-        _visited[st] = true;
-        for (int i = 0; i < _n; i++)
+        _path.Add(levelIndex + 1);
+        _visited[levelIndex] = true;
+        for (int i = 0; i < _matrixSize; i++)
         {
-            if (_matrixMap[st, i] != 0 && !_visited[i])
+            if (_matrixMap[levelIndex, i] != 0 && !_visited[i])
             {
                 DFS(i);
             }
