@@ -95,9 +95,9 @@ public class HintAnimate : MonoBehaviour
         // Only scenes from index 3 on use the hint.
         if (index >= 3)
         {
-            foreach (exSprite exSprite in steps)
+            foreach (exSprite step in steps)
             {
-                exSprite.Invoke("Awake", 0);
+                step.Invoke("Awake", 0);
             }
             Init();
             if (Services.SaveLoad.CurrentProfile.IsFullHint)
@@ -137,22 +137,22 @@ public class HintAnimate : MonoBehaviour
         {
             Services.SaveLoad.CurrentProfile.HintTime = 0;            
         }
-        foreach (exSprite exSprite in steps)
+        foreach (exSprite step in steps)
         {
-            var color = exSprite.color;
+            var color = step.color;
             color.a = 0.0f;
-            exSprite.color = color;
+            step.color = color;
         }
     }
 
-    private IEnumerator FadeIn(exSprite sp, float duration)
+    private IEnumerator FadeIn(exSprite sprite, float duration)
     {
         float pointInTime = 0;
         while (pointInTime <= duration)
         {
-            var color = sp.color;
+            var color = sprite.color;
             color.a = Mathf.Lerp(0.0f, 1.0f, pointInTime/duration);
-            sp.color = color;
+            sprite.color = color;
             pointInTime += Time.deltaTime;
             yield return null;
         }
@@ -171,23 +171,23 @@ public class HintAnimate : MonoBehaviour
     {
         exSprite[] sprites = steps;
 
-        // Steps already earned are derived from saved seconds; with HintTime 12 and stepTime 5, n
-        // rounds to 2, so two steps show at once and the rest fade in. A step time of 0 (Expert)
-        // shows every step at once. n above steps.Length makes the arrays invalid.
-        int n = _stepTime > 0 ? Mathf.RoundToInt(Services.SaveLoad.CurrentProfile.HintTime/_stepTime) : steps.Length;
-        exSprite[] tmp = new exSprite[sprites.Length - n];
-        exSprite[] tmp2 = new exSprite[n];
+        // Steps already earned are derived from saved seconds; with HintTime 12 and stepTime 5,
+        // shownCount rounds to 2, so two steps show at once and the rest fade in. A step time of 0
+        // (Expert) shows every step at once. shownCount above steps.Length makes the arrays invalid.
+        int shownCount = _stepTime > 0 ? Mathf.RoundToInt(Services.SaveLoad.CurrentProfile.HintTime/_stepTime) : steps.Length;
+        exSprite[] remaining = new exSprite[sprites.Length - shownCount];
+        exSprite[] shown = new exSprite[shownCount];
 
-        System.Array.Copy(sprites, n, tmp, 0, sprites.Length - n);
-        sprites = tmp;
+        System.Array.Copy(sprites, shownCount, remaining, 0, sprites.Length - shownCount);
+        sprites = remaining;
 
-        System.Array.Copy(steps, tmp2, n);
+        System.Array.Copy(steps, shown, shownCount);
 
-        foreach (exSprite s in tmp2)
+        foreach (exSprite step in shown)
         {
-            Color newColor = s.color;
+            Color newColor = step.color;
             newColor.a = 1.0f;
-            s.color = newColor;
+            step.color = newColor;
         }
 
         foreach (exSprite sprite in sprites)
