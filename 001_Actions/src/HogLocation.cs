@@ -62,8 +62,8 @@ public class HogLocation : MonoBehaviour
 
 			// Items gated on a saved flag are skipped entirely while the flag is false or missing.
 			if(go.IsDisabledUntil){ //If this option is checked
-            bool temp = Convert.ToBoolean(Services.SaveLoad.CurrentProfile.Hash[go.DisableBoolName.ToString()]);
-            if(!temp) continue; //if hash fail the check give a negative result skip the object detection
+            bool flagIsSet = Convert.ToBoolean(Services.SaveLoad.CurrentProfile.Hash[go.DisableBoolName.ToString()]);
+            if(!flagIsSet) continue; //if hash fail the check give a negative result skip the object detection
 			}
             
             if (go.Dead)
@@ -118,44 +118,44 @@ public class HogLocation : MonoBehaviour
 	
 	private void Randomize()
 	{
-		int mx = _maxActive;
+		int maxActive = _maxActive;
 		// With fewer than 12 items available, only that many slots are filled.
-		if( _hogObjectsUsed.Count + _hogObjectsConsistent.Count+ _hogObjects.Count < mx){
-			mx = _hogObjectsUsed.Count + _hogObjects.Count + _hogObjectsConsistent.Count;
+		if( _hogObjectsUsed.Count + _hogObjectsConsistent.Count+ _hogObjects.Count < maxActive){
+			maxActive = _hogObjectsUsed.Count + _hogObjects.Count + _hogObjectsConsistent.Count;
 		}
 		
-		List<int> arr = new List<int>();
-		for (int i = _hogObjectsUsed.Count + _hogObjectsConsistent.Count; i < mx; i++)
+		List<int> pickedIndices = new List<int>();
+		for (int i = _hogObjectsUsed.Count + _hogObjectsConsistent.Count; i < maxActive; i++)
 		{
-			int n;
+			int index;
 			bool reiterate = false;
 			do
 			{
 				// Draws until it finds an unused index; the slot count never exceeds
 				// _hogObjects.Count, so the loop always ends.
-				n = UnityEngine.Random.Range(0, _hogObjects.Count);
-				if (!arr.Contains(n))
+				index = UnityEngine.Random.Range(0, _hogObjects.Count);
+				if (!pickedIndices.Contains(index))
 				{
-					arr.Add(n);
+					pickedIndices.Add(index);
 	                reiterate = true;					
-					_hogObjects[n].SetActive();
-					_hogObjects[n].RegDelegate(OnHogObjectSelected);
+					_hogObjects[index].SetActive();
+					_hogObjects[index].RegDelegate(OnHogObjectSelected);
 					_isON = true;
 				}
 			}
 			while (!reiterate);
 		}
-		arr.Clear();
+		pickedIndices.Clear();
 	}
 	
 	private void OnHogObjectSelected()
 	{
         _count++;
-		int mx = _maxActive - _hogObjectsUsed.Count;
+		int goal = _maxActive - _hogObjectsUsed.Count;
 		// The goal is 12 minus the saved items, capped by how many unsaved items there are; for
 		// example, 3 saved and 20 available gives 9.
-		mx = (mx > (_hogObjects.Count+_hogObjectsConsistent.Count) ? (_hogObjects.Count+_hogObjectsConsistent.Count) : mx);
-        if(_count>=mx)
+		goal = (goal > (_hogObjects.Count+_hogObjectsConsistent.Count) ? (_hogObjects.Count+_hogObjectsConsistent.Count) : goal);
+        if(_count>=goal)
         {
 			DONE = true;
 			ShowDessert();
