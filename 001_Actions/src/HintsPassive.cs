@@ -36,8 +36,8 @@ public class HintsPassive : MonoBehaviour
         // stack copies.
         if (Input.GetKeyDown(KeyCode.F5) && HintsUtil.CheatFlag && Application.loadedLevel >= 4)
         {
-            UnityEngine.Object ob = GameObject.FindObjectOfType(typeof(QuickMenu));
-            if (ob == null)
+            UnityEngine.Object quickMenu = GameObject.FindObjectOfType(typeof(QuickMenu));
+            if (quickMenu == null)
             {
                 UnityEngine.Object.Instantiate(Resources.Load("Prefabs/QuickMenu") as GameObject);
             }
@@ -188,13 +188,13 @@ public class HintsPassive : MonoBehaviour
 
             if (hi.DepNames != null && hi.DepNames.Length > 0)
             {
-                GameObject[] _dependItems = HintsUtil.DependItems;
-                if (_dependItems != null && _dependItems.Length > 0)
+                GameObject[] dependItems = HintsUtil.DependItems;
+                if (dependItems != null && dependItems.Length > 0)
                 {
-                    _activeEffect4Tool = new GameObject[_dependItems.Length];
+                    _activeEffect4Tool = new GameObject[dependItems.Length];
 
                     int i = 0;
-                    foreach (GameObject element in _dependItems)
+                    foreach (GameObject element in dependItems)
                     {
                         AddActiveEffect4Tool(element.transform, i);
                         i++;
@@ -283,13 +283,13 @@ public class HintsPassive : MonoBehaviour
                 
                 if (hi.DepNames != null && hi.DepNames.Length > 0)
                 {
-                    GameObject[] _dependItems = HintsUtil.DependItems;
-                    if (_dependItems != null && _dependItems.Length > 0)
+                    GameObject[] dependItems = HintsUtil.DependItems;
+                    if (dependItems != null && dependItems.Length > 0)
                     {
-                        _activeEffect4Tool = new GameObject[_dependItems.Length];
+                        _activeEffect4Tool = new GameObject[dependItems.Length];
 
                         int i = 0;
-                        foreach (GameObject element in _dependItems)
+                        foreach (GameObject element in dependItems)
                         {
                             AddActiveEffect4Tool(element.transform, i);
                             i++;
