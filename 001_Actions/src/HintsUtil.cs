@@ -297,8 +297,7 @@ public static class HintsUtil
 		if (-1 == currLocNo) return GetGoBackTransition();
 		// Characters 1 and 2 give the location number, for example 4 from "L04S0".
 		int locNo = int.Parse(GetFirstItemName(true).Substring(1, 2));
-		Dictionary<int, int[]> list = GetLevelMap();
-		return TracePath(currLocNo, locNo, list);
+		return TracePath(currLocNo, locNo, GetLevelMap());
 	}
 
 	public static GameObject TracePath(int fromLoc, int toLoc, Dictionary<int, int[]> locList)
