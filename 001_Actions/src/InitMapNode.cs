@@ -18,8 +18,8 @@ public class InitMapNode : MonoBehaviour
     {
         // Child sprites are found by exact name, so all four of Close, Done, Action and Here must
         // exist or SetState throws.
-        exSprite[] exS = gameObject.GetComponentsInChildren<exSprite>();
-        foreach(exSprite item in exS)
+        exSprite[] sprites = gameObject.GetComponentsInChildren<exSprite>();
+        foreach(exSprite item in sprites)
         {
             if (item.name.Equals("Close")) _close = item;
             else if (item.name.Equals("Done")) _done = item;
