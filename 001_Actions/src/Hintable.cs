@@ -94,16 +94,16 @@ public class Hintable : MonoBehaviour, System.IComparable<Hintable>
     #region IComparable
 
     /// <summary>
-    /// obj must not be null. Equal Queue values compare as 0.
+    /// other must not be null. Equal Queue values compare as 0.
     /// </summary>
-    public int CompareTo(Hintable obj)
+    public int CompareTo(Hintable other)
     {
-        if (_queue > obj.Queue)
+        if (_queue > other.Queue)
         {
             return 1;
         }
 
-        else if (_queue < obj.Queue)
+        else if (_queue < other.Queue)
         {
             return -1;
         }
