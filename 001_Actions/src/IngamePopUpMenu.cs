@@ -133,11 +133,11 @@ public class IngamePopUpMenu : MonoBehaviour
 	IEnumerator GoToMenu_CancelQD()
 	{ 
 		yield return new WaitForEndOfFrame();
-        SaveLoad _sl = Services.SaveLoad;
+        SaveLoad saveLoad = Services.SaveLoad;
         // The level is stored before saving so the game can resume it later.
-        _sl.CurrentProfile.CurrentLevel = Application.loadedLevel;
-        _sl.SaveCurrentProfile(false);
-        _sl.SaveConfig();
+        saveLoad.CurrentProfile.CurrentLevel = Application.loadedLevel;
+        saveLoad.SaveCurrentProfile(false);
+        saveLoad.SaveConfig();
 
         _fadeObject = (GameObject)Instantiate(_fadePrefab);
         // The overlay begins fully transparent; Fade hides it and fades it in over one second
