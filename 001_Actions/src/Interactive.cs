@@ -17,8 +17,8 @@ public class Interactive : MonoBehaviour
 
     private void Start()
     {
-        // Icon value 0 gives Default. Icons not listed below keep Take.
-        if (_cursorIcon == 0)
+        // Arrow gives Default. Icons not listed below keep Take.
+        if (_cursorIcon == CursorIcon.Arrow)
         {
             _cursorType = CursorType.Default;
         }
