@@ -139,7 +139,7 @@ public class HiddenObject : Serializable
 		{
 			// A collected item is listed again with a disabled label, shrunk to nothing and
 			// counted as collected. AddTextLabel also increments _nHiddenObjects.
-			if ((bool)(_collapsed = (bool)sdm["_collected"]))
+			if (_collapsed = (bool)sdm["_collected"])
 			{
 				AddTextLabel();
 				
