@@ -292,11 +292,11 @@ public class Inventory : MonoBehaviour
 		toolCom.enabled = false;
         tool.collider.enabled = false;
         
-        GameObject fs = new GameObject("fs");
-        BoxCollider fsbc = fs.AddComponent<BoxCollider>();
-        fsbc.size = new Vector3(3000, 2000, 0);
-        fs.transform.position = Vector3.forward * -70;
-        fs.layer = LayerMask.NameToLayer("HUD");
+        GameObject blocker = new GameObject("fs");
+        BoxCollider blockerCollider = blocker.AddComponent<BoxCollider>();
+        blockerCollider.size = new Vector3(3000, 2000, 0);
+        blocker.transform.position = Vector3.forward * -70;
+        blocker.layer = LayerMask.NameToLayer("HUD");
 
         Services.HUD.TabInventory.gameObject.SetActiveRecursively(true);
         Services.HUD.TabList.RemoveHiddenLabels();
@@ -392,7 +392,7 @@ public class Inventory : MonoBehaviour
             tool.collider.enabled = true;
         try
         {
-            Destroy(fs);
+            Destroy(blocker);
         }
         catch (Exception){};
         try
@@ -429,11 +429,11 @@ public class Inventory : MonoBehaviour
 		}
 		
 		
-		GameObject fs = new GameObject("fs");
-        fs.layer = LayerMask.NameToLayer("HUD");
-        BoxCollider fsbc = fs.AddComponent<BoxCollider>();
-        fsbc.size = new Vector3(3000, 2000, 0);
-        fs.transform.position = Vector3.forward * -70;
+		GameObject blocker = new GameObject("fs");
+        blocker.layer = LayerMask.NameToLayer("HUD");
+        BoxCollider blockerCollider = blocker.AddComponent<BoxCollider>();
+        blockerCollider.size = new Vector3(3000, 2000, 0);
+        blocker.transform.position = Vector3.forward * -70;
 
         Services.HUD.TabInventory.gameObject.SetActive(true);
         Services.HUD.TabList.RemoveHiddenLabels();
@@ -524,7 +524,7 @@ public class Inventory : MonoBehaviour
         	yield return null;
 
         _toolIsFlying = false;
-        Destroy(fs);
+        Destroy(blocker);
 		if (go != null)
 		{
 	        go.transform.parent = transform;
