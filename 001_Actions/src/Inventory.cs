@@ -608,9 +608,9 @@ public class Inventory : MonoBehaviour
 
 		if (toolPrefab != null)
         {
-                GameObject newToolPrefab = Instantiate(toolPrefab) as GameObject;
-                newToolPrefab.name = toolPrefab.name;
-                newTool = newToolPrefab.GetComponent<Tool>();
+                GameObject newToolObject = Instantiate(toolPrefab) as GameObject;
+                newToolObject.name = toolPrefab.name;
+                newTool = newToolObject.GetComponent<Tool>();
                 AddTool(newTool);
         }
         return newTool;
@@ -678,14 +678,14 @@ public class Inventory : MonoBehaviour
 	public Tool[] GetTools(string toolName)
 	{
 		Tool[] toolList = new Tool[0];
-		int num = 0;
+		int count = 0;
 		foreach (Tool tool in _toolList)
 		{
 			// Matches on a substring of the name and returns every tool that matches.
 			if (tool.name.Contains(toolName))
 			{
-				Array.Resize(ref toolList, num+1);
-				toolList[num++] = tool;
+				Array.Resize(ref toolList, count+1);
+				toolList[count++] = tool;
 			}
 		}
 		return toolList;
@@ -742,8 +742,8 @@ public class Inventory : MonoBehaviour
         Tool[] items = transform.GetComponentsInChildren<Tool>();
         foreach (Tool item in items)
         {
-            Collider c = item.gameObject.GetComponent<Collider>();
-            c.enabled = !val;
+            Collider itemCollider = item.gameObject.GetComponent<Collider>();
+            itemCollider.enabled = !val;
         }
     }
     
