@@ -96,7 +96,7 @@ public class Inventory : MonoBehaviour
 				y = _offset.y,
 				z = _offset.z
 			};
-			_slots[i] = (Vector4)slot;
+			_slots[i] = slot;
 		}
 	}
 
@@ -161,7 +161,7 @@ public class Inventory : MonoBehaviour
         {
             _toolList[i] = _toolList[i + 1];
             if (i < _nSlots)
-                _toolList[i].localOrigin = (Vector3)_slots[i];
+                _toolList[i].localOrigin = _slots[i];
             else
                 _toolList[i].localOrigin = new Vector3(0, -colliderSize.y * 2, -10);
         }
@@ -202,7 +202,7 @@ public class Inventory : MonoBehaviour
 				// Only the first _nSlots - 1 positions receive slots here, which keeps the final
 				// slot empty for the flight target.
 				if (j < _nSlots - 1)
-	                _toolList[j].localOrigin = (Vector3)_slots[j];
+	                _toolList[j].localOrigin = _slots[j];
 	            else
 	                _toolList[j].localOrigin = new Vector3(0, -colliderSize.y * 2, -10);
 	        }
@@ -227,7 +227,7 @@ public class Inventory : MonoBehaviour
         {
             _toolList[i] = _toolList[i - 1];
             if (i < _nSlots)
-                _toolList[i].localOrigin = (Vector3)_slots[i];
+                _toolList[i].localOrigin = _slots[i];
             else
                 _toolList[i].localOrigin = new Vector3(0, -colliderSize.y * 2, -10);
         }
@@ -303,7 +303,7 @@ public class Inventory : MonoBehaviour
         _toolIsFlying = true;
         _hudPanel.BringIn();
 		
-		Vector2 itemSize = (Vector2)tool.GetComponent<BoxCollider>().size;
+		Vector2 itemSize = tool.GetComponent<BoxCollider>().size;
 		
 		// The tool is scaled uniformly by the smaller ratio so that it fits the slot, for example
 		// a 100 by 50 item in a 50 by 50 slot scales to 0.5 in both axes.
@@ -421,8 +421,7 @@ public class Inventory : MonoBehaviour
 	        sub.name = substitution.name;
 			sub.transform.parent = go.transform.parent;
 			sub.transform.localPosition = go.transform.localPosition;
-			Tool toolCom = sub.GetComponent<Tool>();
-			Destroy(toolCom);
+			Destroy(sub.GetComponent<Tool>());
 			go.SetActiveRecursively(false);
 
 			go = sub;
@@ -443,7 +442,7 @@ public class Inventory : MonoBehaviour
         go.transform.parent = null;
         go.layer = LayerMask.NameToLayer("HUD");
 		
-		Vector2 itemSize = (Vector2)go.GetComponent<BoxCollider>().size;
+		Vector2 itemSize = go.GetComponent<BoxCollider>().size;
 		
 		Vector3 scaleFactor = Vector3.one;
         if (itemSize.x > _slotSize.x)
@@ -572,14 +571,14 @@ public class Inventory : MonoBehaviour
         
         }
         if(i < _nSlots)
-            tool.localOrigin = (Vector3)_slots[i];
+            tool.localOrigin = _slots[i];
         else
             tool.localOrigin = new Vector3(0, -colliderSize.y * 2, -10);
 
 
         BoxCollider bx = tool.GetComponent<BoxCollider>();
 
-        Vector2 itemSize = (Vector2)bx.size;
+        Vector2 itemSize = bx.size;
         
         Vector3 scaleFactor = Vector3.one;
         if (itemSize.x > _slotSize.x)
@@ -646,7 +645,7 @@ public class Inventory : MonoBehaviour
             for (; i < _toolList.Count; i++)
             {
                 if(i < _nSlots)
-                    _toolList[i].localOrigin = (Vector3)_slots[i];
+                    _toolList[i].localOrigin = _slots[i];
                 else
                     _toolList[i].localOrigin = new Vector3(0, -colliderSize.y * 2, -10);
             }
@@ -672,7 +671,7 @@ public class Inventory : MonoBehaviour
 				return (T)tool;			
 			}
 		}
-		return (T)null;
+		return null;
 	}
 	
 	public Tool[] GetTools(string toolName)
@@ -733,7 +732,7 @@ public class Inventory : MonoBehaviour
                 y = _offset.y,
                 z = _offset.z
             };
-            _slots[i] = (Vector4)slot;
+            _slots[i] = slot;
         }
     }
 
