@@ -96,7 +96,7 @@ public class Inventory : MonoBehaviour
 				y = _offset.y,
 				z = _offset.z
 			};
-			_slots[i] = (Vector4)slot;
+			_slots[i] = slot;
 		}
 	}
 
@@ -161,7 +161,7 @@ public class Inventory : MonoBehaviour
         {
             _toolList[i] = _toolList[i + 1];
             if (i < _nSlots)
-                _toolList[i].localOrigin = (Vector3)_slots[i];
+                _toolList[i].localOrigin = _slots[i];
             else
                 _toolList[i].localOrigin = new Vector3(0, -colliderSize.y * 2, -10);
         }
@@ -202,7 +202,7 @@ public class Inventory : MonoBehaviour
 				// Only the first _nSlots - 1 positions receive slots here, which keeps the final
 				// slot empty for the flight target.
 				if (j < _nSlots - 1)
-	                _toolList[j].localOrigin = (Vector3)_slots[j];
+	                _toolList[j].localOrigin = _slots[j];
 	            else
 	                _toolList[j].localOrigin = new Vector3(0, -colliderSize.y * 2, -10);
 	        }
@@ -227,7 +227,7 @@ public class Inventory : MonoBehaviour
         {
             _toolList[i] = _toolList[i - 1];
             if (i < _nSlots)
-                _toolList[i].localOrigin = (Vector3)_slots[i];
+                _toolList[i].localOrigin = _slots[i];
             else
                 _toolList[i].localOrigin = new Vector3(0, -colliderSize.y * 2, -10);
         }
@@ -292,18 +292,18 @@ public class Inventory : MonoBehaviour
 		toolCom.enabled = false;
         tool.collider.enabled = false;
         
-        GameObject fs = new GameObject("fs");
-        BoxCollider fsbc = fs.AddComponent<BoxCollider>();
-        fsbc.size = new Vector3(3000, 2000, 0);
-        fs.transform.position = Vector3.forward * -70;
-        fs.layer = LayerMask.NameToLayer("HUD");
+        GameObject blocker = new GameObject("fs");
+        BoxCollider blockerCollider = blocker.AddComponent<BoxCollider>();
+        blockerCollider.size = new Vector3(3000, 2000, 0);
+        blocker.transform.position = Vector3.forward * -70;
+        blocker.layer = LayerMask.NameToLayer("HUD");
 
         Services.HUD.TabInventory.gameObject.SetActiveRecursively(true);
         Services.HUD.TabList.RemoveHiddenLabels();
         _toolIsFlying = true;
         _hudPanel.BringIn();
 		
-		Vector2 itemSize = (Vector2)tool.GetComponent<BoxCollider>().size;
+		Vector2 itemSize = tool.GetComponent<BoxCollider>().size;
 		
 		// The tool is scaled uniformly by the smaller ratio so that it fits the slot, for example
 		// a 100 by 50 item in a 50 by 50 slot scales to 0.5 in both axes.
@@ -392,7 +392,7 @@ public class Inventory : MonoBehaviour
             tool.collider.enabled = true;
         try
         {
-            Destroy(fs);
+            Destroy(blocker);
         }
         catch (Exception){};
         try
@@ -421,19 +421,18 @@ public class Inventory : MonoBehaviour
 	        sub.name = substitution.name;
 			sub.transform.parent = go.transform.parent;
 			sub.transform.localPosition = go.transform.localPosition;
-			Tool toolCom = sub.GetComponent<Tool>();
-			Destroy(toolCom);
+			Destroy(sub.GetComponent<Tool>());
 			go.SetActiveRecursively(false);
 
 			go = sub;
 		}
 		
 		
-		GameObject fs = new GameObject("fs");
-        fs.layer = LayerMask.NameToLayer("HUD");
-        BoxCollider fsbc = fs.AddComponent<BoxCollider>();
-        fsbc.size = new Vector3(3000, 2000, 0);
-        fs.transform.position = Vector3.forward * -70;
+		GameObject blocker = new GameObject("fs");
+        blocker.layer = LayerMask.NameToLayer("HUD");
+        BoxCollider blockerCollider = blocker.AddComponent<BoxCollider>();
+        blockerCollider.size = new Vector3(3000, 2000, 0);
+        blocker.transform.position = Vector3.forward * -70;
 
         Services.HUD.TabInventory.gameObject.SetActive(true);
         Services.HUD.TabList.RemoveHiddenLabels();
@@ -443,7 +442,7 @@ public class Inventory : MonoBehaviour
         go.transform.parent = null;
         go.layer = LayerMask.NameToLayer("HUD");
 		
-		Vector2 itemSize = (Vector2)go.GetComponent<BoxCollider>().size;
+		Vector2 itemSize = go.GetComponent<BoxCollider>().size;
 		
 		Vector3 scaleFactor = Vector3.one;
         if (itemSize.x > _slotSize.x)
@@ -524,7 +523,7 @@ public class Inventory : MonoBehaviour
         	yield return null;
 
         _toolIsFlying = false;
-        Destroy(fs);
+        Destroy(blocker);
 		if (go != null)
 		{
 	        go.transform.parent = transform;
@@ -572,14 +571,14 @@ public class Inventory : MonoBehaviour
         
         }
         if(i < _nSlots)
-            tool.localOrigin = (Vector3)_slots[i];
+            tool.localOrigin = _slots[i];
         else
             tool.localOrigin = new Vector3(0, -colliderSize.y * 2, -10);
 
 
         BoxCollider bx = tool.GetComponent<BoxCollider>();
 
-        Vector2 itemSize = (Vector2)bx.size;
+        Vector2 itemSize = bx.size;
         
         Vector3 scaleFactor = Vector3.one;
         if (itemSize.x > _slotSize.x)
@@ -608,9 +607,9 @@ public class Inventory : MonoBehaviour
 
 		if (toolPrefab != null)
         {
-                GameObject newToolPrefab = Instantiate(toolPrefab) as GameObject;
-                newToolPrefab.name = toolPrefab.name;
-                newTool = newToolPrefab.GetComponent<Tool>();
+                GameObject newToolObject = Instantiate(toolPrefab) as GameObject;
+                newToolObject.name = toolPrefab.name;
+                newTool = newToolObject.GetComponent<Tool>();
                 AddTool(newTool);
         }
         return newTool;
@@ -646,7 +645,7 @@ public class Inventory : MonoBehaviour
             for (; i < _toolList.Count; i++)
             {
                 if(i < _nSlots)
-                    _toolList[i].localOrigin = (Vector3)_slots[i];
+                    _toolList[i].localOrigin = _slots[i];
                 else
                     _toolList[i].localOrigin = new Vector3(0, -colliderSize.y * 2, -10);
             }
@@ -672,20 +671,20 @@ public class Inventory : MonoBehaviour
 				return (T)tool;			
 			}
 		}
-		return (T)null;
+		return null;
 	}
 	
 	public Tool[] GetTools(string toolName)
 	{
 		Tool[] toolList = new Tool[0];
-		int num = 0;
+		int count = 0;
 		foreach (Tool tool in _toolList)
 		{
 			// Matches on a substring of the name and returns every tool that matches.
 			if (tool.name.Contains(toolName))
 			{
-				Array.Resize(ref toolList, num+1);
-				toolList[num++] = tool;
+				Array.Resize(ref toolList, count+1);
+				toolList[count++] = tool;
 			}
 		}
 		return toolList;
@@ -733,7 +732,7 @@ public class Inventory : MonoBehaviour
                 y = _offset.y,
                 z = _offset.z
             };
-            _slots[i] = (Vector4)slot;
+            _slots[i] = slot;
         }
     }
 
@@ -742,8 +741,8 @@ public class Inventory : MonoBehaviour
         Tool[] items = transform.GetComponentsInChildren<Tool>();
         foreach (Tool item in items)
         {
-            Collider c = item.gameObject.GetComponent<Collider>();
-            c.enabled = !val;
+            Collider itemCollider = item.gameObject.GetComponent<Collider>();
+            itemCollider.enabled = !val;
         }
     }
     
