@@ -29,8 +29,8 @@ public class TirGame : MonoBehaviour {
 	}
 
 	void Finish () {
-		FsmBool var = FsmVariables.GlobalVariables.GetFsmBool("tir_game_completed");
-		var.Value = true;
+		FsmBool completed = FsmVariables.GlobalVariables.GetFsmBool("tir_game_completed");
+		completed.Value = true;
 		// The flag is set before saving so the stored profile contains the completion.
 		Services.SaveLoad.SaveCurrentProfile(false);
 	}
