@@ -10,11 +10,11 @@ public class WaterTextureFix : MonoBehaviour
 	{ 
 		// Each listed texture name is looked up on the material; names that are missing or not 2D
 		// are skipped.
-		foreach(string i in textureNames)
+		foreach(string textureName in textureNames)
 		{
-			Texture2D _texture = renderer.material.GetTexture(i) as Texture2D;
-			if (_texture != null)
-				_texture.wrapMode = TextureWrapMode.Repeat;
+			Texture2D texture = renderer.material.GetTexture(textureName) as Texture2D;
+			if (texture != null)
+				texture.wrapMode = TextureWrapMode.Repeat;
 		}
 	}
 }
