@@ -9,13 +9,13 @@ public class TextMeshValue : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		TextMesh _textMesh = GetComponent<TextMesh>();
-		string _str = Services.Localizator.GetString(_id);
+		TextMesh textMesh = GetComponent<TextMesh>();
+		string text = Services.Localizator.GetString(_id);
 
 		// A length of zero or below leaves the text unwrapped.
 		if (_strLength > 0)
-			_textMesh.text = StringUtil.WordWrap(_str, _strLength);
+			textMesh.text = StringUtil.WordWrap(text, _strLength);
 		else
-			_textMesh.text = _str;
+			textMesh.text = text;
 	}
 }
