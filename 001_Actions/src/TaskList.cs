@@ -52,7 +52,7 @@ public class TaskList : Serializable
 	private Hashtable _hash = new Hashtable();	// task list
 
 	private float _speed;
-	private bool _flag;
+	private bool _isShown;
 
 	// store tasks
 	protected override void OnSaving(Hashtable sdm)
@@ -88,20 +88,20 @@ public class TaskList : Serializable
 	private void OnMouseUp()
 	{
 		// manage animation
-		if(_flag)
+		if(_isShown)
 		{
 			// Closing plays the same clip backwards from its end, so both directions use one clip.
 			animation[_animationName].speed = -_speed;
 			animation[_animationName].time = animation[_animationName].length;
 			animation.Play(_animationName);
-			_flag = false;
+			_isShown = false;
 		}
 		else
 		{
 			animation[_animationName].speed = _speed;
 			animation[_animationName].time = 0.0f;
 			animation.Play(_animationName);
-			_flag = true;
+			_isShown = true;
 		}
 	}
 
@@ -112,14 +112,14 @@ public class TaskList : Serializable
     /// We save and revise achived tasks based on id
 	public void AddTask(string _id)
 	{
-        string _task = Services.Localizator.GetString("tasks", _id);
+        string taskText = Services.Localizator.GetString("tasks", _id);
 
         // Ids with no localized text are ignored, and so are duplicates, so adding the same id
         // twice has no effect.
-        if(!string.IsNullOrEmpty(_task) && !_hash.ContainsKey(_id))
+        if(!string.IsNullOrEmpty(taskText) && !_hash.ContainsKey(_id))
 		{
             TaskInfo info = new TaskInfo();
-            info.taskValue     = _task;
+            info.taskValue     = taskText;
             info.taskState     = true;
             _hash[_id] = info;
             AddTaskLine(_id);    
@@ -137,7 +137,7 @@ public class TaskList : Serializable
 			GameObject go = (_hash[_id] as TaskInfo).taskObject;
 			// The removed line's characterSize is used as the line height for every remaining
 			// line.
-			float size = (go.GetComponent<TextMesh>() as TextMesh).characterSize;
+			float size = go.GetComponent<TextMesh>().characterSize;
 
 			Destroy(go);
 			_hash.Remove(_id);
@@ -163,14 +163,14 @@ public class TaskList : Serializable
 		go.transform.parent = this.transform;
 		go.transform.localPosition = currentPos;
 
-		TextMesh tx = go.GetComponent<TextMesh>() as TextMesh;
+		TextMesh textMesh = go.GetComponent<TextMesh>();
         // The entry for _id must already be in _hash before this is called.
-        tx.text = (_hash[_id] as TaskInfo).taskValue;
+        textMesh.text = (_hash[_id] as TaskInfo).taskValue;
         (_hash[_id] as TaskInfo).taskObject = go; 
 
 		// Each line moves down by its character size plus _spasing. With size 1 and spacing 1,
 		// lines sit at y 0, -2, -4.
-		currentPos = new Vector3(currentPos.x, currentPos.y - tx.characterSize - _spasing, currentPos.z);
+		currentPos = new Vector3(currentPos.x, currentPos.y - textMesh.characterSize - _spasing, currentPos.z);
 		current ++;
 	}
 }
