@@ -27,23 +27,23 @@ public class TaskHistory : MonoBehaviour
 	// Use this for initialization
 	private void Init () 
 	{
-        List<string> _Active = Services.SaveLoad.CurrentProfile.Hash["ActiveTasks"] as List<string>;
-        List<string> _Done = Services.SaveLoad.CurrentProfile.Hash["DoneTasks"] as List<string>;
+        List<string> savedActive = Services.SaveLoad.CurrentProfile.Hash["ActiveTasks"] as List<string>;
+        List<string> savedDone = Services.SaveLoad.CurrentProfile.Hash["DoneTasks"] as List<string>;
 
-        if(_Active != null)
+        if(savedActive != null)
         {
-            foreach(string _task in _Active)
+            foreach(string task in savedActive)
             {
                 // Copies are made so the saved profile lists are not changed by Clear.
-                _ActiveTasks.Add(_task);
+                _ActiveTasks.Add(task);
             }
         }    
 
-        if(_Done != null)
+        if(savedDone != null)
         {
-            foreach(string _task in _Done)
+            foreach(string task in savedDone)
             {
-                _DoneTasks.Add(_task);
+                _DoneTasks.Add(task);
             }           
         }
 		
@@ -119,7 +119,7 @@ public class TaskHistory : MonoBehaviour
 		_actTo = max - (_doneTo - _doneFrom) + _actFrom;
 		_actTo = _actTo > _ActiveTasks.Count ? _ActiveTasks.Count : _actTo;
 		
-		int aux = 0;
+		int line = 0;
 		bool onSecondPage = false;
 		for(int i = _doneFrom; i < _doneTo; i ++)
 		{
@@ -127,26 +127,26 @@ public class TaskHistory : MonoBehaviour
 			go.transform.parent = transform;
 			// The first 20 lines go in the left column at x -325 and the rest on the right at x
 			// 10, spaced 23 units down from y 200.
-			go.transform.localPosition = new Vector3(onSecondPage ? 10 : -325, 200 - 23 * (onSecondPage ? aux - _maxLines : aux), -5);
+			go.transform.localPosition = new Vector3(onSecondPage ? 10 : -325, 200 - 23 * (onSecondPage ? line - _maxLines : line), -5);
 			
-			TextMesh tMesh = go.transform.FindChild("MenuTitle").GetComponent<TextMesh>() as TextMesh;
+			TextMesh tMesh = go.transform.FindChild("MenuTitle").GetComponent<TextMesh>();
 			tMesh.text = _DoneTasks[i];
 			_tasks.Add(go);
-			aux ++;
-			onSecondPage = aux >= _maxLines;
+			line ++;
+			onSecondPage = line >= _maxLines;
 		}
 
 		for(int i = _actFrom; i < _actTo; i ++)
 		{
 			GameObject go = Instantiate(TaskActive) as GameObject;
 			go.transform.parent = transform;
-			go.transform.localPosition = new Vector3(onSecondPage ? 10 : -325, 200 - 23 * (onSecondPage ? aux - _maxLines : aux), -5);
+			go.transform.localPosition = new Vector3(onSecondPage ? 10 : -325, 200 - 23 * (onSecondPage ? line - _maxLines : line), -5);
 			
-			TextMesh tMesh = go.transform.FindChild("MenuTitle").GetComponent<TextMesh>() as TextMesh;
+			TextMesh tMesh = go.transform.FindChild("MenuTitle").GetComponent<TextMesh>();
 			tMesh.text = _ActiveTasks[i];
 			_tasks.Add(go);
-			aux ++;
-			onSecondPage = aux >= _maxLines;
+			line ++;
+			onSecondPage = line >= _maxLines;
 		}
 
         // The arrows appear only after the delay, so a page turn cannot be triggered again while
