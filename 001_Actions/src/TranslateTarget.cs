@@ -40,19 +40,19 @@ public class TranslateTarget : MonoBehaviour {
 		// The drag follows the cursor each frame until the left button is released, then snaps and
 		// checks the whole puzzle.
 		while(!Input.GetMouseButtonUp(0)){
-			Vector3 pos = Camera.main.ScreenToWorldPoint( Input.mousePosition );
-			Vector3 tmp = transform.position;
-			tmp.x = pos.x;
-			tmp.y = pos.y;
+			Vector3 mousePos = Camera.main.ScreenToWorldPoint( Input.mousePosition );
+			Vector3 plugPos = transform.position;
+			plugPos.x = mousePos.x;
+			plugPos.y = mousePos.y;
 			// While dragged, the plug is at z = -30 and its wire at -35, in front of the resting
 			// depths of -5 and -12 set on snapping.
-			tmp.z = -30;
+			plugPos.z = -30;
 			
-			if(tmp.y < _deltaY.x) tmp.y = _deltaY.x;
-			if(tmp.y > _deltaY.y) tmp.y = _deltaY.y;
-			if(tmp.x < _deltaX.x) tmp.x = _deltaX.x;
-			if(tmp.x > _deltaX.y) tmp.x = _deltaX.y;
-			transform.position = tmp;
+			if(plugPos.y < _deltaY.x) plugPos.y = _deltaY.x;
+			if(plugPos.y > _deltaY.y) plugPos.y = _deltaY.y;
+			if(plugPos.x < _deltaX.x) plugPos.x = _deltaX.x;
+			if(plugPos.x > _deltaX.y) plugPos.x = _deltaX.y;
+			transform.position = plugPos;
 			wire.transform.position = new Vector3(wire.transform.position.x, wire.transform.position.y, -35);
 			yield return null;
 		}
@@ -68,21 +68,21 @@ public class TranslateTarget : MonoBehaviour {
 		TranslateTarget[] targets = FindObjectsOfType(typeof(TranslateTarget)) as TranslateTarget[];
 		// Slots held by other targets are removed from the candidates, while this target's current
 		// slot is kept.
-		foreach (TranslateTargetSlot s in slots)
-			foreach (TranslateTarget t in targets)
-				if(s.code == t.code && t.code != code)
-					candidates.Remove(s);
+		foreach (TranslateTargetSlot slot in slots)
+			foreach (TranslateTarget other in targets)
+				if(slot.code == other.code && other.code != code)
+					candidates.Remove(slot);
 		slots = candidates.ToArray( typeof(TranslateTargetSlot) ) as TranslateTargetSlot[];
 		// Only a free slot nearer than 100 units is accepted; otherwise the target is unplugged
 		// with code -1.
 		float minDistance = int.MaxValue;
-		float current;
+		float distance;
 		TranslateTargetSlot found = null;
-		foreach (TranslateTargetSlot s in slots){
-			current = Vector2.Distance( s.transform.position, transform.position );
-			if(current < minDistance){
-				minDistance = current;
-				found = s;
+		foreach (TranslateTargetSlot slot in slots){
+			distance = Vector2.Distance( slot.transform.position, transform.position );
+			if(distance < minDistance){
+				minDistance = distance;
+				found = slot;
 			}
 		}
 		if(found!= null && minDistance < 100) {
