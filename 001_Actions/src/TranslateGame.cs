@@ -10,9 +10,9 @@ public class TranslateGame : MonoBehaviour {
 	public void Check() {
 		// The answer is correct only when every target's code matches its needCode; the first
 		// mismatch plays the failure sound and returns.
-		TranslateTarget[] scripts = FindObjectsOfType(typeof(TranslateTarget)) as TranslateTarget[];
-		foreach(TranslateTarget script in scripts) {
-			if(script.code != script.needCode) {
+		TranslateTarget[] targets = FindObjectsOfType(typeof(TranslateTarget)) as TranslateTarget[];
+		foreach(TranslateTarget target in targets) {
+			if(target.code != target.needCode) {
 				StartCoroutine(PlaySound.PlayTestSound("L07_mechfail"));
 				return;
 			}
@@ -43,9 +43,9 @@ public class TranslateGame : MonoBehaviour {
 	}
 	
 	public void FinalState() {
-		TranslateTarget[] scripts = FindObjectsOfType(typeof(TranslateTarget)) as TranslateTarget[];
-		foreach(TranslateTarget script in scripts) {
-			script.FinalState();
+		TranslateTarget[] targets = FindObjectsOfType(typeof(TranslateTarget)) as TranslateTarget[];
+		foreach(TranslateTarget target in targets) {
+			target.FinalState();
 		}
 	}
 }
