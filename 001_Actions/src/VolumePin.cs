@@ -10,7 +10,7 @@ public class VolumePin : MonoBehaviour
     private Vector2 _limits;
     private Vector3 _delta = Vector3.zero;
 	private float _dist;
-    private bool _flag_mouseDown;
+    private bool _isDragging;
 	void Start()
 	{
 		// Volume 0..1 maps linearly between _limits.x and _limits.y. With limits (-1, 1), 0.25
@@ -23,17 +23,17 @@ public class VolumePin : MonoBehaviour
     }
     void Update()
     {
-		if (!_flag_mouseDown)
+		if (!_isDragging)
 		{
 			return;
 		}
 		if (Input.GetMouseButtonUp(0))
 		{
-			_flag_mouseDown = false;
+			_isDragging = false;
 			return;
 		}
         float x;
-        float y;
+        float volume;
         Vector3 pos = transform.localPosition;
         // Subtracting the grab offset keeps the pin from jumping to the cursor.
         Vector2 mousePosInWorldCoords = _camera.ScreenToWorldPoint(Input.mousePosition) - _delta;
@@ -44,27 +44,22 @@ public class VolumePin : MonoBehaviour
 
         // Clamping keeps the result in 0..1. It requires _limits.y > _limits.x, or the divisor is
         // zero.
-        y = (x - _limits.x) / _dist;
-		float volume;
+        volume = (x - _limits.x) / _dist;
 		if (_type == VolumeType.Music)
 		{
-			volume = y;
 			Services.AudioPlayer.MusicVolume = Services.SaveLoad.CurrentProfile.MusicVolume = volume;
 		}
 		else
 		{
 			// The Sound slider also sets the ambient and system volumes.
-			volume = y;
 			Services.AudioPlayer.SoundVolume = Services.SaveLoad.CurrentProfile.SoundVolume = volume;
-			volume = y;
 			Services.AudioPlayer.AmbientVolume = Services.SaveLoad.CurrentProfile.AmbientVolume = volume;
-			volume = y;
 			Services.AudioPlayer.SystemVolume = Services.SaveLoad.CurrentProfile.SystemVolume = volume;
 		}
     }
     void OnMouseDown()
     {
-		_flag_mouseDown = true;
+		_isDragging = true;
         _delta = _camera.ScreenToWorldPoint(Input.mousePosition) - transform.localPosition;
     }
 	private enum VolumeType
