@@ -23,8 +23,8 @@ public class msgPlashes : MonoBehaviour
 	
 	void TextChange (GameObject sender, PlashesEventArgs e)
 	{
-		TextMesh mes = gameObject.GetComponentInChildren<TextMesh> ();
-		mes.text = WordWrap (e.text, _maxLenth);
+		TextMesh textMesh = gameObject.GetComponentInChildren<TextMesh> ();
+		textMesh.text = WordWrap (e.text, _maxLenth);
 	}
 	
 	
@@ -55,10 +55,10 @@ public class msgPlashes : MonoBehaviour
 		text = text.Replace (" ", " ");
 		
 		string [] words = text.Split (' ');
-		int lenTmp = 0;
+		int lineLength = 0;
 		// Throws DivideByZeroException when maxLength is 0.
-		ArrayList _resoult = new ArrayList (text.Length / maxLength);
-		string reslTmp = string.Empty;
+		ArrayList lines = new ArrayList (text.Length / maxLength);
+		string line = string.Empty;
 		bool tagOpened = false;
 		foreach (string word in words) 
 		{
@@ -73,13 +73,13 @@ public class msgPlashes : MonoBehaviour
 				
 				if (tagOpened)
 				{
-					if (reslTmp.EndsWith (".") )
+					if (line.EndsWith (".") )
 					{
-						reslTmp += word;
+						line += word;
 					}
 					else
 					{
-						reslTmp += " " + word;
+						line += " " + word;
 					}
 					if (word.IndexOf (">") > -1)
 						tagOpened = false;
@@ -87,31 +87,31 @@ public class msgPlashes : MonoBehaviour
 				}
 				else
 				{
-					if (lenTmp + word.Length + 1< maxLength)
+					if (lineLength + word.Length + 1< maxLength)
 					{
-						reslTmp += " " + word;
-						lenTmp += (word.Length + 1);
+						line += " " + word;
+						lineLength += (word.Length + 1);
 					}
 					else
 					{
-						_resoult.Add (reslTmp);
-						reslTmp = word;
-						lenTmp = word.Length;
+						lines.Add (line);
+						line = word;
+						lineLength = word.Length;
 					}
 				}
 				
 			}
 		}
 		
-		if (reslTmp != string.Empty)
+		if (line != string.Empty)
 		{
-			_resoult.Add (reslTmp);
+			lines.Add (line);
 		}
 		
-		string [] res = new string [_resoult.Count];
-		_resoult.CopyTo (res, 0);
+		string [] result = new string [lines.Count];
+		lines.CopyTo (result, 0);
 		
-		return res;
+		return result;
 	}	
 
 
