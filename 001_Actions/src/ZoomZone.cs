@@ -33,19 +33,19 @@ public class ZoomZone : MonoBehaviour
 		this.transform.position = _initialPosition;
 		if (_CloseButton == null) 
 		{
-			Transform tr = transform.FindChild("CloseBtn");
-			if (tr != null) {
-				_CloseButton = tr.gameObject;
+			Transform closeButton = transform.FindChild("CloseBtn");
+			if (closeButton != null) {
+				_CloseButton = closeButton.gameObject;
 			}
 		}
 		
-		TotalSaver[] ts = GetComponentsInChildren<TotalSaver>();
+		TotalSaver[] savers = GetComponentsInChildren<TotalSaver>();
 		//отключаем состояния объектов в зуме
-		foreach (TotalSaver Script in ts)
+		foreach (TotalSaver saver in savers)
 		{
 			// Objects inside the zoom must not save their active flag, because the zone hides and
 			// shows them as a whole.
-			Script.storeActiveState = false;
+			saver.storeActiveState = false;
 		}		
 		// Zero scale is the closed state; Activation grows the zone from here.
 		transform.localScale = Vector3.zero;
@@ -81,20 +81,20 @@ public class ZoomZone : MonoBehaviour
                     // The ray starts at z -100 and is cast 500 units forward, so it reaches every
                     // collider between z -100 and 400.
                     rayStart.z = -100f;
-                    RaycastHit[] collider = Physics.RaycastAll(rayStart, new Vector3(0, 0, 500));
+                    RaycastHit[] hits = Physics.RaycastAll(rayStart, new Vector3(0, 0, 500));
 
                     // ignore clicks over the inventory tab
                     if (Services.GUICamera.ScreenToWorldPoint(Input.mousePosition).y < -280f)
                     { return; }
 
                     bool mustClose = true;
-                    foreach (RaycastHit coll in collider)
+                    foreach (RaycastHit hit in hits)
                     {
                         // Hits on the zone itself, on a tool or on a tutorial collider keep it
                         // open; any other click closes it.
-                        if (coll.collider.name == this.name) { mustClose = false; break; }
-                        if (coll.collider.GetComponent<Tool>() != null) { mustClose = false; break; }
-                        if(coll.collider.name.Contains("tutorial")) { mustClose = false; break; }
+                        if (hit.collider.name == this.name) { mustClose = false; break; }
+                        if (hit.collider.GetComponent<Tool>() != null) { mustClose = false; break; }
+                        if(hit.collider.name.Contains("tutorial")) { mustClose = false; break; }
                     }               
                 
                     if (mustClose) { StartCoroutine("Deactivation"); }
