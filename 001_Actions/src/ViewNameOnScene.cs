@@ -13,12 +13,12 @@ public class ViewNameOnScene : MonoBehaviour
 	public StringID HintID = new StringID("tools", string.Empty);
 	private void Start()
 	{
-		string _hintName = this.transform.name;
+		string ownerName = this.transform.name;
 		// A hint left from an earlier Start is removed first, so re-running never stacks two hints
 		// under one object.
-		Transform _newHint = this.transform.FindChild(_hintName+"_hintName");
-		if(_newHint)
-			Destroy(_newHint.gameObject);
+		Transform oldHint = this.transform.FindChild(ownerName+"_hintName");
+		if(oldHint)
+			Destroy(oldHint.gameObject);
 		float hintOffset = 50f;
 		GameObject newHint = Instantiate(HintPrefab) as GameObject;
 		_hint = newHint.GetComponent<exSpriteFont>();
@@ -32,7 +32,7 @@ public class ViewNameOnScene : MonoBehaviour
 		// parent's depth.
 		pos.z = -99f;
 		hintTransform.position = pos;
-		newHint.name = _hintName+"_hintName";
+		newHint.name = ownerName+"_hintName";
 		// Hidden until the first OnMouseEnter; a hover always starts from scale zero.
 		newHint.active = false;
 		
@@ -65,10 +65,10 @@ public class ViewNameOnScene : MonoBehaviour
 		} catch (Exception) {}
 		// Shrinks from the current scale, so leaving halfway through the pop-in does not jump to
 		// full size first.
-		float step = _hint.scale.x;
+		float currentScale = _hint.scale.x;
 		iTween.ValueTo(_hint.gameObject, iTween.Hash(
 			"time",0.1f,
-			"from",step,
+			"from",currentScale,
 			"to",0f,
 			"onupdate","HintEffectHandler",
 			"onupdatetarget",this.gameObject,
