@@ -65,16 +65,16 @@ public class TaskLift : MonoBehaviour
 		_countNewTasks = 0;
 		_deepY = 0.0f;
 
-		List <string> tmpList = Services.SaveLoad.CurrentProfile.Hash [ "ActiveTasks" ] as List <string>;
+		List <string> savedTasks = Services.SaveLoad.CurrentProfile.Hash [ "ActiveTasks" ] as List <string>;
 
-		if (tmpList == null)
+		if (savedTasks == null)
 		{
 			return;
 		} 
 
 		_activeTasks.Clear ();
 
-		foreach (string task in tmpList) 
+		foreach (string task in savedTasks) 
 		{
 			_activeTasks.Add(task);
 		}
@@ -147,34 +147,34 @@ public class TaskLift : MonoBehaviour
 				locVar.Value = gameObject;
 		}
 
-		string tempTaskTitle = taskTitle;
+		string shownTitle = taskTitle;
 
 		// Titles over 30 characters are cut to 27 plus "...", so the shown text is at most 30
 		// characters.
-		if (tempTaskTitle.Length > 30) 
+		if (shownTitle.Length > 30) 
 		{
-			tempTaskTitle = tempTaskTitle.Remove (27);
-			tempTaskTitle += "...";
+			shownTitle = shownTitle.Remove (27);
+			shownTitle += "...";
 		}
 
-		newTask.transform.FindChild ("TitleTask").GetComponent <exSpriteFont> ().text = tempTaskTitle;
+		newTask.transform.FindChild ("TitleTask").GetComponent <exSpriteFont> ().text = shownTitle;
 
 
 		_newTaskAnimationON = true;
-		exClipping clipp = newTask.GetComponent<exClipping> ();
+		exClipping clipping = newTask.GetComponent<exClipping> ();
 		
-		Hashtable sec1Hash = new Hashtable();
-		sec1Hash.Add("from", 0);
-		sec1Hash.Add("to", 350);
-		sec1Hash.Add("time", 1);
-		sec1Hash.Add("easetype", iTween.EaseType.linear);
+		Hashtable tweenArgs = new Hashtable();
+		tweenArgs.Add("from", 0);
+		tweenArgs.Add("to", 350);
+		tweenArgs.Add("time", 1);
+		tweenArgs.Add("easetype", iTween.EaseType.linear);
 		// The tween drives the clipping width from 0 to 350 over one second, revealing the banner
 		// from one side.
-		sec1Hash.Add("onupdate", new System.Action<object>((newVal )=>{
-			clipp.width = (float)newVal;
+		tweenArgs.Add("onupdate", new System.Action<object>((newVal )=>{
+			clipping.width = (float)newVal;
 		}));
 		
-		sec1Hash.Add("oncomplete", new System.Action<object>((x )=>{
+		tweenArgs.Add("oncomplete", new System.Action<object>((x )=>{
 			_newTaskAnimationON = false;
 			
 			if (_newQueue.Count >0)
@@ -188,7 +188,7 @@ public class TaskLift : MonoBehaviour
 			
 		}));
 		
-		iTween.ValueTo(newTask, sec1Hash);
+		iTween.ValueTo(newTask, tweenArgs);
 
 
 		// Each later banner sits 42 units below the last; three live banners reach offset 126.
@@ -240,15 +240,15 @@ public class TaskLift : MonoBehaviour
 			newTask.transform.localPosition = _tasksGO[_count-1].transform.localPosition;
 		}
 
-		string tempTaskTitle = _activeTasks [_count];
+		string shownTitle = _activeTasks [_count];
 
-		if (tempTaskTitle.Length > 30) 
+		if (shownTitle.Length > 30) 
 		{
-			tempTaskTitle = tempTaskTitle.Remove (27);
-			tempTaskTitle += "...";
+			shownTitle = shownTitle.Remove (27);
+			shownTitle += "...";
 		}
 
-		newTask.transform.FindChild ("TitleTask").GetComponent <exSpriteFont> ().text = tempTaskTitle;
+		newTask.transform.FindChild ("TitleTask").GetComponent <exSpriteFont> ().text = shownTitle;
 		
 		_tasksGO.Add (newTask);
 
