@@ -440,9 +440,9 @@ public class Tool : CoreTool
             if (!_isUp || !_isTakable)
             {
                 _mouseOver = false;
-                Vector3 pos2 = transform.localPosition;
-                pos2.z = _z;
-                transform.localPosition = pos2;
+                Vector3 pos = transform.localPosition;
+                pos.z = _z;
+                transform.localPosition = pos;
                 iTween.ScaleTo(gameObject, iTween.Hash("x", _currentScale.x,
                                                        "y", _currentScale.y,
                                                        "z", _currentScale.z,
@@ -490,30 +490,30 @@ public class Tool : CoreTool
     /// </summary>
     public string TakeSound()
     {
-        var itemMat = string.Empty;
+        var soundName = string.Empty;
 
         switch (_type)
         {
             case ToolType.Wood:
-                itemMat = "menusnd_03";
+                soundName = "menusnd_03";
                 break;
             case ToolType.Metal:
-                itemMat = "menusnd_04";
+                soundName = "menusnd_04";
                 break;
             case ToolType.Paper:
-                itemMat = "menusnd_05";
+                soundName = "menusnd_05";
                 break;
             case ToolType.Stone:
-                itemMat = "menusnd_06";
+                soundName = "menusnd_06";
                 break;
             case ToolType.Glass:
-                itemMat = "menusnd_07";
+                soundName = "menusnd_07";
                 break;
             case ToolType.Other:
-                itemMat = "menusnd_08";
+                soundName = "menusnd_08";
                 break;
         }
 
-        return itemMat;
+        return soundName;
     }
 }
