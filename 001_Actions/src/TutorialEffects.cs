@@ -7,7 +7,7 @@ public class TutorialEffects : MonoBehaviour
 {
 	[SerializeField] private LuminanceEdgeBlur _lumina;
 	private PlayMakerFSM _fsm;
-	private PlayMakerFSM _fsm2;
+	private PlayMakerFSM _abortHandlerFsm;
 	private Vignetting _vignett;
 
 	// Use this for initialization
@@ -23,7 +23,7 @@ public class TutorialEffects : MonoBehaviour
 				_fsm = fsm;
 
 			if(fsm.Fsm.Name == "AbortHandler")
-				_fsm2 = fsm;
+				_abortHandlerFsm = fsm;
 		}
 
 		_vignett = GetComponent<Vignetting>();
@@ -36,9 +36,9 @@ public class TutorialEffects : MonoBehaviour
 		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 20, "time", 1.0f, "easetype",
                                                iTween.EaseType.easeInCubic, 
 		    									"onupdate", new System.Action<object>((newVal) => {
-													float newVal1 = (float)newVal;
-													_lumina.offsetScale = newVal1;
-													_lumina.blurRadius = newVal1;
+													float value = (float)newVal;
+													_lumina.offsetScale = value;
+													_lumina.blurRadius = value;
 												}),
                                                 "oncomplete", new System.Action<object>((x)=> {                                                   
                                                     _fsm.Fsm.Event("Done");                                                   
@@ -52,9 +52,9 @@ public class TutorialEffects : MonoBehaviour
 		iTween.ValueTo(gameObject, iTween.Hash("from", 20, "to", 0, "time", 0.5f, "easetype",
                                                iTween.EaseType.linear, 
 		    									"onupdate", new System.Action<object>((newVal) => {
-													float newVal1 = (float)newVal;
-													_lumina.offsetScale = newVal1;
-													_lumina.blurRadius = newVal1;
+													float value = (float)newVal;
+													_lumina.offsetScale = value;
+													_lumina.blurRadius = value;
 												}),
                                                 "oncomplete", new System.Action<object>((x)=> {
                                                 _fsm.Fsm.Event("Done");                                                   
@@ -70,14 +70,14 @@ public class TutorialEffects : MonoBehaviour
 		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 12, "time", 0.5f, "easetype",
                                                iTween.EaseType.linear, 
 		    									"onupdate", new System.Action<object>((newVal) => {
-													float newVal1 = (float)newVal;
+													float value = (float)newVal;
 													// Intensity trails aberration by 4, so it runs from
 													// -4 up to 8 while aberration rises 0 to 12.
-													_vignett.intensity = newVal1 - 4;
-													_vignett.chromaticAberration = newVal1;
+													_vignett.intensity = value - 4;
+													_vignett.chromaticAberration = value;
 												}),
                                                 "oncomplete", new System.Action<object>((x)=> {                                                
-                                                    _fsm2.Fsm.Event("Done");                                                   
+                                                    _abortHandlerFsm.Fsm.Event("Done");                                                   
                                                 })
 		    									));
 	}
@@ -88,30 +88,30 @@ public class TutorialEffects : MonoBehaviour
 		iTween.ValueTo(gameObject, iTween.Hash("from", 12, "to", 0, "time", 0.25f, "easetype",
 		                          		       iTween.EaseType.linear, 
 		    								   "onupdate", new System.Action<object>((newVal) => {
-													float newVal1 = (float)newVal;
-													_vignett.intensity = newVal1 - 4;
-													_vignett.chromaticAberration = newVal1;
+													float value = (float)newVal;
+													_vignett.intensity = value - 4;
+													_vignett.chromaticAberration = value;
 												}),
                                                "oncomplete", new System.Action<object>((x)=> {                                
-                                               		_fsm2.Fsm.Event("Done");                                                   
+                                               		_abortHandlerFsm.Fsm.Event("Done");                                                   
                                                 })
 		    								   ));
 	}
 
 	/// <summary>
-	/// This is identical to VignettingIn_fsm1 and also signals _fsm2.
+	/// This is identical to VignettingIn_fsm1 and also signals _abortHandlerFsm.
 	/// </summary>
 	private void VignettingIn()
 	{
 		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 12, "time", 0.5f, "easetype",
                                                iTween.EaseType.linear, 
 		    									"onupdate", new System.Action<object>((newVal) => {
-													float newVal1 = (float)newVal;
-													_vignett.intensity = newVal1 - 4;
-													_vignett.chromaticAberration = newVal1;
+													float value = (float)newVal;
+													_vignett.intensity = value - 4;
+													_vignett.chromaticAberration = value;
 												}),
                                                 "oncomplete", new System.Action<object>((x)=> {                                                
-                                                    _fsm2.Fsm.Event("Done");                                                   
+                                                    _abortHandlerFsm.Fsm.Event("Done");                                                   
                                                 })
 		    									));
 	}
@@ -124,12 +124,12 @@ public class TutorialEffects : MonoBehaviour
 		iTween.ValueTo(gameObject, iTween.Hash("from", 12, "to", 0, "time", 0.25f, "easetype",
 		                          		       iTween.EaseType.linear, 
 		    								   "onupdate", new System.Action<object>((newVal) => {
-													float newVal1 = (float)newVal;
-													_vignett.intensity = newVal1 - 4;
-													_vignett.chromaticAberration = newVal1;
+													float value = (float)newVal;
+													_vignett.intensity = value - 4;
+													_vignett.chromaticAberration = value;
 												}),
                                                "oncomplete", new System.Action<object>((x)=> {                                
-                                               		_fsm2.Fsm.Event("Done");                                                   
+                                               		_abortHandlerFsm.Fsm.Event("Done");                                                   
                                                 })
 		    								   ));
 	}
