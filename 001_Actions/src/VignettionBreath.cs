@@ -53,12 +53,12 @@ public class VignettionBreath : MonoBehaviour
 		iTween.ValueTo(gameObject, iTween.Hash("from", 8, "to", 0, "time", 0.5f, "easetype",
                                                iTween.EaseType.linear, 
 		    									"onupdate", new System.Action<object>((newVal) => {
-													float newVal1 = (float)newVal;
-													_vignett.chromaticAberration = newVal1;
-													_vignett.intensity = newVal1;
+													float value = (float)newVal;
+													_vignett.chromaticAberration = value;
+													_vignett.intensity = value;
 													// Blur trails the others by 2, ending at -2 when
 													// aberration and intensity reach 0.
-													_vignett.blur = newVal1 - 2;
+													_vignett.blur = value - 2;
 												}),
                                                 "oncomplete", new System.Action<object>((x)=> {                                                
                                                     _fsm.Fsm.Event("Done");                                                   
