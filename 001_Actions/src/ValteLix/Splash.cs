@@ -44,10 +44,10 @@ namespace ValteLix
 				// The starting size is replaced by the image size when LoadImage runs.
 				Texture2D tex = new Texture2D(Screen.width, Screen.height, TextureFormat.ARGB32, false);
 				
-				byte[] r = File.ReadAllBytes(fileEntries[x]);
+				byte[] imageData = File.ReadAllBytes(fileEntries[x]);
 				
 				// A file that is not an image (such as the editor's .meta files) fails to load.
-				if (tex.LoadImage(r))
+				if (tex.LoadImage(imageData))
 					_splashes.Add(tex);
 			}
 		}
@@ -65,28 +65,28 @@ namespace ValteLix
                 
 				_fsmGO.Value.renderer.material = mat;
 
-				Mesh m = new Mesh();
+				Mesh mesh = new Mesh();
 
-				_fsmGO.Value.GetComponent<MeshFilter>().mesh = m;
+				_fsmGO.Value.GetComponent<MeshFilter>().mesh = mesh;
                 
 				// Builds a quad twice the image size, centred on the origin; a 800x600 image spans
 				// -800..800 by -600..600.
-				m.vertices = new Vector3[] {
+				mesh.vertices = new Vector3[] {
 					new Vector3(-_splashes[_counter].width, -_splashes[_counter].height, 0.01f),
 					new Vector3(-_splashes[_counter].width, _splashes[_counter].height, 0.01f),
 					new Vector3(_splashes[_counter].width, _splashes[_counter].height, 0.01f),
 					new Vector3(_splashes[_counter].width, -_splashes[_counter].height, 0.01f)
 				};
-				m.uv = new Vector2[] {
+				mesh.uv = new Vector2[] {
 					new Vector2 (0, 0),
 					new Vector2 (0, 1),
 					new Vector2(1, 1),
 					new Vector2 (1, 0)
 				};
 				// Two triangles, 0-1-2 and 0-2-3, cover the quad.
-				m.triangles = new int[] { 0, 1, 2, 0, 2, 3 };
+				mesh.triangles = new int[] { 0, 1, 2, 0, 2, 3 };
 				
-				m.RecalculateNormals();
+				mesh.RecalculateNormals();
 
 				_counter++;
 				
