@@ -128,10 +128,10 @@ namespace VideoPlayer
 				// never shows.
 				if (_skipCalled) return;  // Prevent flicker problem.
 				
-				Color buffer = GUI.color;
+				Color guiColor = GUI.color;
 				// _darkAlpha is tweened from 1 to 0 by DarkScreen, fading the video and everything
 				// drawn after it.
-				GUI.color = new Color(buffer.r, buffer.g, buffer.b, _darkAlpha);  // Dark effect
+				GUI.color = new Color(guiColor.r, guiColor.g, guiColor.b, _darkAlpha);  // Dark effect
 				
 				GUI.DrawTexture(new Rect(_playerXY.x, _playerXY.y, _playerRes.x, _playerRes.y), _movie);
 				
