@@ -45,11 +45,11 @@ public class TotalSaver : Serializable
 
 		sdm["_gameObjectIsDestroyed"] = _gameObjectIsDestroyed;
 		// Position is stored as a float[3] of local x, y, z rather than a Vector3.
-		float[] temp = new float[3];
-		temp[0] = transform.localPosition.x;
-		temp[1] = transform.localPosition.y;
-		temp[2] = transform.localPosition.z;
-		sdm["transform.position"] = temp;
+		float[] coords = new float[3];
+		coords[0] = transform.localPosition.x;
+		coords[1] = transform.localPosition.y;
+		coords[2] = transform.localPosition.z;
+		sdm["transform.position"] = coords;
 	}
 
 	protected override void OnStart(Hashtable sdm)
@@ -83,10 +83,10 @@ public class TotalSaver : Serializable
                 Destroy(gameObject);
 			}
 			
-			float[] temp = new float[3];
-			temp = (float[]) sdm["transform.position"];
+			float[] coords = new float[3];
+			coords = (float[]) sdm["transform.position"];
 			
-			Vector3 position = new Vector3(temp[0], temp[1],  temp[2]);
+			Vector3 position = new Vector3(coords[0], coords[1],  coords[2]);
 
 			transform.localPosition = position;
 		}
