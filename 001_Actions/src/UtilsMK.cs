@@ -10,11 +10,11 @@ public class UtilsMK {
 	
 	public static void SetZValue(Transform trans, float zValue)
 	{
-		Vector3 temPos;
-		temPos=trans.localPosition;
+		Vector3 pos;
+		pos=trans.localPosition;
 		// Only the local z changes. x and y are kept.
-		temPos.z=zValue;
-		trans.localPosition=temPos;
+		pos.z=zValue;
+		trans.localPosition=pos;
 	}
 	
 	
