@@ -120,11 +120,11 @@ public class SaveLoad : MonoBehaviour
         {
             // The mode before the reload is needed: leaving default mode moves the interim
             // settings into the newly chosen profile.
-            bool thisFlag = _flag_defaultMode;
+            bool wasDefaultMode = _flag_defaultMode;
 
             LoadCurrentProfile();
 
-            if (thisFlag)
+            if (wasDefaultMode)
             {
                 UpdateToIntermediateConfig();
                 SaveCurrentProfile();
