@@ -32,8 +32,8 @@ public class QuestDeviceGear : MonoBehaviour {
 			// FadeOut. The FSM must have a FadeOut event.
 			yield return new WaitForSeconds(0.1f);
 			
-			PlayMakerFSM fms=gameObject.GetComponent<PlayMakerFSM>();
-			fms.Fsm.Event("FadeOut");
+			PlayMakerFSM fsm=gameObject.GetComponent<PlayMakerFSM>();
+			fsm.Fsm.Event("FadeOut");
 		}
 	}
 	
@@ -60,17 +60,17 @@ public class QuestDeviceGear : MonoBehaviour {
 
 	public void MoveOnePosition()
 	{
-		float localEulerAngles=transform.localEulerAngles.z;
+		float angleZ=transform.localEulerAngles.z;
 		// Each step turns the gear 40 degrees over 0.9 s.
-		localEulerAngles += 40;
+		angleZ += 40;
 		// The spinning child is whichever of the first two children is not named "bg". At least
 		// two children are needed.
-		GameObject childTest=transform.GetChild(1).gameObject;
-		if (childTest.name=="bg") {
-			childTest=transform.GetChild(0).gameObject;
+		GameObject spinningChild=transform.GetChild(1).gameObject;
+		if (spinningChild.name=="bg") {
+			spinningChild=transform.GetChild(0).gameObject;
 		}
-		iTween.RotateBy(childTest,iTween.Hash("amount",new Vector3(0,0,-0.11f),"time",0.9f));
-		iTween.RotateTo(gameObject,iTween.Hash("z",localEulerAngles,"time",0.9f));
+		iTween.RotateBy(spinningChild,iTween.Hash("amount",new Vector3(0,0,-0.11f),"time",0.9f));
+		iTween.RotateTo(gameObject,iTween.Hash("z",angleZ,"time",0.9f));
 	}
 	
 	void OnMouseEnter()
