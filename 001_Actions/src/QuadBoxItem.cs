@@ -140,9 +140,9 @@ public class QuadBoxItem : MonoBehaviour
     bool SelfHit()
     {
         RaycastHit hit;
-        Vector3 p = Services.GUICamera.ScreenToWorldPoint(Input.mousePosition);
-        p.z = -10f;
-        Physics.Raycast(p, new Vector3(0f, 0f, 10f), out hit);
+        Vector3 rayStart = Services.GUICamera.ScreenToWorldPoint(Input.mousePosition);
+        rayStart.z = -10f;
+        Physics.Raycast(rayStart, new Vector3(0f, 0f, 10f), out hit);
         // Matches this piece's own collider, so pieces that share a name (clones) are told apart.
         return hit.collider != null && hit.collider == collider;
     }
@@ -150,11 +150,11 @@ public class QuadBoxItem : MonoBehaviour
     QuadBoxSlot TestSlotHit()
     {
         RaycastHit hit;
-        Vector3 p = Services.GUICamera.ScreenToWorldPoint(Input.mousePosition);
+        Vector3 rayStart = Services.GUICamera.ScreenToWorldPoint(Input.mousePosition);
         // The ray starts at z -5, behind the carried piece at z -10, so it hits the slots under
         // the piece.
-        p.z = -5f;
-        Physics.Raycast(p, new Vector3(0f, 0f, 10f), out hit);
+        rayStart.z = -5f;
+        Physics.Raycast(rayStart, new Vector3(0f, 0f, 10f), out hit);
         QuadBoxSlot slot = null;
         if (hit.collider != null)
         {
