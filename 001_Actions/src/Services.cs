@@ -212,9 +212,9 @@ public class Services : MonoBehaviour
 	{
 		if (!AppQuitActivate) return;
 		Application.CancelQuit();
-		UnityEngine.Object _temp = FindObjectOfType(typeof(ExitWindow));
+		UnityEngine.Object exitWindow = FindObjectOfType(typeof(ExitWindow));
 		
-		if (_temp == null)
+		if (exitWindow == null)
 		{
 			_fsm.Fsm.Event("Global_ESCopen");
 			Instantiate(_exitWinPrefab);
