@@ -18,9 +18,9 @@ public class SetAlfaChanel : LogicAction
 	{
 		state = ActionState.Running;
 		_target.enabled = true;
-		var temp = _target.material.color;
+		var color = _target.material.color;
 		// The material starts the fade at _startValue, keeping its RGB.
-		currentColor = new Color(temp.r, temp.g, temp.b, _startValue);
+		currentColor = new Color(color.r, color.g, color.b, _startValue);
 		_target.material.color = currentColor;
 		yield return StartCoroutine(AlfaFunc());
 		state = ActionState.Success;
