@@ -24,12 +24,12 @@ public class SetTextLabel : MonoBehaviour
     private void Awake()
     {
         _label = GetComponent<exSpriteFont>();
-        string tryMess = Services.Localizator.GetString(_textID);
+        string text = Services.Localizator.GetString(_textID);
         // A _stringWidth of -1 or less turns wrapping off; the default wraps at 20.
         if (_stringWidth > -1)
-            _label.text = StringUtil.WordWrap(tryMess, _stringWidth);
+            _label.text = StringUtil.WordWrap(text, _stringWidth);
         else
-            _label.text = tryMess;
+            _label.text = text;
     }
 
     public void UpdateMess(string mess)
