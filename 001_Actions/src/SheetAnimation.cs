@@ -39,16 +39,16 @@ public class SheetAnimation : MonoBehaviour
 
     private IEnumerator Play(bool repeat = true)
     {
-        Renderer tmp = frames[0];
+        Renderer previous = frames[0];
         while (play)
         {
             foreach (Renderer frame in frames)
             {
-                // tmp starts as the first frame, so on the first pass hiding tmp and showing the
-                // same frame leaves it visible.
-                tmp.enabled = false;
+                // previous starts as the first frame, so on the first pass hiding previous and showing
+                // the same frame leaves it visible.
+                previous.enabled = false;
                 frame.enabled = true;
-                tmp = frame;
+                previous = frame;
 
                 yield return new WaitForSeconds(time);
             }
