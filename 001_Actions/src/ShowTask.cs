@@ -16,7 +16,7 @@ public class ShowTask : MonoBehaviour
 
 	public float bT;
 
-	private TextMesh com;
+	private TextMesh _textMesh;
 
 	void Awake()
 	{
@@ -25,12 +25,12 @@ public class ShowTask : MonoBehaviour
 		_show.Init(new Vector2(0,0), new Vector2(1,0), _blendTime);
 		_hide.Init(new Vector2(1,0), new Vector2(0,0), 0.1f);
 
-		com = GetComponentInChildren<TextMesh>();  
+		_textMesh = GetComponentInChildren<TextMesh>();  
 
-		com.text = string.Empty;
+		_textMesh.text = string.Empty;
 		
 		// The TextMesh is reparented directly under this object so the two move and fade together.
-		com.transform.parent = this.transform;
+		_textMesh.transform.parent = this.transform;
 	}
 
     /// <summary>
@@ -41,10 +41,10 @@ public class ShowTask : MonoBehaviour
     /// <param name="posy">Posy.</param>
     public void SetText(string _text, float posx, float posy)
 	{
-		if(com == null)
+		if(_textMesh == null)
 			return;
 
-        com.text = _text;
+        _textMesh.text = _text;
 	}
 
     public void StartShow()
@@ -56,17 +56,17 @@ public class ShowTask : MonoBehaviour
     {
         // The text takes its RGB from this object's material color as it is at the start of the
         // fade.
-        Color tempColor = this.renderer.material.color;
+        Color startColor = this.renderer.material.color;
         
         while(_show.GetNewValue(ref m_alfaValue))
         {
-            float _val = m_alfaValue.x;
-            com.renderer.material.color = new Vector4(tempColor.r, tempColor.g, tempColor.b, _val);
-            this.renderer.material.color = new Vector4(this.renderer.material.color.r, this.renderer.material.color.g, this.renderer.material.color.b, _val);
+            float alpha = m_alfaValue.x;
+            _textMesh.renderer.material.color = new Vector4(startColor.r, startColor.g, startColor.b, alpha);
+            this.renderer.material.color = new Vector4(this.renderer.material.color.r, this.renderer.material.color.g, this.renderer.material.color.b, alpha);
 		    yield return null;
         }
         
-        com.renderer.material.color = new Vector4(tempColor.r, tempColor.g, tempColor.b, 1);
+        _textMesh.renderer.material.color = new Vector4(startColor.r, startColor.g, startColor.b, 1);
         this.renderer.material.color = new Vector4(this.renderer.material.color.r, this.renderer.material.color.g, this.renderer.material.color.b, 1);
     }
 
@@ -77,7 +77,7 @@ public class ShowTask : MonoBehaviour
         while(_hide.GetNewValue(ref m_alfaValue) && this != null)
         {
             this.renderer.material.color = new Vector4(this.renderer.material.color.r, this.renderer.material.color.g, this.renderer.material.color.b, m_alfaValue.x);
-            com.renderer.material.color = new Vector4(this.renderer.material.color.r, this.renderer.material.color.g, this.renderer.material.color.b, m_alfaValue.x);
+            _textMesh.renderer.material.color = new Vector4(this.renderer.material.color.r, this.renderer.material.color.g, this.renderer.material.color.b, m_alfaValue.x);
 		    yield return null;
         }
         if(this != null)
