@@ -64,8 +64,8 @@ public class SkipAnimate : MonoBehaviour
 	{
         if (Input.GetKeyDown(KeyCode.F5) && HintsUtil.CheatFlag && Application.loadedLevel >= 4)
         {
-            UnityEngine.Object ob = GameObject.FindObjectOfType(typeof(QuickMenu));
-            if (ob == null)
+            UnityEngine.Object quickMenu = GameObject.FindObjectOfType(typeof(QuickMenu));
+            if (quickMenu == null)
             {
                 UnityEngine.Object.Instantiate(Resources.Load("Prefabs/QuickMenu") as GameObject);
             }
@@ -92,9 +92,9 @@ public class SkipAnimate : MonoBehaviour
 		StopAllCoroutines();
 		foreach (exSprite sp in steps)
 		{
-			Color c = sp.color;
-			c.a = 0f;
-			sp.color = c;
+			Color color = sp.color;
+			color.a = 0f;
+			sp.color = color;
 		}
 	}
 
@@ -103,9 +103,9 @@ public class SkipAnimate : MonoBehaviour
 		float pointInTime = 0;
 		while (pointInTime <= duration)
 		{
-			Color c = sp.color;
-			c.a = duration > 0 ? Mathf.Lerp(0.0f, 1.0f, pointInTime/duration) : 1.0f;
-			sp.color = c;
+			Color color = sp.color;
+			color.a = duration > 0 ? Mathf.Lerp(0.0f, 1.0f, pointInTime/duration) : 1.0f;
+			sp.color = color;
 
 			pointInTime += Time.deltaTime;
 			yield return null;
@@ -116,7 +116,7 @@ public class SkipAnimate : MonoBehaviour
 	{
 		// The step time is computed from _time before Init resets it, so after Cheat sets 1 s,
 		// this refill still runs in 1 s. For example, with 60 s and 6 steps, each step lasts 10 s.
-		_stepTime = _time / (float)steps.Length;
+		_stepTime = _time / steps.Length;
 		Init();
 
 		lightObject.collider.enabled = false;
@@ -138,9 +138,9 @@ public class SkipAnimate : MonoBehaviour
 				// are hidden.
 				for (int i = 0; i < steps.Length - 2; i++)
 				{
-					Color c = steps[i].color;
-					c.a = 0;
-					steps[i].color = c;
+					Color color = steps[i].color;
+					color.a = 0;
+					steps[i].color = color;
 				}
 			}
 		}
