@@ -70,10 +70,10 @@ public class Slider : MonoBehaviour {
 		}
 		
 		void UpdatePosition() {
-			Vector3 slider = _slider.transform.localPosition;
+			Vector3 position = _slider.transform.localPosition;
 			// The knob is placed by lerping from startX to maxX, not to startX + maxX.
-			slider.x = Mathf.Lerp(startX, maxX, Value); 
-			_slider.transform.localPosition = slider;
+			position.x = Mathf.Lerp(startX, maxX, Value); 
+			_slider.transform.localPosition = position;
 		}
 	
 		bool HitTest() {
