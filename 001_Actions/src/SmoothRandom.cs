@@ -11,8 +11,7 @@ public class SmoothRandom
    public static Vector3 GetVector3(float speed)
    {
      float xtime   = Time.time * 0.01f * speed;
-     Vector3 t3 = new Vector3(Get().HybridMultifractal(xtime, 15.73f, 0.58f), Get().HybridMultifractal(xtime, 63.94f, 0.58f), Get().HybridMultifractal(xtime, 0.2f, 0.58f));
-     return t3;
+     return new Vector3(Get().HybridMultifractal(xtime, 15.73f, 0.58f), Get().HybridMultifractal(xtime, 63.94f, 0.58f), Get().HybridMultifractal(xtime, 0.2f, 0.58f));
    }    
      
    public static float Get(float speed)
