@@ -31,11 +31,11 @@ public class SplashGenerator : MonoBehaviour
 		}
 		
 		// A result of zero is raised to one so every burst spawns at least one splash.
-		int n = (int)Mathf.Floor(Random.value * MaxParticles);
-		if(n == 0)
-			n = 1;
+		int count = (int)Mathf.Floor(Random.value * MaxParticles);
+		if(count == 0)
+			count = 1;
 		
-		for(int idx = 0; idx < n; ++idx)
+		for(int idx = 0; idx < count; ++idx)
 		{
 			GameObject go = Instantiate(Splash) as GameObject;
 			go.transform.parent = transform;
