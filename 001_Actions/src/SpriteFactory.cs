@@ -20,13 +20,13 @@ public class SpriteFactory : IService, ISpriteFactory
         // Assumes at least four vertices. The shared mesh is changed in place, so every user of it
         // gets these UVs.
         Vector2[] uvs = new Vector2[mesh.vertexCount];
-        Texture t = material.mainTexture;
+        Texture texture = material.mainTexture;
 
         // Vertex 0 gets the top-left pixel corner and 3 the bottom-right, after the y flip below.
-        uvs[0] = PixelCoordToUVCoord(uv.x, uv.y + uvSize.y, t);
-        uvs[1] = PixelCoordToUVCoord(uv.x + uvSize.x, uv.y + uvSize.y, t);
-        uvs[2] = PixelCoordToUVCoord(uv.x, uv.y, t);
-        uvs[3] = PixelCoordToUVCoord(uv.x + uvSize.x, uv.y, t);
+        uvs[0] = PixelCoordToUVCoord(uv.x, uv.y + uvSize.y, texture);
+        uvs[1] = PixelCoordToUVCoord(uv.x + uvSize.x, uv.y + uvSize.y, texture);
+        uvs[2] = PixelCoordToUVCoord(uv.x, uv.y, texture);
+        uvs[3] = PixelCoordToUVCoord(uv.x + uvSize.x, uv.y, texture);
 
         mesh.uv = uvs;
 
@@ -38,28 +38,28 @@ public class SpriteFactory : IService, ISpriteFactory
         return go;
     }
 
-    public Vector2 PixelCoordToUVCoord(Vector2 xy, Texture t)
+    public Vector2 PixelCoordToUVCoord(Vector2 xy, Texture texture)
     {
-        Vector2 uvcoord = PixelSpaceToUVSpace(xy, t);
+        Vector2 uvcoord = PixelSpaceToUVSpace(xy, texture);
         // Pixel y grows downward, UV v grows upward. On a 256-pixel-high texture, y 64 gives 0.25,
         // flipped to 0.75.
         uvcoord.y = 1f - uvcoord.y;
         return uvcoord;
     }
 
-    public Vector2 PixelCoordToUVCoord(float x, float y, Texture t)
+    public Vector2 PixelCoordToUVCoord(float x, float y, Texture texture)
     {
-        return PixelCoordToUVCoord(new Vector2(x, y), t);
+        return PixelCoordToUVCoord(new Vector2(x, y), texture);
     }
 
-    public Vector2 PixelSpaceToUVSpace(Vector2 xy, Texture t)
+    public Vector2 PixelSpaceToUVSpace(Vector2 xy, Texture texture)
     {
         // Integer width and height are promoted to float, so no truncation occurs.
-        return new Vector2(xy.x / t.width, xy.y / t.height);
+        return new Vector2(xy.x / texture.width, xy.y / texture.height);
     }
 
-    public Vector2 PixelSpaceToUVSpace(float x, float y, Texture t)
+    public Vector2 PixelSpaceToUVSpace(float x, float y, Texture texture)
     {
-        return PixelSpaceToUVSpace(new Vector2(x, y), t);
+        return PixelSpaceToUVSpace(new Vector2(x, y), texture);
     }
 }
