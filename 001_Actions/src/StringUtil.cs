@@ -82,9 +82,9 @@ public static class StringUtil
             list.Add(buffer);
         }
 
-        string[] array = new string[list.Count];
-        list.CopyTo(array, 0);
-        return array;
+        string[] lines = new string[list.Count];
+        list.CopyTo(lines, 0);
+        return lines;
     }
 
     /// <summary>
@@ -165,8 +165,7 @@ public static class StringUtil
     private static string[] SplitString(string source, string splitter)
     {
         string[] sep = new string[] { splitter };
-        string[] retValue = source.Split(sep, StringSplitOptions.RemoveEmptyEntries);
-        return retValue;
+        return source.Split(sep, StringSplitOptions.RemoveEmptyEntries);
     }
 
     /// <summary>
