@@ -115,7 +115,7 @@ public class TabInventory : MonoBehaviour
 		/// </summary>
 		private IEnumerator HideToolTemporar(Tool tool, float timeHidded,bool releaseAfterDone = false)
 		{		
-			var toolSprite = tool.gameObject.GetComponent<exSprite>() as exSprite;
+			var toolSprite = tool.gameObject.GetComponent<exSprite>();
 			// The colour is a struct copy. Because the same copy is restored at alpha 1, any tint
 			// set on the sprite during the wait is overwritten.
 			var col = toolSprite.color;
@@ -123,7 +123,7 @@ public class TabInventory : MonoBehaviour
 			toolSprite.color = col;
 			tool.CanUseDropButton = false;
 			
-			var colliderTool = tool.gameObject.GetComponent<Collider>() as Collider;
+			var colliderTool = tool.gameObject.GetComponent<Collider>();
 			colliderTool.enabled = false;
 			
 			
@@ -248,9 +248,9 @@ public class TabInventory : MonoBehaviour
             if(toolsName.Count == 0) 
                 return false;
 
-            int n = _inventory.transform.GetChildCount();
+            int toolCount = _inventory.transform.GetChildCount();
             bool foundAny = false;
-            for(int i = 0; i < n; i++)
+            for(int i = 0; i < toolCount; i++)
             {
                 var tool = _inventory.transform.GetChild(i);
 
