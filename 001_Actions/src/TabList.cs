@@ -91,12 +91,12 @@ public class TabList : MonoBehaviour {
 		}
 
 		// New label
-		GameObject text = Instantiate(_hoLabelPrefab) as GameObject;
-		text.transform.parent = transform;
-		text.name = go.name + "_label";
+		GameObject label = Instantiate(_hoLabelPrefab) as GameObject;
+		label.transform.parent = transform;
+		label.name = go.name + "_label";
 		// A duplicate line key overwrites the map entry, and the earlier label object stays in the
 		// scene untracked.
-		_labelMap[e.id.line] = text.GetComponent<TextMesh>();
+		_labelMap[e.id.line] = label.GetComponent<TextMesh>();
 		_labelMap[e.id.line].text = Services.Localizator.GetString(e.id);
 		
 		// Set label position and color
@@ -196,19 +196,19 @@ public class TabList : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Swaps x's label for y's in place: the effect plays on x, then a copy of x's label at the
-	/// same position is retitled for y and x's label is destroyed.
+	/// Swaps oldHO's label for newHO's in place: the effect plays on oldHO, then a copy of oldHO's
+	/// label at the same position is retitled for newHO and oldHO's label is destroyed.
 	/// </summary>
-	public IEnumerator ChangeTextLabel(HiddenObject x, HiddenObject y, float time) {
+	public IEnumerator ChangeTextLabel(HiddenObject oldHO, HiddenObject newHO, float time) {
 		
-		if(_labelMap.ContainsKey(x.labelID.line)) {
+		if(_labelMap.ContainsKey(oldHO.labelID.line)) {
 			
-			string xLabelID, yLabelID;
-			xLabelID = x.labelID.line;
-			yLabelID = y.labelID.line;
+			string oldLabelID, newLabelID;
+			oldLabelID = oldHO.labelID.line;
+			newLabelID = newHO.labelID.line;
 			
 			GameObject effect = Instantiate(_hiddenLabelEffectPrefab) as GameObject;
-			effect.transform.parent = _labelMap[xLabelID].transform;
+			effect.transform.parent = _labelMap[oldLabelID].transform;
 			effect.transform.localPosition = new Vector3(0f, 5f, -10f);
 			
 			System.Random rnd = new System.Random((int)System.DateTime.Now.Ticks);
@@ -222,24 +222,24 @@ public class TabList : MonoBehaviour {
 			yield return new WaitForSeconds(time - delay);
 			
 			pe.emit = false;
-			// Detaches the effect so destroying x's label below does not take it along; the effect
-			// is destroyed 3 seconds later.
+			// Detaches the effect so destroying oldHO's label below does not take it along; the
+			// effect is destroyed 3 seconds later.
 			pe.transform.parent = null;
 			
-			// Cloning keeps x's strike or effect children and material, and y's colour is then
-			// reapplied through UpdateLabelColor.
-			GameObject yLabelGO = Instantiate(_labelMap[xLabelID].gameObject) as GameObject;
-			yLabelGO.transform.parent = transform;
-			yLabelGO.transform.localPosition = _labelMap[xLabelID].transform.localPosition;
-			yLabelGO.name = yLabelID + "_label";
+			// Cloning keeps oldHO's strike or effect children and material, and newHO's colour is
+			// then reapplied through UpdateLabelColor.
+			GameObject newLabelGO = Instantiate(_labelMap[oldLabelID].gameObject) as GameObject;
+			newLabelGO.transform.parent = transform;
+			newLabelGO.transform.localPosition = _labelMap[oldLabelID].transform.localPosition;
+			newLabelGO.name = newLabelID + "_label";
 			
-			_labelMap[yLabelID] = yLabelGO.GetComponent<TextMesh>();
-			_labelMap[yLabelID].text = Services.Localizator.GetString(y.labelID);
+			_labelMap[newLabelID] = newLabelGO.GetComponent<TextMesh>();
+			_labelMap[newLabelID].text = Services.Localizator.GetString(newHO.labelID);
 			
-			Destroy(_labelMap[xLabelID].gameObject);
-			_labelMap.Remove(xLabelID);
+			Destroy(_labelMap[oldLabelID].gameObject);
+			_labelMap.Remove(oldLabelID);
 			
-			y.UpdateLabelColor();
+			newHO.UpdateLabelColor();
 			
 			yield return new WaitForSeconds(3f);
 			
