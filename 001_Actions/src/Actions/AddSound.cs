@@ -18,7 +18,7 @@ namespace Actions
 		/// Static, so all instances share the one special AudioSource, and each new special sound
 		/// replaces the last.
 		/// </summary>
-		private static GameObject _gObj = null;
+		private static GameObject _specialSoundObject = null;
 		
 		public override void Reset()
 		{
@@ -28,7 +28,7 @@ namespace Actions
 			_loop4Special = false;
 			// Reset clears the shared reference without destroying the object, so a later call can
 			// create a second object with the same name.
-			_gObj = null;
+			_specialSoundObject = null;
 		}
 		
 		public override void OnEnter()
@@ -83,24 +83,24 @@ namespace Actions
 					}
 					else if(_isSpecial)
 					{
-						AudioSource _source;
+						AudioSource source;
 						
-						if(!_gObj)
+						if(!_specialSoundObject)
 						{
-							_gObj = new GameObject("TEST_SOUND");
-							_source = _gObj.AddComponent<AudioSource>();
+							_specialSoundObject = new GameObject("TEST_SOUND");
+							source = _specialSoundObject.AddComponent<AudioSource>();
 						}
 						else
 						{
-							_source = _gObj.GetComponent<AudioSource>();
+							source = _specialSoundObject.GetComponent<AudioSource>();
 						}
 						
-						_source.clip = clip;
-						_source.loop = _loop4Special;
+						source.clip = clip;
+						source.loop = _loop4Special;
 						// The volume is read once at start, so later volume changes do not reach a
 						// sound that is already playing.
-						_source.volume = Services.SaveLoad.CurrentProfile.SoundVolume;
-						_source.Play();
+						source.volume = Services.SaveLoad.CurrentProfile.SoundVolume;
+						source.Play();
 					}
 					else
 					{
@@ -132,22 +132,22 @@ namespace Actions
 				}
 				else if(_isSpecial)
 				{
-					AudioSource _source;
+					AudioSource source;
 						
-					if(!_gObj)
+					if(!_specialSoundObject)
 					{
-						_gObj = new GameObject("TEST_SOUND");
-						_source = _gObj.AddComponent<AudioSource>();
+						_specialSoundObject = new GameObject("TEST_SOUND");
+						source = _specialSoundObject.AddComponent<AudioSource>();
 					}
 					else
 					{
-						_source = _gObj.GetComponent<AudioSource>();
+						source = _specialSoundObject.GetComponent<AudioSource>();
 					}
 					
-					_source.clip = clip;
-					_source.loop = _loop4Special;
-					_source.volume = Services.SaveLoad.CurrentProfile.SoundVolume;
-					_source.Play();
+					source.clip = clip;
+					source.loop = _loop4Special;
+					source.volume = Services.SaveLoad.CurrentProfile.SoundVolume;
+					source.Play();
 				}
 				else
 				{
@@ -179,7 +179,7 @@ namespace Actions
 		{
 			if(_temporarilyBlock)
 			{
-				GameObject blockObj = (GameObject)GameObject.Instantiate(Resources.Load("Prefabs/BlockAllTemporarilyPrefab") as GameObject);
+				GameObject.Instantiate(Resources.Load("Prefabs/BlockAllTemporarilyPrefab") as GameObject);
 			}
 			else
 			{	
