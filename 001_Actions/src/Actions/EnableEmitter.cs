@@ -38,11 +38,11 @@ namespace Actions
       _storedGameObject = null;
       if (_gameObject.OwnerOption == OwnerDefaultOption.UseOwner)
       {
-        DoEnableRenderer(Owner);
+        DoEnableEmitter(Owner);
       }
       else
       {
-        DoEnableRenderer(_gameObject.GameObject.Value);  
+        DoEnableEmitter(_gameObject.GameObject.Value);  
       }
       Finish();
     }
@@ -65,18 +65,17 @@ namespace Actions
           } 
           else
           {
-            ParticleEmitter emittet = _storedGameObject.GetComponent<ParticleEmitter>();
-            if (emittet != null)
-              emittet.emit = !_enable.Value;
+            ParticleEmitter emitter = _storedGameObject.GetComponent<ParticleEmitter>();
+            if (emitter != null)
+              emitter.emit = !_enable.Value;
           }
       }
     }
       
     /// <summary>
-    /// Despite its name this changes only ParticleEmitter.emit; a null target leaves
-    /// _storedGameObject null.
+    /// Changes only ParticleEmitter.emit; a null target leaves _storedGameObject null.
     /// </summary>
-    private void DoEnableRenderer(GameObject go)
+    private void DoEnableEmitter(GameObject go)
     {
       if (go == null) return;
       
@@ -90,9 +89,9 @@ namespace Actions
       } 
       else
       {
-        ParticleEmitter renderer = go.GetComponent<ParticleEmitter>();
-        if (renderer != null)
-          renderer.emit = _enable.Value;
+        ParticleEmitter emitter = go.GetComponent<ParticleEmitter>();
+        if (emitter != null)
+          emitter.emit = _enable.Value;
       }
       _storedGameObject = go;
     }
