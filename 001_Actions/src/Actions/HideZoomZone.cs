@@ -15,7 +15,7 @@ namespace Actions
 
       public bool mustWait;
       
-      private ZoomZone _zz;
+      private ZoomZone _zone;
 
       public override void Reset()
       {
@@ -25,16 +25,16 @@ namespace Actions
       {
           GameObject owner = Fsm.GetOwnerDefaultTarget(zoomZone);
 
-          _zz = owner.GetComponent<ZoomZone>();
+          _zone = owner.GetComponent<ZoomZone>();
           // Logs and finishes rather than leaving the FSM stuck on a missing component.
-          if (_zz == null)
+          if (_zone == null)
           {
               Debug.LogError("No ZoomZone component!");
               Finish();
               return;
           }
 
-          _zz.HideZone();
+          _zone.HideZone();
 
           if (!mustWait)
             Finish();
@@ -43,7 +43,7 @@ namespace Actions
       public override void OnUpdate()
       {
           // Polls the object's active flag to detect when hiding has ended.
-          if (!_zz.gameObject.active)
+          if (!_zone.gameObject.active)
               Finish();
       }
   }
