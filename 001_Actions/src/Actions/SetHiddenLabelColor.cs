@@ -47,10 +47,10 @@ namespace Actions
       GameObject owner = Fsm.GetOwnerDefaultTarget(gameObject);
 
       // Objects without HogObject are skipped and their label keeps its colour.
-      var zz = owner.GetComponent<HogObject>();
-      if (zz != null)
+      var hogObject = owner.GetComponent<HogObject>();
+      if (hogObject != null)
       {
-          Services.HUD.TabList.ChangeLabelColor(owner, new HiddenObject.TextLabel(zz.labelID, labelColor));
+          Services.HUD.TabList.ChangeLabelColor(owner, new HiddenObject.TextLabel(hogObject.labelID, labelColor));
       }
 
       Finish();
