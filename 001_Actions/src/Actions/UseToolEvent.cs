@@ -39,7 +39,7 @@ namespace Actions {
 		// Code that runs every frame.
 		public override void OnUpdate()
 		{
-			int I = 0;
+			int eventIndex = 0;
 			if (Input.GetMouseButtonDown(0)) {
 				if (Owner.renderer == null || Owner.renderer.isVisible || Owner.layer == LayerMask.NameToLayer("HUD")) {
 					Tool tool = Services.HUD.TabInventory.TakenTool;
@@ -47,22 +47,22 @@ namespace Actions {
 
 					if(tool) {
 						foreach (FsmGameObject toolPrefab in toolPrefabs) {
-							if (DoHit(toolPrefab.Value.name, tool.name, I)) {
+							if (DoHit(toolPrefab.Value.name, tool.name, eventIndex)) {
 								return;
 							}
-							I++;							
+							eventIndex++;							
 						}
 						
 						// Unlike UseTool, no falseEvent exists here, so a wrong tool only shows
 						// the message.
 						ShowWrongToolMessage();
 					} else if (item) {
-						I = 0;
+						eventIndex = 0;
 						foreach (FsmGameObject toolPrefab in toolPrefabs) {
-							if (DoHit(toolPrefab.Value.name, item.name, I)) {
+							if (DoHit(toolPrefab.Value.name, item.name, eventIndex)) {
 								return;
 							}
-							I++;
+							eventIndex++;
 						}
 						
 						ShowWrongToolMessage();
@@ -89,21 +89,20 @@ namespace Actions {
 						string nameTool = toolPrefab.Value.name;
 						if (!Services.HUD.TabInventory.HighLightTools(new List<string> {nameTool}) )
 						{
-							Tool tool = toolPrefab.Value.GetComponent<Tool>();
 							Services.HUD.TabInventory.AddTool(nameTool);
 							Services.HUD.TabInventory.HighLightTools(new List<string> { nameTool });
 						}
 					}
 		}
 
-		private bool DoHit(string ToolName, string TakenToolName, int i) {
-			if (ToolName == TakenToolName) {		// use the right tool
+		private bool DoHit(string toolName, string takenToolName, int eventIndex) {
+			if (toolName == takenToolName) {		// use the right tool
 				Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 				RaycastHit[] hits = Physics.RaycastAll(ray);
 				
 				foreach (RaycastHit hit in hits) {
 					if (hit.collider != null && hit.collider.name == _gameObject.name) { // on object
-						FinishAction(i);
+						FinishAction(eventIndex);
 						return true;
 					}	
 				} // end foreach
@@ -127,11 +126,11 @@ namespace Actions {
 				// release object
 				if (Services.HUD.TabInventory.TakenObject != null && Services.HUD.TabInventory.TakenObjectFsm != null) {
 					FsmStateAction[] actions = Services.HUD.TabInventory.TakenObjectFsm.ActiveState.Actions;
-					foreach (FsmStateAction t in actions)
+					foreach (FsmStateAction action in actions)
 					{
-						if (t.GetType().Name == "UseObject")
+						if (action.GetType().Name == "UseObject")
 						{
-							((UseObject) t).OnRightMouseDown();
+							((UseObject) action).OnRightMouseDown();
 							break;
 						}
 					}
@@ -139,7 +138,7 @@ namespace Actions {
 			}
 		}
 		
-		private void FinishAction(int i){
+		private void FinishAction(int eventIndex){
 			if (Services.HUD.TabInventory.TakenTool != null) {
 				switch(onFinish){
 				case OnFinish.Destroy:
@@ -167,12 +166,12 @@ namespace Actions {
 			}
 
 
-			// With no event for index i the action just finishes; e.g. 2 events and i == 2 means
-			// Finish.
-			if (firesEvents.Length < (i+1))
+			// With no event for eventIndex the action just finishes; e.g. 2 events and eventIndex == 2
+			// means Finish.
+			if (firesEvents.Length < (eventIndex+1))
 				Finish();
 			else
-				Fsm.Event(firesEvents[i]);
+				Fsm.Event(firesEvents[eventIndex]);
 		}
 	}
 }
