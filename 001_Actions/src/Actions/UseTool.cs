@@ -102,15 +102,14 @@ namespace Actions {
 						string nameTool = toolPrefab.Value.name;
 						if (!Services.HUD.TabInventory.HighLightTools(new List<string> {nameTool}) )
 						{
-							Tool tool = toolPrefab.Value.GetComponent<Tool>();
 							Services.HUD.TabInventory.AddTool(nameTool);
 							Services.HUD.TabInventory.HighLightTools(new List<string> { nameTool });
 						}
 					}
 		}
 
-		private bool DoHit(string ToolName, string TakenToolName) {
-			if (ToolName == TakenToolName) {		// use the right tool
+		private bool DoHit(string toolName, string takenToolName) {
+			if (toolName == takenToolName) {		// use the right tool
 				Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 				// RaycastAll is used so that a hit on the target still counts when other colliders
 				// lie in front of it.
@@ -148,11 +147,11 @@ namespace Actions {
 				// release object
 				if (Services.HUD.TabInventory.TakenObject != null && Services.HUD.TabInventory.TakenObjectFsm != null) {
 					FsmStateAction[] actions = Services.HUD.TabInventory.TakenObjectFsm.ActiveState.Actions;
-					foreach (FsmStateAction t in actions)
+					foreach (FsmStateAction action in actions)
 					{
-						if (t.GetType().Name == "UseObject")
+						if (action.GetType().Name == "UseObject")
 						{
-							((UseObject) t).OnRightMouseDown();
+							((UseObject) action).OnRightMouseDown();
 							break;
 						}
 					}

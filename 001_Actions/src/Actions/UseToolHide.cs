@@ -109,7 +109,6 @@ namespace Actions {
 				foreach (FsmGameObject toolPrefab in toolPrefabs) {
 					string nameTool = toolPrefab.Value.name;
 					if (!Services.HUD.TabInventory.HighLightTools(new List<string> {nameTool})) {
-						Tool tool = toolPrefab.Value.GetComponent<Tool>();
 						Services.HUD.TabInventory.AddTool(nameTool);
 						Services.HUD.TabInventory.HighLightTools(new List<string> {nameTool});
 					}
