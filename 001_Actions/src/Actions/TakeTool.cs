@@ -47,22 +47,22 @@ namespace Actions {
 			else if (Services.HUD.TabInventory.TakenObject != null && Services.HUD.TabInventory.TakenObjectFsm != null) // or object consists of two parts (used when using the tool)
 			{
 				FsmStateAction[] actions = Services.HUD.TabInventory.TakenObjectFsm.ActiveState.Actions;
-				foreach (FsmStateAction t in actions)
+				foreach (FsmStateAction action in actions)
 				{
 					// Matches the action by type name and drops the held object through its
 					// right-click handler, the same path as a manual release.
-					if (t.GetType().Name == "UseObject")
+					if (action.GetType().Name == "UseObject")
 					{
-						((UseObject)t).OnRightMouseDown();
+						((UseObject)action).OnRightMouseDown();
 						break;
 					}
 				}
 			}
 			
 			// set cursor to default if object is an interactive
-			Interactive intr = Owner.GetComponent<Interactive>();
+			Interactive interactive = Owner.GetComponent<Interactive>();
 			// The cursor is reset to the arrow only when the owner is an Interactive.
-			if (intr) Services.Cursor.Icon = CursorIcon.Arrow;
+			if (interactive) Services.Cursor.Icon = CursorIcon.Arrow;
 
 			// Zero means "unset": the flight then starts at the owner, so a real start point
 			// exactly at the origin cannot be given.
