@@ -47,10 +47,10 @@ namespace Actions
 			// time.
 			if (Services.HUD.TabInventory.TakenTool != null)
 			{
-				Tool t = Services.HUD.TabInventory.TakenTool.GetComponent<Tool>();
-				if (t != null)
+				Tool tool = Services.HUD.TabInventory.TakenTool.GetComponent<Tool>();
+				if (tool != null)
 				{
-					t.ReturnToInventory();
+					tool.ReturnToInventory();
 				}
 			}
 			
