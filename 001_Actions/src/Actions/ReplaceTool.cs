@@ -55,8 +55,8 @@ namespace Actions
             }
             else
             {
-                Tool tool2 = toolPrefab.Value.GetComponent<Tool>();
-                Services.HUD.TabInventory.AddTool(toolPrefab.Value, null, initPosition.Value, tool2.textLabelId.ToString());
+                Tool tool = toolPrefab.Value.GetComponent<Tool>();
+                Services.HUD.TabInventory.AddTool(toolPrefab.Value, null, initPosition.Value, tool.textLabelId.ToString());
             }
 
             // toolPrefab is recorded for hints even when the replacement path ran.
