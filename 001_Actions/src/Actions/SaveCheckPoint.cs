@@ -17,9 +17,9 @@ namespace Actions
 
       public override void OnEnter()
       {
-          FsmOwnerDefault go = new FsmOwnerDefault();
-          GameObject goStorage = Fsm.GetOwnerDefaultTarget(go);
-          goStorage.SendMessage("Save");
+          FsmOwnerDefault ownerDefault = new FsmOwnerDefault();
+          GameObject owner = Fsm.GetOwnerDefaultTarget(ownerDefault);
+          owner.SendMessage("Save");
 
           Finish();
       }
