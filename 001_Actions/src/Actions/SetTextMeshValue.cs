@@ -22,21 +22,21 @@ namespace Actions {
 		// Code that runs on entering the state.
 		public override void OnEnter()
 		{
-			GameObject value = Fsm.GetOwnerDefaultTarget(_gameObject);
-			TextMesh txt = value.GetComponent<TextMesh>();
-			if (txt != null){
+			GameObject go = Fsm.GetOwnerDefaultTarget(_gameObject);
+			TextMesh textMesh = go.GetComponent<TextMesh>();
+			if (textMesh != null){
 				// A non-zero id takes priority: the localized string replaces _value, which is
 				// used only when the id is 0.
 				if (_stringId.Value != 0){
-					string str = Services.Localizator.GetString(_stringId.Value);
+					string text = Services.Localizator.GetString(_stringId.Value);
 					// A positive length wraps the localized text to that width; zero or less
 					// leaves it unwrapped.
 					if (_strLength.Value > 0)
-						txt.text = StringUtil.WordWrap(str,_strLength.Value);
+						textMesh.text = StringUtil.WordWrap(text,_strLength.Value);
 					else
-					    txt.text = str;
+					    textMesh.text = text;
 				}else
-					txt.text = _value.Value;				
+					textMesh.text = _value.Value;				
 				// Finish is reached only when a TextMesh exists, so without one the state stays in
 				// this action.
 				Finish();
