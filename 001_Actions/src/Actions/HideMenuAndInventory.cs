@@ -37,24 +37,24 @@ namespace Actions
             int invTargetY = _hide ? -200 : 0;
             iTween.MoveTo(goInv, iTween.Hash("y", invTargetY, "time", _transitionTime, "easetype", _easeType));
 
-            Transform goMenu = allServices.transform.FindChild("GameMenu");
+            Transform menu = allServices.transform.FindChild("GameMenu");
 
             // The exit popup is closed on both hide and show.
-            goMenu.FindChild("ExitPopup").gameObject.SetActiveRecursively(false);
+            menu.FindChild("ExitPopup").gameObject.SetActiveRecursively(false);
 
             // The borders are reparented to the services root so they stay put while the menu
             // slides; once moved, later lookups return null and the catch swallows that.
             try
             {
-                Transform leftBorder = goMenu.FindChild("LeftBorder");
-                Transform rightBorder = goMenu.FindChild("RightBorder");
+                Transform leftBorder = menu.FindChild("LeftBorder");
+                Transform rightBorder = menu.FindChild("RightBorder");
                 leftBorder.parent = allServices.transform;
                 rightBorder.parent = allServices.transform;
             }
             catch (System.Exception) { }
 
             int menuTargetY = _hide ? 200 : 0;
-            iTween.MoveTo(goMenu.gameObject, iTween.Hash("y", menuTargetY, "time", _transitionTime, "easetype", _easeType));
+            iTween.MoveTo(menu.gameObject, iTween.Hash("y", menuTargetY, "time", _transitionTime, "easetype", _easeType));
 
             Finish();
         }
