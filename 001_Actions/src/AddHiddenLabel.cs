@@ -19,8 +19,7 @@ public class AddHiddenLabel : LogicAction
 	public override IEnumerator Tick()
 	{
 		var ho = _target.AddComponent<HiddenObject>();
-		var id = new StringID(_unit, _line);
-		ho.labelID = id;
+		ho.labelID = new StringID(_unit, _line);
 		ho.Color = _color;
 		ho.LabelOffset = _offset;
 		// Hidden labels added earlier are cleared before this label is added, with the one Awake
