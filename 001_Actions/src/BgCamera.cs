@@ -33,8 +33,8 @@ public class BgCamera : MonoBehaviour
 		{
 			elapsedTime += Time.deltaTime;
 			// Speed falls over time: after 1 s it is at half speed, after 3 s at one tenth.
-			float coolV = 1 / (1 + (elapsedTime * elapsedTime));
-			transform.position += velocity * Time.deltaTime * coolV;
+			float speedFactor = 1 / (1 + (elapsedTime * elapsedTime));
+			transform.position += velocity * Time.deltaTime * speedFactor;
             yield return null;
 		}
 		
