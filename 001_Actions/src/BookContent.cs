@@ -34,49 +34,49 @@ public class BookContent : MonoBehaviour
 	{
         _fsm = GetComponent<PlayMakerFSM>();
         // get current page object container
-        foreach(FsmGameObject vars in _fsm.FsmVariables.GameObjectVariables)
+        foreach(FsmGameObject variable in _fsm.FsmVariables.GameObjectVariables)
         {
-            if(vars.Name == "CurrentPage")
+            if(variable.Name == "CurrentPage")
             {
-                _currentPage = vars;
+                _currentPage = variable;
             }
 
-            if(vars.Name == "NextPage")
+            if(variable.Name == "NextPage")
             {
-                _nextPage = vars;
+                _nextPage = variable;
             }
         }
 
         // A missing record list is created and stored in the profile, so later code can add to the
         // same list.
-        List<string> _records = Services.SaveLoad.CurrentProfile.Hash["BookRecords"] as List<string>;
+        List<string> records = Services.SaveLoad.CurrentProfile.Hash["BookRecords"] as List<string>;
 
-        if(_records == null)
+        if(records == null)
         {
-            _records = new List<string>();
-            Services.SaveLoad.CurrentProfile.Hash["BookRecords"] = _records;
+            records = new List<string>();
+            Services.SaveLoad.CurrentProfile.Hash["BookRecords"] = records;
         }
 
         _contentOrder.Clear();
 
-        foreach(string _record in _records)
+        foreach(string record in records)
         {
-            _contentOrder.Add(_record);
+            _contentOrder.Add(record);
         }     
 
 		_totalContent = _contentOrder.Count;
 
-		foreach(FsmInt var in _fsm.FsmVariables.IntVariables)
+		foreach(FsmInt variable in _fsm.FsmVariables.IntVariables)
 		{
-			if(var.Name == "TotalPages")
+			if(variable.Name == "TotalPages")
 			{
                 // TotalPages counts every authored page, while MaxPermit is the highest unlocked
                 // page index. With no records MaxPermit is -1.
-                var.Value = Contents.Count;
+                variable.Value = Contents.Count;
 			}
-			if(var.Name == "MaxPermit")
+			if(variable.Name == "MaxPermit")
 			{
-				var.Value = _totalContent - 1;
+				variable.Value = _totalContent - 1;
 			}
 		}
 	}
@@ -129,13 +129,13 @@ public class BookContent : MonoBehaviour
     /// <param name="pageNr">Page nr.</param>
     private int GetPosition(int pageNr)
     {
-        string tempName = _contentOrder[pageNr];
+        string pageId = _contentOrder[pageNr];
 
         for(int i = 0; i < Contents.Count; i ++)
         {
             // Pages are matched by the enum name of ContentOptions.NAME. A record with no match
             // gives -1, and indexing Contents with it throws.
-            if(Contents[i].NAME.ToString() == tempName)
+            if(Contents[i].NAME.ToString() == pageId)
                 return i;
         }
         return -1;
