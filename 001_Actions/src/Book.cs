@@ -131,9 +131,9 @@ public class Book : Serializable
     /// Tasks are keyed by localized title, so a task is added only if its title is neither active
     /// nor already done; an empty title adds nothing.
     /// </summary>
-    public void AddTask (string _id)
+    public void AddTask (string id)
     {
-        string taskTitle = Services.Localizator.GetString ("tasks", _id);
+        string taskTitle = Services.Localizator.GetString ("tasks", id);
 
         if (!string.IsNullOrEmpty (taskTitle))
         {
@@ -168,9 +168,9 @@ public class Book : Serializable
     /// <summary>
     /// Marks a task done even if it was never active, so AddTask will not add it later.
     /// </summary>
-    public void RemoveTask (string _id)
+    public void RemoveTask (string id)
     {
-        string taskTitle = Services.Localizator.GetString ("tasks", _id);
+        string taskTitle = Services.Localizator.GetString ("tasks", id);
 
         List <string> doneTasksList = Services.SaveLoad.CurrentProfile.Hash [ "DoneTasks" ] as List <string>;
 
