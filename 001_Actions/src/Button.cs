@@ -47,11 +47,11 @@ public class Button : Label
 	void Awake ()
 	{
 		_spriteSheet = GetComponent <SpriteSheet>();
-		Transform _titleTransform = transform.FindChild("ExTitle");
+		Transform titleTransform = transform.FindChild("ExTitle");
 		
-		if (_titleTransform != null)
+		if (titleTransform != null)
 		{
-			_font = _titleTransform.GetComponent<exSpriteFont>();
+			_font = titleTransform.GetComponent<exSpriteFont>();
 		}
 
 	}
