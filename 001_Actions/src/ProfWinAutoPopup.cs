@@ -35,7 +35,7 @@ public class ProfWinAutoPopup : MonoBehaviour {
     /// the config, then loads it.
     /// </summary>
     public void AddProfile() {
-        string fileName = SaveLoad.GetSavePath() + "/" + _profileName + ".save";
+        string fileName = SaveLoad.GetSavePath() + "/" + _profileName + SaveLoad.SAVEFILE_EXTENSION;
         if(!File.Exists(fileName))
         {
             FileStream fs = File.Create(fileName);

@@ -289,7 +289,7 @@ public class ProfilesWindow : MonoBehaviour, IComparer<FileInfo>
                     Add the profile
                     Create user profile file data file
                 */
-                string path = SaveLoad.GetSavePath() + "/" + profileName + ".save";
+                string path = SaveLoad.GetSavePath() + "/" + profileName + SaveLoad.SAVEFILE_EXTENSION;
                 // An existing save is never overwritten. Only a missing file is created, empty.
                 if (!File.Exists(path))
                 {
@@ -371,7 +371,7 @@ public class ProfilesWindow : MonoBehaviour, IComparer<FileInfo>
                 /*
                      remove the profile file
                 */
-                string path = SaveLoad.GetSavePath() + "/" + profileName + ".save";
+                string path = SaveLoad.GetSavePath() + "/" + profileName + SaveLoad.SAVEFILE_EXTENSION;
                 File.Delete(path);
                 Destroy(_profileList[i].gameObject);
                 _profileList.Remove(_profileList[i]);
