@@ -73,13 +73,9 @@ public sealed class VersionDeserializationBinder : SerializationBinder
     { 
     	if(!String.IsNullOrEmpty(assemblyName) && !String.IsNullOrEmpty(typeName))
         {
-        	Type typeToSerialize = null;
-        	 
         	assemblyName = Assembly.GetExecutingAssembly().FullName;
         	
-        	typeToSerialize = Type.GetType(String.Format("{0}, {1}", typeName, assemblyName)); 
-
-	        return typeToSerialize; 
+        	return Type.GetType(String.Format("{0}, {1}", typeName, assemblyName)); 
         }
         
         return null; 
