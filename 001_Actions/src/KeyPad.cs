@@ -34,8 +34,8 @@ public class KeyPad : MonoBehaviour
     void Finish()
     {
         // Completion is signalled only through the global PlayMaker bool.
-        FsmBool var = FsmVariables.GlobalVariables.GetFsmBool("dancing_hall_opened");
-        var.Value = true; 
+        FsmBool hallOpened = FsmVariables.GlobalVariables.GetFsmBool("dancing_hall_opened");
+        hallOpened.Value = true; 
     }
 
 	// Update is called once per frame
@@ -44,12 +44,12 @@ public class KeyPad : MonoBehaviour
         if(Input.GetMouseButtonDown(0))
         {          
             
-            GameObject gameObject = HitTest();
-            if (gameObject != null)
+            GameObject hit = HitTest();
+            if (hit != null)
             {
-                if (gameObject.name == "red")
+                if (hit.name == "red")
                     Check();
-                else if (gameObject.name == "green")
+                else if (hit.name == "green")
                 {
                     currentIdx++;
                     // The index wraps from 3 back to 0.
@@ -57,15 +57,14 @@ public class KeyPad : MonoBehaviour
                     UpdateVisual();
 					Store();
                 }
-                else if (gameObject.name == "yellow")
+                else if (hit.name == "yellow")
                 {
-                    int num = int.Parse(currentKey[currentIdx].ToString());
-                    num++;
-                    num %= 10;
+                    int digit = int.Parse(currentKey[currentIdx].ToString());
+                    digit++;
+                    digit %= 10;
                     // Digits cycle 1 to 9 and then back to 1, so pressing yellow never produces 0.
-                    if (num == 0) num++;
-                    string s = num.ToString();
-                    currentKey = currentKey.Substring(0, currentIdx) + s + currentKey.Substring(currentIdx + 1);
+                    if (digit == 0) digit++;
+                    currentKey = currentKey.Substring(0, currentIdx) + digit.ToString() + currentKey.Substring(currentIdx + 1);
                     UpdateVisual();
 					Store();
                 }
@@ -75,16 +74,16 @@ public class KeyPad : MonoBehaviour
 
     GameObject HitTest()
     {
-        Vector3 vec = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Vector3 origin = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // The ray starts at z = -100 and points along +z. Only colliders whose parent is this
         // keypad count.
-        vec.z = -100f;
+        origin.z = -100f;
         Vector3 dir = new Vector3(0f, 0f, 200f);
-        RaycastHit info;
-        if (Physics.Raycast(vec, dir, out info))
+        RaycastHit hitInfo;
+        if (Physics.Raycast(origin, dir, out hitInfo))
         {
-            if (info.collider.transform.parent == this.transform)
-                return info.collider.gameObject;
+            if (hitInfo.collider.transform.parent == this.transform)
+                return hitInfo.collider.gameObject;
         }
         return null;
     }
@@ -97,12 +96,12 @@ public class KeyPad : MonoBehaviour
             fontParts[i].Commit();
         }
 
-        Vector3 vec = new Vector3(fontParts[currentIdx].transform.position.x,
+        Vector3 target = new Vector3(fontParts[currentIdx].transform.position.x,
             pointer.transform.position.y,
             pointer.transform.position.z);
         // The pointer slides to the selected digit over 0.3 s, keeping its own y and z.
         iTween.MoveTo(pointer.gameObject, iTween.Hash("time", 0.3f,
-            "position", vec));
+            "position", target));
     }
 
 	void Store()
@@ -126,13 +125,13 @@ public class KeyPad : MonoBehaviour
         if(val != null)
         {
             // Restore expects exactly four digit fields followed by the index.
-            string[] strs = ((string)val).Split(',');
+            string[] fields = ((string)val).Split(',');
             currentKey = string.Empty;
             for(int i = 0; i < 4; i++)
             {
-                currentKey += strs[i];
+                currentKey += fields[i];
             }
-            currentIdx = int.Parse(strs[4]);
+            currentIdx = int.Parse(fields[4]);
         }
 	}
 }
