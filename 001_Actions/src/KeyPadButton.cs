@@ -15,10 +15,10 @@ public class KeyPadButton : MonoBehaviour
         SetPushed(false);	
 	}
 
-    void SetPushed(bool flag)
+    void SetPushed(bool isPushed)
     {
-        normal.active = !flag;
-        pushed.active = flag;   
+        normal.active = !isPushed;
+        pushed.active = isPushed;   
     }
 
     void OnMouseDown()
