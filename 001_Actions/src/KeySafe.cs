@@ -16,8 +16,8 @@ public class KeySafe : MonoBehaviour
 
     void Finish()
     {
-        FsmBool var = FsmVariables.GlobalVariables.GetFsmBool("key_safe_completed");
-        var.Value = true;
+        FsmBool completed = FsmVariables.GlobalVariables.GetFsmBool("key_safe_completed");
+        completed.Value = true;
         // The profile is saved before the safe and its children are deactivated.
         Services.SaveLoad.SaveCurrentProfile(false);
         gameObject.SetActiveRecursively(false);
@@ -32,9 +32,9 @@ public class KeySafe : MonoBehaviour
     /// The code is checked after every key. Once it grows longer than needCode it cannot match
     /// until Reset.
     /// </summary>
-    public void KeyInput(string i)
+    public void KeyInput(string key)
     {
-        code += i;
+        code += key;
         CheckCode();
     }
 }

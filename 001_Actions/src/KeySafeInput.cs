@@ -9,7 +9,7 @@ public class KeySafeInput : MonoBehaviour
     /// </summary>
     void OnMouseDown()
     {
-        KeySafe  ks = (KeySafe)GameObject.FindObjectOfType(typeof(KeySafe));
-        ks.KeyInput(key);
+        KeySafe  safe = (KeySafe)GameObject.FindObjectOfType(typeof(KeySafe));
+        safe.KeyInput(key);
     }
 }
