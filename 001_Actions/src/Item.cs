@@ -13,9 +13,9 @@ public class Item : CoreTool{
 		if(!enabled) return;
 		if(Input.GetMouseButton(0))
 		{
-			Vector3 v = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			v.z = transform.position.z;
-			transform.position = v;
+			Vector3 cursor = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			cursor.z = transform.position.z;
+			transform.position = cursor;
 		}
 	}
 
