@@ -10,7 +10,7 @@ public class ItemPlace: MonoBehaviour
     private IGameAction _action;
     [SerializeField]
     private MyParams _actionObject;
-    private GameObject obj;
+    private GameObject _currentItem;
     [SerializeField]
     private bool _destroyItem=true;
      
@@ -33,7 +33,7 @@ public class ItemPlace: MonoBehaviour
             if (s == collision.gameObject.name)
             {
                 _currentItemName = collision.gameObject.name;
-                obj = collision.gameObject;
+                _currentItem = collision.gameObject;
             }
         }
     }
@@ -49,7 +49,7 @@ public class ItemPlace: MonoBehaviour
         {
             if (_destroyItem)
             {
-                Destroy(obj);
+                Destroy(_currentItem);
                 // A destroyed item sends no collision exit, so its name is cleared here.
                 _currentItemName = string.Empty;
             }
