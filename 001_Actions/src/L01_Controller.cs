@@ -99,8 +99,8 @@ public class L01_Controller : MonoBehaviour
 
         if (wins[0] && wins[1] && wins[2] && wins[3])
         {
-			PlayMakerFSM _controlFSM = GetComponent<PlayMakerFSM>();
-			_controlFSM.Fsm.Event("Global_MGSkip");
+			PlayMakerFSM fsm = GetComponent<PlayMakerFSM>();
+			fsm.Fsm.Event("Global_MGSkip");
         }
     }
 
