@@ -14,10 +14,9 @@ public class L04_Controller : MonoBehaviour
 	public int[] winNums;
 	private GameObject _blockObj;
 	/// <summary>
-	/// The index of the next pin expected. The loops below declare their own local i, which hides
-	/// this field.
+	/// The index of the next pin expected.
 	/// </summary>
-	private int i = 0;
+	private int nextPin = 0;
 	private Vector3 initPos;
 
 	private void Start()
@@ -71,10 +70,10 @@ public class L04_Controller : MonoBehaviour
 
 	private void AllDown()
 	{
-		foreach (L04_Tile element in tiles)
+		foreach (L04_Tile tile in tiles)
 		{
-			element.collider.enabled = false;
-			MoveDown(element.num);
+			tile.collider.enabled = false;
+			MoveDown(tile.num);
 		}
 		
 		iTween.MoveTo(lockPick, iTween.Hash(
@@ -84,17 +83,16 @@ public class L04_Controller : MonoBehaviour
 			"easetype", iTween.EaseType.linear,
 			"oncomplete", (System.Action<object>)(x =>
 			{
-				foreach (L04_Tile element in tiles)
+				foreach (L04_Tile tile in tiles)
 				{
-					element.collider.enabled = true;
+					tile.collider.enabled = true;
 				}
 			})));
-		// This loop's i is the local variable. The field is reset just after it.
 		for (int i = 0; i < 5; i++)
 		{
 			wins[i] = false;
 		}
-		i = 0;
+		nextPin = 0;
 	}
 
 	private void MoveDown(int num)
@@ -116,19 +114,19 @@ public class L04_Controller : MonoBehaviour
 
 	private void WinCheck()
 	{
-		PlayMakerFSM _controlFSM = GetComponent<PlayMakerFSM>();
-		// winNums is 1-based while tile numbers are 0-based. Reading wins[i] after all five are
+		PlayMakerFSM fsm = GetComponent<PlayMakerFSM>();
+		// winNums is 1-based while tile numbers are 0-based. Reading wins[nextPin] after all five are
 		// won would run past the array.
-		wins[i] = (currentNum == (winNums[i] - 1));
-		if (!wins[i])
+		wins[nextPin] = (currentNum == (winNums[nextPin] - 1));
+		if (!wins[nextPin])
 		{
 			AllDown();
 		}
 		else
-			i++;
+			nextPin++;
 		if (wins[0] && wins[1] && wins[2] && wins[3] && wins[4])
 		{
-			_controlFSM.Fsm.Event("Global_MGSkip");
+			fsm.Fsm.Event("Global_MGSkip");
 		}
 	}
 
@@ -139,12 +137,12 @@ public class L04_Controller : MonoBehaviour
 
 	public void AllUp()
 	{
-		foreach (L04_Tile element in tiles)
+		foreach (L04_Tile tile in tiles)
 		{
-			element.collider.enabled = false;
+			tile.collider.enabled = false;
 			// Passing check = false skips WinCheck. Instead, all wins are set to true directly
 			// below.
-			MoveUp(element.num, false);
+			MoveUp(tile.num, false);
 		}
 
 		iTween.MoveTo(lockPick, iTween.Hash(
@@ -154,9 +152,9 @@ public class L04_Controller : MonoBehaviour
 			"easetype", iTween.EaseType.linear,
 			"oncomplete", (System.Action<object>)(x =>
 			{
-				foreach (L04_Tile element in tiles)
+				foreach (L04_Tile tile in tiles)
 				{
-					element.collider.enabled = true;
+					tile.collider.enabled = true;
 				}
 			})));
 		for (int i = 0; i < 5; i++)
