@@ -41,8 +41,8 @@ public class L07_Controller : MonoBehaviour {
 		_initGrabPos = grabber.transform.position;
 		
 		_initFusePos = new List<Vector3>(6);
-		foreach (GameObject ob in wins) {
-			_initFusePos.Add(ob.transform.position);
+		foreach (GameObject fuse in wins) {
+			_initFusePos.Add(fuse.transform.position);
 		}
 	}
 	
@@ -73,14 +73,14 @@ public class L07_Controller : MonoBehaviour {
 		// Input stays blocked until the tween's oncomplete calls BlockOff.
 		UtilsMG.Block ();
 		StartCoroutine (PlaySound.PlayTestSound ("S07_click01"));
-		Vector3 posiion = grabber.transform.localPosition;
+		Vector3 position = grabber.transform.localPosition;
 		
 		float time = 0.5f;
 		// Local y is -260 plus 160 per stop, so stop 0 is at -260 and stop 4 is at 380.
-		posiion.y = -260 + pos * 160;
+		position.y = -260 + pos * 160;
 		
 		
-		iTween.MoveTo(grabber, iTween.Hash("position", posiion, "islocal", true, "easetype", iTween.EaseType.linear, "time", time, "oncomplete", new System.Action<object>(delegate(object x) {
+		iTween.MoveTo(grabber, iTween.Hash("position", position, "islocal", true, "easetype", iTween.EaseType.linear, "time", time, "oncomplete", new System.Action<object>(delegate(object x) {
 			UtilsMG.BlockOff();
 			button.renderer.enabled = true;
 		})));
@@ -89,18 +89,18 @@ public class L07_Controller : MonoBehaviour {
 	public void Take()
 	{
 		buttonCenter.renderer.enabled = false;
-		Vector3 posiion = grabber.transform.localPosition;
+		Vector3 position = grabber.transform.localPosition;
 		
 		float time = 0.75f;
 		// The grabber moves to x -128 to reach the fuses, grabs, then returns to x 322 in
 		// MoveBack.
-		posiion.x = -128;
+		position.x = -128;
 		
 		UtilsMG.Block ();
 		
 		StartCoroutine (PlaySound.PlayTestSound ("S07_safety_latch01"));
 		
-		iTween.MoveTo(grabber, iTween.Hash("position", posiion, "islocal", true, "easetype", iTween.EaseType.linear, "time", time, "oncomplete", new System.Action<object>(delegate(object x) {
+		iTween.MoveTo(grabber, iTween.Hash("position", position, "islocal", true, "easetype", iTween.EaseType.linear, "time", time, "oncomplete", new System.Action<object>(delegate(object x) {
 			Grab();
 			MoveBack();
 		})));
@@ -136,14 +136,14 @@ public class L07_Controller : MonoBehaviour {
 		}
 		
 		// The held fuses go into the slots and the slot fuses become the held ones.
-		GameObject temp = grabOb1;
+		GameObject held1 = grabOb1;
 		
 		grabOb1 = fuses[4 - _currentPos];
-		fuses[4 - _currentPos] = temp;
+		fuses[4 - _currentPos] = held1;
 		
-		GameObject temp2 = grabOb2;
+		GameObject held2 = grabOb2;
 		grabOb2 = fuses[5 - _currentPos];
-		fuses[5 - _currentPos] = temp2;
+		fuses[5 - _currentPos] = held2;
 		
 		// If the grabber held nothing, the grabbed fuse is put back into the empty slot only for
 		// WinCheck, so it is not counted as missing.
@@ -166,8 +166,8 @@ public class L07_Controller : MonoBehaviour {
 		
 		// Restores the slot contents after the check, which makes slots empty again when nothing
 		// was held.
-		fuses[4 - _currentPos] = temp;
-		fuses[5 - _currentPos] = temp2;
+		fuses[4 - _currentPos] = held1;
+		fuses[5 - _currentPos] = held2;
 	}
 	
 	private void MoveBack()
@@ -183,12 +183,12 @@ public class L07_Controller : MonoBehaviour {
 			grabOb2.renderer.enabled = true;
 		}
 		
-		Vector3 posiion = grabber.transform.localPosition;
+		Vector3 position = grabber.transform.localPosition;
 		
-		posiion.x = 322;
+		position.x = 322;
 		float time = 0.75f;
 		
-		iTween.MoveTo(grabber, iTween.Hash("position", posiion, "islocal", true, "easetype", iTween.EaseType.linear, "time", time, "oncomplete", new System.Action<object>(delegate(object x) {
+		iTween.MoveTo(grabber, iTween.Hash("position", position, "islocal", true, "easetype", iTween.EaseType.linear, "time", time, "oncomplete", new System.Action<object>(delegate(object x) {
 			UtilsMG.BlockOff();
 			buttonCenter.renderer.enabled = true;
 		})));
@@ -214,7 +214,7 @@ public class L07_Controller : MonoBehaviour {
 			}
 		}
 		
-		if((isWin))
+		if(isWin)
 		{
 			PlayMakerFSM fsm = GetComponent<PlayMakerFSM>();
 			fsm.Fsm.Event("Global_MGSkip");
@@ -254,8 +254,8 @@ public class L07_Controller : MonoBehaviour {
 			wins[i].renderer.enabled = true;
 		}
 
-		List<GameObject> temp = new List<GameObject> ();
-		temp.AddRange (_initFuses);
-		fuses = temp;
+		List<GameObject> initFuses = new List<GameObject> ();
+		initFuses.AddRange (_initFuses);
+		fuses = initFuses;
 	}
 }
