@@ -185,8 +185,8 @@ public class L11_MgController : MonoBehaviour {
 			tile.SetPos();
 		}
 
-		foreach (GameObject ob in rings) {
-			iTween.RotateAdd(ob, iTween.Hash("x", 0f, "y", 0f, "z", -360f, "time", 10.0f, "easetype", iTween.EaseType.linear));
+		foreach (GameObject ring in rings) {
+			iTween.RotateAdd(ring, iTween.Hash("x", 0f, "y", 0f, "z", -360f, "time", 10.0f, "easetype", iTween.EaseType.linear));
 		}
 	}
 
