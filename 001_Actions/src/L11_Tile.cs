@@ -8,15 +8,15 @@ public class L11_Tile : MonoBehaviour {
 	
 	public Transform winTransform;
 	
-	private Vector3 _pos;
+	private Vector3 _winPosition;
 	private Vector3 _initPos;
-	private int _intPos;
+	private int _initPosIndex;
 
 	// Use this for initialization
 	void Start () {
-		_pos = winTransform.position;
+		_winPosition = winTransform.position;
 		_initPos = transform.position;
-		_intPos = pos;
+		_initPosIndex = pos;
 	}
 	
 	/// <summary>
@@ -37,12 +37,12 @@ public class L11_Tile : MonoBehaviour {
 	
 	public void SetPos()
 	{
-		transform.position = _pos;
+		transform.position = _winPosition;
 	}
 
 	public void Reset()
 	{
 		transform.position = _initPos;
-		pos = _intPos;
+		pos = _initPosIndex;
 	}
 }
