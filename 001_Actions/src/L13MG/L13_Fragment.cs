@@ -8,10 +8,10 @@ namespace L13MG
 		/// <summary>
 		/// Maps the steps 0 to 3 to quarter turns in degrees; any other value gives 0.
 		/// </summary>
-		public static float GetRotationByValue(int _value)
+		public static float GetRotationByValue(int step)
 		{
 
-			switch (_value) {
+			switch (step) {
 			case 0:
 				return 0;
 			case 1:
@@ -56,8 +56,8 @@ namespace L13MG
 			Rotate();
 			
 			// A fragment can belong to several tubes, so each of them re-checks after the click.
-			foreach (L13_TubeController ob in tubeController) {
-				ob.Check();
+			foreach (L13_TubeController tube in tubeController) {
+				tube.Check();
 			}
 		}
 		
