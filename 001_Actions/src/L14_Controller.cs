@@ -79,12 +79,12 @@ public class L14_Controller : MonoBehaviour {
 		
 		iTween.MoveTo(tile.gameObject, iTween.Hash("position", emptySlot.pos, "islocal", true, "easetype", iTween.EaseType.linear, "time", 0.75f, "oncomplete", new System.Action<object>(delegate(object obj) {
 			// The tile takes the empty slot's number and its old slot becomes the new empty one.
-			int temp = emptySlot.num;
+			int emptyNum = emptySlot.num;
 			emptySlot.isEmpty = false;
 			emptySlot = _slots[tile.pos];
 			emptySlot.num = tile.pos;
 			emptySlot.isEmpty = true;
-			tile.pos = temp;
+			tile.pos = emptyNum;
 			
 			
 			EnableColliders();
