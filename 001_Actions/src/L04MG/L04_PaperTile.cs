@@ -14,8 +14,8 @@ public class L04_PaperTile : MonoBehaviour {
 		internal OnTileRelease OnRelease;
 		
 		bool _dragOn = false;
-		Vector2 _deltaY;
-		Vector2 _deltaX;
+		Vector2 _clampY;
+		Vector2 _clampX;
 		
 		private Vector2 screenValue;
 
@@ -23,8 +23,8 @@ public class L04_PaperTile : MonoBehaviour {
 		void Start () {
 			screenValue = new Vector2(Screen.width, Screen.height);
 			
-			_deltaY = new Vector2(-300, 300);
-			_deltaX = new Vector2(-490, 490);
+			_clampY = new Vector2(-300, 300);
+			_clampX = new Vector2(-490, 490);
 		}
 
 		void OnMouseDown()
@@ -56,14 +56,14 @@ public class L04_PaperTile : MonoBehaviour {
 		{
 			if(_dragOn)
 			{
-				Vector3 pos = Camera.main.ScreenToWorldPoint(Input.mousePosition) - _delta;;
+				Vector3 pos = Camera.main.ScreenToWorldPoint(Input.mousePosition) - _delta;
 				pos.z = -75;
 				
 				// Clamp the world position to x in [-490, 490] and y in [-300, 300].
-				if(pos.y < _deltaY.x) pos.y = _deltaY.x;
-				if(pos.y > _deltaY.y) pos.y = _deltaY.y;
-				if(pos.x < _deltaX.x) pos.x = _deltaX.x;
-				if(pos.x > _deltaX.y) pos.x = _deltaX.y;
+				if(pos.y < _clampY.x) pos.y = _clampY.x;
+				if(pos.y > _clampY.y) pos.y = _clampY.y;
+				if(pos.x < _clampX.x) pos.x = _clampX.x;
+				if(pos.x > _clampX.y) pos.x = _clampX.y;
 				
 				transform.parent.position = pos;
 			}

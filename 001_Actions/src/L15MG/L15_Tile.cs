@@ -13,8 +13,8 @@ namespace L15MG{
 		internal OnTileRelease OnRelease;
 		
 		bool _dragOn = false;
-		Vector2 _deltaY;
-		Vector2 _deltaX;
+		Vector2 _clampY;
+		Vector2 _clampX;
 		
 		private Vector2 screenValue;
 		
@@ -22,8 +22,8 @@ namespace L15MG{
 		void Start () {
 			screenValue = new Vector2(Screen.width, Screen.height);
 			
-			_deltaY = new Vector2(-450, 530);
-			_deltaX = new Vector2(-280, 320);
+			_clampY = new Vector2(-450, 530);
+			_clampX = new Vector2(-280, 320);
 		}
 		
 		void OnMouseDown()
@@ -53,14 +53,14 @@ namespace L15MG{
 		{
 			if(_dragOn)
 			{
-				Vector3 pos = Camera.main.ScreenToWorldPoint(Input.mousePosition) - _delta;;
+				Vector3 pos = Camera.main.ScreenToWorldPoint(Input.mousePosition) - _delta;
 				pos.z = -117;
 				
 				// Clamp the world position to x in [-280, 320] and y in [-450, 530].
-				if(pos.y < _deltaY.x) pos.y = _deltaY.x;
-				if(pos.y > _deltaY.y) pos.y = _deltaY.y;
-				if(pos.x < _deltaX.x) pos.x = _deltaX.x;
-				if(pos.x > _deltaX.y) pos.x = _deltaX.y;
+				if(pos.y < _clampY.x) pos.y = _clampY.x;
+				if(pos.y > _clampY.y) pos.y = _clampY.y;
+				if(pos.x < _clampX.x) pos.x = _clampX.x;
+				if(pos.x > _clampX.y) pos.x = _clampX.y;
 				
 				transform.parent.position = pos;
 			}

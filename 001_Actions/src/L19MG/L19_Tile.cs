@@ -11,8 +11,8 @@ namespace L19MG
 		private bool _dragOn;
 		private Vector3 _delta = Vector3.zero;
 		
-		private Vector2 _deltaY;
-		private Vector2 _deltaX;
+		private Vector2 _clampY;
+		private Vector2 _clampX;
 		
 		private Vector2 _anchorPos = Vector2.zero;
 		
@@ -34,8 +34,8 @@ namespace L19MG
 			
 			// Each vector holds a minimum then a maximum in world units, clamping the y and x of
 			// the drag.
-			_deltaY = new Vector2(-100f, 500f);
-			_deltaX = new Vector2(-490f, 400f);
+			_clampY = new Vector2(-100f, 500f);
+			_clampX = new Vector2(-490f, 400f);
 			
 		}
 		
@@ -54,25 +54,25 @@ namespace L19MG
 			OnRelease(this);
 			_dragOn = false;
 			_delta = Vector3.zero;
-			Vector3 temp = transform.parent.localPosition;
+			Vector3 conPos = transform.parent.localPosition;
 			// After release the piece sits back at z -7; while dragging it is raised to z -75.
-			temp.z = -7f;
-			transform.parent.localPosition = temp;
+			conPos.z = -7f;
+			transform.parent.localPosition = conPos;
 		}
 		
 		void Update() {
 			if (!_dragOn)
 				return;
-			Vector3 temp = Camera.main.ScreenToWorldPoint(Input.mousePosition) - _delta;
-			temp.z = -75f;
+			Vector3 pos = Camera.main.ScreenToWorldPoint(Input.mousePosition) - _delta;
+			pos.z = -75f;
 			
-			if (temp.y < _deltaY.x) temp.y = _deltaY.x;
-			if (temp.y > _deltaY.y) temp.y = _deltaY.y;
+			if (pos.y < _clampY.x) pos.y = _clampY.x;
+			if (pos.y > _clampY.y) pos.y = _clampY.y;
 			
-			if (temp.x < _deltaX.x) temp.x = _deltaX.x;
-			if (temp.x > _deltaX.y) temp.x = _deltaX.y;
+			if (pos.x < _clampX.x) pos.x = _clampX.x;
+			if (pos.x > _clampX.y) pos.x = _clampX.y;
 			
-			transform.parent.position = temp;
+			transform.parent.position = pos;
 		}
 	}
 }
