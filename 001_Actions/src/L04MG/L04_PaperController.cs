@@ -51,7 +51,7 @@ public	class L04_PaperController: MonoBehaviour {
 			}
 			// Snap radius is 30 local units between the container's position and AnchorPosition; a
 			// drop outside it leaves the piece where it was dropped.
-			if(Vector2.Distance(item.AnchorPosition, (Vector2)item.transform.parent.localPosition) < 30f)
+			if(Vector2.Distance(item.AnchorPosition, item.transform.parent.localPosition) < 30f)
 			{
 				item.Anchor.SetActive(true);
 				// The whole dragged container is destroyed, so RecordParts can hold destroyed

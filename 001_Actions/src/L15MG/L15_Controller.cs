@@ -45,7 +45,7 @@ namespace L15MG
 					tile.collider.enabled = true;
 			}
 			// Snap radius is 30 local units between the container's position and AnchorPosition.
-			if(Vector2.Distance(item.AnchorPosition, (Vector2)item.transform.parent.localPosition) < 30f)
+			if(Vector2.Distance(item.AnchorPosition, item.transform.parent.localPosition) < 30f)
 			{
 				item.Anchor.SetActive(true);
 				// The destroyed container leaves null entries in RecordParts, which the loops
