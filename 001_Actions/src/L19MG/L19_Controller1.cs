@@ -35,10 +35,10 @@ namespace L19MG
 		{
 			// Only the piece being dragged stays clickable; pieces already placed have been
 			// destroyed and are skipped.
-			foreach(var tmpItem in RecordParts)
+			foreach(var tile in RecordParts)
 			{
-				if (tmpItem != null)
-					tmpItem.collider.enabled = false;
+				if (tile != null)
+					tile.collider.enabled = false;
 			}
 			item.collider.enabled = true;
 			StaticPartFixed.SetActive(true);
@@ -48,10 +48,10 @@ namespace L19MG
 		{
 			StaticPartFixed.SetActive(false);		
 
-			foreach(var tmpItem in RecordParts)
+			foreach(var tile in RecordParts)
 			{
-				if (tmpItem != null)
-					tmpItem.collider.enabled = true;
+				if (tile != null)
+					tile.collider.enabled = true;
 			}
 			// A drop within 40 local units of the target snaps into place, showing the anchor and
 			// removing the dragged piece.
@@ -60,15 +60,15 @@ namespace L19MG
 				item.Anchor.SetActive(true);
 				Destroy(item.transform.parent.gameObject);
 				SaveCache();
-				bool flag = true;
+				bool win = true;
 				// The puzzle is solved only once every slot is active.
 				for (int i = 0; i < StaticPart.Count; i++)
 				{
 					if (!StaticPart[i].activeSelf)
-						flag = false;
+						win = false;
 				}
 
-				if (flag)
+				if (win)
 				{
 					PlayMakerFSM fsm = GetComponent<PlayMakerFSM>();
 					fsm.Fsm.Event("Global_MGSkip");
