@@ -42,20 +42,20 @@ public class L19_Controller : MonoBehaviour {
 	/// Rebuilds isFree from block positions and the wheel; it changes no colliders or alpha.
 	/// </summary>
 	private void ResetCells() {
-		foreach (L19_Cell cell in cell)
-			cell.isFree = true;
+		foreach (L19_Cell gridCell in cell)
+			gridCell.isFree = true;
 		
-		foreach (L19_Cell cell in cell)
-			foreach (L19_Block block in block){
-				if (block.type == L19_Block.BlockType.Single){
-					if (cell.Equals(block.cell1))
-						cell.isFree = false;
+		foreach (L19_Cell gridCell in cell)
+			foreach (L19_Block slidingBlock in block){
+				if (slidingBlock.type == L19_Block.BlockType.Single){
+					if (gridCell.Equals(slidingBlock.cell1))
+						gridCell.isFree = false;
 				}
 				else{
 					// Double blocks take both of their cells, while a single block takes only
 					// cell1.
-					if (cell.Equals(block.cell1) || cell.Equals(block.cell2))
-						cell.isFree = false;
+					if (gridCell.Equals(slidingBlock.cell1) || gridCell.Equals(slidingBlock.cell2))
+						gridCell.isFree = false;
 				}
 						
 			}
@@ -68,8 +68,8 @@ public class L19_Controller : MonoBehaviour {
 	public void EnableCells(int row, int col, L19_Block.BlockType type) {
 		int isVer = 0;
 		int isHor = 0;
-		foreach (L19_Cell cell in cell) 
-			cell.Enable(false);
+		foreach (L19_Cell gridCell in cell) 
+			gridCell.Enable(false);
 		ResetCells();
 		if (type == L19_Block.BlockType.DoubleHor)
 			isHor = 1;
@@ -92,13 +92,13 @@ public class L19_Controller : MonoBehaviour {
 				(isHor == 1 ? (_cells[row - 1, col + 1].isFree):true));
 		// For a double block each enabled target also enables its partner cell, so either half can
 		// be clicked.
-		foreach (L19_Cell cell in cell){
-			if (cell.collider.enabled){
-				if (isVer == 1 && cell.row == L19_Block.GetSelected().cell1.row){
-					_cells[cell.row + 1, cell.col].SetCell(true);
+		foreach (L19_Cell gridCell in cell){
+			if (gridCell.collider.enabled){
+				if (isVer == 1 && gridCell.row == L19_Block.GetSelected().cell1.row){
+					_cells[gridCell.row + 1, gridCell.col].SetCell(true);
 				}
-				if(isHor == 1 && cell.col == L19_Block.GetSelected().cell1.col){
-					_cells[cell.row,cell.col + 1].SetCell(true);
+				if(isHor == 1 && gridCell.col == L19_Block.GetSelected().cell1.col){
+					_cells[gridCell.row,gridCell.col + 1].SetCell(true);
 				}
 			}
 		}
@@ -106,9 +106,9 @@ public class L19_Controller : MonoBehaviour {
 	
 	public void MoveBlock(int row, int col) {
 		StartCoroutine(PlaySound.PlayTestSound("S19_stone01"));
-		Vector3 direction = _cells[row,col].transform.localPosition;
+		Vector3 destination = _cells[row,col].transform.localPosition;
 		L19_Block selected = L19_Block.GetSelected();
-		L19_Cell _cell = _cells[row,col];
+		L19_Cell clicked = _cells[row,col];
 		if (selected.type == L19_Block.BlockType.DoubleHor){
 			// Clicking a cell in another row but the same column moves the block there, taking the
 			// cell to its right as well.
@@ -117,19 +117,19 @@ public class L19_Controller : MonoBehaviour {
 				selected.cell2 = _cells[row, col +1];
 			}
 			else if(selected.cell1.col < col && selected.cell1.row == row){
-				direction = _cells[row, col-1].transform.localPosition;
+				destination = _cells[row, col-1].transform.localPosition;
 				selected.cell1 = _cells[row, col-1];
-				selected.cell2 = _cell;
+				selected.cell2 = clicked;
 			}
 			else if(selected.cell1.col > col){
 				selected.cell2 = _cells[row, col + 1];
-				selected.cell1 = _cell;
+				selected.cell1 = clicked;
 			}
 			else if(selected.cell1.col != col && selected.cell1.row != row){
 				// A click on the partner cell EnableCells lights becomes the right half of the block.
-				direction = _cells[row, col - 1].transform.localPosition;
+				destination = _cells[row, col - 1].transform.localPosition;
 				selected.cell1 = _cells[row, col - 1];
-				selected.cell2 = _cell;
+				selected.cell2 = clicked;
 			}
 		}
 		if (selected.type == L19_Block.BlockType.DoubleVert){
@@ -138,31 +138,31 @@ public class L19_Controller : MonoBehaviour {
 				selected.cell2 = _cells[row + 1, col];
 			}
 			else if(selected.cell1.row < row && selected.cell1.col == col){
-				direction = _cells[row-1, col].transform.localPosition;
+				destination = _cells[row-1, col].transform.localPosition;
 				selected.cell1 = _cells[row-1, col];
-				selected.cell2 = _cell;
+				selected.cell2 = clicked;
 			}
 			else if(selected.cell1.row > row  && selected.cell1.col == col){
 				selected.cell2 = _cells[row + 1, col];
-				selected.cell1 = _cell;
+				selected.cell1 = clicked;
 			}
 			else if(selected.cell1.col != col && selected.cell1.row != row){
-				direction = _cells[row-1, col].transform.localPosition;
+				destination = _cells[row-1, col].transform.localPosition;
 				selected.cell1 = _cells[row-1, col];
-				selected.cell2 = _cell;
+				selected.cell2 = clicked;
 			}
 		}
 		if (selected.type == L19_Block.BlockType.Single)
-			selected.cell1 = _cell;
+			selected.cell1 = clicked;
 		// Blocks always sit at z -15 whatever depth the cell has.
-		direction.z = -15f;
+		destination.z = -15f;
 		UtilsMG.Block();
-		foreach (L19_Cell cell in cell) 
-			cell.Enable(false);
+		foreach (L19_Cell gridCell in cell) 
+			gridCell.Enable(false);
 		// Targets are hidden and occupancy rebuilt at once, using the new cells before the move
 		// animation ends.
 		ResetCells();
-		iTween.MoveTo(selected.gameObject, iTween.Hash("position", direction, "islocal", true,
+		iTween.MoveTo(selected.gameObject, iTween.Hash("position", destination, "islocal", true,
 			"easetype", iTween.EaseType.linear, "time", 0.5f, "oncomplete", (System.Action<object>)((x) => {
 				UtilsMG.BlockOff();
 				L19_Block.ResetSelected();
@@ -172,13 +172,13 @@ public class L19_Controller : MonoBehaviour {
 	public void MoveWheel() {
 		// Spacing of one grid step in local units: 142 across, 140 down.
 		float moveWidth = 142f;
-		float moveHight = 140f;
-		int tmpRow = _wheelCells[0].row;
-		int tmpCol = _wheelCells[0].col;
+		float moveHeight = 140f;
+		int wheelRow = _wheelCells[0].row;
+		int wheelCol = _wheelCells[0].col;
 		
 		// With the wheel at its exit spot the next click pushes it out by 2 * 142 - 39 = 245 units
 		// and ends the puzzle.
-		if (tmpRow == 1 && tmpCol == 3){
+		if (wheelRow == 1 && wheelCol == 3){
 			Move((moveWidth) * 2 - 39, 0f);
 			PlayMakerFSM fsm = GetComponent<PlayMakerFSM>();
 			fsm.Fsm.Event("Global_MGSkip");
@@ -187,32 +187,32 @@ public class L19_Controller : MonoBehaviour {
 		
 		// Directions are tried in the order right, up, down, left, and the wheel takes the first
 		// one with both cells free.
-		if (tmpCol < 3 && _cells[tmpRow, tmpCol+2].isFree && _cells[tmpRow+1, tmpCol+2].isFree){
+		if (wheelCol < 3 && _cells[wheelRow, wheelCol+2].isFree && _cells[wheelRow+1, wheelCol+2].isFree){
 			Move(moveWidth, 0f);
-			SetWheels(tmpRow, tmpCol+1);
+			SetWheels(wheelRow, wheelCol+1);
 			// The wheel changes isFree directly, so its cells stay blocked to sliding blocks until
 			// ResetCells runs again.
-			_cells[tmpRow,tmpCol].isFree =_cells[tmpRow+1,tmpCol].isFree = true;
-			_cells[tmpRow,tmpCol+2].isFree = _cells[tmpRow+1,tmpCol+2].isFree = false;
+			_cells[wheelRow,wheelCol].isFree =_cells[wheelRow+1,wheelCol].isFree = true;
+			_cells[wheelRow,wheelCol+2].isFree = _cells[wheelRow+1,wheelCol+2].isFree = false;
 		}
-		else if (tmpRow > 0 && _cells[tmpRow-1,tmpCol].isFree && _cells[tmpRow-1,tmpCol+1].isFree){
-			Move(0f, moveHight);
-			SetWheels(tmpRow-1, tmpCol);
-			_cells[tmpRow + 1,tmpCol].isFree =_cells[tmpRow+1,tmpCol+1].isFree = true;
-			// Moving up frees the old bottom row; row tmpRow is still taken by the wheel.
-			_cells[tmpRow-1,tmpCol].isFree = _cells[tmpRow-1,tmpCol+1].isFree = false;
+		else if (wheelRow > 0 && _cells[wheelRow-1,wheelCol].isFree && _cells[wheelRow-1,wheelCol+1].isFree){
+			Move(0f, moveHeight);
+			SetWheels(wheelRow-1, wheelCol);
+			_cells[wheelRow + 1,wheelCol].isFree =_cells[wheelRow+1,wheelCol+1].isFree = true;
+			// Moving up frees the old bottom row; row wheelRow is still taken by the wheel.
+			_cells[wheelRow-1,wheelCol].isFree = _cells[wheelRow-1,wheelCol+1].isFree = false;
 		}
-		else if(tmpRow < 2 && _cells[tmpRow+2,tmpCol].isFree && _cells[tmpRow+2,tmpCol+1].isFree){
-			Move(0f, - moveHight);
-			SetWheels(tmpRow+1, tmpCol);
-			_cells[tmpRow,tmpCol].isFree =_cells[tmpRow,tmpCol+1].isFree = true;
-			_cells[tmpRow+2,tmpCol].isFree = _cells[tmpRow+2,tmpCol+1].isFree = false;
+		else if(wheelRow < 2 && _cells[wheelRow+2,wheelCol].isFree && _cells[wheelRow+2,wheelCol+1].isFree){
+			Move(0f, - moveHeight);
+			SetWheels(wheelRow+1, wheelCol);
+			_cells[wheelRow,wheelCol].isFree =_cells[wheelRow,wheelCol+1].isFree = true;
+			_cells[wheelRow+2,wheelCol].isFree = _cells[wheelRow+2,wheelCol+1].isFree = false;
 		}
-		else if(tmpCol > 0 && _cells[tmpRow,tmpCol-1].isFree && _cells[tmpRow+1,tmpCol-1].isFree){
+		else if(wheelCol > 0 && _cells[wheelRow,wheelCol-1].isFree && _cells[wheelRow+1,wheelCol-1].isFree){
 			Move(-moveWidth, 0f);
-			SetWheels(tmpRow, tmpCol-1);
-			_cells[tmpRow, tmpCol+1].isFree = _cells[tmpRow + 1,tmpCol+1].isFree = true;
-			_cells[tmpRow,tmpCol-1].isFree = _cells[tmpRow+1,tmpCol-1].isFree = false;
+			SetWheels(wheelRow, wheelCol-1);
+			_cells[wheelRow, wheelCol+1].isFree = _cells[wheelRow + 1,wheelCol+1].isFree = true;
+			_cells[wheelRow,wheelCol-1].isFree = _cells[wheelRow+1,wheelCol-1].isFree = false;
 		}
 	}
 	
