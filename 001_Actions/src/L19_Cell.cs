@@ -15,8 +15,8 @@ public class L19_Cell : MonoBehaviour {
 		SetAlpha(0f);
 		collider.enabled = false;
 	}
-	public void SetCell(bool flag) {
-		isFree = flag;
+	public void SetCell(bool free) {
+		isFree = free;
 		collider.enabled = isFree;
 		// A free cell becomes a target at alpha 0.2; a taken cell is hidden and unclickable.
 		SetAlpha(isFree? 0.2f:0f);
@@ -33,16 +33,15 @@ public class L19_Cell : MonoBehaviour {
 		SetAlpha(collider.enabled ? 0.2f:0f);
 	}
 	
-	public void Enable(bool val) {
-		collider.enabled = val;
+	public void Enable(bool enable) {
+		collider.enabled = enable;
 		SetAlpha(collider.enabled ? 0.2f:0f);
 	}
-	public void SetAlpha(float val) {
+	public void SetAlpha(float alpha) {
 		// Changes only the alpha of the _TintColor property and leaves its RGB as is.
-		Color col = renderer.material.GetColor("_TintColor");
-		Color temp = col;
-		temp.a = val;
-		renderer.material.SetColor("_TintColor", temp);
+		Color tint = renderer.material.GetColor("_TintColor");
+		tint.a = alpha;
+		renderer.material.SetColor("_TintColor", tint);
 	}
 	
 	public void Reset()
