@@ -21,10 +21,9 @@ public class L21_Controller : MonoBehaviour {
 	
 	public void FinalState()
 	{
-		Vector3 temp = Vector3.zero;
 		foreach(var item in tiles)
 		{
-			item.transform.localEulerAngles = temp;
+			item.transform.localEulerAngles = Vector3.zero;
 		}
 	}
 	
