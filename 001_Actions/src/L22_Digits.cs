@@ -10,8 +10,8 @@ public class L22_Digits : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		foreach (Renderer num in digits)
-			num.enabled = false;
+		foreach (Renderer digit in digits)
+			digit.enabled = false;
 		digits[10].enabled = true;
 		digits[number].enabled = true;
 	}
