@@ -20,21 +20,21 @@ public class L23_Cell : MonoBehaviour {
 		// The inspector value of isFree is kept so Reset can restore it.
 		_initFree = isFree;
 		_sprite = gameObject.GetComponent<exSprite>();
-		var c = _sprite.color;
-		c.a = 0;
-		_sprite.color = c;
+		var color = _sprite.color;
+		color.a = 0;
+		_sprite.color = color;
 	}
 	
 	void OnMouseOver () {
-		var c = _sprite.color;
-		c.a = .8f;
-		_sprite.color = c;
+		var color = _sprite.color;
+		color.a = .8f;
+		_sprite.color = color;
 	}
 	
 	void OnMouseExit () {
-		var c = _sprite.color;
-		c.a = .4f;
-		_sprite.color = c;
+		var color = _sprite.color;
+		color.a = .4f;
+		_sprite.color = color;
 	}
 	
 	void OnMouseDown () {
@@ -48,16 +48,16 @@ public class L23_Cell : MonoBehaviour {
 		EnableCell(false);
 	}
 	
-	public void EnableCell (bool val) {
-		collider.enabled = val;
+	public void EnableCell (bool enable) {
+		collider.enabled = enable;
        
-		var c = _sprite.color;
-		if (val) {
-			c.a = .4f;
+		var color = _sprite.color;
+		if (enable) {
+			color.a = .4f;
 		}
 		else {
-			c.a = 0f;
+			color.a = 0f;
 		}
-		_sprite.color = c;
+		_sprite.color = color;
 	}
 }
