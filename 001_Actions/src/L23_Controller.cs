@@ -21,22 +21,22 @@ public class L23_Controller : MonoBehaviour {
 	}
 	
 	void Start () {
-		int[] rowL = new int[] {0, 1, 2, 3};
-		int[] colL = new int[] {0, 1, 2, 3};
+		int[] rows = new int[] {0, 1, 2, 3};
+		int[] cols = new int[] {0, 1, 2, 3};
 		
 		if (_random) {
 			// Rows and columns are permuted separately, so tiles are laid out row-major over
 			// shuffled coordinates; the last row and column values left over become the empty
 			// slot.
-			ShuffleArray(rowL);
-			ShuffleArray(colL);
+			ShuffleArray(rows);
+			ShuffleArray(cols);
 			
 			int currentRow = 0;
 			int currentCol = 0;
 			
 			foreach (var t in tiles) {
-				t.row = rowL[currentRow];
-				t.col = colL[currentCol];
+				t.row = rows[currentRow];
+				t.col = cols[currentCol];
 				
 				currentCol++;
 				if (currentCol == 4) {
@@ -48,7 +48,7 @@ public class L23_Controller : MonoBehaviour {
 			}
 		}
 		else {
-			// Fixed layout leaves rowL and colL unshuffled, so the empty slot is row 3, column 3.
+			// Fixed layout leaves rows and cols unshuffled, so the empty slot is row 3, column 3.
 			tiles[0].row = 2; tiles[0].col = 1;
 			tiles[1].row = 2; tiles[1].col = 3;
 			tiles[2].row = 1; tiles[2].col = 1;
@@ -70,8 +70,8 @@ public class L23_Controller : MonoBehaviour {
 			}
 		}
 
-		freeRow = rowL[3];
-		freeCol = colL[3];
+		freeRow = rows[3];
+		freeCol = cols[3];
 	}
 	
 	public void MoveTile (L23_Tile tile) {
@@ -108,10 +108,10 @@ public class L23_Controller : MonoBehaviour {
 	
 	public Vector3 GetPosition (int row, int col) {
 		// Index 0 is the top row and the leftmost column.
-		var _posY = new float[] {189, 55, -80, -215};
-		var _posX = new float[] {-208, -73, 64, 199};
+		var posY = new float[] {189, 55, -80, -215};
+		var posX = new float[] {-208, -73, 64, 199};
 		
-		return new Vector3(_posX[col], _posY[row], -6f);
+		return new Vector3(posX[col], posY[row], -6f);
 	}
 	
 	void WinCheck () {
@@ -136,10 +136,10 @@ public class L23_Controller : MonoBehaviour {
 	public static void ShuffleArray<T>(T[] arr) {
 		for (int i = arr.Length - 1; i > 0; i--) {
 			// Range(0, i) excludes i, so an element never stays in place on its own step.
-			int r = UnityEngine.Random.Range(0, i);
+			int swapIdx = UnityEngine.Random.Range(0, i);
 			T tmp = arr[i];
-			arr[i] = arr[r];
-			arr[r] = tmp;
+			arr[i] = arr[swapIdx];
+			arr[swapIdx] = tmp;
 		}
 	}
 
