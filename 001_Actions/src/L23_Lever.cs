@@ -24,10 +24,10 @@ public class L23_Lever : MonoBehaviour {
 	/// both cells belong to it but the move is not a listed pair, and -1 when the move does not
 	/// involve it. _dir and _canMove are kept for the following Move call.
 	/// </summary>
-	public int	MoveLever (L23_Cell _from, L23_Cell _to) {
+	public int	MoveLever (L23_Cell fromCell, L23_Cell toCell) {
 		_canMove = true;
 		
-		if (_from == cells[0] && _to == cells[1]) {
+		if (fromCell == cells[0] && toCell == cells[1]) {
 			if ((pos == 0 && cells[3].isFree) || pos == 3) {
 				_dir = true;
 				return 1;
@@ -38,7 +38,7 @@ public class L23_Lever : MonoBehaviour {
 			}
 		}
 		
-		if (_from == cells[0] && _to == cells[2]) {
+		if (fromCell == cells[0] && toCell == cells[2]) {
 			if ((pos == 2 && cells[3].isFree) || pos == 3) {
 				_dir = false;
 				return 1;
@@ -49,7 +49,7 @@ public class L23_Lever : MonoBehaviour {
 			}
 		}
 		
-		if (_from == cells[1] && _to == cells[3]) {
+		if (fromCell == cells[1] && toCell == cells[3]) {
 			if ((pos == 1 && cells[2].isFree) || pos == 0) {
 				_dir = true;
 				return 1;
@@ -60,7 +60,7 @@ public class L23_Lever : MonoBehaviour {
 			}
 		}
 		
-		if (_from == cells[1] && _to == cells[0]) {
+		if (fromCell == cells[1] && toCell == cells[0]) {
 			if ((pos == 3 && cells[2].isFree) || pos == 0) {
 				_dir = false;
 				return 1;
@@ -71,7 +71,7 @@ public class L23_Lever : MonoBehaviour {
 			}
 		}
 		
-		if (_from == cells[2] && _to == cells[0]) {
+		if (fromCell == cells[2] && toCell == cells[0]) {
 			if ((pos == 3 && cells[1].isFree) || pos == 2) {
 				_dir = true;
 				return 1;
@@ -82,7 +82,7 @@ public class L23_Lever : MonoBehaviour {
 			}
 		}
 		
-		if (_from == cells[2] && _to == cells[3]) {
+		if (fromCell == cells[2] && toCell == cells[3]) {
 			if ((pos == 1 && cells[1].isFree) || pos == 2) {
 				_dir = false;
 				return 1;
@@ -93,7 +93,7 @@ public class L23_Lever : MonoBehaviour {
 			}
 		}
 		
-		if (_from == cells[3] && _to == cells[2]) {
+		if (fromCell == cells[3] && toCell == cells[2]) {
 			if ((pos == 2 && cells[0].isFree) || pos == 1) {
 				_dir = true;
 				return 1;
@@ -104,7 +104,7 @@ public class L23_Lever : MonoBehaviour {
 			}
 		}
 		
-		if (_from == cells[3] && _to == cells[1]) {
+		if (fromCell == cells[3] && toCell == cells[1]) {
 			if ((pos == 0 && cells[0].isFree) || pos == 1) {
 				_dir = false;
 				return 1;
@@ -116,14 +116,14 @@ public class L23_Lever : MonoBehaviour {
 		}
 		
 		// Both ends on this lever but no rule matched, so it counts as blocking.
-		var check = 0;
+		var touched = 0;
 		foreach (var c in cells) {
-			if (c == _from || c == _to) {
-				check++;
+			if (c == fromCell || c == toCell) {
+				touched++;
 			}
 		}
 		
-		if (check == 2) {
+		if (touched == 2) {
 			_canMove = false;
 			return 0;
 		}
