@@ -62,42 +62,42 @@ public class L23_MgController : MonoBehaviour {
 	void CellCheck (L23_Cell cell) {
 		// Each of the four levers votes: -1 means the move does not touch it and lowers the
 		// expected total, otherwise its 0 or 1 is added. With two levers untouched and two
-		// returning 1, check is 2 and count is 2, so the move is allowed.
-		var check = 4;
-		var count = 0;
-		var tmpCount = 0;
+		// returning 1, expected is 2 and votes is 2, so the move is allowed.
+		var expected = 4;
+		var votes = 0;
+		var vote = 0;
 		
 		foreach (var l in levers) {
-			tmpCount = l.MoveLever(_activeDice.pos, cell);
+			vote = l.MoveLever(_activeDice.pos, cell);
 			
-			if (tmpCount == -1) {
-				check--;
+			if (vote == -1) {
+				expected--;
 			}
 			else {
-				count += tmpCount;
+				votes += vote;
 			}
 		}
 		
-		cell.EnableCell(check == count);
+		cell.EnableCell(expected == votes);
 	}
 	
 	public void CellAction (L23_Cell cell) {
-		var check = 4;
-		var count = 0;
-		var tmpCount = 0;
+		var expected = 4;
+		var votes = 0;
+		var vote = 0;
 		
 		foreach (var l in levers) {
-			tmpCount = l.MoveLever(_activeDice.pos, cell);
+			vote = l.MoveLever(_activeDice.pos, cell);
 			
-			if (tmpCount == -1) {
-				check--;
+			if (vote == -1) {
+				expected--;
 			}
 			else {
-				count += tmpCount;
+				votes += vote;
 			}
 		}
 		
-		if (check == count) {
+		if (expected == votes) {
 			foreach (var l in levers) {
 				l.Move();
 			}
@@ -142,7 +142,7 @@ public class L23_MgController : MonoBehaviour {
 		// Only the key dice decides the win.
 		if (key.pos == cells[5]) {
 			UtilsMG.BlockOff();
-			iTween.MoveTo(key.gameObject.gameObject,
+			iTween.MoveTo(key.gameObject,
             	iTween.Hash("x", 413f, "y", 8f, "z", -2f, "islocal", true, "easetype", iTween.EaseType.linear, "time", .5f,
 					"oncomplete", (System.Action<System.Object>)((x) =>
 		            {
