@@ -24,7 +24,7 @@ public class L24_Controller : MonoBehaviour {
 		}
 	}
 	
-	public void BaseAction (L24_Base b) {
+	public void BaseAction (L24_Base picked) {
 		// Passing false keeps the current base while clearing unfinished paths.
 		ResetTiles(false);
 		
@@ -34,13 +34,13 @@ public class L24_Controller : MonoBehaviour {
 			_activeBase.active.enabled = false;
 		}
 		
-		_activeBase = b;
+		_activeBase = picked;
 		_activeBase.isActive = true;
 		
 		_activeBase.collider.enabled = false;
 		
 		// Only free tiles next to the base become clickable.
-		foreach (var t in b.linkTiles) {
+		foreach (var t in picked.linkTiles) {
 			if (!t.isActive) {
 				t.collider.enabled = true;
 			}
@@ -143,9 +143,9 @@ public class L24_Controller : MonoBehaviour {
 	
 	/// <summary>
 	/// Clears every tile, then repaints the paths of finished colours; unfinished paths are
-	/// dropped. With flag true the selection is cleared once any colour is finished.
+	/// dropped. With clearSelection true the selection is cleared once any colour is finished.
 	/// </summary>
-	public void ResetTiles (bool flag = true) {
+	public void ResetTiles (bool clearSelection = true) {
 		foreach (var t in tiles) {
 			t.collider.enabled = false;
 			t.sprite.color = Color.white;
@@ -159,7 +159,7 @@ public class L24_Controller : MonoBehaviour {
 			bases[1].collider.enabled = false;
 			bases[1].active.enabled = true;
 			
-			if (flag) {
+			if (clearSelection) {
 				_activeBase = null;
 			}
 			
@@ -180,7 +180,7 @@ public class L24_Controller : MonoBehaviour {
 			bases[3].collider.enabled = false;
 			bases[3].active.enabled = true;
 			
-			if (flag) {
+			if (clearSelection) {
 				_activeBase = null;
 			}
 			
@@ -201,7 +201,7 @@ public class L24_Controller : MonoBehaviour {
 			bases[5].collider.enabled = false;
 			bases[5].active.enabled = true;
 			
-			if (flag) {
+			if (clearSelection) {
 				_activeBase = null;
 			}
 			
@@ -222,7 +222,7 @@ public class L24_Controller : MonoBehaviour {
 			bases[7].collider.enabled = false;
 			bases[7].active.enabled = true;
 			
-			if (flag) {
+			if (clearSelection) {
 				_activeBase = null;
 			}
 			
