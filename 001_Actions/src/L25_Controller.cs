@@ -10,7 +10,7 @@ public class L25_Controller : MonoBehaviour {
 	public 		GameObject[]		doorSymbols;
 				int[]				sym;
 				int					wins;
-	private 	int					i;
+	private 	int					hits;
 			
 	Color _alphaZero = new Color(1f, 1f, 1f, 0f);
 	
@@ -26,16 +26,16 @@ public class L25_Controller : MonoBehaviour {
 		// Order within the pair does not matter; any wrong statue clears progress and the round
 		// count.
 		if (tile.symbol == sym[0] || tile.symbol == sym[1]) {
-			i++;
+			hits++;
 		}
 		else {
 			ResetTiles();
 			wins = 0;
-			StartCoroutine(RedArlet(doorSymbols[sym[0]]));
-			StartCoroutine(RedArlet(doorSymbols[sym[1]]));
+			StartCoroutine(RedAlert(doorSymbols[sym[0]]));
+			StartCoroutine(RedAlert(doorSymbols[sym[1]]));
 		}
 		
-		if (i == 2) {
+		if (hits == 2) {
 			StartCoroutine(FadeSymbol());	
 			// The next pair fades in once this one has faded out, so a symbol in both is not
 			// faded out and in at once.
@@ -64,7 +64,7 @@ public class L25_Controller : MonoBehaviour {
 	}
 	
 	void ResetTiles () {
-		i = 0;
+		hits = 0;
 		foreach (var t in tiles) {
 			t.ResetTile();
 		}
@@ -91,29 +91,29 @@ public class L25_Controller : MonoBehaviour {
 		}
 	}
 
-	IEnumerator RedArlet (GameObject obj) {
-		var sprite = obj.GetComponent<exSprite>();
+	IEnumerator RedAlert (GameObject symbol) {
+		var sprite = symbol.GetComponent<exSprite>();
 
-		var _steps = 30;
-		var st = .01f;
+		var steps = 30;
+		var stepTime = .01f;
 		// Thirty steps of 0.01 s dim green and blue from 29/30 to 0 and back, flashing the symbol
 		// red.
-		var k = 1f / _steps;
+		var shadeStep = 1f / steps;
 
-		for (int i = _steps - 1; i > -1; i--) {
-			var c = sprite.color;
-			c.g = i * k;
-			c.b = i * k;
-			sprite.color = c;
-			yield return new WaitForSeconds(st);
+		for (int i = steps - 1; i > -1; i--) {
+			var color = sprite.color;
+			color.g = i * shadeStep;
+			color.b = i * shadeStep;
+			sprite.color = color;
+			yield return new WaitForSeconds(stepTime);
 		}
 
-		for (int i = 0; i < _steps; i++) {
-			var c = sprite.color;
-			c.g = i * k;
-			c.b = i * k;
-			sprite.color = c;
-			yield return new WaitForSeconds(st);
+		for (int i = 0; i < steps; i++) {
+			var color = sprite.color;
+			color.g = i * shadeStep;
+			color.b = i * shadeStep;
+			sprite.color = color;
+			yield return new WaitForSeconds(stepTime);
 		}
 	}
 }
