@@ -26,49 +26,49 @@ public class L31_Controller : MonoBehaviour
 		};
 	}
 	
-	public void ButtonPress( L31_Button bt )
+	public void ButtonPress( L31_Button button )
 	{
-		Vector3 vec;
+		Vector3 target;
 		// Column 3 is the exit cell, which lies outside the 3x3 array, so its position comes from
 		// _winCell.
 		if ( _ball.col != 3 )
-			vec = _cells[ _ball.row, _ball.col ];
+			target = _cells[ _ball.row, _ball.col ];
 		else
-			vec = _winCell;
+			target = _winCell;
 
 		// Working copies: the ball's stored row and col change only after CheckNewCell accepts the
 		// move.
 		int row = _ball.row;
 		int col = _ball.col;
 		
-		switch( bt.type )
+		switch( button.type )
 		{
 			case L31_Button.ButtonType.Up:
 				if( _ball.row > 0 && _ball.col != 3 )
-					vec = _cells[ row -= 1, _ball.col ];
+					target = _cells[ row -= 1, _ball.col ];
 				break;
 			
 			case L31_Button.ButtonType.Down:
 				if( _ball.row < 2 && _ball.col != 3 )
-					vec = _cells[ row += 1, _ball.col ];
+					target = _cells[ row += 1, _ball.col ];
 				break;
 			
 			case L31_Button.ButtonType.Left:
 				// Left has no column 3 guard, so from the exit cell the ball returns to column 2
 				// of its current row.
 				if( _ball.col > 0 )
-					vec = _cells[ _ball.row, col -= 1 ];	
+					target = _cells[ _ball.row, col -= 1 ];	
 				break;
 
 			case L31_Button.ButtonType.Right:
 				if( _ball.col < 2 && _ball.col != 3 ) {
-					vec = _cells[ _ball.row, col += 1 ];
+					target = _cells[ _ball.row, col += 1 ];
 				} else {
 					// Only row 2 leads out to the exit cell; Right from column 2 in any other row
 					// leaves the target unchanged.
 					if ( _ball.col == 2 && _ball.row == 2 ) {
 						col = 3;
-						vec = _winCell;
+						target = _winCell;
 					}
 				}
 				break;
@@ -88,9 +88,9 @@ public class L31_Controller : MonoBehaviour
 		UtilsMG.Block();
 
 		StartCoroutine( PlaySound.PlayTestSound( "S31_ball01" ) );
-		bt.Push( false );
-		iTween.MoveTo( _ball.gameObject, iTween.Hash("position", vec, "islocal", true, "easetype", iTween.EaseType.linear, "time", 0.5f,
-		   "oncomplete", (Action<System.Object>)delegate( System.Object x ){ bt.Push( true ); _ball.SetChildPos(); UtilsMG.BlockOff();
+		button.Push( false );
+		iTween.MoveTo( _ball.gameObject, iTween.Hash("position", target, "islocal", true, "easetype", iTween.EaseType.linear, "time", 0.5f,
+		   "oncomplete", (Action<System.Object>)delegate( System.Object x ){ button.Push( true ); _ball.SetChildPos(); UtilsMG.BlockOff();
 			WinCheck(); } ));
 
 	}
@@ -105,10 +105,10 @@ public class L31_Controller : MonoBehaviour
 		{
 			if( t.row == row && t.col == col )
 			{
-				if( ( !t.small && t.down ) || (bool)_ball._child )
+				if( ( !t.small && t.down ) || _ball._child )
 					if( _ball.row <= row ) return false;
 
-				if( ( !t.small && !t.down ) || (bool)_ball._child )
+				if( ( !t.small && !t.down ) || _ball._child )
 					if( _ball.row >= row ) return false;
 
 				if( t.small )
@@ -136,7 +136,7 @@ public class L31_Controller : MonoBehaviour
 				if( !t.small && !t.down && _ball.row <= row )
 					_ball.SetChild( t, t.small );
 
-				if( t.small && ( _ball.col >= col || (bool)_ball._child ) )
+				if( t.small && ( _ball.col >= col || _ball._child ) )
 					_ball.SetChild( t, t.small );
 			}
 		}
@@ -149,8 +149,8 @@ public class L31_Controller : MonoBehaviour
 		if ( _ball.col == 3 && _tiles[2].col == 3 && _tiles[3].col == 3 )
 		{
 			StartCoroutine( PlaySound.PlayTestSound( "S31_put01" ) );
-			PlayMakerFSM _StateMachine = GetComponent<PlayMakerFSM>();
-			_StateMachine.Fsm.Event("Global_MGSkip");
+			PlayMakerFSM fsm = GetComponent<PlayMakerFSM>();
+			fsm.Fsm.Event("Global_MGSkip");
 			return;
 		}
 	}
