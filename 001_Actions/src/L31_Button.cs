@@ -39,9 +39,9 @@ public class L31_Button : MonoBehaviour
 		StartCoroutine(PlaySound.PlayTestSound("S31_button01"));
 	}
 	
-	public void Push(bool p)
+	public void Push(bool showNormal)
 	{
-		_normal.enabled = p;
+		_normal.enabled = showNormal;
 	}
 	
 	public enum ButtonType

@@ -46,9 +46,9 @@ public class L32_Button : MonoBehaviour
 		}
 	}
 
-	public void Push( bool p )
+	public void Push( bool pushed )
 	{
-		_push.enabled = p;
+		_push.enabled = pushed;
 	}
 	
 	public enum ButtonType
