@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Hover highlight is this object's own renderer; the first child's renderer is the pressed-state
-/// sprite toggled by Push.
+/// Hover highlight is this object's own renderer; the first child's renderer is the normal sprite,
+/// hidden by Push(false) while the ball moves.
 /// </summary>
 public class L31_Button : MonoBehaviour 
 {
